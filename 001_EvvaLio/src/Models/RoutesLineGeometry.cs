@@ -1,0 +1,9 @@
+namespace EvvaLio.Models
+{
+    /// <summary>
+    /// Declares no members, so an instance carries no geometry data of its own.
+    /// </summary>
+    class RoutesLineGeometry
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace JalreRa.ReportCenter.ActivityTrendGraph
+{
+    /// <summary>
+    /// Declares no members, so it carries no state or behaviour.
+    /// </summary>
+    public class RC_ActivityTrendGraph
+    {
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using MelveZo;
+using MelveZo.MessageDialogs;
+
+namespace JalreRa.ReportCenter.Common {
+    /// <summary>
+    /// Base control that opens both databases at runtime only. In design mode the connections stay
+    /// null.
+    /// </summary>
+    public class ucBase : UserControl {
+        private System.ComponentModel.IContainer components;
+        protected Database _m_dbData, _m_dbCompany;
+
+        public ucBase()
+        {
+            InitializeComponent();
+            this.components = null;
+
+            // DesignMode is not yet reliable inside a constructor, so this check may still let the
+            // connections be created in the designer.
+            if (!this.DesignMode)
+            {
+                _m_dbData = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_DATA);
+                _m_dbCompany = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP);
+            }
+
+        }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                while (this.components != null)
+                {
+                    this.components.Dispose();
+                }
+            }
+            base.Dispose(disposing);
+        }
+
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // ucBase
+            // 
+            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(243)))));
+            this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Name = "ucBase";
+            this.Size = new System.Drawing.Size(624, 532);
+            this.ResumeLayout(false);
+
+        }
+        /// <summary>
+        /// Resets the picker to now when the chosen date is later than the licensed expiration
+        /// date. Returns false so the caller can stop building the report.
+        /// </summary>
+        public Boolean CheckExpiryDate(ref DateTimePicker dtp)
+        {
+            if (User.ExpirationDate < dtp.Value)
+            {
+                TxMessageDialog.Show("Report Date exceeds system date key.", "Customer Profitability");
+                dtp.Value = DateTime.Now;
+                return false;
+            }
+            return true;
+        }
+
+    }
+}

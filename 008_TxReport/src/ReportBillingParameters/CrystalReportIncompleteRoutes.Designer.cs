@@ -1,0 +1,128 @@
+namespace TxReport.ReportBillingParameters
+{
+    using System.ComponentModel;
+    /// <summary>
+    ///Wrapper class for a report object.
+    ///</summary> 
+    public class CrystalReportIncompleteRoutes : CrystalDecisions.CrystalReports.Engine.ReportClass
+    {
+        
+        /// <summary>
+        /// Default constructor for the report class.
+        /// </summary> 
+        public CrystalReportIncompleteRoutes()
+        {
+        }
+        
+        /// <summary>
+        /// The resource file that contains the saved report.
+        /// </summary> 
+        public override string ResourceName
+        {
+            get
+            {
+                return "CrystalReportIncompleteRoutes.rpt";
+            }
+            set
+            {
+            }
+        }
+        
+        public override bool NewGenerator
+        {
+            get
+            {
+                return true;
+            }
+            set
+            {
+            }
+        }
+        
+        public override string FullResourceName
+        {
+            get
+            {
+                return "TxReport.ReportBillingParameters.CrystalReportIncompleteRoutes.rpt";
+            }
+            set
+            {
+            }
+        }
+        
+        /// <summary>
+        ///Gets the sections of the report.
+        ///</summary> 
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section1
+        {
+            get
+            {
+                return this.ReportDefinition.Sections[0];
+            }
+        }
+        
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section2
+        {
+            get
+            {
+                return this.ReportDefinition.Sections[1];
+            }
+        }
+        
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section3
+        {
+            get
+            {
+                return this.ReportDefinition.Sections[2];
+            }
+        }
+        
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section4
+        {
+            get
+            {
+                return this.ReportDefinition.Sections[3];
+            }
+        }
+        
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.CrystalReports.Engine.Section Section5
+        {
+            get
+            {
+                return this.ReportDefinition.Sections[4];
+            }
+        }
+        
+
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.Shared.IParameterField Parameter_userIdField
+        {
+            get
+            {
+                return this.DataDefinition.ParameterFields[0];
+            }
+        }
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public CrystalDecisions.Shared.IParameterField Parameter_companyName
+        {
+            get
+            {
+                return this.DataDefinition.ParameterFields[1];
+            }
+        }
+
+
+    }
+}

@@ -1,0 +1,18 @@
+namespace TxReport.ReportNotificationSettings
+{
+    /// <summary>
+    /// Determines how to group the report
+    /// </summary>
+    public enum GroupBy
+    {
+        /// <summary>
+        /// Group the report by customer
+        /// </summary>
+        Customer = 1,
+        
+        /// <summary>
+        /// Group the report by document type 
+        /// </summary>
+        DocumentType = 2
+    }
+}

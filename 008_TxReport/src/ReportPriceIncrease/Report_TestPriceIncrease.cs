@@ -1,0 +1,28 @@
+using System.Data;
+
+using TxReport.ReportBase;
+
+namespace TxReport.ReportPriceIncrease {
+    public class Report_TestPriceIncrease : TxReport.ReportBase.TxReport {
+        /// <summary>
+        /// Fixed portrait test report that always uses its bundled layout as the default.
+        /// </summary>
+        public Report_TestPriceIncrease() {
+            CrystalReport = new CrystalReport1();
+            ReportDataSet = new Dataset_PriceIncrease();
+            ReportFileName = "CrystalReport1.rpt";
+            bDefaultReport = true;
+            TopMargin = 500;
+            BottomMargin = 0;
+            ReportOrientation = TxReportOrientation.Portrait;
+        }
+
+        /// <summary>
+        /// Replaces the dataset built in the constructor before the report is filled.
+        /// </summary>
+        public override bool CustomizeReport() {
+            ReportDataSet = new DataTable("Table").DataSet;
+            return true;
+        }
+    }
+}

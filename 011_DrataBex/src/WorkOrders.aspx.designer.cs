@@ -1,0 +1,26 @@
+namespace DrataBex
+{
+
+    public partial class WorkOrders
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead HeadServices;
+
+        protected global::DrataBex.Header Hdr1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+
+        protected global::System.Web.UI.WebControls.Label lblDesc;
+
+        protected global::System.Web.UI.WebControls.CheckBox chkShowClosed;
+
+        protected global::System.Web.UI.WebControls.CheckBox chkFinishedWorkOrders;
+
+        protected global::System.Web.UI.WebControls.Label lblInvoicePeriod;
+
+        protected global::System.Web.UI.WebControls.GridView gvSiteList;
+
+        protected global::DrataBex.Footer Ftr1;
+    }
+}
