@@ -2,6 +2,7 @@ using RouteOptimizer;
 using RouteOptimizer.Authentication;
 using RouteOptimizer.Models;
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -18,6 +19,15 @@ namespace CalbeVio
 		{
 			_credentials = credentials;
 		}
+		/// <summary>
+		/// The service keeps no project list, so the API call throws NotImplementedException.
+		/// </summary>
+		public async Task<List<IRouteProject>> GetProjects()
+		{
+			CalbeVioApi calbeVioApi = new CalbeVioApi( _credentials );
+			return await calbeVioApi.GetProjectsAsync();
+		}
+
 		/// <summary>
 		/// The returned project is the one that was created, carrying the route model it was built
 		/// from.
