@@ -5,7 +5,6 @@ namespace TxInterface
 	using System.Data;
 	using System.Drawing;
 	using System.Windows.Forms;
-	using TxObjects;
 	using MelveZo;
 
 
@@ -401,7 +400,6 @@ namespace TxInterface
 	[System.ComponentModel.ToolboxItem(false)] //This line prevents the control from appearing in your toolbox
 	public class NoKeyUpCombo : ComboBox
 	{
-		public delegate void ComboItemFormatEventHandler(object sender, ComboItemFormatEventArgs e);
 		/// <summary>
 		/// Set only when forcing is on and the list has been opened. The property setter clears it.
 		/// </summary>

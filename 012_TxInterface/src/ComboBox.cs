@@ -23,8 +23,8 @@ namespace TxInterface
         private ComboItemFormatEventHandler _comboItemFormatHandler;
 
         /// <summary>
-        /// These GDI and user32 imports serve GetTextSize, which measures text with GDI instead of
-        /// GDI+.
+        /// GDI and user32 imports for measuring text with DrawText; GetTextSize now measures
+        /// through TextRenderer.
         /// </summary>
         [DllImport("gdi32.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr SelectObject(IntPtr hdc, IntPtr hgdiobj);
@@ -56,7 +56,7 @@ namespace TxInterface
         }
 
         /// <summary>
-        /// Win32 DrawText format flags. GetTextSize passes 32 | 1024, that is DT_SINGLELINE |
+        /// Win32 DrawText format flags. Measuring uses 32 | 1024, that is DT_SINGLELINE |
         /// DT_CALCRECT. DT_TOP and DT_LEFT both equal 0, so they cannot be told apart in a combined
         /// value.
         /// </summary>
@@ -340,27 +340,13 @@ namespace TxInterface
         }
 
         /// <summary>
-        /// Measures single-line text with DT_CALCRECT, so nothing is drawn. The HDC from GetHdc
-        /// must be released before the Graphics is used again. The old font is selected back before
-        /// DeleteObject, so the HFONT from ToHfont is not deleted while still selected.
+        /// Measures single-line text with GDI, as DrawText with DT_SINGLELINE | DT_CALCRECT does,
+        /// so nothing is drawn. TextRenderer does the GDI call itself, which also works where
+        /// gdi32/user32 are not at hand (Mono).
         /// </summary>
         private Size GetTextSize(Graphics graphics, string text, Font font)
         {
-            RECT rect = new RECT();
-
-            IntPtr hdc = graphics.GetHdc();
-            IntPtr fontUsed = font.ToHfont();
-            IntPtr hOld = SelectObject(hdc, fontUsed);
-
-            // The rectangle starts at the origin, and DrawText grows right and bottom to fit the
-            // text. A result of right 57 and bottom 13 gives a size of 57 x 13.
-            rect.left = rect.top = rect.right = rect.bottom = 0;
-            ComboBox.DrawText(hdc, text, text.Length, ref rect, 32 | 1024);
-            SelectObject(hdc, hOld);
-            DeleteObject(fontUsed);
-            graphics.ReleaseHdc(hdc);
-
-            return new Size(rect.right - rect.left, rect.bottom - rect.top);
+            return TextRenderer.MeasureText(graphics, text, font, Size.Empty, TextFormatFlags.SingleLine);
         }
 
 

@@ -45,4 +45,6 @@ namespace TxInterface
             _foreBrush = foreBrush;
         }
     }
+
+    public delegate void ComboItemFormatEventHandler(object sender, ComboItemFormatEventArgs e);
 }

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using TxObjects.Controls;
-using TxObjects.DataSets;
 using MelveZo;
 using MelveZo.MessageDialogs;
 namespace TxInterface

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using MelveZo.ExtensionMethods;
 using System.Data;
 
 namespace TxInterface

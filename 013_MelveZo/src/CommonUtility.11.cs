@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace MelveZo
 {
-    public static class CommonUtility
+    public static partial class CommonUtility
     {
 
         #region Variable Declarations

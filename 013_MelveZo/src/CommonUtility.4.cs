@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.OleDb;
 using System.Data.Odbc;
 using System.Windows.Forms;
-using IBM.Data.DB2.iSeries;
 namespace MelveZo
 {
     public static partial class CommonUtility

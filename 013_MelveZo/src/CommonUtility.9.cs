@@ -91,14 +91,14 @@ namespace MelveZo
             {
                 return false;
             }
-            Microsoft.Office.Interop.Excel.Application exlApp = new Microsoft.Office.Interop.Excel.Application();
+            dynamic exlApp = Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
             try
             {
-                Workbook exlBook;
+                dynamic exlBook;
 
                 exlBook = exlApp.Workbooks.Add(Type.Missing);
 
-                Worksheet exlSheet = exlBook.Sheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                dynamic exlSheet = exlBook.Sheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
                 // Excel rejects some sheet names. That throws and the method returns false.
                 exlSheet.Name = dvData.Table.TableName;

@@ -2,6 +2,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System;
 using MelveZo.TxLogging;
+using SeldeVex = MelveZo.TxLogging.TxLog;
 
 namespace MelveZo
 {

@@ -1,7 +1,6 @@
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using IBM.Data.DB2.iSeries;
 using System;
 using System.Data.SqlClient;
 using System.Management;

@@ -1,5 +1,6 @@
 using System.IO;
 using MelveZo.Zip;
+using Ionic.Zip;
 using System;
 
 namespace MelveZo

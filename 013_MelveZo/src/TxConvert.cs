@@ -1,6 +1,6 @@
 using System;
 using System.Data.SqlClient;
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 using System.Reflection;
 using Microsoft.CSharp;
 using System.IO;

@@ -416,7 +416,48 @@ namespace MelveZo
             Usage_Entry = 12201,
             Credit_Reconciliation = 12900,
 
-            
+            // screens opened from JalreRa; each code is unique, the host maps it to the screen
+            CALLINFO = 20001,
+            CMD_SERVICE_CALL = 20002,
+            CMD_BILLED_PRIVATE_SITE = 20003,
+            CONTAINERSINFO = 20004,
+            INPUT_ROUTE_CALL = 20005,
+            OPEN_CONTRACT = 20006,
+            SEARCH_DLG = 20007,
+            TX_SEARCH = 20008,
+            tcmShowSearchDialog = 20009,
+            ACCESS_SEARCH_CUST_DLG = 20010,
+            CMD_MAIN_SEARCH = 20011,
+            CMD_PERFORM_SEARCH = 20012,
+            CMD_SCHEDULE_SEARCH_INFO = 20013,
+            CMD_VEHICLE_SEARCH_INFO = 20014,
+            CM_CALLINGDESK = 20015,
+            DISPOSALTICKET = 20016,
+            EMAIL_MESSAGE_QUERY = 20017,
+            FIND_SCREEN = 20018,
+            ID_SHOWFORM = 20019,
+            INTERNALCUSTOMERSERVICECALLINFO = 20020,
+            INVOICE_VIEW = 20021,
+            OPEN_CHOOSER_SCREEN = 20022,
+            OPEN_CUSTOMER = 20023,
+            OPEN_MATERIALS = 20024,
+            OPEN_PROSPECT = 20025,
+            OPEN_SEARCH_DIALOG = 20026,
+            PSV_OPENSEARCH = 20027,
+            SEARCH = 20028,
+            ShowServiceCalendarReport = 20029,
+            TX_SHOW_VIRTUALFORM = 20030,
+            USER_SEARCH = 20031,
+            WINSTATUS_FRAMWORK_MAIN = 20032,
+            WIN_FUNCT_SEARCH = 20033,
+            WIN_WPARAM_ACTIVITY_SCHEDULE = 20034,
+            WIN_WPARAM_ITEMLIST = 20035,
+            WIN_WPARAM_ListCarriers = 20036,
+            WIN_WPARAM_MATERIAL_SCHEDULE = 20037,
+            WIN_WPARAM_SEARCH = 20038,
+            WIN_WPARAM_SEARCH_GENERIC = 20039,
+            WIZARD_SCHEDULE_CALL_IN = 20040,
+            wParam_2 = 20041,
         }      
         #region tasks plugin interface
 
@@ -535,14 +576,14 @@ namespace MelveZo
         /// <summary>
         /// An lParam of 1 tells the host to read its arguments from args.
         /// </summary>
-        public static void SendCommandMessage(WIN_WPARAM_TYPE WparamType, object[] lparam)
+        public static void SendCommandMessage(WIN_WPARAM_TYPE WparamType, params object[] lparam)
         {
             args = lparam;
             oParent = null;
             SendMessage(User.MHandler, 32868, (int)WparamType, 1);
         }
 
-        public static void SendCommandMessage(WIN_WPARAM_TYPE WparamType, System.Windows.Forms.Form parent, object[] lparam)
+        public static void SendCommandMessage(WIN_WPARAM_TYPE WparamType, System.Windows.Forms.Form parent, params object[] lparam)
         {
             args = lparam;
             oParent = parent;
@@ -600,14 +641,14 @@ namespace MelveZo
         /// <summary>
         /// An lParam of 1 again means the host should read args.
         /// </summary>
-        public static void PostCommandMessage(WIN_WPARAM_TYPE WparamType, object[] lparam)
+        public static void PostCommandMessage(WIN_WPARAM_TYPE WparamType, params object[] lparam)
         {
             args = lparam;
             oParent = null;
             PostMessage(User.MHandler, 32868, (int)WparamType, 1);
         }
 
-        public static void PostCommandMessage(WIN_WPARAM_TYPE WparamType, System.Windows.Forms.Form parent, object[] lparam)
+        public static void PostCommandMessage(WIN_WPARAM_TYPE WparamType, System.Windows.Forms.Form parent, params object[] lparam)
         {
             args = lparam;
             oParent = parent;

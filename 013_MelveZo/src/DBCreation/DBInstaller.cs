@@ -153,7 +153,7 @@ namespace MelveZo.DBCreation
         }
 
         /// <summary>
-        /// Returns an empty string on non-NT platforms. The connect timeout is 10 seconds.
+        /// Returns an empty string on platforms other than NT and Unix (Mono). The connect timeout is 10 seconds.
         /// </summary>
         private string _BuildConnectString(string _m_strServer, string _m_strUser, string _m_strPassWord, string _m_strDatabase)
         {
@@ -161,7 +161,7 @@ namespace MelveZo.DBCreation
             string _m_defaultConnectTimeOut = "10";
             OperatingSystem osInfo = System.Environment.OSVersion;
 
-            if (osInfo.Platform == PlatformID.Win32Windows || osInfo.Platform == PlatformID.Win32NT)
+            if (osInfo.Platform == PlatformID.Win32Windows || osInfo.Platform == PlatformID.Win32NT || osInfo.Platform == PlatformID.Unix)
             {
                 // Both installer parameters set to ";" select Windows integrated security. The
                 // check reads the installer parameters, not the user and password arguments.

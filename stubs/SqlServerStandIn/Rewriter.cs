@@ -1,0 +1,654 @@
+// Stand-in for SQL Server: rewrites one T-SQL statement into SQLite, only as far as the project's
+// own SQL needs (names, TOP, ISNULL, GETDATE, DATEADD/DATEDIFF/DATEPART, CONVERT/CAST, string +,
+// LEN, CHARINDEX, LEFT/RIGHT, IDENTITY, SCOPE_IDENTITY, sysobjects and INFORMATION_SCHEMA look-ups).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+
+namespace SqlServerStandIn
+{
+    public partial class Engine
+    {
+        static readonly System.Text.RegularExpressions.Regex DateLiteral = new System.Text.RegularExpressions.Regex(
+            @"^(\d{1,2}/\d{1,2}/\d{4}|\d{4}-\d{2}-\d{2})( \d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?( ?[AaPp][Mm])?)?$");
+        static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
+        static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
+            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME" };
+        static readonly HashSet<string> NotAlias = new HashSet<string> { "WHERE", "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "JOIN", "ON", "ORDER",
+            "GROUP", "HAVING", "UNION", "OUTER", "SET", "WITH", "AS", "EXCEPT", "INTERSECT" };
+
+        IEnumerable<string> RewriteStatement(List<Tok> s, out List<SqliteParameter> ps)
+        {
+            ps = new List<SqliteParameter>();
+            if (!(s[0].Is("ALTER") && s.Count > 3 && s[1].Is("TABLE"))) return new[] { Rewrite(s, out ps) };
+            int k = 2;
+            while (k < s.Count && !(s[k].Is("ADD") || s[k].Is("DROP") || s[k].Is("ALTER") || s[k].Is("WITH") || s[k].Is("NOCHECK") || s[k].Is("CHECK"))) k++;
+            var result = new List<string>();
+            if (k + 1 >= s.Count || !(s[k].Is("ADD") || s[k].Is("DROP"))) return result;
+            Tok what = s[k + 1];
+            if (what.Is("CONSTRAINT") || what.Is("PRIMARY") || what.Is("FOREIGN") || what.Is("UNIQUE") || what.Is("CHECK") || what.Is("DEFAULT")) return result;
+            int from = what.Is("COLUMN") ? k + 2 : k + 1;
+            foreach (List<Tok> item in SplitTop(s, from, s.Count))
+            {
+                if (item.Count == 0 || item[0].Is("CONSTRAINT")) continue;
+                var one = s.GetRange(0, k + 1);
+                one.Add(new Tok('w', "COLUMN"));
+                one.AddRange(s[k].Is("ADD") ? ColumnDef(item, out _) : item);
+                result.Add(Rewrite(one, out List<SqliteParameter> p1));
+                ps = p1;
+            }
+            return result;
+        }
+
+        string Rewrite(List<Tok> input, out List<SqliteParameter> ps)
+        {
+            var t = new List<Tok>(input);
+            ps = new List<SqliteParameter>();
+            for (int i = 0; i < t.Count; i++)
+            {
+                // Table hints and collations SQLite does not have.
+                if (t[i].Is("(") && i + 2 < t.Count && t[i + 1].Is("NOLOCK") && t[i + 2].Is(")"))
+                {
+                    t.RemoveRange(i, 3);
+                    if (i > 0 && t[i - 1].Is("WITH")) t.RemoveAt(--i);
+                    i--;
+                }
+                else if (t[i].Is("COLLATE") && i + 1 < t.Count && !(t[i + 1].Is("NOCASE") || t[i + 1].Is("BINARY") || t[i + 1].Is("RTRIM")))
+                    t.RemoveRange(i--, 2);
+            }
+            for (int i = 0; i < t.Count; i++)
+            {
+                // Date literals ('1/15/2024', '2024-01-15', '2024-01-15 10:00') compare as our datetime text.
+                if (t[i].Kind == 's' && DateLiteral.IsMatch(t[i].Text) && ToDate(t[i].Text) is DateTime d) t[i] = new Tok('s', DateText(d));
+            }
+            JoinedUpdate(t);
+            Names(t);
+            Functions(t);
+            Statements(t);
+            Concat(t);
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (t[i].Kind != 'w' || t[i].Text[0] != '@') continue;
+                string v = t[i].Text;
+                if (v.StartsWith("@@"))
+                {
+                    switch (v.ToUpperInvariant())
+                    {
+                        case "@@IDENTITY": t[i] = new Tok('w', "last_insert_rowid()"); break;
+                        case "@@ROWCOUNT": t[i] = new Tok('w', "changes()"); break;
+                        case "@@TRANCOUNT": t[i] = new Tok('n', _inTran ? "1" : "0"); break;
+                        case "@@ERROR": t[i] = new Tok('n', "0"); break;
+                        case "@@FETCH_STATUS": t[i] = new Tok('n', _fetchStatus.ToString(CultureInfo.InvariantCulture)); break;
+                        case "@@SPID": t[i] = new Tok('n', "51"); break;
+                        case "@@SERVERNAME": t[i] = new Tok('s', "SQLSTANDIN"); break;
+                        default: t[i] = new Tok('s', "Microsoft SQL Server stand-in (SQLite)"); break;
+                    }
+                    continue;
+                }
+                if (!_vars.TryGetValue(v, out object val)) throw new SqlError(137, "Must declare the scalar variable \"" + v + "\".", 15);
+                if (!ps.Any(x => x.ParameterName.Equals(v, StringComparison.OrdinalIgnoreCase)))
+                    ps.Add(new SqliteParameter(v, ToSqlite(val)));
+            }
+            return Tok.Join(t);
+        }
+
+        static object ToSqlite(object v)
+        {
+            switch (v)
+            {
+                case null: return DBNull.Value;
+                case DateTime d: return d.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+                case bool b: return b ? 1L : 0L;
+                case Guid g: return g.ToString().ToUpperInvariant();
+                case decimal m: return (double)m;
+                case float f: return (double)f;
+                case TimeSpan ts: return ts.ToString();
+                case byte or short or int: return Convert.ToInt64(v);
+                default: return v;
+            }
+        }
+
+        static List<List<Tok>> SplitTop(List<Tok> t, int from, int to)
+        {
+            var r = new List<List<Tok>> { new List<Tok>() };
+            int depth = 0;
+            for (int i = from; i < to; i++)
+            {
+                if (t[i].Is("(")) depth++;
+                if (t[i].Is(")")) depth--;
+                if (depth == 0 && t[i].Is(",")) { r.Add(new List<Tok>()); continue; }
+                r[r.Count - 1].Add(t[i]);
+            }
+            return r;
+        }
+
+        static int Match(List<Tok> t, int open)
+        {
+            int depth = 0;
+            for (int i = open; i < t.Count; i++)
+            {
+                if (t[i].Is("(")) depth++;
+                if (t[i].Is(")") && --depth == 0) return i;
+            }
+            throw new SqlError(102, "Incorrect syntax: unbalanced parentheses.", 15);
+        }
+
+        /// <summary>Result types SQL Server gives expressions that SQLite types by value: SCOPE_IDENTITY()
+        /// (numeric), CAST/CONVERT to a type, SUM/MIN/MAX/AVG/ISNULL of a column (its declared type).</summary>
+        List<string> ForcedTypes(List<Tok> s)
+        {
+            int from = 1, end = s.Count, depth = 0;
+            while (from < s.Count && (s[from].Is("DISTINCT") || s[from].Is("ALL"))) from++;
+            if (from < s.Count && s[from].Is("TOP")) from += s[from + 1].Is("(") ? Match(s, from + 1) - from + 1 : 2;
+            for (int i = from; i < s.Count; i++)
+            {
+                if (s[i].Is("(")) depth++;
+                if (s[i].Is(")")) depth--;
+                if (depth == 0 && (s[i].Is("FROM") || s[i].Is("INTO") || s[i].Is("UNION") || s[i].Is("WHERE") || s[i].Is("ORDER") || s[i].Is("GROUP"))) { end = i; break; }
+            }
+            var types = new List<string>();
+            foreach (List<Tok> it in SplitTop(s, from, end))
+            {
+                if (it.Count == 0 || it.Last().Is("*")) return null;
+                string u = it[0].Up, type = null;
+                int close = it.Count > 1 && it[1].Is("(") ? Match(it, 1) : -1;
+                bool whole = close > 0 && (close == it.Count - 1 || (close + 1 < it.Count && (it[close + 1].Is("AS") || close + 2 == it.Count)));
+                if (u == "@@IDENTITY" || (u == "SCOPE_IDENTITY" && whole)) type = "numeric(38,0)";
+                else if (whole && u == "CONVERT") type = Tok.Join(it, 2, it.FindIndex(x => x.Is(",")));
+                else if (whole && u == "CAST") type = Tok.Join(it, it.FindLastIndex(close, x => x.Is("AS")) + 1, close);
+                else if (whole && (u == "SUM" || u == "MIN" || u == "MAX" || u == "AVG" || u == "ISNULL") && it[u == "ISNULL" ? 2 : close - 1].IsName)
+                    ColTypes().TryGetValue(it[u == "ISNULL" ? 2 : close - 1].Text, out type);
+                types.Add(type);
+            }
+            return types;
+        }
+
+        /// <summary>T-SQL UPDATE/DELETE ... FROM with joins: the rows are picked by rowid from the
+        /// FROM clause, and each SET value is read from the same joined row.</summary>
+        static void JoinedUpdate(List<Tok> t)
+        {
+            bool update = t[0].Is("UPDATE"), delete = t[0].Is("DELETE");
+            if (!update && !delete) return;
+            int set = -1, from = -1, where = -1, depth = 0;
+            for (int i = 1; i < t.Count; i++)
+            {
+                if (t[i].Is("(")) depth++;
+                if (t[i].Is(")")) depth--;
+                if (depth != 0) continue;
+                if (update && set < 0 && t[i].Is("SET")) set = i;
+                else if (t[i].Is("FROM") && (update ? set > 0 : i > 1) && from < 0) from = i;
+                else if (t[i].Is("WHERE") && from > 0) where = i;
+            }
+            if (from < 0) return;
+            int head = update ? set : from;
+            int nameAt = head - 1;
+            string x = t[nameAt].Text;
+            var fromClause = t.GetRange(from + 1, (where < 0 ? t.Count : where) - from - 1);
+            var cond = where < 0 ? new List<Tok>() : t.GetRange(where + 1, t.Count - where - 1);
+            // The target is a table of the FROM clause, by name or by alias.
+            List<Tok> table = t.GetRange(delete && t[1].Is("FROM") ? 2 : 1, nameAt - (delete && t[1].Is("FROM") ? 2 : 1) + 1);
+            for (int i = 1; i < fromClause.Count; i++)
+                if (fromClause[i].Text.Equals(x, StringComparison.OrdinalIgnoreCase) && fromClause[i].IsName && !fromClause[i - 1].Is("."))
+                {
+                    int e = fromClause[i - 1].Is("AS") ? i - 2 : i - 1;
+                    if (!fromClause[e].IsName || fromClause[e].Is("JOIN") || fromClause[e].Is("FROM")) continue;
+                    int st = e;
+                    while (st >= 2 && fromClause[st - 1].Is(".")) st -= 2;
+                    table = fromClause.GetRange(st, e - st + 1);
+                }
+            string fromText = Tok.Join(fromClause), condText = cond.Count > 0 ? "(" + Tok.Join(cond) + ") AND " : "";
+            string pick = "rowid IN (SELECT " + new Tok('q', x) + ".rowid FROM " + fromText + (cond.Count > 0 ? " WHERE " + Tok.Join(cond) : "") + ")";
+            string sql;
+            if (delete) sql = "DELETE FROM " + Tok.Join(table) + " WHERE " + pick;
+            else
+            {
+                var sets = new List<string>();
+                foreach (List<Tok> a in SplitTop(t, set + 1, from))
+                {
+                    int eq = a.FindIndex(k => k.Is("="));
+                    sets.Add(a[eq - 1] + " = (SELECT " + Tok.Join(a, eq + 1) + " FROM " + fromText + " WHERE " + condText + new Tok('q', x) + ".rowid = __u.rowid)");
+                }
+                sql = "UPDATE " + Tok.Join(table) + " AS __u SET " + string.Join(", ", sets) + " WHERE __u." + pick;
+            }
+            t.Clear();
+            t.AddRange(Lexer.Tokens(sql));
+        }
+
+        #region names
+        /// <summary>db.dbo.obj, db..obj and dbo.obj become SQLite schema.obj or obj; the server's
+        /// catalog views become subqueries over sqlite_master.</summary>
+        void Names(List<Tok> t)
+        {
+            var ctes = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            for (int i = 1; i + 2 < t.Count; i++)
+                if ((t[i - 1].Is("WITH") || t[i - 1].Is(",")) && t[i].IsName && t[i + 1].Is("AS") && t[i + 2].Is("(")) ctes.Add(t[i].Text);
+            var tables = new HashSet<Tok>();
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (!t[i].IsName || (i > 0 && t[i - 1].Is("."))) continue;
+                if (TablePosition(t, i, tables) && !(i + 1 < t.Count && (t[i + 1].Is(".") || t[i + 1].Is("("))) && !t[i].Text.StartsWith("#")
+                    && !ctes.Contains(t[i].Text) && Catalog("dbo", t[i].Text, "main") == null)
+                {
+                    // An unqualified table is the current database's, never an attached one's.
+                    tables.Add(t[i]);
+                    t.InsertRange(i, new[] { new Tok('w', "main"), new Tok('p', ".") });
+                    i += 2;
+                    continue;
+                }
+                var parts = new List<string> { t[i].Text };
+                int j = i + 1;
+                while (j + 1 < t.Count && t[j].Is("."))
+                {
+                    if (t[j + 1].Is(".")) { parts.Add(""); j++; continue; }
+                    if (!t[j + 1].IsName) break;
+                    parts.Add(t[j + 1].Text);
+                    j += 2;
+                }
+                string obj = parts[parts.Count - 1], mid = parts.Count > 1 ? parts[parts.Count - 2] : "dbo", schema = "main";
+                if (parts.Count == 2 && !(mid.Equals("dbo", StringComparison.OrdinalIgnoreCase) || mid.Equals("sys", StringComparison.OrdinalIgnoreCase)
+                    || mid.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase))) continue;
+                if (parts.Count >= 3)
+                {
+                    string db = parts[parts.Count - 3];
+                    schema = db == "" || db.Equals(Database, StringComparison.OrdinalIgnoreCase) ? "main"
+                        : db.Equals("tempdb", StringComparison.OrdinalIgnoreCase) ? "temp" : db;
+                }
+                string sub = Catalog(mid, obj, schema);
+                var repl = new List<Tok>();
+                if (sub != null)
+                {
+                    repl.Add(new Tok('p', "("));
+                    repl.AddRange(Lexer.Tokens(sub));
+                    repl.Add(new Tok('p', ")"));
+                    Tok after = j < t.Count ? t[j] : null;
+                    if (after == null || !(after.IsName && !NotAlias.Contains(after.Up))) repl.Add(new Tok('q', obj));
+                }
+                else if (parts.Count == 1) continue;
+                else
+                {
+                    if (schema != "main" || TablePosition(t, i, tables)) repl.AddRange(new[] { new Tok('q', schema), new Tok('p', ".") });
+                    repl.Add(new Tok('q', obj));
+                    tables.Add(repl[repl.Count - 1]);
+                }
+                t.RemoveRange(i, j - i);
+                t.InsertRange(i, repl);
+                i += repl.Count - 1;
+            }
+        }
+
+        static bool TablePosition(List<Tok> t, int i, HashSet<Tok> tables)
+        {
+            if (i == 0) return false;
+            string p = t[i - 1].Up;
+            if (p == "FROM" || p == "JOIN" || p == "UPDATE" || p == "INTO" || (p == "TABLE" && !t[i].Is("IF"))) return true;
+            if (p == "EXISTS" && i > 2 && t[i - 3].Is("TABLE")) return true;
+            if (p != ",") return false;
+            for (int k = 2; k <= 4 && i - k >= 0; k++)
+                if (tables.Contains(t[i - k])) return true;
+            return false;
+        }
+
+        static string Objects(string s)
+        {
+            string sys = "SELECT name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' WHEN 'trigger' THEN 'TR' ELSE 'K' END AS xtype, "
+                + "CASE type WHEN 'trigger' THEN tbl_name END AS parent FROM \"" + s + "\".sqlite_master WHERE type <> 'index' AND name NOT LIKE 'sqlite%' AND name <> '_standin_objects'";
+            return s == "temp" ? sys : sys + " UNION ALL SELECT name, xtype, parent FROM \"" + s + "\"._standin_objects";
+        }
+
+        string Catalog(string mid, string obj, string s)
+        {
+            string o = obj.ToLowerInvariant(), m = mid.ToLowerInvariant();
+            string cat = s == "main" ? Database : s;
+            if (o == "sysobjects" || (m == "sys" && (o == "objects" || o == "tables" || o == "procedures")))
+                return "SELECT name COLLATE NOCASE AS name, xtype || ':' || name AS id, xtype || ':' || name AS object_id, xtype, xtype AS type, 0 AS category, "
+                    + "'U:' || parent AS parent_obj, 'U:' || parent AS parent_object_id, 1 AS uid FROM (" + Objects(s) + ")"
+                    + (o == "tables" ? " WHERE xtype = 'U'" : o == "procedures" ? " WHERE xtype = 'P'" : "");
+            if (o == "syscolumns" || (m == "sys" && o == "columns"))
+                return "SELECT p.name COLLATE NOCASE AS name, 'U:' || m.name AS id, 'U:' || m.name AS object_id, p.cid + 1 AS colid, p.cid + 1 AS column_id, p.type AS type, _typelen(p.type) AS length "
+                    + "FROM \"" + s + "\".sqlite_master m JOIN pragma_table_info(m.name, '" + s + "') p WHERE m.type = 'table'";
+            if (m == "information_schema" && o == "tables")
+                return "SELECT '" + cat + "' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name COLLATE NOCASE AS TABLE_NAME, "
+                    + "CASE type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END COLLATE NOCASE AS TABLE_TYPE FROM \"" + s + "\".sqlite_master "
+                    + "WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' AND name <> '_standin_objects'";
+            if (m == "information_schema" && o == "columns")
+                return "SELECT '" + cat + "' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME, p.name COLLATE NOCASE AS COLUMN_NAME, "
+                    + "p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT, CASE p.\"notnull\" WHEN 1 THEN 'NO' ELSE 'YES' END AS IS_NULLABLE, "
+                    + "_typebase(p.type) AS DATA_TYPE, _typelen(p.type) AS CHARACTER_MAXIMUM_LENGTH, _typeprec(p.type) AS NUMERIC_PRECISION, "
+                    + "_typescale(p.type) AS NUMERIC_SCALE FROM \"" + s + "\".sqlite_master m JOIN pragma_table_info(m.name, '" + s + "') p "
+                    + "WHERE m.type = 'table' AND m.name <> '_standin_objects'";
+            if (m == "information_schema" || m == "sys")
+                throw new SqlError(208, "Invalid object name '" + mid + "." + obj + "' (not kept by this server).");
+            return null;
+        }
+        #endregion
+
+        #region functions
+        /// <summary>(SELECT x FROM ... [ORDER BY o] FOR XML PATH('')) joins the x of all rows:
+        /// (SELECT group_concat(x, '' ORDER BY o) FROM ...).</summary>
+        static void ForXml(List<Tok> t)
+        {
+            for (int f = 0; f + 1 < t.Count; f++)
+            {
+                if (!t[f].Is("FOR") || !t[f + 1].Is("XML")) continue;
+                int open = f, depth = 0;
+                for (; open >= 0; open--)
+                {
+                    if (t[open].Is(")")) depth++;
+                    if (t[open].Is("(") && --depth < 0) break;
+                }
+                int end = open >= 0 ? Match(t, open) : t.Count;
+                int sel = open + 1, from = -1, order = -1;
+                depth = 0;
+                for (int i = sel + 1; i < f; i++)
+                {
+                    if (t[i].Is("(")) depth++;
+                    if (t[i].Is(")")) depth--;
+                    if (depth != 0) continue;
+                    if (t[i].Is("FROM") && from < 0) from = i;
+                    if (t[i].Is("ORDER") && t[i + 1].Is("BY")) order = i;
+                }
+                var orderBy = order > 0 ? t.GetRange(order, f - order) : new List<Tok>();
+                t.RemoveRange(order > 0 ? order : f, end - (order > 0 ? order : f));
+                if (from < 0) from = order > 0 ? order : f;
+                var agg = new List<Tok> { new Tok('w', "group_concat"), new Tok('p', "(") };
+                agg.AddRange(t.GetRange(sel + 1, from - sel - 1));
+                agg.Add(new Tok('p', ","));
+                agg.Add(new Tok('s', ""));
+                agg.AddRange(orderBy);
+                agg.Add(new Tok('p', ")"));
+                t.RemoveRange(sel + 1, from - sel - 1);
+                t.InsertRange(sel + 1, agg);
+            }
+        }
+
+        void Functions(List<Tok> t)
+        {
+            ForXml(t);
+            for (int i = 0; i < t.Count; i++)
+            {
+                string u = t[i].Up;
+                if (u == "CURRENT_TIMESTAMP") { t[i] = new Tok('w', "strftime('%Y-%m-%d %H:%M:%f','now','localtime')"); continue; }
+                if (u == "TOP" && i > 0 && (t[i - 1].Is("SELECT") || t[i - 1].Is("DISTINCT") || t[i - 1].Is("ALL"))) { Top(t, i); continue; }
+                if (u == "TOP") throw new SqlError(156, "TOP in UPDATE or DELETE is not supported by this server.", 15);
+                if (t[i].Kind != 'w' || i + 1 >= t.Count || !t[i + 1].Is("(") || (i > 0 && t[i - 1].Is("."))) continue;
+                int close = Match(t, i + 1);
+                switch (u)
+                {
+                    case "ISNULL": t[i] = new Tok('w', "ifnull"); break;
+                    case "LEN": case "LEFT": case "RIGHT": case "NEWID": t[i] = new Tok('w', "_" + u); break;
+                    case "GETDATE": case "SYSDATETIME":
+                        t.RemoveRange(i, close - i + 1);
+                        t.Insert(i, new Tok('w', "strftime('%Y-%m-%d %H:%M:%f','now','localtime')"));
+                        break;
+                    case "GETUTCDATE":
+                        t.RemoveRange(i, close - i + 1);
+                        t.Insert(i, new Tok('w', "strftime('%Y-%m-%d %H:%M:%f','now')"));
+                        break;
+                    case "SCOPE_IDENTITY": t[i] = new Tok('w', "last_insert_rowid"); break;
+                    case "IDENT_CURRENT":
+                        var name = new Tok('s', t[i + 2].Text.Replace("[", "").Replace("]", "").Split('.').Last());
+                        t.RemoveRange(i, close - i + 1);
+                        t.InsertRange(i, Lexer.Tokens("(SELECT seq FROM sqlite_sequence WHERE name = " + name + " COLLATE NOCASE)"));
+                        break;
+                    case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
+                        t[i] = new Tok('w', "_" + u);
+                        if (t[i + 2].Kind == 'w') t[i + 2] = new Tok('s', t[i + 2].Text);
+                        break;
+                    case "CONVERT":
+                        {
+                            int depth = 0, comma = i + 2;
+                            for (; comma < close; comma++)
+                            {
+                                if (t[comma].Is("(")) depth++;
+                                if (t[comma].Is(")")) depth--;
+                                if (depth == 0 && t[comma].Is(",")) break;
+                            }
+                            string type = Tok.Join(t, i + 2, comma);
+                            t.RemoveRange(i + 2, comma - i - 2);
+                            t.Insert(i + 2, new Tok('s', type));
+                            t[i] = new Tok('w', "_convert");
+                            break;
+                        }
+                    case "CAST":
+                        {
+                            int depth = 0, asAt = -1;
+                            for (int k = i + 1; k < close; k++)
+                            {
+                                if (t[k].Is("(")) depth++;
+                                if (t[k].Is(")")) depth--;
+                                if (depth == 1 && t[k].Is("AS")) asAt = k;
+                            }
+                            string type = Tok.Join(t, asAt + 1, close);
+                            t.RemoveRange(asAt, close - asAt);
+                            t.InsertRange(i + 2, new[] { new Tok('s', type), new Tok('p', ",") });
+                            t[i] = new Tok('w', "_convert");
+                            break;
+                        }
+                    case "OBJECT_ID":
+                        {
+                            string[] p = t[i + 2].Text.Replace("[", "").Replace("]", "").Split('.');
+                            string s = p.Length >= 3 ? (p[0].Equals("tempdb", StringComparison.OrdinalIgnoreCase) ? "temp" : p[0].Equals(Database, StringComparison.OrdinalIgnoreCase) ? "main" : p[0]) : "main";
+                            t.RemoveRange(i, close - i + 1);
+                            t.InsertRange(i, Lexer.Tokens("(SELECT xtype || ':' || name FROM (" + Objects(s) + ") WHERE name = " + new Tok('s', p.Last()) + " COLLATE NOCASE)"));
+                            break;
+                        }
+                    case "DB_NAME": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', Database)); break;
+                    case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', _user)); break;
+                    case "IS_MEMBER": case "IS_SRVROLEMEMBER": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', "1")); break;
+                }
+            }
+        }
+
+        /// <summary>SELECT TOP n ... becomes SELECT ... LIMIT n at the end of that SELECT.</summary>
+        static void Top(List<Tok> t, int i)
+        {
+            int endN = t[i + 1].Is("(") ? Match(t, i + 1) : i + 1;
+            var n = t.GetRange(i + 1, endN - i);
+            int removed = endN - i + 1;
+            if (endN + 1 < t.Count && t[endN + 1].Is("PERCENT")) throw new SqlError(156, "TOP ... PERCENT is not supported by this server.", 15);
+            t.RemoveRange(i, removed);
+            int depth = 0, end = i;
+            for (; end < t.Count; end++)
+            {
+                if (t[end].Is("(")) depth++;
+                if (t[end].Is(")") && --depth < 0) break;
+                if (depth == 0 && t[end].Is(";")) break;
+            }
+            t.Insert(end, new Tok('w', "LIMIT"));
+            t.InsertRange(end + 1, n);
+        }
+        #endregion
+
+        #region statements
+        void Statements(List<Tok> t)
+        {
+            if (t.Count < 2) return;
+            if (t[0].Is("TRUNCATE")) { t[0] = new Tok('w', "DELETE"); t[1] = new Tok('w', "FROM"); }
+            else if (t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok('w', "INTO"));
+            else if (t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok('w', "FROM"));
+            else if (t[0].Is("CREATE"))
+            {
+                t.RemoveAll(x => x.Is("CLUSTERED") || x.Is("NONCLUSTERED"));
+                for (int i = 1; i + 1 < t.Count; i++)
+                    if ((t[i].Is("ON") && (t[i + 1].Is("PRIMARY") || (t[i + 1].Kind == 'q' && t[i + 1].Text.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)))) || t[i].Is("TEXTIMAGE_ON"))
+                        t.RemoveRange(i--, 2);
+                if (t[1].Is("TABLE")) CreateTable(t);
+                else if (t.Count > 2 && t[t.Count - 1].Is(")") && t.FindLastIndex(x => x.Is("WITH")) is int w && w > 0 && t[w + 1].Is("("))
+                    t.RemoveRange(w, t.Count - w);
+            }
+        }
+
+        /// <summary>Index of INTO in SELECT ... INTO target FROM, or -1; target ends at next.</summary>
+        static int SelectInto(List<Tok> t, out int next)
+        {
+            next = -1;
+            int depth = 0;
+            for (int i = 1; t[0].Is("SELECT") && i < t.Count; i++)
+            {
+                if (t[i].Is("(")) depth++;
+                if (t[i].Is(")")) depth--;
+                if (depth != 0 || !t[i].Is("INTO")) continue;
+                next = i + 2;
+                while (next < t.Count && t[next].Is(".")) next += t[next + 1].Is(".") ? 1 : 2;
+                return i;
+            }
+            return -1;
+        }
+
+        void CreateTable(List<Tok> t)
+        {
+            if (t[2].Kind == 'q' && t[2].Text.StartsWith("#")) t.Insert(1, new Tok('w', "TEMP"));
+            int open = t.FindIndex(x => x.Is("("));
+            if (open < 0) return;
+            int close = Match(t, open);
+            string idCol = null;
+            var items = new List<List<Tok>>();
+            foreach (List<Tok> it in SplitTop(t, open + 1, close))
+            {
+                items.Add(ColumnDef(it, out string id));
+                if (id != null) idCol = id;
+            }
+            var body = new List<Tok>();
+            foreach (List<Tok> it in items)
+            {
+                int pk = it.FindIndex(x => x.Is("PRIMARY"));
+                bool constraint = it.Count > 0 && (it[0].Is("CONSTRAINT") || it[0].Is("PRIMARY") || it[0].Is("UNIQUE") || it[0].Is("FOREIGN") || it[0].Is("CHECK"));
+                if (constraint && pk >= 0 && idCol != null)
+                {
+                    var cols = it.Skip(pk + 2).Where(x => x.IsName && !x.Is("ASC") && !x.Is("DESC")).Select(x => x.Text).ToList();
+                    if (cols.Count == 1 && cols[0].Equals(idCol, StringComparison.OrdinalIgnoreCase)) continue;
+                    it[pk] = new Tok('w', "UNIQUE");
+                    it.RemoveAt(pk + 1);
+                }
+                if (constraint) { int w = it.FindIndex(x => x.Is("WITH")); if (w > 0) it.RemoveRange(w, it.Count - w); }
+                if (body.Count > 0) body.Add(new Tok('p', ","));
+                body.AddRange(it);
+            }
+            t.RemoveRange(open + 1, t.Count - open - 1);
+            t.AddRange(body);
+            t.Add(new Tok('p', ")"));
+        }
+
+        /// <summary>A column definition: IDENTITY becomes INTEGER PRIMARY KEY AUTOINCREMENT, text
+        /// columns compare without case as SQL Server's default collation does, (max) becomes (-1).</summary>
+        static List<Tok> ColumnDef(List<Tok> it, out string idCol)
+        {
+            idCol = null;
+            if (it.Count < 2 || it[0].Is("CONSTRAINT") || it[0].Is("PRIMARY") || it[0].Is("UNIQUE") || it[0].Is("FOREIGN") || it[0].Is("CHECK")) return it;
+            it = new List<Tok>(it);
+            for (int i = 0; i + 2 < it.Count; i++)
+                if (it[i].Is("(") && it[i + 1].Is("MAX") && it[i + 2].Is(")")) it[i + 1] = new Tok('n', "-1");
+            it.RemoveAll(x => x.Is("ROWGUIDCOL"));
+            int nfr = it.FindIndex(x => x.Is("FOR"));
+            if (nfr > 0 && it[nfr - 1].Is("NOT")) it.RemoveRange(nfr - 1, 3);
+            int id = it.FindIndex(x => x.Is("IDENTITY"));
+            if (id > 0)
+            {
+                idCol = it[0].Text;
+                it.RemoveRange(id, id + 1 < it.Count && it[id + 1].Is("(") ? Match(it, id + 1) - id + 1 : 1);
+                int typeEnd = it.Count > 2 && it[2].Is("(") ? Match(it, 2) + 1 : 2;
+                it.RemoveRange(1, typeEnd - 1);
+                int pk = it.FindIndex(x => x.Is("PRIMARY"));
+                if (pk > 0) it.RemoveRange(pk, 2);
+                it.InsertRange(1, Lexer.Tokens("INTEGER PRIMARY KEY AUTOINCREMENT"));
+            }
+            else if (TextTypes.Contains(it[1].Text.ToLowerInvariant()) && !it.Any(x => x.Is("COLLATE")))
+                it.AddRange(new[] { new Tok('w', "COLLATE"), new Tok('w', "NOCASE") });
+            return it;
+        }
+        #endregion
+
+        #region string +
+        /// <summary>'+' joins strings in T-SQL: where an operand next to '+' is a string (a literal,
+        /// a text column, a string function, a string variable), that '+' and the others of its chain
+        /// become '||'.</summary>
+        void Concat(List<Tok> t)
+        {
+            bool changed = true;
+            while (changed)
+            {
+                changed = false;
+                for (int i = 1; i + 1 < t.Count; i++)
+                {
+                    if (!t[i].Is("+")) continue;
+                    int ls = OperandStart(t, i - 1);
+                    if (ls < 0) continue;
+                    int re = OperandEnd(t, i + 1);
+                    if (!(Stringy(t, ls, i - 1) || (re > 0 && Stringy(t, i + 1, re)))) continue;
+                    t[i] = new Tok('p', "||");
+                    changed = true;
+                    for (int k = ls - 1; k > 0 && t[k].Is("+"); )
+                    {
+                        t[k] = new Tok('p', "||");
+                        int st = OperandStart(t, k - 1);
+                        if (st < 0) break;
+                        k = st - 1;
+                    }
+                    for (int k = re + 1; re > 0 && k + 1 < t.Count && t[k].Is("+"); )
+                    {
+                        t[k] = new Tok('p', "||");
+                        int en = OperandEnd(t, k + 1);
+                        if (en < 0) break;
+                        k = en + 1;
+                    }
+                }
+            }
+        }
+
+        static int OperandStart(List<Tok> t, int end)
+        {
+            if (end < 0) return -1;
+            int i = end;
+            if (t[i].Is(")"))
+            {
+                int depth = 0;
+                for (; i >= 0; i--)
+                {
+                    if (t[i].Is(")")) depth++;
+                    if (t[i].Is("(") && --depth == 0) break;
+                }
+                if (i > 0 && t[i - 1].Kind == 'w' && !StatementStarts.Contains(t[i - 1].Up) && !t[i - 1].Is("IN") && !t[i - 1].Is("EXISTS")) i--;
+            }
+            else if (t[i].Kind == 'p') return -1;
+            while (i >= 2 && t[i - 1].Is(".")) i -= 2;
+            return i;
+        }
+
+        static int OperandEnd(List<Tok> t, int start)
+        {
+            if (start >= t.Count) return -1;
+            int i = start;
+            if (t[i].Is("(")) return Match(t, i);
+            if (t[i].Kind == 'p') return -1;
+            while (i + 2 < t.Count && t[i + 1].Is(".")) i += 2;
+            if (i + 1 < t.Count && t[i + 1].Is("(") && t[i].Kind == 'w') return Match(t, i + 1);
+            return i;
+        }
+
+        bool Stringy(List<Tok> t, int s, int e)
+        {
+            Tok a = t[s];
+            if (s == e)
+            {
+                if (a.Kind == 's') return true;
+                if (a.Kind == 'w' && a.Text.StartsWith("@")) return _vars.TryGetValue(a.Text, out object v) && v is string;
+                return a.IsName && ColTypes().TryGetValue(a.Text, out string ty) && TextTypes.Contains(BaseType(ty));
+            }
+            if (t[e].Is(")") && (a.Is("(") || StringFuncs.Contains(a.Up))) return a.Is("(") ? Enumerable.Range(s, e - s).Any(k => t[k].Is("||")) : true;
+            if (t[e].Is(")") && a.Is("_convert")) return TextTypes.Contains(BaseType(t[s + 2].Text));
+            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce"))) return Enumerable.Range(s + 2, e - s - 2).Any(k => t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)));
+            if (t[e].IsName && s + 2 == e) return Stringy(t, e, e);
+            return false;
+        }
+
+        static string BaseType(string ty)
+        {
+            ty = ty.ToLowerInvariant();
+            int p = ty.IndexOf('(');
+            return (p < 0 ? ty : ty.Substring(0, p)).Trim();
+        }
+        #endregion
+    }
+}
