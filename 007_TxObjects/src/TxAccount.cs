@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using MelveZo;
 using MelveZo.MessageDialogs;
 using MelveZo.StatusDialog;
-using MelveZo.EmailDialog;
 
 namespace TxObjects
 {
@@ -135,7 +134,7 @@ namespace TxObjects
                         _site.Name, "Unbilled - Site",_companyCode);
                 }
             }
-            i = CommonUtility.StartTerminalBilling(_cust.Number, _cust.Number, dtDate, "I", bCreateInv, _companyCode);
+            i = CommonUtility.StartTerminalBilling(_cust.Number, _cust.Number, dtDate, "I", bCreateInv, _companyCode, _iSite, true);
             sql = "";
             ds1 = new DataSet();
             // A nonzero result from StartTerminalBilling is treated as failure and reported as a

@@ -30,7 +30,11 @@ namespace TxObjects
             DVIR_INPUT_TYPE_STANDARD,
             FORCE_LEED,
             PRE_TRIP_DOWNTIME_CODE,
-            POST_TRIP_DOWNTIME_CODE
+            POST_TRIP_DOWNTIME_CODE,
+            EMAIL_TEXT,
+            ShowCustomerName = SHOW_CUST_NAME,
+            CustomerName = SHOW_CUST_NAME,
+            EmailText = EMAIL_TEXT
         }
 
         private static Dictionary<AndroidSettingKeys, string> AndroidSettingKeyNames = new Dictionary<AndroidSettingKeys, string>
@@ -49,7 +53,8 @@ namespace TxObjects
             { AndroidSettingKeys.DVIR_INPUT_TYPE_STANDARD, "DVIR_INPUT_TYPE_STANDARD" },
             { AndroidSettingKeys.FORCE_LEED, "FORCE_LEED" },
             { AndroidSettingKeys.PRE_TRIP_DOWNTIME_CODE, "PRE_TRIP_DOWNTIME_CODE" },
-            { AndroidSettingKeys.POST_TRIP_DOWNTIME_CODE, "POST_TRIP_DOWNTIME_CODE" }
+            { AndroidSettingKeys.POST_TRIP_DOWNTIME_CODE, "POST_TRIP_DOWNTIME_CODE" },
+            { AndroidSettingKeys.EMAIL_TEXT, "EMAIL_TEXT" }
         };
 
         public static string GetSettingKeyName(AndroidSettingKeys key)

@@ -1,8 +1,9 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using NetTopologySuite.Geometries;
 using MelveZo;
+using MessageDialogs = MelveZo.MessageDialogs;
+using TxLogging = MelveZo.TxLogging;
 
 namespace TxObjects
 {

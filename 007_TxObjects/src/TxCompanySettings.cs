@@ -12,6 +12,24 @@ namespace TxObjects
     /// </summary>
     public class TxCompanySettings
     {
+        /// <summary>
+        /// Response codes of the web payment posting (WS_PayByCreditCard.PostPayment).
+        /// </summary>
+        public enum WebPaymentResponse
+        {
+            PaymentSuccess = 1,
+            PaymentDuplicated = 2,
+            InvoiceNotFound = 3,
+            CustomerNotFound = 4,
+            SiteNotFound = 5,
+            InvoicePaid = 6,
+            Exception = 7,
+            NotAuthorized = 8,
+            InvalidPaymentDate = 9,
+            CompanyReferenceNotFound = 10,
+            InvalidPaymentType = 11
+        }
+
         #region Private Shared Fields
         private static bool _bAttachDisposalImageToInvoiceDefault;
         private static bool _bAutoUpdateSiteInfo;

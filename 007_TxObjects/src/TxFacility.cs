@@ -1354,14 +1354,23 @@ namespace TxObjects
         {
             Unknown = 0, 
             CustomerService = 1,
-            CompanyWide = 2
+            CompanyWide = 2,
+            BillingUOM = 3,
+            CompanyBillingRate = 4,
+            None = Unknown
         }
 
         public enum WeightCapConstraintType
         {
             Minimum = 0, 
             Maximum = 1,
-            None = 2
+            None = 2,
+            BOTH = 3,
+            MinimumLift = 4,
+            MinimumMass = 5,
+            MINIMUM = Minimum,
+            MAXIMUM = Maximum,
+            NONE = None
         }
    
     }

@@ -668,7 +668,7 @@ namespace TxObjects
                 TxTelemetry firstTemp = new TxTelemetry(Convert.ToInt32(defaultTruck), Convert.ToDateTime(date));
                 Telemetry first = firstTemp.GetLastOdomAndHours(true);
 
-                ehourLast = first.EngineHours;
+                ehourLast = (double)first.EngineHours;
 
                 db.ExecuteSqlNonQuery(@"
                     insert fl09 (fl09_date, fl09_rout, fl09_driv, fl09_truk, fl09_odom, fl09_start, fl09_rdate,fl09_enghour, fl09_fuel, fl09_fuom)

@@ -92,7 +92,7 @@ namespace TxObjects
             {
                 string[] trxDomain = new[] { "TRXDOMAIN", "SYNOLIO" };
 
-                string Url = trxDomain.Contains(Environment.UserDomainName) || User.bMelterenEmployee ? "http://www.melteren.example/MELTEREN_URL/TestURL.html" : "http://www.melteren.example/MELTEREN_URL/URL.html";
+                string Url = System.Configuration.ConfigurationManager.AppSettings[trxDomain.Contains(Environment.UserDomainName) || User.bMelterenEmployee ? "LicenseTestUrlPage" : "LicenseUrlPage"];
 
                 string strUrl = webClient.DownloadString(Url);
 

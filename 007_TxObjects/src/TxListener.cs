@@ -349,7 +349,7 @@ namespace TxObjects
                 string rettime = "";
                 // FL06 holds the lift codes for this interface. FMLifts uses it to group the lifts
                 // reported in the message.
-                DataView FMLiftData = fmDBForQueries.GetDataView("SELECT FL06_CODE, FL06_DESC, FL06_UNASS, FL06_ACTV,FL06_COMP,FL06_COMPORIG FROM FL06 WHERE FL06_INTERFACE='" + MelveZo.TxOBC.GetCode(p.type) + "'", "FL06");
+                DataView FMLiftData = fmDBForQueries.GetDataView("SELECT FL06_CODE, FL06_DESC, FL06_UNASS, FL06_ACTV,FL06_COMP,FL06_COMPORIG FROM FL06 WHERE FL06_INTERFACE='" + TxOBC.GetCode(p.type) + "'", "FL06");
                 FMLifts allLifts = new FMLifts(FMLiftData, fmDBForQueries, p);
                 try
                 {
@@ -1510,7 +1510,7 @@ scheduleDispCost + @" , " +
                         sequ = (string)messageFieldsType.GetField("sequ").GetValue(fieldsObject);
                         time = (string)messageFieldsType.GetField("time").GetValue(fieldsObject);
                         driver = SqlNumber((string)messageFieldsType.GetField("driver").GetValue(fieldsObject));
-                        DataView dvCode = fmDBForQueries.GetDataView("SELECT * FROM FL06 WHERE FL06_CODE = '" + SqlString(code) + "' and FL06_INTERFACE='" + MelveZo.TxOBC.GetCode(p.type) + "'", "TBL");
+                        DataView dvCode = fmDBForQueries.GetDataView("SELECT * FROM FL06 WHERE FL06_CODE = '" + SqlString(code) + "' and FL06_INTERFACE='" + TxOBC.GetCode(p.type) + "'", "TBL");
                         if (dvCode.Count > 0)
                         {
                             string desc = dvCode[0]["FL06_DESC"] != DBNull.Value ? dvCode[0]["FL06_DESC"].ToString() : "";
@@ -2043,7 +2043,7 @@ scheduleDispCost + @" , " +
             ",'" + dv[0]["CM03_NAME"].ToString().Replace("'", "''") +
             "','" + sqlDateTime
             + "','" + note.Replace("'", "''") + "','" + notetype.Replace("'", "''") + "'," + dv[0]["RM03_ROUT"].ToString() +
-            ",'" + Convert.ToDateTime(dv[0]["RM03_DATE"]).ToShortDateString() + "'," + (dv[0]["CM03_PHON"] == DBNull.Value ? "null" : "'" + SqlString(dv[0]["CM03_PHON"].ToString()) + "'") + ",'Driver " + SqlString(driverName) + " using " + MelveZo.TxOBC.GetName(p.type)
+            ",'" + Convert.ToDateTime(dv[0]["RM03_DATE"]).ToShortDateString() + "'," + (dv[0]["CM03_PHON"] == DBNull.Value ? "null" : "'" + SqlString(dv[0]["CM03_PHON"].ToString()) + "'") + ",'Driver " + SqlString(driverName) + " using " + TxOBC.GetName(p.type)
             + "','" + driverid + "')";
 
             str = str + " INSERT INTO SC02(SC02_CALL,SC02_DATE,SC02_USER,SC02_TEXT,SC02_SYSNOTE) " +

@@ -95,10 +95,12 @@ namespace TxObjects
             OverdueLetterAging150 = 308,
 
             ContainerInventoryBufferDays = 319,
+            AutomaticContainerBufferDays = ContainerInventoryBufferDays,
             DashboardRefreshTime = 320,
             TimeIntervalStart = 321,
             TimeIntervalStop = 322,
             ZonePricingUpdate = 350,
+            CM04_GPS_UPDATE = 351,
 
             // Ticket Entry
             TicketEntry_VehicleMask = 400,
@@ -128,11 +130,14 @@ namespace TxObjects
             OnlinePaymentSetting_ShowCredit = 512,
             NotificationSetting_SendNotification = 513,
             NotificationSetting_CompressAttachments = 514,
+            EMAIL_NOTIFICATION_ATTACH = 515,
 
             LEEDSExportPathHI = 520,
             LEEDSExportColumnsHI = 521,
             LEEDSExportPathWI = 522,
             LEEDSExportColumnsWI = 523,
+            EmailCreateDisposalTicketPDF = 524,
+            EmailZipDisposalTicketAttachment = 525,
 
             //Constant Settings.
             RouteTypes = 1000,
@@ -185,6 +190,11 @@ namespace TxObjects
                 return false;
             }
             return true;
+        }
+
+        public bool LoadSettings(Parameter parFrom, Parameter parTo)
+        {
+            return LoadSettings((int)parFrom, (int)parTo);
         }
 
         public bool LoadSettings(int parFrom, int parTo)

@@ -108,7 +108,7 @@ namespace TxObjects
         {
             try
             {
-                using (new StatusDialog.LaunchStatus("Resequencing Route", 0, 100))
+                using (new MelveZo.StatusDialog.LaunchStatus("Resequencing Route", 0, 100))
                 {
                     ResequenceRM03(route, date, _dbData);
                 }

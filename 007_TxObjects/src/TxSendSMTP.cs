@@ -163,7 +163,10 @@ namespace TxObjects
                     // override username, leads to explicit credentials and sender rewriting.
                     if ((byte) rMailServer["MAILSERVER_AUTH"] > 0 || credentialOverride != null && !string.IsNullOrWhiteSpace(credentialOverride.Username))
                     {
-                        mSmtp.UseDefaultCredentials = true;
+                        // The Windows login is asked for only when no explicit login follows
+                        // (Mono's SmtpClient cannot take it even for a moment).
+                        if (!((byte) rMailServer["MAILSERVER_AUTH"] == 1 || credentialOverride != null && !string.IsNullOrWhiteSpace(credentialOverride.Username)))
+                            mSmtp.UseDefaultCredentials = true;
                         if ((byte) rMailServer["MAILSERVER_AUTH"] == 1 || credentialOverride != null && !string.IsNullOrWhiteSpace(credentialOverride.Username))
                         {
                             if (credentialOverride == null || credentialOverride.FromAddress == null)

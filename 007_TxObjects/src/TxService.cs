@@ -4,6 +4,7 @@ using System.Data;
 using System.Net.Mail;
 using System.Windows.Forms;
 using MelveZo;
+using MessageDialogs = MelveZo.MessageDialogs;
 using MelveZo.MessageDialogs;
 using MelveZo.TxLogging;
 using TxObjects;
@@ -23,6 +24,14 @@ namespace TxObjects
 	/// </summary>
 	public class TxService : TxIService
 	{
+		/// <summary>
+		/// CM05_WEEK codes with a meaning of their own; 0 is an on-call service, charged per call.
+		/// </summary>
+		public enum VolumeScheduleWeek
+		{
+			PerCall = 0
+		}
+
 		#region Properties
 		private TxCustomer _customer;
 		private TxSite _site;

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using MelveZo;
 using MelveZo.MessageDialogs;
-using MelveZo.Text;
 
 namespace TxObjects
 {

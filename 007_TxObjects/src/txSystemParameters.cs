@@ -75,7 +75,13 @@ namespace TxObjects
 			BATCHCHK,
 			CALL_NUM,
 			ORDER_PO,
-			CONT_NUM
+			CONT_NUM,
+			ADJLogNumber,
+			CustomerServiceIssueCounter,
+			DISP_COMP_LOG,
+			DisposalTicketNoPerDay,
+			LastWO,
+			LastWorkOrder
 		};
 	
 		/// <summary>

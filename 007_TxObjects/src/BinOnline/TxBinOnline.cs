@@ -11,7 +11,9 @@ namespace TxObjects.BinOnline
         {
             Created = 1,
             Charged = 2,
-            Finalized = 3
+            Finalized = 3,
+            CardAccepted = Charged,
+            Processed = Finalized
         };
         private MelveZo.Database dbComp;
         private int _customer;

@@ -5,7 +5,6 @@ using TxObjects.CreditCardProcessing.AciWorldWide;
 using TxObjects.CreditCardProcessing.Common;
 using TxObjects.CreditCardProcessing.GlobalPayment;
 using TxObjects.Heartland;
-using TxObjects.Cylerel.Exceptions;
 using MelveZo;
 
 namespace TxObjects.CreditCardProcessing

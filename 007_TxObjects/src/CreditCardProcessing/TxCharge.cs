@@ -9,6 +9,7 @@ using MelveZo;
 using MelveZo.MessageDialogs;
 using TxObjects.Cryptography;
 using TxObjects.CreditCardProcessing.GlobalPayment;
+using TxObjects.CreditCardProcessing.Common;
 
 namespace TxObjects.CreditCardProcessing
 {
@@ -438,11 +439,11 @@ namespace TxObjects.CreditCardProcessing
                 strQuery = "DECLARE @cclogID int\r\n";
                 strQuery += @"INSERT INTO " + logTableName + " (" + logTableName + "_CUST, " + logTableName + "_SITE, " + logTableName + "_TDATE, " + logTableName + "_PDATE, " + logTableName + "_USER, " + logTableName + "_AMNT, " + logTableName + "_APPV, " + logTableName + "_TRANID, " + logTableName + "_ACODE, " + logTableName + "_RCODE, " + logTableName + "_RTEXT, " + logTableName + "_RTRANID, " + logTableName + "_CC02ID" + (ticketId > 0 ? "," + logTableName + "_INVC" : "") + ")";
                 strQuery += "\r\nVALUES(" + iCust.ToString() + "," + iSite.ToString() + ",  GETDATE(), GETDATE(),'" + User.strUserId + "'," + dAmount.ToString() + ",'" + strApprove + "','"
-                    + (_globalPayment ? (response == null ? "-1" : response.TransactionId.ToString()) : (iCharge.TransactionId ?? "").Replace("'", "''")) + "',"//Tran id
+                    + (_globalPayment ? (response == null ? "-1" : response.TransactionId) : (iCharge.TransactionId ?? "").Replace("'", "''")) + "',"//Tran id
                     + (_globalPayment ? (response == null || string.IsNullOrWhiteSpace(response.AuthCode) ? "null" : "'" + response.AuthCode.Substring(0, Math.Min(10, response.AuthCode.Length)).Replace("'", "''") + "'") : ("'" + (iCharge.Response.ApprovalCode ?? "").Replace("'", "''") + "'")) + "," //Approval Code
                     + (_globalPayment ? (response == null || string.IsNullOrWhiteSpace(response.IssuerResponseCode) ? "null" : "'" + response.IssuerResponseCode.Replace("'", "''") + "'") : ("'" + (iCharge.Response.Code ?? "").Replace("'", "''") + "'")) + "," //Response Code
                     + sRTEXT + ",'"//response text
-                    + (_globalPayment ? (response == null ? "-1" : response.TransactionId.ToString()) : (iCharge.Response.TransactionId ?? "").Replace("'", "''")) + "'"//Refid
+                    + (_globalPayment ? (response == null ? "-1" : response.TransactionId) : (iCharge.Response.TransactionId ?? "").Replace("'", "''")) + "'"//Refid
                     + "," + iId.ToString() //credit card id
                     + (ticketId > 0 ? ",'" + ticketId + "'" : "") 
                     + "); \r\n";
@@ -685,7 +686,7 @@ namespace TxObjects.CreditCardProcessing
                         }
                         if (response != null)
                         {
-                            sAuthorizationCode = response.AuthCode + " (TransactionID: " + response.TransactionId.ToString() + ")";
+                            sAuthorizationCode = response.AuthCode + " (TransactionID: " + response.TransactionId + ")";
                         }
 
                         WriteToLog(info.Customer, info.Site, lstrInvoice, amt, info.ID, bRet, info.TempCardRecord, response);
@@ -995,7 +996,7 @@ namespace TxObjects.CreditCardProcessing
 
                         if (response != null)
                         {
-                            sAuthorizationCode = response.AuthCode + " (TransactionID: " + response.TransactionId.ToString() + ")";
+                            sAuthorizationCode = response.AuthCode + " (TransactionID: " + response.TransactionId + ")";
                         }
                         WriteToLog(txCCI.Customer, txCCI.Site, lstrInvoice, -voidAmount, txCCI.ID, bRet, txCCI.TempCardRecord, response, ticketId);
                         // This is forced to true only after WriteToLog has run, so the log records

@@ -17,7 +17,7 @@ namespace TxObjects.CreditCardProcessing
         public bool ValidCCSettings { get { return bValidSettings; } }
         public string CreditCardType { get { return strCCType; } }
         public string ErrorMessage { get { return strError; } }
-        private bool _globalPayment = new TxCompany(isGlobal: true, isTXLink: true).GatewayId == 9999;
+        private bool _globalPayment = new TxCompany(true, true).GatewayId == 9999;
         private System.Data.DataSet ds = new System.Data.DataSet();
         private MelveZo.Database db_COMP = new MelveZo.Database(MelveZo.User.strServer, MelveZo.User.strUserId, MelveZo.User.strPassWord, MelveZo.User.strDataBase_COMP, true);
         private MelveZo.Database db_DATA = new MelveZo.Database(MelveZo.User.strServer, MelveZo.User.strUserId, MelveZo.User.strPassWord, MelveZo.User.strDataBase_DATA, true);
@@ -204,7 +204,7 @@ namespace TxObjects.CreditCardProcessing
             iCheck.Config("SSLEnabledProtocols=4032");
             return bSuccess;
         }
-        void WriteToLog(int iCust, int iSite, System.Collections.Generic.List<Invoice> Invoices, decimal dAmount, int iId, bool bApproved, TxObjects.CreditCardProcessing.GlobalPayment.TxPaymentResponse response = null, int ticketId = 0)
+        void WriteToLog(int iCust, int iSite, System.Collections.Generic.List<Invoice> Invoices, decimal dAmount, int iId, bool bApproved, TxObjects.CreditCardProcessing.Common.TxPaymentResponse response = null, int ticketId = 0)
         {
             string strQuery = "";
             string strApproved = "1";
@@ -236,7 +236,7 @@ namespace TxObjects.CreditCardProcessing
                     iCust.ToString() + "," + iSite.ToString() + ", GETDATE(), GETDATE(),'" + SqlText(MelveZo.User.strUserId) + "'," + dAmount.ToString() + ",'" + strApproved + "','Preauthorized Payment'," +
                     (_globalPayment ? (response == null || string.IsNullOrWhiteSpace(response.AuthCode) ? "null" : "'" + response.AuthCode.Replace("'", "''") + "'") : "'" + SqlText(iCheck.Response.ApprovalCode) + "'") + "," +
                     (_globalPayment ? (response == null || string.IsNullOrWhiteSpace(response.IssuerResponseCode) ? "null" : "'" + response.IssuerResponseCode.Replace("'", "''") + "'") : "'" + SqlText(iCheck.Response.Code) + "'") + "," +
-                    RtextString + ",'" + (_globalPayment ? (response == null ? "-1" : response.TransactionId.ToString()) : SqlText(iCheck.Response.TransactionId)) + "'," + iId.ToString() + (ticketId > 0 ? ",'" + ticketId + "'" : "") + ");\r\n" +
+                    RtextString + ",'" + (_globalPayment ? (response == null ? "-1" : response.TransactionId) : SqlText(iCheck.Response.TransactionId)) + "'," + iId.ToString() + (ticketId > 0 ? ",'" + ticketId + "'" : "") + ");\r\n" +
                     "SET @cclogID = SCOPE_IDENTITY(); ";
                 foreach (Invoice I in Invoices)
                 {
@@ -282,7 +282,7 @@ namespace TxObjects.CreditCardProcessing
             {
                 if (_globalPayment)
                 {
-                    TxObjects.CreditCardProcessing.GlobalPayment.TxPaymentResponse paymentResponse = null;
+                    TxObjects.CreditCardProcessing.Common.TxPaymentResponse paymentResponse = null;
                     try
                     {
                         paymentResponse = _globalPaymentService.MakePaymentAsync(info.Token,
@@ -452,7 +452,7 @@ namespace TxObjects.CreditCardProcessing
             {
                 if (_globalPayment)
                 {
-                    TxObjects.CreditCardProcessing.GlobalPayment.TxPaymentResponse paymentResponse = null;
+                    TxObjects.CreditCardProcessing.Common.TxPaymentResponse paymentResponse = null;
                     try
                     {
                         paymentResponse = _globalPaymentService.MakePaymentAsync(p.Token,
@@ -642,13 +642,13 @@ namespace TxObjects.CreditCardProcessing
                 strError = "Error Code:(TESTMODE) This transaction has been approved.";
                 WriteToLog(txCCI.Customer, txCCI.Site, creditInvoices, -dAmount, txCCI.ID, bSuccess);
             }
-            else if (bValidSettings && txCCI != null && txCCI.Type == "D" && _globalPayment)
+            else if (bValidSettings && txCCI != null && txCCI.Type == "D")
             {
                 var transAmount = dAmount;
                 if (_globalPayment)
                 {
                     bool bCheckMarkCCTransactionComplete = false;
-                    TxObjects.CreditCardProcessing.GlobalPayment.TxPaymentResponse paymentResponse = null;
+                    TxObjects.CreditCardProcessing.Common.TxPaymentResponse paymentResponse = null;
                     try
                     {
                         paymentResponse = _globalPaymentService.ReversePaymentAsync(int.Parse(strTransactionId)).Result;

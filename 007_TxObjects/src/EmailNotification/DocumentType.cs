@@ -18,6 +18,10 @@ namespace TxObjects.EmailNotification
         Announcement,
         PriceIncrease,
         NotificationLetter,
-        OnlineBinOrderReceipt
+        OnlineBinOrderReceipt,
+        NONE = None,
+        CreditCardProcessing = OnlinePaymentReceipt,
+        DisposalReceipt = DisposalTicketTransaction,
+        DISPOSALTICKET = DisposalTicket
     }
 }

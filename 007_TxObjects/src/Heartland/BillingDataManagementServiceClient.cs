@@ -163,7 +163,8 @@ namespace TxObjects.Heartland {
         }
         
         public System.Threading.Tasks.Task<MakePaymentResponse> MakeBlindPaymentAsync(MakePaymentRequest MakeE3PaymentRequest) {
-            return base.Channel.MakeBlindPaymentAsync(MakeE3PaymentRequest);
+            // Mono's WCF never completes Task-based operations, so the synchronous one runs on the pool.
+            return System.Threading.Tasks.Task.Run(() => base.Channel.MakeBlindPayment(MakeE3PaymentRequest));
         }
         
         public MakePaymentReturnTokenResponse MakePaymentReturnToken(MakePaymentRequest MakePaymentReturnTokenRequest, bool ShareTokenWithGroup) {
@@ -187,7 +188,8 @@ namespace TxObjects.Heartland {
         }
         
         public System.Threading.Tasks.Task<ReversePaymentResponse> ReversePaymentAsync(ReversePaymentRequest ReversePaymentRequest) {
-            return base.Channel.ReversePaymentAsync(ReversePaymentRequest);
+            // Mono's WCF never completes Task-based operations, so the synchronous one runs on the pool.
+            return System.Threading.Tasks.Task.Run(() => base.Channel.ReversePayment(ReversePaymentRequest));
         }
         
         public ReversePaymentWithReversalTypeResponse ReversePaymentReturnReversalType(ReversePaymentRequest ReversePaymentRequest) {
@@ -227,7 +229,8 @@ namespace TxObjects.Heartland {
         }
         
         public System.Threading.Tasks.Task<GetConvenienceFeeResponse> GetConvenienceFeeAsync(GetConvenienceFeeRequest GetConvenienceFeeRequest) {
-            return base.Channel.GetConvenienceFeeAsync(GetConvenienceFeeRequest);
+            // Mono's WCF never completes Task-based operations, so the synchronous one runs on the pool.
+            return System.Threading.Tasks.Task.Run(() => base.Channel.GetConvenienceFee(GetConvenienceFeeRequest));
         }
         
         public GetCardTypeResponse GetCardType(GetCardTypeRequest GetCardTypeRequest) {
@@ -251,7 +254,8 @@ namespace TxObjects.Heartland {
         }
         
         public System.Threading.Tasks.Task<GetTokenResponse> GetTokenAsync(GetTokenRequest GetTokenRequest) {
-            return base.Channel.GetTokenAsync(GetTokenRequest);
+            // Mono's WCF never completes Task-based operations, so the synchronous one runs on the pool.
+            return System.Threading.Tasks.Task.Run(() => base.Channel.GetToken(GetTokenRequest));
         }
         
         public GetTokenInformationResponse GetTokenInformation(GetTokenInformationRequest request) {
@@ -259,7 +263,8 @@ namespace TxObjects.Heartland {
         }
         
         public System.Threading.Tasks.Task<GetTokenInformationResponse> GetTokenInformationAsync(GetTokenInformationRequest request) {
-            return base.Channel.GetTokenInformationAsync(request);
+            // Mono's WCF never completes Task-based operations, so the synchronous one runs on the pool.
+            return System.Threading.Tasks.Task.Run(() => base.Channel.GetTokenInformation(request));
         }
         
         public Response UpdateTokenInformation(UpdateTokenInformationRequest request) {
@@ -307,7 +312,8 @@ namespace TxObjects.Heartland {
         }
         
         public System.Threading.Tasks.Task<LoadSecurePayBillDataResponse> LoadSecurePayDataExtendedAsync(LoadSecurePayDataExtendedRequest request) {
-            return base.Channel.LoadSecurePayDataExtendedAsync(request);
+            // Mono's WCF never completes Task-based operations, so the synchronous one runs on the pool.
+            return System.Threading.Tasks.Task.Run(() => base.Channel.LoadSecurePayDataExtended(request));
         }
         
         public LoadSecurePayIVRDataResponse LoadSecurePayIVRDataExtended(LoadSecurePayIVRDataExtendedRequest request) {

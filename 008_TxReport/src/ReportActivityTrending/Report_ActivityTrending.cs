@@ -27,7 +27,9 @@ namespace TxReport.ReportActivityTrending
         string _facilityDesc = "";
 		bool _bMaterial;
 		
-        public enum FilterType : int { All = 0, Specific = 1, Range = 2, CustomerType = 3, Group = 4 };
+        public enum FilterType : int { All = 0, Specific = 1, Range = 2, CustomerType = 3, Group = 4,
+            // the names the Report Center screens use
+            NONE = All, None = All, SPECIFIC = Specific, Items = Specific, RANGE = Range, GROUP = Group, Groups = Group };
         public Report_ActivityTrending(bool byCustomer, int reportValue, object bound, object facility, string facilityDesc, DateTime weekEnding, int dateType, bool bMat)
 		{
             this.bDefaultReport = CustReport.bDefault_ReportActivityTrending;

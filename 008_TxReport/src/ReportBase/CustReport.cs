@@ -226,6 +226,7 @@ namespace TxReport.ReportBase
         public static bool bdefault_ReportCompanyInfo = true;
         public static bool bdefault_ReportDisposalRates = true;
         public static bool bdefault_ReportPriceClasses = true;
+        public static bool bdefault_ReportCustomersByPriceClassAndZone = true;
         public static bool bdefault_ReportCodeListing = true;
         public static bool bdefault_ReportOverdueLetters = false;
         public static bool bdefault_ReportEmailLettersStatus = true;

@@ -11,6 +11,7 @@ using System.Collections;
 using MelveZo;
 using MelveZo.MessageDialogs;
 using TxObjects;
+using EmailNotification = TxObjects.EmailNotification;
 using System.Collections.Generic;
 using MelveZo.StatusDialog;
 using System.Drawing.Printing;
@@ -24,12 +25,21 @@ namespace TxReport.ReportBase {
             All = 0,
             Specific = 1,
             Range = 2,
-            Group = 3
+            Group = 3,
+            // the names the Report Center screens use
+            ALL = All,
+            SINGLE = Specific,
+            RANGE = Range,
+            MULTIPLE = Group
         }
 
         public enum CallType {
             Melteren,
-            Webservice
+            Webservice,
+            // the names the web services use
+            WebService = Webservice,
+            Web = Webservice,
+            Android = Webservice
         }
 
         private ReportDocument _rpt = new ReportDocument();
@@ -637,7 +647,7 @@ namespace TxReport.ReportBase {
                 // Some drivers reject duplex settings. That failure is ignored so printing can
                 // continue.
                 try {
-                    _rpt.PrintOptions.PrinterDuplex = newPageSetting.PrinterSettings.Duplex;
+                    _rpt.PrintOptions.PrinterDuplex = (PrinterDuplex)newPageSetting.PrinterSettings.Duplex;
                 } catch (Exception) { }
                 _rpt.PrintOptions.CustomPaperSource = newPageSetting.PaperSource;
                 string selectedPrinterName = getCorrectPrinterName(newPrinterSettings.PrinterName);
@@ -700,17 +710,17 @@ namespace TxReport.ReportBase {
 
         public bool EMailAsRTFTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname) {
             _sFormatType = "rtf";
-            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, EmailNotification.DocumentType.Undefined);
+            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, EmailNotification.DocumentType.None);
         }
 
         public bool EMailAsWordTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname) {
             _sFormatType = "word";
-            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, EmailNotification.DocumentType.Undefined);
+            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, EmailNotification.DocumentType.None);
         }
 
         public bool EMailAsPdfTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname) {
             _sFormatType = "pdf";
-            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, EmailNotification.DocumentType.Undefined);
+            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, EmailNotification.DocumentType.None);
         }
 
         public bool EMailAsPdfTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname, EmailNotification.DocumentType documentType) {
@@ -720,7 +730,7 @@ namespace TxReport.ReportBase {
 
         public bool EMailAsPdfTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname, string extraAttachment) {
             _sFormatType = "pdf";
-            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, extraAttachment, EmailNotification.DocumentType.Undefined);
+            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, extraAttachment, EmailNotification.DocumentType.None);
         }
 
         public bool EMailAsPdfTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname, string extraAttachment, EmailNotification.DocumentType documentType) {
@@ -730,7 +740,7 @@ namespace TxReport.ReportBase {
 
         public bool EMailAsPdfTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname, string[] extraAttachments) {
             _sFormatType = "pdf";
-            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, extraAttachments, EmailNotification.DocumentType.Undefined);
+            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, extraAttachments, EmailNotification.DocumentType.None);
         }
 
         public bool EMailAsPdfTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname, string[] extraAttachments, EmailNotification.DocumentType documentType) {
@@ -740,7 +750,7 @@ namespace TxReport.ReportBase {
 
         public bool EMailAsExcelTo(string mailTo, string mailCC, string mailSubject, string mailMessage, string attachmentname) {
             _sFormatType = "excel";
-            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, EmailNotification.DocumentType.Undefined);
+            return ExportToEMail(mailTo, mailCC, mailSubject, mailMessage, attachmentname, EmailNotification.DocumentType.None);
         }
 
         /// <summary>
@@ -1259,7 +1269,7 @@ namespace TxReport.ReportBase {
         /// Cleanup disposes the report either way.
         /// </summary>
         protected virtual bool ExportToEMail(string mailTo, string mailCC, string mailSubject, string mailMessage,
-                                            string attachmentname, EmailNotification.DocumentType documentType = EmailNotification.DocumentType.Undefined) {
+                                            string attachmentname, EmailNotification.DocumentType documentType = EmailNotification.DocumentType.None) {
             try {
                 if (!PreProcess())
                     return false;
@@ -1296,7 +1306,7 @@ namespace TxReport.ReportBase {
         }
 
         protected virtual bool ExportToEMail(string mailTo, string mailCC, string mailSubject, string mailMessage,
-                                            string attachmentname, string extraAttachment, EmailNotification.DocumentType documentType = EmailNotification.DocumentType.Undefined) {
+                                            string attachmentname, string extraAttachment, EmailNotification.DocumentType documentType = EmailNotification.DocumentType.None) {
             try {
                 if (!PreProcess())
                     return false;
@@ -1336,7 +1346,7 @@ namespace TxReport.ReportBase {
         }
 
         protected virtual bool ExportToEMail(string mailTo, string mailCC, string mailSubject, string mailMessage,
-                                            string attachmentname, string[] extraAttachments, EmailNotification.DocumentType documentType = EmailNotification.DocumentType.Undefined) {
+                                            string attachmentname, string[] extraAttachments, EmailNotification.DocumentType documentType = EmailNotification.DocumentType.None) {
             try {
                 if (!PreProcess())
                     return false;

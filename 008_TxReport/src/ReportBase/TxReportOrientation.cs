@@ -1,5 +1,3 @@
-using TxObjects.Export;
-using TxReport.Generic;
 
 namespace TxReport.ReportBase
 {

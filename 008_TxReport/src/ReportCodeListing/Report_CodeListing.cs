@@ -34,7 +34,7 @@ namespace TxReport.ReportCodeListing
 
             CrystalReport = new CrystalReport_CodeListing();
             ReportDataSet = new Dataset_CodeListing();
-            ReportFileName = "CrystalReport_CodeListing";
+            ReportFileName = "CrystalReport_CodeListing.rpt";
             bDefaultReport = TxReport.ReportBase.CustReport.bdefault_ReportCompanyInfo;
 
             TopMargin = 500;

@@ -22,7 +22,7 @@ namespace TxReport.ReportCompanyinfo
 		{
 			CrystalReport = new CrystalReport_CompanyInfo();
 			ReportDataSet = new Dataset_CompanyInfo();
-			ReportFileName = "CrystalReport_CompanyInfo";
+			ReportFileName = "CrystalReport_CompanyInfo.rpt";
 			bDefaultReport = CustReport.bdefault_ReportCompanyInfo;
 			TopMargin = 500;
 			_ds = ds;

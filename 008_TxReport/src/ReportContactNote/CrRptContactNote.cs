@@ -339,7 +339,7 @@ namespace TxReport.ReportContactNote
     /// <summary>
     /// Cache-aware factory for this report. CreateReport hands each job its own CrRptContactNote.
     /// </summary>
-    [ToolboxBitmap(typeof(ExportOptions), "report.bmp")]
+    [ToolboxBitmap(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")]
     public class CachedCrRptContactNote : System.ComponentModel.Component, ICachedReport
     {
         public CachedCrRptContactNote()

@@ -2,7 +2,6 @@ using System;
 using TxReport.ReportBase;
 using TxObjects;
 using MelveZo;
-using MelveZo.Database;
 
 namespace TxReport.ReportContactNote
 {

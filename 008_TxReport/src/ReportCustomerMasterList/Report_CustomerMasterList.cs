@@ -923,7 +923,7 @@ namespace TxReport.ReportCustomerMasterList
                 this.SetDiscreteParameterValue("HeaderDetail", !_fromMaintenance);     
 
 
-                int userPricing = new TxObjects.TxUser().Pricing;
+                bool userPricing = new TxObjects.TxUser().Pricing;
                 this.SetDiscreteParameterValue("DisplayPricing", userPricing);
                 this.SetDiscreteParameterValue("parsedAddress", _showParsed);
 

@@ -50,7 +50,7 @@ namespace TxReport.ReportFreightExpense
             // Voided charges are dropped here, not in the report.
             strSql += " where mp13_date between @startdate and  @enddate and mp13_void = 0 ";
 
-            var ds = dbCompany.GetDataSet(strSql, "MP13");
+            var ds = this.dbCompany.GetDataSet(strSql, "MP13");
 
             // The dataset built in the constructor is replaced by the query result.
             ReportDataSet = ds;

@@ -9,7 +9,7 @@ using System.Runtime.Serialization.Formatters;
 
 namespace TxReport.ReportInvoiceRegister
 {
-    [ToolboxBitmap(typeof(ExportOptions), "report.bmp")]
+    [ToolboxBitmap(typeof(CrystalDecisions.Shared.ExportOptions), "report.bmp")]
     public class CachedCrystalReport_InvoiceRegister : Component, ICachedReport
 	{
 		public CachedCrystalReport_InvoiceRegister() 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using TxReport.ReportBase;
-using TxDataObjects;
 using CrystalDecisions.CrystalReports.Engine;
 
 

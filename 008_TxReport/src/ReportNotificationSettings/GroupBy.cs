@@ -13,6 +13,10 @@ namespace TxReport.ReportNotificationSettings
         /// <summary>
         /// Group the report by document type 
         /// </summary>
-        DocumentType = 2
+        DocumentType = 2,
+
+        // the names the Report Center screen uses
+        BY_CUSTOMER = Customer,
+        BY_DOCUMENTTYPE = DocumentType
     }
 }

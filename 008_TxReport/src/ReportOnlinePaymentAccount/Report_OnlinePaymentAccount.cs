@@ -159,6 +159,8 @@ namespace TxReport.ReportOnlinePaymentAccount
             ReportDataSet = dvData.DataViewManager.DataSet;
             return true;
         }
-        public enum ReportSort { Email, Company, ActivationDate, DeactivationDate};
+        public enum ReportSort { Email, Company, ActivationDate, DeactivationDate,
+            // the names the Report Center screen uses; the account id is its email
+            ORDER_BY_ID = Email, ORDER_BY_COMPANY = Company, ORDER_BY_ACTVDTE = ActivationDate, ORDER_BY_DEACTDTE = DeactivationDate };
     }
 }

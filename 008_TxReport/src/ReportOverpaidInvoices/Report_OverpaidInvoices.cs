@@ -16,7 +16,11 @@ namespace TxReport.ReportOverpaidInvoices
 		public enum SelectionType {
 			InvoiceDate = 0,
 			InvoiceNumber = 1,
-			CustomerNumber = 2
+			CustomerNumber = 2,
+			// the names the Report Center screen uses
+			Date = InvoiceDate,
+			Invoice = InvoiceNumber,
+			Customer = CustomerNumber
 		};
 
 		private SelectionType _type;

@@ -3,7 +3,6 @@ namespace TxReport.ReportPriceIncreaseNotification {
     using CrystalDecisions.Shared;
     using CrystalDecisions.ReportSource;
     using CrystalDecisions.CrystalReports.Engine;
-    using CrystalDecisions.CrystalReports.ViewerObjectModel;
     
     
     public class CrystalReport_PriceIncreaseNotification : ReportClass {

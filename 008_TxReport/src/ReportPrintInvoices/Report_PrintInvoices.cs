@@ -21,7 +21,12 @@ namespace TxReport.ReportPrintInvoices
             Invoice,
             CustomerName,
             ZipOrPostalCode,
-            CustomerNumber };
+            CustomerNumber,
+            InvoiceNumber,
+            byCustomer,
+            byDate,
+            byHauler,
+            bySite };
 
         // Because the report printexport code can be called by either
         // taxware (printreport) or the external code (externalprintreports),
@@ -35,7 +40,10 @@ namespace TxReport.ReportPrintInvoices
             Email,
             Export,
             PrintOrPreviewInvoice,
-            EmailInvoice
+            EmailInvoice,
+            IGNORE,
+            PrintInvoices,
+            AcctReport
         }
 
         #endregion
@@ -230,6 +238,7 @@ namespace TxReport.ReportPrintInvoices
                 switch(this.sortParam.ToString( ))
                 {
                     case "Invoice":
+                    case "InvoiceNumber":
                     SetDiscreteParameterValue("PrintOrder", 0);
                     break;
 

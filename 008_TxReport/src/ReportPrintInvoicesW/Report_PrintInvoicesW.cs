@@ -10,14 +10,13 @@ using MelveZo.MessageDialogs;
 using TxObjects;
 
 using TxReport.ReportBase;
-using TxReport.DataSets;
 
 namespace TxReport.ReportPrintInvoicesW
 {
     public class Report_PrintInvoicesW : TxReport.ReportBase.TxReport
     {
-        public enum SortBy { Invoice, CustomerName, ZipOrPostalCode, CustomerNumber };
-        public enum CalledBy { Preview, Print, Email, Export, PrintOrPreviewInvoice, EmailInvoice };
+        public enum SortBy { Invoice, CustomerName, ZipOrPostalCode, CustomerNumber, InvoiceNumber, byCustomer, byDate, byHauler, bySite };
+        public enum CalledBy { Preview, Print, Email, Export, PrintOrPreviewInvoice, EmailInvoice, IGNORE, PrintInvoices, AcctReport };
 
         private long nInvoiceFrom, nInvoiceTo;
         private SortBy sortParam;
@@ -209,6 +208,7 @@ namespace TxReport.ReportPrintInvoicesW
                 switch (sortParam.ToString())
                 {
                     case "Invoice":
+                    case "InvoiceNumber":
                         SetDiscreteParameterValue("PrintOrder", 0);
                         break;
                     case "CustomerName":

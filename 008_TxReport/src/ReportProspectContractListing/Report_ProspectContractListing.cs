@@ -51,7 +51,7 @@ namespace TxReport.ReportProspectContractListing
             this._contractnum = contractnum.Trim();
 
             this.CrystalReport = new CrystalReport_ProspectContractListing();
-            this.ReportFileName = "CrystalReport_ProspectContractListing";
+            this.ReportFileName = "CrystalReport_ProspectContractListing.rpt";
             this.ReportDataSet = new DataSet_ProspectContractListing();
 
             this.bDefaultReport = CustReport.bDefault_ReportProspectContractListing;

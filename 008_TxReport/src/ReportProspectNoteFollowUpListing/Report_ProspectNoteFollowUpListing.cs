@@ -4,11 +4,9 @@ using System.Data;
 using System.Globalization;
 using MelveZo;
 using TxObjects;
-using TxReportEvents;
 using TxReport.ReportBase;
 using CrystalDecisions.CrystalReports.Engine;
 using TxReport;
-using TxReport.WinForms;
 
 
 namespace TxReport.ReportProspectNoteFollowUpListing

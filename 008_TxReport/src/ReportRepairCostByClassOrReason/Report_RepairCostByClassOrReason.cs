@@ -18,7 +18,11 @@ namespace TxReport.ReportRepairCostByClassOrReason
     {
       Class = 0,
       Reason = 1,
-      FailCode = 2
+      FailCode = 2,
+      // the names the Report Center screen uses
+      RepairPriority = Class,
+      RepairReason = Reason,
+      FailureCode = FailCode
     }
 
     #region Private Members

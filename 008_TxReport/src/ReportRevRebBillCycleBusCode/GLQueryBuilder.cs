@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using TxObjects;
 using System.Windows.Forms;
-using TxReport.Properties;
 using MelveZo;
 
 namespace TxReport.ReportRevRebBillCycleBusCode

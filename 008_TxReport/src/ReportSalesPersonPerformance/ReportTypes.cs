@@ -1,7 +1,4 @@
 using System;
-using TxObjects.Export;
-using TxReport.Generic;
-using MelveZo.ExceptionHandler;
 
 namespace TxReport.ReportSalesPersonPerformance
 {
@@ -18,6 +15,11 @@ namespace TxReport.ReportSalesPersonPerformance
         /// <summary>
         /// Specifies the report is a detail report
         /// </summary>
-        Detail = 1
+        Detail = 1,
+
+        /// <summary>
+        /// Specifies the report is the contract list, built by the contract constructor
+        /// </summary>
+        ContractList = 2
     } ;
 }

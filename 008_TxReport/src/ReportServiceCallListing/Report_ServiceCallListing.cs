@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Forms;
 using TxObjects;
 using MelveZo;
-using TxReport.Dataset;
 using TxReport.ReportBase;
 
 namespace TxReport.ReportServiceCallListing

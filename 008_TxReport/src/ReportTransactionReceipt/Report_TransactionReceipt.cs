@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using TxReport.ReportBase;
-using TxReport.ReportStatementActivity;
 using TxReport.ReportTransactionReceipt;
+using TxReport.ReportCreditCardTransaction;
 using TxObjects;
 using MelveZo;
 

@@ -97,6 +97,11 @@ namespace MelveZo.TxLogging
             _Write(User.strLoggedInCompanyCode, type, message, -1, -1, -1, -1, -1, null, null, null, User.strUserId, DateTime.Now);
         }
 
+        public static void WriteEventLog(LogTypes type, string message, LogLevel level)
+        {
+            _Write(User.strLoggedInCompanyCode, type, message, -1, -1, -1, -1, -1, null, null, null, User.strUserId, DateTime.Now);
+        }
+
         /// <summary>
         /// The id is the call (LOG_CALLID) the event belongs to.
         /// </summary>

@@ -11,7 +11,8 @@ namespace TxObjects.Contract.Service
         UpdateService,
         CloseService,
         Replacement,
-        Add
+        Add,
+        SwapOutBin
     }
 
     /// <summary>

@@ -159,7 +159,7 @@ namespace TxObjects.CreditCardProcessing.Common
         /// Constructs a new instance of the <see cref="TxPaymentResponse"/> class.
         /// </summary>
         /// <param name="paymentResponse">Payment response from a <see cref="TorsaNor.TorsaNorVaultResponse"/> call.</param>
-        public TxPaymentResponse(TorsaNor.TorsaNorVaultResponse paymentResponse, Guid requestId)
+        public TxPaymentResponse(global::TorsaNor.TorsaNorVaultResponse paymentResponse, Guid requestId)
         {
             Errors = new List<TxError>();
 
@@ -185,7 +185,7 @@ namespace TxObjects.CreditCardProcessing.Common
 
                 // Errors are reported only for a status other than Approved. An approved vault
                 // response keeps an empty error list even when Notes has text.
-                if (paymentResponse.TransactionStatus != TorsaNor.TransactionStatus.Approved)
+                if (paymentResponse.TransactionStatus != global::TorsaNor.TorsaNorVaultResponseTransactionStatus.Approved)
                 {
                     if (!string.IsNullOrWhiteSpace(paymentResponse.Notes))
                     {
@@ -224,7 +224,7 @@ namespace TxObjects.CreditCardProcessing.Common
         /// Constructs a new instance of the <see cref="TxPaymentResponse"/> class.
         /// </summary>
         /// <param name="paymentResponse">Payment response from a <see cref="TorsaNor.TorsaNorRefundResponse"/> call.</param>
-        public TxPaymentResponse(TorsaNor.TorsaNorRefundResponse paymentResponse, Guid requestId)
+        public TxPaymentResponse(global::TorsaNor.TorsaNorRefundResponse paymentResponse, Guid requestId)
         {
             Errors = new List<TxError>();
 
@@ -244,7 +244,7 @@ namespace TxObjects.CreditCardProcessing.Common
                 IssuerResponseCode = paymentResponse.ProviderResponseCode;
 
                 // Failed refund responses are handled the same way as the vault response above.
-                if (paymentResponse.TransactionStatus != TorsaNor.TransactionStatus.Approved)
+                if (paymentResponse.TransactionStatus != global::TorsaNor.TorsaNorRefundResponseTransactionStatus.Approved)
                 {
                     if (!string.IsNullOrWhiteSpace(paymentResponse.Notes))
                     {
@@ -280,7 +280,7 @@ namespace TxObjects.CreditCardProcessing.Common
         /// Constructs a new instance of the <see cref="TxPaymentResponse"/> class.
         /// </summary>
         /// <param name="torsaNorLoginResponse">Payment response from a <see cref="TorsaNor.TorsaNorLoginResponse"/> call.</param>
-        public TxPaymentResponse(TorsaNor.TorsaNorLoginResponse torsaNorLoginResponse)
+        public TxPaymentResponse(global::TorsaNor.TorsaNorLoginResponse torsaNorLoginResponse)
         {
             Errors = new List<TxError>();
 

@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using TxObjects.CreditCardProcessing.Common;
-using TxObjects.CreditCardProcessing.Common.Exceptions;
 
 namespace TxObjects.CreditCardProcessing.Common
 {

@@ -2,16 +2,15 @@ using System;
 using System.Collections;
 using System.Data.SqlClient;
 using MelveZo;
-using TxObjects.UPS;
 using TxObjects.Heartland;
 using Newtonsoft.Json;
-using TxObjects.Taxware;
 using System.Linq;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Threading;
 using System.Threading.Tasks;
 using TxObjects.Cryptography;
+using TxObjects.CreditCardProcessing.Common;
 
 namespace TxObjects.CreditCardProcessing.GlobalPayment {
     /// <summary>
@@ -304,9 +303,9 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
                             await databaseLock.WaitAsync(cancellationToken).ConfigureAwait(false);
                             try {
                                 if (tokenrequest.IsTempCard) {
-                                    this._dataDatabase.ExecuteSqlNonQuery($"UPDATE MELTEREN_{tokenrequest.CompanyCode.Replace("'", "''")}_COMP.dbo.CC02_TMP SET CC02_TMP_TOKEN = '{response.Token.EncodeCardNumber()}' WHERE CC02_TMP_ID = {tokenrequest.Id}");
+                                    this._dataDatabase.ExecuteSqlNonQuery($"UPDATE MELTEREN_{tokenrequest.CompanyCode.Replace("'", "''")}_COMP.dbo.CC02_TMP SET CC02_TMP_TOKEN = '{CreditCard.EncodeCardNumber(response.Token)}' WHERE CC02_TMP_ID = {tokenrequest.Id}");
                                 } else {
-                                    this._dataDatabase.ExecuteSqlNonQuery($"UPDATE MELTEREN_{tokenrequest.CompanyCode.Replace("'", "''")}_COMP.dbo.CC02 SET CC02_TOKEN = '{response.Token.EncodeCardNumber()}' WHERE CC02_ID = {tokenrequest.Id}");
+                                    this._dataDatabase.ExecuteSqlNonQuery($"UPDATE MELTEREN_{tokenrequest.CompanyCode.Replace("'", "''")}_COMP.dbo.CC02 SET CC02_TOKEN = '{CreditCard.EncodeCardNumber(response.Token)}' WHERE CC02_ID = {tokenrequest.Id}");
                                 }
                                 success = true;
                             }finally {

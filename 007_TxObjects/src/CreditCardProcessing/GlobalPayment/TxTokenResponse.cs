@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using TxObjects.Heartland;
+using TxObjects.CreditCardProcessing.Common;
 
 namespace TxObjects.CreditCardProcessing.GlobalPayment
 {
@@ -69,6 +70,24 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment
         /// <param name="cc02Id">Int - Used to build CC02 unique keys in javascript</param>
         /// <param name="isTempCard">Indicator for Credit Card creation</param>
         /// <param name="tokenResponse"> Token response from Global Payment token creation API</param>
+        /// <summary>
+        /// Builds the result of a registration at the card gateway of TxAciWorldWide. The
+        /// registration id is the token; a failed request carries the gateway's result as its
+        /// error.
+        /// </summary>
+        public TxTokenResponse(int cc02Id, string companyCode, bool isTempCard, TxObjects.CreditCardProcessing.AciWorldWide.GetTokenResponse tokenResponse, bool success)
+        {
+            IsTempCard = isTempCard;
+            CompanyCode = companyCode;
+            Id = cc02Id;
+            Errors = new List<TxError>();
+
+            if (tokenResponse != null)
+                Token = tokenResponse.Id;
+            if (!success)
+                Errors = new List<TxError>(1) { tokenResponse != null && tokenResponse.Result != null ? new TxError(tokenResponse.Result.Code, tokenResponse.Result.Description) : new TxError("-1", "Unknown error occured.") };
+        }
+
         public TxTokenResponse(int cc02Id, bool isTempCard = false, GetTokenResponse tokenResponse = null)
         {
             IsTempCard = isTempCard;

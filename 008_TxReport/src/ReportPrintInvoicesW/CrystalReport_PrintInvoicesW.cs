@@ -1,0 +1,51 @@
+namespace TxReport.ReportPrintInvoicesW
+{
+    using CrystalDecisions.CrystalReports.Engine;
+
+    /// <summary>
+    /// Layout class of CrystalReport_PrintInvoicesW.rpt. The layout file is not in the tree, so the report is drawn from
+    /// its bound data and parameters.
+    /// </summary>
+    public class CrystalReport_PrintInvoicesW : ReportClass
+    {
+        public CrystalReport_PrintInvoicesW()
+        {
+        }
+
+        public override string ResourceName
+        {
+            get
+            {
+                return "CrystalReport_PrintInvoicesW.rpt";
+            }
+            set
+            {
+                // Cannot set the ResourceName for a typed report.
+            }
+        }
+
+        public override bool NewGenerator
+        {
+            get
+            {
+                return true;
+            }
+            set
+            {
+                // Cannot set the NewGenerator for a typed report.
+            }
+        }
+
+        public override string FullResourceName
+        {
+            get
+            {
+                return "TxReport.ReportPrintInvoicesW.CrystalReport_PrintInvoicesW.rpt";
+            }
+            set
+            {
+                // Cannot set the FullResourceName for a typed report.
+            }
+        }
+    }
+}

@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using MelveZo;
+using TxObjects;
+using TxObjects.CreditCardProcessing;
+using TxObjects.CreditCardProcessing.GlobalPayment;
+using Xunit;
+
+namespace Payments.Tests
+{
+    /// <summary>
+    /// Card charges and e-check debits through TxCharge/TxCheck for company PT, whose merchant
+    /// row points at the card gateway stand-in, and a payment through TxGlobalPayment for company
+    /// GP, whose merchant row points at the billing service stand-in. Each job logs to CCLOG.
+    /// </summary>
+    public class PaymentTests : IClassFixture<PaymentsFixture>
+    {
+        private readonly PaymentsFixture _fx;
+
+        public PaymentTests(PaymentsFixture fx)
+        {
+            _fx = fx;
+            User.strLoggedInCompanyCode = "PT";
+        }
+
+        private string LoggedApproval(int logId)
+        {
+            return _fx.Scalar("SELECT CCLOG_APPV FROM CCLOG WHERE CCLOG_ID = @p0", logId).ToString();
+        }
+
+        [Fact]
+        public void ChargeCard_ValidCard_IsApprovedAndLogged()
+        {
+            TxCreditCardInfo card = TxCreditCardInfo.CreateNewCreditCardInfo(42, 3, "01", "4111111111111111", "12", "35", "123", "S");
+            TxCharge charge = new TxCharge();
+            string auth = "";
+
+            bool approved = charge.Authorize(card, new List<TxCharge.Invoice> { new TxCharge.Invoice("100231", 25.00m) }, "Invoice 100231", ref auth);
+
+            Assert.True(approved, charge.ErrorMessage);
+            Assert.StartsWith("A", auth);
+            Assert.Contains("(TransactionID: ", auth);
+            Assert.Equal("1", LoggedApproval(charge.LogID));
+            Assert.Equal(25.00m, (decimal)_fx.Scalar("SELECT CCLOGI_AMNT FROM CCLOGI WHERE CCLOGI_LINK = @p0", charge.LogID));
+        }
+
+        [Fact]
+        public void ChargeCard_NumberFailingCheckDigit_IsDeclinedAndLogged()
+        {
+            TxCreditCardInfo card = TxCreditCardInfo.CreateNewCreditCardInfo(42, 3, "01", "4111111111111112", "12", "35", "123", "S");
+            TxCharge charge = new TxCharge();
+            string auth = "";
+
+            bool approved = charge.Authorize(card, new List<TxCharge.Invoice> { new TxCharge.Invoice("100232", 25.00m) }, "Invoice 100232", ref auth);
+
+            Assert.False(approved);
+            Assert.Contains("declined", charge.ErrorMessage);
+            Assert.Equal("0", LoggedApproval(charge.LogID));
+        }
+
+        [Fact]
+        public void DebitCheck_ValidAccount_IsApproved()
+        {
+            TxCreditCardInfo account = TxCreditCardInfo.CreateNewDebitCardInfo(42, 3, "000123456789", "Prairie Bank", "011000015", "Green Acres Farm", "0", false);
+            TxCheck check = new TxCheck();
+            string auth = "";
+
+            bool approved = check.Authorize(account, new List<TxCheck.Invoice> { new TxCheck.Invoice("100233", 80.00m) }, "Invoice 100233", ref auth);
+
+            Assert.True(approved, check.ErrorMessage);
+            Assert.Equal("1", LoggedApproval(check.LogID));
+        }
+
+        [Fact]
+        public void DebitCheck_AmountOverGatewayLimit_IsDeclined()
+        {
+            TxCreditCardInfo account = TxCreditCardInfo.CreateNewDebitCardInfo(42, 3, "000123456789", "Prairie Bank", "011000015", "Green Acres Farm", "0", false);
+            TxCheck check = new TxCheck();
+            string auth = "";
+
+            bool approved = check.Authorize(account, new List<TxCheck.Invoice> { new TxCheck.Invoice("100234", PaymentsFixture.Limit + 1m) }, "Invoice 100234", ref auth);
+
+            Assert.False(approved);
+            Assert.Equal("0", LoggedApproval(check.LogID));
+        }
+
+        [Fact]
+        public void CreditCheck_OfApprovedDebit_IsApprovedThroughTheGateway()
+        {
+            TxCreditCardInfo account = TxCreditCardInfo.CreateNewDebitCardInfo(42, 3, "000123456789", "Prairie Bank", "011000015", "Green Acres Farm", "0", false);
+            TxCheck debit = new TxCheck();
+            string auth = "";
+            Assert.True(debit.Authorize(account, new List<TxCheck.Invoice> { new TxCheck.Invoice("100235", 60.00m) }, "Invoice 100235", ref auth), debit.ErrorMessage);
+            string transactionId = _fx.Scalar("SELECT CCLOG_RTRANID FROM CCLOG WHERE CCLOG_ID = @p0", debit.LogID).ToString();
+
+            TxCheck credit = new TxCheck();
+            bool approved = credit.Credit(account, 60.00m, transactionId, ref auth);
+
+            Assert.True(approved, credit.ErrorMessage);
+            Assert.Equal("1", LoggedApproval(credit.LogID));
+        }
+
+        [Fact]
+        public void GlobalPayment_MakePayment_IsApprovedWithBaseAuthorization()
+        {
+            User.strLoggedInCompanyCode = "GP";
+            TxGlobalPayment gateway = new TxGlobalPayment();
+
+            var response = gateway.MakePaymentAsync("tok-42-3", 40.00m, "000042-0003").Result;
+
+            Assert.Empty(response.Errors);
+            Assert.Equal(40.00m, response.Amount);
+            Assert.StartsWith("HL", response.AuthCode);
+            Assert.NotEqual("0", response.TransactionId);
+        }
+
+        [Fact]
+        public void VoidCharge_AlreadyReversed_CountsAsVoidedButLogsTheRefusal()
+        {
+            User.strLoggedInCompanyCode = "GP";
+            string transactionId = new TxGlobalPayment().MakePaymentAsync("tok-42-3", 30.00m, "000042-0003", 0m).Result.TransactionId;
+            TxCreditCardInfo card = TxCreditCardInfo.CreateNewCreditCardInfoToken(42, 3, "01", "", "12", "35", "S", "tok-42-3");
+            string auth = "";
+            Assert.True(new TxCharge().Void(card, 30.00m, transactionId, ref auth));
+
+            TxCharge again = new TxCharge();
+            bool voided = again.Void(card, 30.00m, transactionId, ref auth);
+
+            Assert.True(voided);
+            Assert.Contains("1028", again.ErrorMessage);
+            Assert.Equal("0", LoggedApproval(again.LogID));
+        }
+    }
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Data;
+using System.Linq;
+using MelveZo;
+using TxObjects.BinOnline;
+using TxObjects.Cryptography;
+using TxObjects.Scaling.Hardware;
+using Xunit;
+
+namespace TxObjects.Tests
+{
+    [Collection("sql")]
+    public class TxObjectsTests
+    {
+        private readonly SqlServerFixture _sql;
+
+        public TxObjectsTests(SqlServerFixture sql)
+        {
+            _sql = sql;
+        }
+
+        [Fact]
+        public void Expired_date_key_refuses_address_verification()
+        {
+            _sql.Exec("MELTEREN_DATA", "CREATE TABLE TRUXSYS (TRUXSYS_KEY nvarchar(30) NOT NULL, TRUXSYS_VALUE nvarchar(255) NULL)");
+            // Stored as TxLicense stores a date key from the licence service, for a month already past.
+            string sExpired = DateKey.ConvertDateToDateKey(DateTime.Today.AddMonths(-2).ToString("MMyyyy"));
+            _sql.Exec("MELTEREN_DATA", "INSERT INTO TRUXSYS (TRUXSYS_KEY, TRUXSYS_VALUE) VALUES ('AVDATEKEY', '" + sExpired + "')");
+            User.MaxAddVLicense = 5;
+
+            Assert.False(TxAddVLinker.CheckLicense());
+            // refused before the company took a licence slot
+            Assert.Equal(0, new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_DATA").GetRecordCount("TRUXSYS WHERE TRUXSYS_KEY = 'AVCOUNT'"));
+        }
+
+        [Fact]
+        public void Record_lock_is_refused_to_a_second_holder_until_released()
+        {
+            _sql.Exec("MELTEREN_T7_COMP", "CREATE TABLE PRGMRECLOCK (PRGMRECLOCK_ID int IDENTITY(1,1) PRIMARY KEY, PRGMRECLOCK_TYPE nvarchar(20), PRGMRECLOCK_KEY1 nvarchar(50), PRGMRECLOCK_KEY2 nvarchar(50), " +
+                "PRGMRECLOCK_OWNER nvarchar(40), PRGMRECLOCK_USER nvarchar(20), PRGMRECLOCK_TERMID nvarchar(10), PRGMRECLOCK_DATE datetime)");
+            TxPrgmRecLocks first = new TxPrgmRecLocks(TxPrgmRecLocks.RecordLockTable.LM02, "1001", "F1");
+            TxPrgmRecLocks second = new TxPrgmRecLocks(TxPrgmRecLocks.RecordLockTable.LM02, "1001", "F1");
+
+            Assert.True(first.CheckAndSetLock());
+            Assert.False(first.CheckLock());
+            Assert.False(second.CheckAndSetLock());
+            Assert.True(second.CheckLock());
+            Assert.True(new TxPrgmRecLocks(TxPrgmRecLocks.RecordLockTable.LM02, "1002", "F1").CheckAndSetLock());
+
+            first.ReleaseLock();
+            Assert.True(second.CheckAndSetLock());
+        }
+
+        [Fact]
+        public void Online_bin_order_is_priced_in_the_zone_of_the_address()
+        {
+            _sql.Exec("MELTEREN_T7_COMP", @"
+                CREATE TABLE CM03 (CM03_CUST int, CM03_DEFPC int, CM03_GENCASHACCT bit);
+                CREATE TABLE ZONEH (ZONEH_CODE nvarchar(10), ZONEH_NAME nvarchar(40), ZONEH_TYPE int, ZONEH_ACTIVE bit, ZONEH_PARENT nvarchar(10));
+                CREATE TABLE ZONED (ZONED_LINK nvarchar(10), ZONED_PNUM int, ZONED_VSEQ int, ZONED_VAL1 decimal(12,6), ZONED_VAL2 decimal(12,6));
+                CREATE TABLE PC02 (PC02_ID int, PC02_PCID int, PC02_SERVICE nvarchar(5), PC02_SIZE decimal(8,2), PC02_UOM nvarchar(5), PC02_DEMDAYS int, PC02_DEMRATE decimal(10,2));
+                CREATE TABLE PC03 (PC03_ID int, PC03_PCSID int, PC03_ACTIVITY nvarchar(5), PC03_RATE decimal(10,2));
+                CREATE TABLE PC04 (PC04_ID int, PC04_PCSID int, PC04_MATERIAL nvarchar(5), PC04_RATE decimal(10,2), PC04_UNIT nvarchar(5), PC04_MINQTY decimal(10,2), PC04_MAXQTY decimal(10,2));
+                CREATE TABLE PCZONE (PCZONE_ZONE nvarchar(10), PCZONE_PC03LINK int, PCZONE_PC04LINK int);
+                CREATE TABLE CM12 (CM12_CODE nvarchar(5), CM12_DESC nvarchar(40), CM12_INVN nchar(1));
+                INSERT INTO CM03 VALUES (900, 1, 1);
+                INSERT INTO ZONEH VALUES ('CITY', 'City', 1, 1, NULL);
+                INSERT INTO ZONEH VALUES ('DOWN', 'Downtown', 1, 1, 'CITY');
+                INSERT INTO ZONED VALUES ('CITY', 1, 1, 45.0, -76.0), ('CITY', 1, 2, 46.0, -76.0), ('CITY', 1, 3, 46.0, -75.0), ('CITY', 1, 4, 45.0, -75.0);
+                INSERT INTO ZONED VALUES ('DOWN', 1, 1, 45.4, -75.8), ('DOWN', 1, 2, 45.5, -75.8), ('DOWN', 1, 3, 45.5, -75.6), ('DOWN', 1, 4, 45.4, -75.6);
+                INSERT INTO PC02 VALUES (10, 1, 'R20', 20, 'YD', 7, 10.00);
+                INSERT INTO PC03 VALUES (100, 10, 'DEL', 150.00), (101, 10, 'REM', 120.00), (102, 10, 'DEL', 175.00);
+                INSERT INTO PCZONE VALUES ('DOWN', 100, NULL), ('DOWN', 101, NULL), ('CITY', 102, NULL);
+                INSERT INTO CM12 VALUES ('DEL', 'Delivery', 'A'), ('REM', 'Removal', 'U');");
+
+            using (GeocoderStandIn.Geocoder geocoder = new GeocoderStandIn.Geocoder(38082))
+            {
+                geocoder.Add("100 Main St, Ottawa, ON, K1A 0A1", 45.45, -75.7);
+                geocoder.Start();
+                TxBinOrder order = new TxBinOrder();
+
+                User.bGoogleKey = false;
+                Assert.Equal(0.0, order.Geocode("T7", "100 Main St", "Ottawa", "ON", "K1A 0A1").Latitude);
+
+                User.bGoogleKey = true;
+                User.strGoogleAPIKey = "test-key";
+                TxBinOrder.GEOCODE_RESULT location = order.Geocode("T7", "100 Main St", "Ottawa", "ON", "K1A 0A1");
+                string zone = order.GetZone("T7", location.Latitude, location.Longitude);
+                Assert.Equal("DOWN", zone);
+
+                // 10 days on site with 7 free: charged from day 7 to day 10, 4 days
+                DataTable summary = order.GetPaymentSummary("T7", "10", "100", "101", new DateTime(2026, 3, 2), new DateTime(2026, 3, 12), 10.00M, 7, zone);
+                Assert.Equal(new[] { "Delivery:150.00", "Removal:120.00", "Demurrage (4 days @ 10.00):40.00" },
+                    summary.Rows.Cast<DataRow>().Select(r => r["DESC"] + ":" + ((decimal)r["AMOUNT"]).ToString("0.00")).ToArray());
+
+                // the City rate is not offered downtown
+                Assert.Single(order.GetPaymentSummary("T7", "10", "102", "101", new DateTime(2026, 3, 2), new DateTime(2026, 3, 5), 10.00M, 7, zone).Rows);
+            }
+        }
+
+        [Fact]
+        public void Scale_camera_snapshot_is_taken_with_the_stored_login()
+        {
+            _sql.Exec("MELTEREN_T7_COMP", "CREATE TABLE LF01 (LF01_ID int, LF01_DESC nvarchar(40), LF01_DEVICE int, LF01_CAMSCALE int, LF01_TERMID int, LF01_CAMURL nvarchar(200), LF01_CAMUSER nvarchar(40), " +
+                "LF01_CAMPASS nvarchar(200), LF01_CAMNUM int, LF01_CAMWIDTH int, LF01_CAMHEIGHT int, LF01_CAMQUALITY int, LF01_CAMTEXT bit)");
+            _sql.Exec("MELTEREN_T7_COMP", "INSERT INTO LF01 VALUES (7, 'Inbound', 6, 1, 1, 'http://127.0.0.1:38081/', 'scale', '" + Cryptography.Cryptography.Encode("cam-pass") + "', 1, 320, 240, 80, 1)");
+
+            using (AxisCameraStandIn.AxisCamera camera = new AxisCameraStandIn.AxisCamera(38081, "scale", "cam-pass", 1))
+            {
+                camera.Start();
+                byte[] jpeg = Camera.GetCamera(7).GetImage("Ticket 5").Result;
+                Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpeg.Take(2).ToArray());
+            }
+        }
+
+        [Fact]
+        public void Mail_goes_through_the_company_mail_server_with_its_stored_login()
+        {
+            _sql.Exec("MELTEREN_DATA", "CREATE TABLE MailServer (MAILSERVER_COMP nvarchar(2), MAILSERVER_ADDRESS nvarchar(100), MAILSERVER_PORT int, MAILSERVER_SSL bit, MAILSERVER_AUTH tinyint, " +
+                "MAILSERVER_USERREPLY bit, MAILSERVER_USER nvarchar(100), MAILSERVER_PASS nvarchar(200))");
+            _sql.Exec("MELTEREN_DATA", "INSERT INTO MailServer VALUES ('T7', '127.0.0.1', 38025, 0, 1, 0, 'billing@hauler.test', '***" + UserPassword.EncodeUserPassword("smtp-pass") + "***')");
+            string outDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "txobjects_mail_" + Guid.NewGuid().ToString("N"));
+
+            using (SmtpStandIn.SmtpServer smtp = new SmtpStandIn.SmtpServer(38025, outDir, "billing@hauler.test", "smtp-pass"))
+            {
+                smtp.Start();
+                string error = "";
+                Assert.True(TxSendSMTP.SendNetMessage("customer@site.test", "office@hauler.test", null, "Invoice 42", "Your invoice.", null, false, ref error), error);
+            }
+            string mail = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(outDir).Single());
+            System.IO.Directory.Delete(outDir, true);
+            Assert.Contains("X-Envelope-To: customer@site.test", mail);
+            Assert.Contains("From: billing@hauler.test", mail);
+        }
+    }
+}
