@@ -1,11 +1,12 @@
 namespace MelveZo
 {
     /// <summary>
-    /// Tells the report center which report to open: the node of the report tree (branch and
-    /// node index) and the report's name.
+    /// Tells the report center which report to open: its id, the node of the report tree (branch
+    /// and node index) and the report's name.
     /// </summary>
     public class TxRCParas
     {
+        public int ReportID = 0;
         public int BranchNum = 0;
         public int NodeNum = 0;
         public string ReportName = "";

@@ -15,7 +15,8 @@ namespace MelveZo
         public enum SoftwareType
         {
             Haul_iT = 1,
-            Weigh_iT = 2
+            Weigh_iT = 2,
+            Manage_iT = 3
         }
 
         public enum SystemSelection

@@ -39,6 +39,8 @@ namespace SqlServerStandIn
         class Cursor { public List<Tok> Select; public List<object[]> Rows; public int Pos; }
         readonly Dictionary<string, Cursor> _cursors = new Dictionary<string, Cursor>(StringComparer.OrdinalIgnoreCase);
         int _fetchStatus = -1;
+        SqlError _lastError;
+        readonly Dictionary<string, string> _varTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         public Engine(string dir, TdsSession tds) { _dir = dir; _tds = tds; }
 
@@ -91,8 +93,10 @@ namespace SqlServerStandIn
             foreach (string f in Directory.GetFiles(_dir, "*.sqlite"))
             {
                 string name = Path.GetFileNameWithoutExtension(f);
+                if (name == "MASTER") name = "master";
                 if (name.Equals(Database, StringComparison.OrdinalIgnoreCase) || have.Contains(name)) continue;
-                Run("ATTACH DATABASE '" + f.Replace("'", "''") + "' AS \"" + name + "\"");
+                try { Run("ATTACH DATABASE '" + f.Replace("'", "''") + "' AS \"" + name + "\""); }
+                catch (SqliteException) { return; } // SQLite attaches at most 10 databases to one connection.
                 Run("CREATE TABLE IF NOT EXISTS \"" + name + "\"._standin_objects (name TEXT COLLATE NOCASE PRIMARY KEY, xtype TEXT, parent TEXT, body TEXT)");
             }
         }
@@ -103,11 +107,12 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Pooled connection reuse: back to the login database, no open transaction.</summary>
-        public void Reset()
+        public void Reset(bool keepTransaction)
         {
-            if (_inTran) { Run("ROLLBACK"); _inTran = false; }
+            if (_inTran && !keepTransaction) { Run("ROLLBACK"); _inTran = false; }
             _noCount = false;
-            if (!Database.Equals(_loginDb, StringComparison.OrdinalIgnoreCase)) Open(_loginDb);
+            _cursors.Clear();
+            if (!_inTran && !Database.Equals(_loginDb, StringComparison.OrdinalIgnoreCase)) Open(_loginDb);
         }
 
         void Run(string sql)
@@ -156,6 +161,7 @@ namespace SqlServerStandIn
         public void Execute(string sql, Dictionary<string, object> vars)
         {
             _vars = vars;
+            _varTypes.Clear();
             _colTypes = null;
             AttachOthers();
             List<Tok> t = Lexer.Tokens(sql);
@@ -163,6 +169,7 @@ namespace SqlServerStandIn
             try { RunBlock(t, ref p, false, true); }
             catch (ReturnSignal) { }
             catch (SqliteException e) { throw Translate(e); }
+            catch (Exception e) when (!(e is SqlError)) { throw new SqlError(50000, "The SQL Server stand-in could not run this: " + e.Message); }
         }
 
         void RunBlock(List<Tok> t, ref int p, bool untilEnd, bool exec)
@@ -180,7 +187,30 @@ namespace SqlServerStandIn
         {
             string k = t[p].Up;
             Tok next = p + 1 < t.Count ? t[p + 1] : null;
-            if (k == "BEGIN" && !(next != null && (next.Is("TRAN") || next.Is("TRANSACTION") || next.Is("TRY") || next.Is("CATCH"))))
+            if (k == "BEGIN" && next != null && next.Is("TRY"))
+            {
+                // BEGIN TRY ... END TRY BEGIN CATCH ... END CATCH: the CATCH block runs after an error.
+                p += 2;
+                int start = p;
+                bool failed = false;
+                try { RunBlock(t, ref p, true, exec); }
+                catch (Exception ex) when (exec && (ex is SqlError || ex is SqliteException))
+                {
+                    failed = true;
+                    _lastError = ex is SqliteException se ? Translate(se) : (SqlError)ex;
+                    p = start;
+                    RunBlock(t, ref p, true, false);
+                }
+                if (p < t.Count && t[p].Is("TRY")) p++;
+                if (p + 1 < t.Count && t[p].Is("BEGIN") && t[p + 1].Is("CATCH"))
+                {
+                    p += 2;
+                    RunBlock(t, ref p, true, exec && failed);
+                    if (p < t.Count && t[p].Is("CATCH")) p++;
+                }
+                return;
+            }
+            if (k == "BEGIN" && !(next != null && (next.Is("TRAN") || next.Is("TRANSACTION"))))
             {
                 p++;
                 RunBlock(t, ref p, true, exec);
@@ -247,7 +277,7 @@ namespace SqlServerStandIn
                 string prev = i > 0 ? t[i - 1].Up : "";
                 if (!condition)
                 {
-                    if (u == "SELECT" && (prev == "UNION" || prev == "ALL" || prev == "EXCEPT" || prev == "INTERSECT" || prev == "AS")) continue;
+                    if (u == "SELECT" && (prev == "UNION" || prev == "ALL" || prev == "EXCEPT" || prev == "INTERSECT" || prev == "AS" || prev == "FOR")) continue;
                     if (u == "SELECT" && first == "INSERT" && !seenSelect) { seenSelect = true; continue; }
                     if (u == "SET" && first == "UPDATE" && !seenSet) { seenSet = true; continue; }
                     if (u == "SET" && (prev == "DELETE" || prev == "UPDATE")) continue;
@@ -446,9 +476,11 @@ namespace SqlServerStandIn
                     _cursors.Remove(s[1].Text);
                     return;
                 case "SELECT":
-                    if (s.Count > 2 && s[1].Text.StartsWith("@") && !s[1].Text.StartsWith("@@") && s[2].Is("="))
+                    int first = s[1].Is("DISTINCT") ? 2 : 1;
+                    if (s[first].Is("TOP")) first = s[first + 1].Is("(") ? Match(s, first + 1) + 1 : first + 2;
+                    if (s.Count > first + 1 && s[first].Text.StartsWith("@") && !s[first].Text.StartsWith("@@") && s[first + 1].Is("="))
                     {
-                        SelectInto(s);
+                        AssignFromSelect(s);
                         return;
                     }
                     int into = SelectInto(s, out int next);
@@ -459,9 +491,11 @@ namespace SqlServerStandIn
                     }
                     break;
             }
-            _forced = k == "SELECT" ? ForcedTypes(s) : null;
+            try { _forced = k == "SELECT" ? ForcedTypes(s) : null; }
+            catch (SqlError) { _forced = null; }
+            catch (ArgumentException) { _forced = null; }
             foreach (string sql in RewriteStatement(s, out List<SqliteParameter> ps))
-                Query(sql, ps, k == "INSERT" || k == "UPDATE" || k == "DELETE" || k == "MERGE" || (k == "SELECT" && s.Any(x => x.Is("INTO"))));
+                Query(sql, ps, k == "INSERT" || k == "UPDATE" || k == "DELETE" || k == "MERGE");
             if (k == "CREATE" || k == "ALTER" || k == "DROP") _colTypes = null;
         }
 
@@ -531,21 +565,24 @@ namespace SqlServerStandIn
                     v = Scalar(sel);
                 }
                 _vars[name] = v;
+                _varTypes[name] = s[i + 1].Text;
                 i = j + 1;
             }
         }
 
         /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the last row's values.</summary>
-        void SelectInto(List<Tok> s)
+        void AssignFromSelect(List<Tok> s)
         {
             var names = new List<string>();
             var sel = new List<Tok>();
             int depth = 0;
+            bool from = false;
             for (int i = 0; i < s.Count; i++)
             {
                 if (s[i].Is("(")) depth++;
                 if (s[i].Is(")")) depth--;
-                if (depth == 0 && i + 1 < s.Count && s[i].Kind == 'w' && s[i].Text.StartsWith("@") && !s[i].Text.StartsWith("@@") && s[i + 1].Is("=")
+                if (depth == 0 && s[i].Is("FROM")) from = true;
+                if (!from && depth == 0 && i + 1 < s.Count && s[i].Kind == 'w' && s[i].Text.StartsWith("@") && !s[i].Text.StartsWith("@@") && s[i + 1].Is("=")
                     && (s[i - 1].Is("SELECT") || s[i - 1].Is(",") || s[i - 1].Up == "DISTINCT" || s[i - 1].Kind == 'n' || s[i - 1].Is(")")))
                 {
                     names.Add(s[i].Text);
@@ -669,7 +706,10 @@ namespace SqlServerStandIn
                     }
                     var cols = new List<Col>();
                     for (int i = 0; i < r.FieldCount; i++)
-                        cols.Add(Type(r.GetName(i), _forced != null && _forced.Count == r.FieldCount && _forced[i] != null ? _forced[i] : decl[i], raw, i));
+                    {
+                        bool forced = _forced != null && _forced.Count == r.FieldCount && _forced[i] != null;
+                        cols.Add(Type(r.GetName(i), forced ? _forced[i] : decl[i], raw, i, forced));
+                    }
                     var rows = new List<object[]>();
                     foreach (object[] row in raw)
                     {
@@ -685,11 +725,11 @@ namespace SqlServerStandIn
 
         /// <summary>The column's type from its declared type; columns of expressions (no declared
         /// type) from their values, where our own datetime text stands for a datetime.</summary>
-        Col Type(string name, string decl, List<object[]> rows, int i)
+        Col Type(string name, string decl, List<object[]> rows, int i, bool forced)
         {
             var c = new Col { Name = name.Contains("(") ? "" : name };
             string full = null;
-            if (decl == null || decl == "INTEGER" || decl == "REAL" || decl == "TEXT" || decl == "BLOB")
+            if (!forced && (decl == null || decl == "INTEGER" || decl == "REAL" || decl == "TEXT" || decl == "BLOB"))
             {
                 bool any = false, allLong = true, allNum = true, allDate = true, fits = true, bin = false;
                 foreach (object[] row in rows)
@@ -706,7 +746,7 @@ namespace SqlServerStandIn
                     : allNum ? ColKind.Flt8 : allDate ? ColKind.DateTime : bin ? ColKind.Bin : ColKind.Str;
                 return c;
             }
-            if (!decl.Contains("(") && ColTypes().TryGetValue(name, out full) && full.StartsWith(decl, StringComparison.OrdinalIgnoreCase)) decl = full;
+            if (!forced && (decl.Equals("decimal", StringComparison.OrdinalIgnoreCase) || decl.Equals("numeric", StringComparison.OrdinalIgnoreCase)) && ColTypes().TryGetValue(name, out full) && full.StartsWith(decl, StringComparison.OrdinalIgnoreCase)) decl = full;
             string b = decl.ToLowerInvariant();
             int paren = b.IndexOf('(');
             string baseName = (paren < 0 ? b : b.Substring(0, paren)).Trim();

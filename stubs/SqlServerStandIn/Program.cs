@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: a small TDS 7.4 server on 127.0.0.1 that Mono's System.Data.SqlClient
 // talks to unchanged. Each statement is rewritten from T-SQL as far as the project's SQL needs and
 // handed on to SQLite (Microsoft.Data.Sqlite), one SQLite file per database in the data folder.
-// Usage: dotnet SqlServerStandIn.dll --port 14330 --data <folder>
+// Usage: dotnet SqlServerStandIn.dll --port 14330 --data <folder>  (defaults: 14330, ./_data/sqlserver)
 using System;
 using System.IO;
 using System.Net;
@@ -15,7 +15,7 @@ namespace SqlServerStandIn
         public static int Main(string[] args)
         {
             int port = 14330;
-            string data = Path.Combine(Directory.GetCurrentDirectory(), "sqldata");
+            string data = Path.Combine(Directory.GetCurrentDirectory(), "_data", "sqlserver");
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);

@@ -16,6 +16,10 @@ namespace SqlServerStandIn
         static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
         static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
             "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME" };
+        static readonly HashSet<string> NumericTypes = new HashSet<string> { "int", "integer", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric",
+            "money", "smallmoney", "float", "real" };
+        static readonly HashSet<string> NumericFuncs = new HashSet<string> { "_LEN", "CHARINDEX", "COUNT", "SUM", "AVG", "_DATEDIFF", "_DATEPART", "ABS", "ROUND",
+            "FLOOR", "CEILING", "YEAR", "MONTH", "DAY", "LAST_INSERT_ROWID", "POWER", "SQRT", "SIGN" };
         static readonly HashSet<string> NotAlias = new HashSet<string> { "WHERE", "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "JOIN", "ON", "ORDER",
             "GROUP", "HAVING", "UNION", "OUTER", "SET", "WITH", "AS", "EXCEPT", "INTERSECT" };
 
@@ -63,6 +67,9 @@ namespace SqlServerStandIn
                 // Date literals ('1/15/2024', '2024-01-15', '2024-01-15 10:00') compare as our datetime text.
                 if (t[i].Kind == 's' && DateLiteral.IsMatch(t[i].Text) && ToDate(t[i].Text) is DateTime d) t[i] = new Tok('s', DateText(d));
             }
+            if (t.Count > 1 && t[0].Is("TRUNCATE")) { t[0] = new Tok('w', "DELETE"); t[1] = new Tok('w', "FROM"); }
+            else if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok('w', "INTO"));
+            else if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok('w', "FROM"));
             JoinedUpdate(t);
             Names(t);
             Functions(t);
@@ -136,7 +143,8 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Result types SQL Server gives expressions that SQLite types by value: SCOPE_IDENTITY()
-        /// (numeric), CAST/CONVERT to a type, SUM/MIN/MAX/AVG/ISNULL of a column (its declared type).</summary>
+        /// (numeric), CAST/CONVERT to a type, aggregates, ISNULL and CASE of a column (its declared
+        /// type), arithmetic on decimal or money columns (decimal).</summary>
         List<string> ForcedTypes(List<Tok> s)
         {
             int from = 1, end = s.Count, depth = 0;
@@ -152,17 +160,64 @@ namespace SqlServerStandIn
             foreach (List<Tok> it in SplitTop(s, from, end))
             {
                 if (it.Count == 0 || it.Last().Is("*")) return null;
-                string u = it[0].Up, type = null;
-                int close = it.Count > 1 && it[1].Is("(") ? Match(it, 1) : -1;
-                bool whole = close > 0 && (close == it.Count - 1 || (close + 1 < it.Count && (it[close + 1].Is("AS") || close + 2 == it.Count)));
-                if (u == "@@IDENTITY" || (u == "SCOPE_IDENTITY" && whole)) type = "numeric(38,0)";
-                else if (whole && u == "CONVERT") type = Tok.Join(it, 2, it.FindIndex(x => x.Is(",")));
-                else if (whole && u == "CAST") type = Tok.Join(it, it.FindLastIndex(close, x => x.Is("AS")) + 1, close);
-                else if (whole && (u == "SUM" || u == "MIN" || u == "MAX" || u == "AVG" || u == "ISNULL") && it[u == "ISNULL" ? 2 : close - 1].IsName)
-                    ColTypes().TryGetValue(it[u == "ISNULL" ? 2 : close - 1].Text, out type);
-                types.Add(type);
+                int n = it.Count;
+                if (n > 2 && it[n - 2].Is("AS")) n -= 2;
+                else if (n > 1 && (it[n - 1].IsName || it[n - 1].Kind == 's') && (it[n - 2].Is(")") || it[n - 2].IsName || it[n - 2].Kind == 'n' || it[n - 2].Kind == 's')) n--;
+                else if (n > 2 && it[1].Is("=") && it[0].IsName) it.RemoveRange(0, 2);
+                types.Add(Infer(it.GetRange(0, Math.Min(n, it.Count))));
             }
             return types;
+        }
+
+        string Infer(List<Tok> e)
+        {
+            if (e.Count == 0) return null;
+            string u = e[0].Up;
+            if (e.Count == 1 && e[0].Kind == 'n') return e[0].Text.Contains(".") && !e[0].Text.Contains("e") && !e[0].Text.Contains("E") ? "decimal" : null;
+            if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && ColTypes().TryGetValue(e[0].Text, out string ty) ? ty : null;
+            if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
+            int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
+            if (close == e.Count - 1)
+            {
+                if (e[0].Is("(")) return Infer(e.GetRange(1, close - 1));
+                if (u == "SCOPE_IDENTITY") return "numeric(38,0)";
+                if (u == "CONVERT") return Tok.Join(e, 2, e.FindIndex(x => x.Is(",")));
+                if (u == "CAST") return Tok.Join(e, e.FindLastIndex(close, x => x.Is("AS")) + 1, close);
+                if (u == "SUM" || u == "MIN" || u == "MAX" || u == "AVG" || u == "ISNULL" || u == "COALESCE" || u == "ABS" || u == "ROUND" || u == "FLOOR" || u == "CEILING")
+                {
+                    var args = SplitTop(e, 2, close);
+                    if (args[0].Count > 0 && args[0][0].Is("DISTINCT")) args[0].RemoveAt(0);
+                    return Infer(args[0]);
+                }
+                return null;
+            }
+            if (u == "CASE" && e.Last().Is("END"))
+            {
+                int then = e.FindIndex(x => x.Is("THEN")), stop = then + 1, depth = 0;
+                for (; then > 0 && stop < e.Count; stop++)
+                {
+                    if (e[stop].Is("(") || e[stop].Is("CASE")) depth++;
+                    if (e[stop].Is(")") || (e[stop].Is("END") && depth > 0)) { depth--; continue; }
+                    if (depth == 0 && (e[stop].Is("WHEN") || e[stop].Is("ELSE") || e[stop].Is("END"))) break;
+                }
+                return then > 0 ? Infer(e.GetRange(then + 1, stop - then - 1)) : null;
+            }
+            // Arithmetic: decimal when a decimal or money operand takes part and no float does.
+            bool dec = false, flt = false;
+            var operand = new List<Tok>();
+            int d = 0;
+            for (int i = 0; i <= e.Count; i++)
+            {
+                if (i < e.Count && e[i].Is("(")) d++;
+                if (i < e.Count && e[i].Is(")")) d--;
+                if (i < e.Count && !(d == 0 && (e[i].Is("+") || e[i].Is("-") || e[i].Is("*") || e[i].Is("/")))) { operand.Add(e[i]); continue; }
+                if (i < e.Count && (e[i].Is("=") || e[i].Is("<") || e[i].Is(">"))) return null;
+                string b = operand.Count > 0 ? BaseType(Infer(operand) ?? "") : "";
+                dec |= b == "decimal" || b == "numeric" || b == "money" || b == "smallmoney";
+                flt |= b == "float" || b == "real" || (operand.Count == 1 && operand[0].Kind == 'n' && operand[0].Text.Contains("e"));
+                operand.Clear();
+            }
+            return dec && !flt ? "decimal" : null;
         }
 
         /// <summary>T-SQL UPDATE/DELETE ... FROM with joins: the rows are picked by rowid from the
@@ -305,6 +360,9 @@ namespace SqlServerStandIn
                 return "SELECT name COLLATE NOCASE AS name, xtype || ':' || name AS id, xtype || ':' || name AS object_id, xtype, xtype AS type, 0 AS category, "
                     + "'U:' || parent AS parent_obj, 'U:' || parent AS parent_object_id, 1 AS uid FROM (" + Objects(s) + ")"
                     + (o == "tables" ? " WHERE xtype = 'U'" : o == "procedures" ? " WHERE xtype = 'P'" : "");
+            if (o == "sysdatabases" || (m == "sys" && o == "databases"))
+                return "SELECT CASE name WHEN 'main' THEN '" + Database + "' ELSE name END COLLATE NOCASE AS name, seq AS dbid, seq AS database_id, file AS filename "
+                    + "FROM pragma_database_list WHERE name <> 'temp'";
             if (o == "syscolumns" || (m == "sys" && o == "columns"))
                 return "SELECT p.name COLLATE NOCASE AS name, 'U:' || m.name AS id, 'U:' || m.name AS object_id, p.cid + 1 AS colid, p.cid + 1 AS column_id, p.type AS type, _typelen(p.type) AS length "
                     + "FROM \"" + s + "\".sqlite_master m JOIN pragma_table_info(m.name, '" + s + "') p WHERE m.type = 'table'";
@@ -434,6 +492,8 @@ namespace SqlServerStandIn
                             t.InsertRange(i, Lexer.Tokens("(SELECT xtype || ':' || name FROM (" + Objects(s) + ") WHERE name = " + new Tok('s', p.Last()) + " COLLATE NOCASE)"));
                             break;
                         }
+                    case "ERROR_MESSAGE": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', _lastError?.Message ?? "")); break;
+                    case "ERROR_NUMBER": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', (_lastError?.Number ?? 0).ToString(CultureInfo.InvariantCulture))); break;
                     case "DB_NAME": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', Database)); break;
                     case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', _user)); break;
                     case "IS_MEMBER": case "IS_SRVROLEMEMBER": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', "1")); break;
@@ -465,9 +525,33 @@ namespace SqlServerStandIn
         void Statements(List<Tok> t)
         {
             if (t.Count < 2) return;
-            if (t[0].Is("TRUNCATE")) { t[0] = new Tok('w', "DELETE"); t[1] = new Tok('w', "FROM"); }
-            else if (t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok('w', "INTO"));
-            else if (t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok('w', "FROM"));
+            if (t[0].Is("SELECT"))
+            {
+                // T-SQL's "SELECT alias = expr" becomes "expr AS alias".
+                int depth = 0, start = 1;
+                if (t[start].Is("DISTINCT")) start++;
+                for (int i = start; i < t.Count; i++)
+                {
+                    if (t[i].Is("(")) depth++;
+                    if (t[i].Is(")")) depth--;
+                    bool stop = depth == 0 && (t[i].Is("FROM") || t[i].Is("INTO") || t[i].Is("WHERE") || t[i].Is("UNION") || t[i].Is("ORDER") || t[i].Is("GROUP"));
+                    if (depth != 0 || !(t[i].Is(",") || stop || i == start)) continue;
+                    if (stop) break;
+                    int at = i == start ? i : i + 1;
+                    if (at + 2 >= t.Count || !t[at].IsName || !t[at + 1].Is("=")) continue;
+                    Tok alias = t[at];
+                    t.RemoveRange(at, 2);
+                    int e = at, d = 0;
+                    for (; e < t.Count; e++)
+                    {
+                        if (t[e].Is("(")) d++;
+                        if (t[e].Is(")")) d--;
+                        if (d == 0 && (t[e].Is(",") || t[e].Is("FROM") || t[e].Is("INTO") || t[e].Is("WHERE") || t[e].Is("UNION") || t[e].Is("ORDER") || t[e].Is("GROUP") || t[e].Is("LIMIT"))) break;
+                    }
+                    t.InsertRange(e, new[] { new Tok('w', "AS"), alias });
+                    i = e + 1;
+                }
+            }
             else if (t[0].Is("CREATE"))
             {
                 t.RemoveAll(x => x.Is("CLUSTERED") || x.Is("NONCLUSTERED"));
@@ -576,25 +660,46 @@ namespace SqlServerStandIn
                     int ls = OperandStart(t, i - 1);
                     if (ls < 0) continue;
                     int re = OperandEnd(t, i + 1);
-                    if (!(Stringy(t, ls, i - 1) || (re > 0 && Stringy(t, i + 1, re)))) continue;
+                    if (re < 0) continue;
+                    bool leftS = Stringy(t, ls, i - 1), rightS = Stringy(t, i + 1, re);
+                    if (!((leftS && !Numeric(t, i + 1, re)) || (rightS && !Numeric(t, ls, i - 1)))) continue;
                     t[i] = new Tok('p', "||");
                     changed = true;
                     for (int k = ls - 1; k > 0 && t[k].Is("+"); )
                     {
-                        t[k] = new Tok('p', "||");
                         int st = OperandStart(t, k - 1);
-                        if (st < 0) break;
+                        if (st < 0 || Numeric(t, st, k - 1)) break;
+                        t[k] = new Tok('p', "||");
                         k = st - 1;
                     }
-                    for (int k = re + 1; re > 0 && k + 1 < t.Count && t[k].Is("+"); )
+                    for (int k = re + 1; k + 1 < t.Count && t[k].Is("+"); )
                     {
-                        t[k] = new Tok('p', "||");
                         int en = OperandEnd(t, k + 1);
-                        if (en < 0) break;
+                        if (en < 0 || Numeric(t, k + 1, en)) break;
+                        t[k] = new Tok('p', "||");
                         k = en + 1;
                     }
                 }
             }
+        }
+
+        /// <summary>A number: literal, numeric column or variable, numeric function; SQL Server adds
+        /// a string to it as a number.</summary>
+        bool Numeric(List<Tok> t, int s, int e)
+        {
+            Tok a = t[s];
+            if (s == e)
+            {
+                if (a.Kind == 'n') return true;
+                if (a.Kind == 'w' && a.Text.StartsWith("@"))
+                    return (_vars.TryGetValue(a.Text, out object v) && (v is long || v is int || v is short || v is byte || v is double || v is decimal || v is float))
+                        || (_varTypes.TryGetValue(a.Text, out string vt) && NumericTypes.Contains(BaseType(vt)));
+                return a.IsName && ColTypes().TryGetValue(a.Text, out string ty) && NumericTypes.Contains(BaseType(ty));
+            }
+            if (t[e].Is(")") && NumericFuncs.Contains(a.Up)) return true;
+            if (t[e].Is(")") && a.Is("_convert")) return NumericTypes.Contains(BaseType(t[s + 2].Text));
+            if (t[e].IsName && s + 2 == e) return Numeric(t, e, e);
+            return false;
         }
 
         static int OperandStart(List<Tok> t, int end)
@@ -633,7 +738,8 @@ namespace SqlServerStandIn
             if (s == e)
             {
                 if (a.Kind == 's') return true;
-                if (a.Kind == 'w' && a.Text.StartsWith("@")) return _vars.TryGetValue(a.Text, out object v) && v is string;
+                if (a.Kind == 'w' && a.Text.StartsWith("@"))
+                    return (_vars.TryGetValue(a.Text, out object v) && v is string) || (_varTypes.TryGetValue(a.Text, out string vt) && TextTypes.Contains(BaseType(vt)));
                 return a.IsName && ColTypes().TryGetValue(a.Text, out string ty) && TextTypes.Contains(BaseType(ty));
             }
             if (t[e].Is(")") && (a.Is("(") || StringFuncs.Contains(a.Up))) return a.Is("(") ? Enumerable.Range(s, e - s).Any(k => t[k].Is("||")) : true;

@@ -60,7 +60,7 @@ namespace SqlServerStandIn
                     byte type, status;
                     byte[] msg = ReadMessage(out type, out status);
                     if (msg == null) break;
-                    if ((status & 0x18) != 0) _engine.Reset();
+                    if ((status & 0x18) != 0) _engine.Reset((status & 0x10) != 0);
                     try
                     {
                         switch (type)
@@ -75,6 +75,11 @@ namespace SqlServerStandIn
                         }
                     }
                     catch (SqlError e) { Error(e); Done(TokDone, 0x02, 0, 0); }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        Error(new SqlError(50000, "The SQL Server stand-in could not read this request: " + e.Message));
+                        Done(TokDone, 0x02, 0, 0);
+                    }
                     Flush();
                 }
             }
@@ -491,10 +496,8 @@ namespace SqlServerStandIn
                         {
                             Take(4);
                             if (type != 0x22) Take(5);
-                            int ptr = Byte();
-                            if (ptr == 0) return null;
-                            Take(ptr + 8);
                             len = BitConverter.ToInt32(_b, Pos); Pos += 4;
+                            if (len == -1) return null;
                             byte[] b = Take(len);
                             return type == 0x22 ? b : type == 0x63 ? Encoding.Unicode.GetString(b) : (object)Encoding.Latin1.GetString(b);
                         }
