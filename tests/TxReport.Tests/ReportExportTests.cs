@@ -80,8 +80,7 @@ namespace TxReport.Tests
             Execute("CREATE TABLE CI01 (CI01_UNIT varchar(10), CI01_SIZE decimal(10,2), CI01_UOM varchar(4), CI01_TYPE varchar(4))");
             Execute("CREATE TABLE CD16 (CD16_CODE varchar(4), CD16_DESC varchar(30))");
             Execute(_fx.Data, "CREATE TABLE AT01 (AT01_VID int, AT01_CID varchar(10), AT01_COMP varchar(4), AT01_STARTDATE datetime, AT01_ENDDATE datetime)");
-            Execute(_fx.Data, "CREATE TABLE SY03 (SY03_CODE varchar(4), SY03_NAME varchar(40))");
-            Execute(_fx.Data, "INSERT INTO SY03 VALUES (@p0, @p1)", "02", "Second Yard");
+            Execute(_fx.Data, "INSERT INTO SY03 (SY03_CODE, SY03_NAME) VALUES (@p0, @p1)", "02", "Second Yard");
             Execute("INSERT INTO CD16 VALUES (@p0, @p1)", "RO", "Roll Off");
             foreach (string unit in new[] { "C100", "C200", "C300" })
                 Execute("INSERT INTO CI01 VALUES (@p0, 20, 'YD', 'RO')", unit);
@@ -98,6 +97,39 @@ namespace TxReport.Tests
             Assert.Contains("02 - Second Yard", text);
             Assert.Contains("No transfer history", text);
             Assert.DoesNotContain(text, t => t.StartsWith("C300"));
+        }
+
+        [Fact]
+        public void CustomerStatement_AccountsOver30Days_ListsOpenInvoicesAsOfStatementDate()
+        {
+            Execute("CREATE TABLE CM03 (CM03_CUST int, CM03_NAME varchar(40), CM03_ADD1 varchar(40), CM03_ADD2 varchar(40), CM03_CITY varchar(30), CM03_STAT varchar(4), CM03_PZIP varchar(10), CM03_CUSTTYPE varchar(4), CM03_ALPH varchar(10), CM03_CDTE datetime, CM03_SUSDATE datetime)");
+            Execute("CREATE TABLE CM04 (CM04_CUST int, CM04_SITE int, CM04_NAME varchar(40), CM04_EDTE datetime, CM04_SUSDATE datetime)");
+            Execute("CREATE TABLE DM01 (DM01_ID int, DM01_CUST int, DM01_SITE int, DM01_SSIT int, DM01_INVC varchar(13), DM01_DATE datetime, DM01_AMOUNT decimal(18,2))");
+            Execute("CREATE TABLE DM01P (DM01P_LINK int, DM01P_TYPE char(1), DM01P_AMNT decimal(18,2), DM01P_DATE datetime)");
+            Execute(_fx.Data, "INSERT INTO SY03 (SY03_CODE, SY03_NAME) VALUES (@p0, @p1)", "RT", "Report Test Hauling");
+            Execute("INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE) VALUES (101, 'Alder Bakery', 'C'), (102, 'Birch Cafe', 'C'), (103, 'Cedar Homes', 'R')");
+            DateTime d = new DateTime(2026, 6, 30);
+            MelveZo.User.sCompanyType = "101";
+            // 5001 half paid, 5002 paid only after the statement date, 5003 paid off, 5006 billed later;
+            // Birch Cafe owes nothing over 30 days, Cedar Homes is of a type not asked for
+            object[][] invoices = {
+                new object[] { 1, 101, "0000005001", d.AddDays(-45), 200m }, new object[] { 2, 101, "0000005002", d.AddDays(-5), 80m },
+                new object[] { 3, 101, "0000005003", d.AddDays(-70), 60m }, new object[] { 6, 101, "0000005006", d.AddDays(3), 40m },
+                new object[] { 4, 102, "0000005004", d.AddDays(-10), 120m }, new object[] { 5, 103, "0000005005", d.AddDays(-100), 90m } };
+            foreach (object[] i in invoices)
+                Execute("INSERT INTO DM01 VALUES (@p0, @p1, 0, 0, @p2, @p3, @p4)", i);
+            Execute("INSERT INTO DM01P VALUES (1, 'P', 50, @p0), (2, 'P', 80, @p1), (3, 'P', 60, @p2)", d.AddDays(-10), d.AddDays(2), d.AddDays(-40));
+
+            string file = Path.Combine(_fx.DataFolder, "statement.pdf");
+            Assert.True(new TxReport.ReportCustomerStatement.Report_CustStatement(d, true, 30, 100, 199, true, false, false, false,
+                "('C' )", null, true, true, "0.00", new string[0], new string[0]).ExportReportToDiskPDF(file));
+
+            List<string> text = PdfStrings(file);
+            Assert.Contains("0000005001", text);
+            Assert.Contains("0000005002", text);
+            Assert.Contains("Alder Bakery", text);
+            foreach (string invoice in new[] { "0000005003", "0000005004", "0000005005", "0000005006" })
+                Assert.DoesNotContain(invoice, text);
         }
     }
 }

@@ -68,6 +68,13 @@ namespace TxReport.Tests
                     using (SqlCommand cmd = new SqlCommand("CREATE DATABASE " + db, conn))
                         cmd.ExecuteNonQuery();
             }
+            // the companies, which several reports read
+            using (SqlConnection conn = Data.GetConnection())
+            using (SqlCommand cmd = new SqlCommand("CREATE TABLE SY03 (SY03_CODE varchar(4), SY03_NAME varchar(40), SY03_ADD1 varchar(40), SY03_ADD2 varchar(40), SY03_CITY varchar(30), SY03_STAT varchar(4), SY03_PZIP varchar(10), SY03_PHON varchar(14))", conn))
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+            }
         }
 
         public Database Company
