@@ -33,7 +33,7 @@ namespace DrataBex
             {
                 WS_OnlineBin ws_OnlineBin = new WS_OnlineBin()
                 {
-                    CredentialsValue = new Credentials()
+                    CredentialsValue = new WSOnlineBin.Credentials()
                     {
                         publicAuthKey = DrataBex.Common.CommonUtilities.superSecretKey
                     }
