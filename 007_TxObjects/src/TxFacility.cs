@@ -481,7 +481,7 @@ namespace TxObjects
             return dDisposalRate;
         }
 
-        public decimal DisposalRate(string strMatl, ref string strUOM, DateTime Date, bool bGetSimilarUOMTypeRate)
+        public decimal DisposalRate(string strMatl, ref string strUOM, DateTime Date, bool bGetSimilarUOMTypeRate = true)
         {
             decimal dDisposalRate = 0.00M;
             if (_facility != "")

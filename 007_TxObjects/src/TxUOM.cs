@@ -25,7 +25,7 @@ namespace TxObjects
         #endregion
 
         #region Enumerations
-        public enum UOMTypes { Weight = 1, Volume, Count, Distance, Time, Fill }
+        public enum UOMTypes { Weight = 1, Volume, Count, Distance, Time, Fill, TONS = Weight }
         #endregion
 
         #region Constructors
@@ -84,7 +84,7 @@ namespace TxObjects
         /// Converts back and forth between UOM's.  It follows convention [UOM1] to [UOM2] with a conversion factor.
         /// </summary>
         /// <returns>decimal: 1.00 if UOM1 = UOM2.</returns>
-        public decimal GetConversionFactor(string strUOM2, bool bUpdate)
+        public decimal GetConversionFactor(string strUOM2, bool bUpdate = true)
         {
             return this.GetConversionFactor(strUOM2, bUpdate, true);
         }

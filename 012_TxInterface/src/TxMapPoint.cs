@@ -1402,6 +1402,7 @@ namespace TxInterface
             /// </summary>
             Default = 57,
             Site = 57,
+            Jobsite = 57,
             SiteHighlight = 60,
             Facility = 231,
             Truck = 85,

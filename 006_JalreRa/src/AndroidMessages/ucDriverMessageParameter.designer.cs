@@ -88,7 +88,7 @@ namespace JalreRa.AndroidMessages
             // 
             this.col_use.AllowNull = false;
             this.col_use.CellFormatHandler = null;
-            this.col_use.ColumnNumber = ((System.Nullable<int>)(0));
+            this.col_use.ColumnNumber = 0;
             this.col_use.MappingName = "use";
             this.col_use.PaintRed = false;
             this.col_use.SingleClickCheckBoxChange = true;
@@ -97,7 +97,7 @@ namespace JalreRa.AndroidMessages
             // col_desc
             // 
             this.col_desc.CellFormatHandler = null;
-            this.col_desc.ColumnNumber = ((System.Nullable<int>)(0));
+            this.col_desc.ColumnNumber = 0;
             this.col_desc.Format = "";
             this.col_desc.FormatInfo = null;
             this.col_desc.HeaderText = "Driver Name";

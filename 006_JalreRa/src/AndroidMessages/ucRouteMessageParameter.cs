@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using MelveZo;
+using MessageDialogs = MelveZo.MessageDialogs;
 using TxReport;
 using TxInterface;
 

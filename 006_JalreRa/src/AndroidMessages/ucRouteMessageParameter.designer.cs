@@ -113,7 +113,7 @@ namespace JalreRa.AndroidMessages
             // 
             this.col_use.AllowNull = false;
             this.col_use.CellFormatHandler = null;
-            this.col_use.ColumnNumber = ((System.Nullable<int>)(0));
+            this.col_use.ColumnNumber = 0;
             this.col_use.MappingName = "use";
             this.col_use.PaintRed = false;
             this.col_use.SingleClickCheckBoxChange = true;
@@ -122,7 +122,7 @@ namespace JalreRa.AndroidMessages
             // col_route
             // 
             this.col_route.CellFormatHandler = null;
-            this.col_route.ColumnNumber = ((System.Nullable<int>)(0));
+            this.col_route.ColumnNumber = 0;
             this.col_route.Format = "";
             this.col_route.FormatInfo = null;
             this.col_route.HeaderText = "Route";

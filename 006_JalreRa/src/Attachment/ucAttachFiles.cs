@@ -8,7 +8,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using JalreRa.HardwareControls.Scan;
 using JalreRa.SendEmailDialog;
 using TxInterface;
 using TxObjects;

@@ -12,7 +12,6 @@ namespace JalreRa.CustomerNotes
 	using TxObjects;
 	using System.Data;
 	using JalreRa.SearchDialog;
-	using MelveZo.Theme;
 	using System.Data.SqlClient;
 	using System.Resources;
 	using MelveZo.TxLogging;

@@ -6,9 +6,7 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using TxInterface;
-using JalreRa.MaterialProductivity;
 using JalreRa.LEED;
-using JalreRa.VehiclePowerDownloader;
 using Microsoft.Web.WebView2.WinForms;
 
 using application = System.Windows.Forms.Application;
@@ -16,6 +14,8 @@ using Exception = System.Exception;
 using TxObjects;
 
 
+
+using UOMType = TxObjects.TxUOM.UOMTypes;
 
 namespace JalreRa.DisposalTickets
 {

@@ -2,18 +2,10 @@ using System;
 using System.Data;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Web.UI.WebControls;
 using MelveZo;
 using MelveZo.MessageDialogs;
 using TxObjects;
-using TxObjects.TxRates;
-using TxObjects.TxMaterials;
-using TxObjects.TxCustomers;
-using TxObjects.TxMaterials.Programs;
 using TxInterface;
-using TxInterface.LEED;
-using TxInterface.RTSAlert;
-using TxInterface.Screen;
 using System.Collections.Generic;
 
 namespace JalreRa.DisposalTickets

@@ -5,25 +5,15 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using JalreRa.CollectionsMisc;
-using JalreRa.CommonControls;
-using JalreRa.DisposalTickets.Components;
-using JalreRa.LocationMap;
 using JalreRa.MDIChildFormBase;
-using JalreRa.Messaging;
 using JalreRa.Properties;
 
-using TxContainersAssets.TxQuickbooksManager;
-using TxContainersAssets.TxQuickbooksManager.ObjectWrappers;
 
 using TxInterface;
 
 using TxObjects;
 
-using TxReports.IxsalioTransferStationTicket;
-using TxReports.TransformedCityOfPrivoniaTicket;
 
-using TxReports;
 
 using MelveZo;
 using MelveZo.MessageDialogs;
@@ -392,8 +382,8 @@ namespace JalreRa.DisposalTickets
                     DataRowView LMmod = (((DataView)this.colMaterial.DataSource).Cast<DataRowView>())
                         .FirstOrDefault((DataRowView rows) => rows["MATL"].ToString().Equals(row["DispMaterial"].ToString(), StringComparison.OrdinalIgnoreCase));
                     if (LMmod == null ||
-                        DispUOM.Type > (int)TxUOM.UOMType.TONS ||
-                        (DispUOM.Type == (int)TxUOM.UOMType.TONS && (row["leedWeight"] == DBNull.Value 
+                        DispUOM.Type > (int)TxUOM.UOMTypes.TONS ||
+                        (DispUOM.Type == (int)TxUOM.UOMTypes.TONS && (row["leedWeight"] == DBNull.Value 
                             || Convert.ToDecimal(row["leedWeight"]) <= 0.00M)) ||
                         !Convert.ToBoolean(LMmod["LM04_LEED"].ToString()))
                     {
@@ -679,7 +669,7 @@ namespace JalreRa.DisposalTickets
 
             // UOM types below TONS carry no LEED weight, so the weight is reset to 0.00 and its
             // UOM is cleared.
-            if (new TxUOM(drv[DGColNameDispUOM].ToString()).Type < (int)TxUOM.UOMType.TONS)
+            if (new TxUOM(drv[DGColNameDispUOM].ToString()).Type < (int)TxUOM.UOMTypes.TONS)
             {
 				drv[DGColNameLEEDWeight] = 0.00;
 				drv[DGColNameLEEDWeightUOM] = DBNull.Value;

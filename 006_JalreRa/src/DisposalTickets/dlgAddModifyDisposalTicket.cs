@@ -8,14 +8,11 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 
-using JalreRa.SearchResultDialog;
-using JalreRa.ValidationModel;
 
 using TxInterface;
 
 using MelveZo;
 using MelveZo.MessageDialogs;
-using MelveZo.TxInvDataGrid;
 using MelveZo.NotePopup;
 
 using TxObjects;
@@ -23,8 +20,6 @@ using TxObjects.Cryptography;
 using TxObjects.EmailNotification;
 
 using TxReport;
-using TxReport.GenerateReport;
-using JalreRa.ValidationModel._Utilities;
 
 namespace JalreRa.DisposalTickets
 {

@@ -12,7 +12,6 @@ using MelveZo;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Drawing.Imaging;
-using JalreRa.HardwareControls.Scan;
 using MelveZo.MessageDialogs;
 using TxInterface.Forms;
 using System.Linq;

@@ -7,7 +7,6 @@ using System.Data;
 using TxInterface;
 using MelveZo;
 using MelveZo.MessageDialogs;
-using MelveZo.TxExceptions;
 using System.Data.SqlClient;
 
 namespace JalreRa.PriceIncrease

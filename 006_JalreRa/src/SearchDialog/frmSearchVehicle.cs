@@ -11,8 +11,6 @@ using TxObjects;
 using MelveZo;
 using TxReport;
 using TxReport.ReportVehicleMasterList;
-using JalreRa.OptionsDialog;
-using JalreRa.MessageEditor;
 using JalreRa.MDIChildFormBase;
 using JalreRa.AndroidMessages;
 

@@ -17,12 +17,6 @@ namespace JalreRa.SearchDialog
 
         #region DataMembers
 
-        #region enum SearchForType
-
-        public enum SearchForType { CustomerOnly, All, ProspectOnly }
-
-        #endregion
-
         #endregion DataMembers
 
         #region Events

@@ -304,7 +304,7 @@ namespace JalreRa.SearchDialog
 			}
 
 			// NOTE - this value never used here any further.
-			int ispaceUnitNumber = ParseAddressHelper.GetUnitNumber( soureAddress );
+			string ispaceUnitNumber = ParseAddressHelper.GetUnitNumber( soureAddress );
 
 			// position of the Street Type found above
 			int ispaceStreetType = soureAddress.ToUpper().IndexOf( StreetType );

@@ -31,8 +31,8 @@ namespace JalreRa.SearchDialog
 
 		protected void SearchResultsFound (SearchResultEventArgs e)
 		{
-			if (nz != null)
-				nz (this, e);
+			if (OnSearchResultsFound != null)
+				OnSearchResultsFound (this, e);
 		} // SearchResultsFound
 
 		#endregion Events

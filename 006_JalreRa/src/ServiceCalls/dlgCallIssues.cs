@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Data;
 
 using TxInterface;
-using TxDataConnection;
 
 using MelveZo;
-using TxProcess;
 using TxReport;
 
 namespace JalreRa.ServiceCalls

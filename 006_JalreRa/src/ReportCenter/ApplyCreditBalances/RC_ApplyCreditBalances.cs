@@ -46,7 +46,7 @@ namespace JalreRa.ReportCenter.ApplyCreditBalances
             dsInvoice = this._m_dbCompany.GetDataSet(strSQL, "Invoice");
 
             CurrentReport =
-                new ReportApplyCreditBalances.Report_ApplyCreditBalances(dsInvoice, -999999,
+                new TxReport.ReportApplyCreditBalances.Report_ApplyCreditBalances(dsInvoice, -999999,
                     "Date Range: " + ucParent.dtStartDate.Value.ToString("MMMM dd, yyyy") + " to " +
                      ucParent.dtEndDate.Value.ToString("MMMM dd, yyyy"));
             return true;

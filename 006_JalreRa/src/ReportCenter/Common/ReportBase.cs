@@ -8,7 +8,6 @@ using System.Drawing.Design;
 using MelveZo;
 using TxReport;
 
-using JalreRa.ReportCenter.ActivityGraph;
 
 namespace JalreRa.ReportCenter.Common
 {

@@ -8,13 +8,13 @@ using JalreRa.MDIChildFormBase;
 using TxInterface;
 using TxObjects;
 using TxReport;
-using TxReport.CustomerReportWithFuel;
 using TxReport.ReportCd05;
 using MelveZo;
 using MelveZo.MessageDialogs;
+using MessageDialogs = MelveZo.MessageDialogs;
+using StatusDialog = MelveZo.StatusDialog;
 using System.Linq;
 using System.Xml;
-using JalreRa.G222_Driver;
 using System.IO;
 
 namespace JalreRa.ReportCenter.Common

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using MelveZo;
 using MelveZo.MessageDialogs;
-using TxReport.ReportContractPriceList.Report_ContractPriceList;
+using static TxReport.ReportContractPriceList.Report_ContractPriceList;
 
 using JalreRa.SearchDialog;
 using JalreRa.ReportCenter.Common;

@@ -29,6 +29,12 @@ namespace JalreRa.ReportCenter.CustomerStatement
             _bIncludeEmail = bIncludeEmail;
         }
 
+        // The Report Center creates its reports from the options control alone; like the invoice
+        // print, its statements keep the customers who take them by e-mail.
+        public RC_CustomerStatement(ucCustomerStatement Parent) : this(Parent, true)
+        {
+        }
+
         #endregion
 
 

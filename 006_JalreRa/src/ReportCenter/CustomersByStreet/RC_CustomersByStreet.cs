@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using JalreRa.ReportCenter.Common;
 using MelveZo;
+using MessageDialogs = MelveZo.MessageDialogs;
 
 namespace JalreRa.ReportCenter.CustomersByStreet
 {

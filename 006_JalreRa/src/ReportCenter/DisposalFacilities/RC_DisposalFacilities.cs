@@ -1,7 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
 using JalreRa.ReportCenter.Common;
-using JalreRa.ReportCenter.CreateReports;
 using TxReport;
 using TxReport.ReportDisposalRates;
 using MelveZo;

@@ -3,7 +3,6 @@ using System.Xml.XPath;
 using System.Windows.Forms;
 
 using JalreRa.ReportCenter.Common;
-using JalreRa.InvoicingScreen;
 using MelveZo.MessageDialogs;
 
 namespace JalreRa.ReportCenter.OverpaidInvoices

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using JalreRa.InvoicingScreen;
 using JalreRa.ReportCenter.Common;
 
 namespace JalreRa.ReportCenter.OverpaidInvoices

@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Forms;
-using TxObjects.Main;
 
 using System.Xml.Serialization;
 
 
 using TxReport;
-using TxReport.SSRS;
 
 using MelveZo;
 using MelveZo.MessageDialogs;

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using TxDataTable;
-using TxCommon;
 using TxObjects;
 
 namespace JalreRa.ReportCenter.RevenueAnalysis

@@ -3,9 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using TxCommon;
 using TxObjects;
-using TxDataTable;
 
 namespace JalreRa.ReportCenter.RevenueAnalysis
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
-using DataAccess;
 using MelveZo.MessageDialogs;
 using TxInterface;
 

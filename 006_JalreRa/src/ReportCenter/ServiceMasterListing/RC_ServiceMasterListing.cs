@@ -11,9 +11,7 @@ using JalreRa.ReportCenter.Common;
 
 using TxObjects;
 
-using TxInterface.DataBaseLink;
 
-using MelveZo.Miscellaneous;
 using MelveZo.MessageDialogs;
 
 namespace JalreRa.ReportCenter.ServiceMasterListing

@@ -3,6 +3,7 @@ using JalreRa.ReportCenter.Common;
 using TxInterface;
 using TxReport;
 using MelveZo;
+using MessageDialogs = MelveZo.MessageDialogs;
 
 namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
 {

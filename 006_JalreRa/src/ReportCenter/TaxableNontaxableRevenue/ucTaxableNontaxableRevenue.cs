@@ -7,6 +7,8 @@ using System.Linq;
 using System.Windows.Forms;
 
 using MelveZo;
+using MessageDialogs = MelveZo.MessageDialogs;
+using StatusDialog = MelveZo.StatusDialog;
 using TxReport;
 using TxReport.ReportTaxableNontaxableRevenue;
 using TxInterface;

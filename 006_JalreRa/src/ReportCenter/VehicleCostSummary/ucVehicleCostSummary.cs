@@ -9,6 +9,7 @@ using MelveZo;
 using System.Windows.Forms.VisualStyles;
 using JalreRa.ReportCenter.Common;
 using MelveZo.MessageDialogs;
+using MessageDialogs = MelveZo.MessageDialogs;
 
 namespace JalreRa.ReportCenter.VehicleCostSummary
 {

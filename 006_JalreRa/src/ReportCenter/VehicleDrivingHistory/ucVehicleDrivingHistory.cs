@@ -69,7 +69,7 @@ namespace JalreRa.ReportCenter.VehicleDrivingHistory
             // Inactive vehicles are drawn in red by this handler.
             colVehicleDesc.CellFormatHandler += ColourVehicle;
 
-            dgVehicles.PecentageSizeColumns(25, 75);
+            dgVehicles.PecentageSizeColumns(new int[] { 25, 75 });
         }
 
         protected void ColourVehicle(object sender, CellFormatEventArgs e)

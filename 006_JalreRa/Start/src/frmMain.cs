@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using MelveZo;
+using JalreRa.MDIChildFormBase;
+
+namespace JalreRaHost
+{
+	/// <summary>
+	/// Main window of the desktop program. Screens ask it for other screens with
+	/// WMessage.SendCommandMessage (message 32868, wParam the WIN_WPARAM_TYPE code, arguments in
+	/// WMessage.args); it creates the screen named by the code's TaskInfo from its dll.
+	/// </summary>
+	public class frmMain : Form
+	{
+		#region Members
+		public const int WM_COMMAND_MESSAGE = 32868;
+		const int WM_SYSCOMMAND = 274;
+		const int SC_CLOSE = 0xF060;
+
+		/// <summary>Codes of this part's screens that WMessage.MessageTypeHandler does not fill.</summary>
+		static readonly Dictionary<int, string[]> _tasks = new Dictionary<int, string[]>
+		{
+			{ (int)WMessage.WIN_WPARAM_TYPE.REPORT_CENTER, new[] { "JalreRa.ReportCenter.Common.frmReportCenter", "Report Center" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.CODE_SEARCH_DIALOG, new[] { "JalreRa.CodeSearch.frmCodeSearch", "Code Search" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.SEARCH_VEHICLE_DIALOG, new[] { "JalreRa.SearchDialog.frmSearchVehicle", "Vehicle Search" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.CUST_SITE_NOTES, new[] { "JalreRa.CustomerNotes.frmCustSiteNotes", "Customer/Site Notes" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.DISPOSAL_TICKET_ENTRY, new[] { "JalreRa.DisposalTickets.dlgAddModifyDisposalTicket", "Disposal Ticket Entry" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.TX_SHOW_VIRTUALFORM, new[] { "JalreRa.CustomerNotes.frmCustSiteNotes", "Customer/Site Notes" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY, new[] { "JalreRa.SendEmailDialog.dlgSendEmail", "Send E-mail" } },
+		};
+
+		/// <summary>This part's screens that have no command code; the menu opens them directly.</summary>
+		static readonly string[][] _otherTasks = new[]
+		{
+			new[] { "JalreRa.AndroidMessages.frmAndroidMessages", "Android Messages" },
+			new[] { "JalreRa.CustomerNotes.frmCustNoteFollowUp", "Note Follow-up" },
+			new[] { "JalreRa.Service.Snapshot.dlgServiceSnapshot", "Service Snapshot..." },
+		};
+
+		/// <summary>Caller of the screens opened from the menu: what they hand back shows in the status bar.</summary>
+		readonly TxUIBaseForm _menuCaller = new TxUIBaseForm();
+		readonly StatusBar _statusBar = new StatusBar();
+
+		delegate int User32Target(int hWnd, uint msg, int wParam, int lParam, int post);
+		static User32Target _user32Target;
+
+		[DllImport("user32.dll")]
+		static extern void User32Stub_SetTarget(User32Target target);
+		#endregion
+
+		#region Constructor
+		public frmMain()
+		{
+			Text = "Melteren - " + User.strLoggedInCompanyCode + " " + User.strLoggedInCompanyName;
+			IsMdiContainer = true;
+			WindowState = FormWindowState.Maximized;
+			Menu = BuildMenu();
+			Controls.Add(_statusBar);
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			User.MHandler = (int)Handle;
+			WMessage.oParent = null;
+
+			// Without Windows, the user32 stand-in hands the program's messages to this window.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				_user32Target = new User32Target(OnUser32Message);
+				User32Stub_SetTarget(_user32Target);
+			}
+		}
+		#endregion
+
+		#region Menu
+		MainMenu BuildMenu()
+		{
+			MainMenu menu = new MainMenu();
+			MenuItem screens = menu.MenuItems.Add("&Screens");
+			foreach (KeyValuePair<int, string[]> task in _tasks)
+			{
+				int code = task.Key;
+				// Opened from other screens with what they are about.
+				if (code == (int)WMessage.WIN_WPARAM_TYPE.CODE_SEARCH_DIALOG || code == (int)WMessage.WIN_WPARAM_TYPE.CUST_SITE_NOTES
+					|| code == (int)WMessage.WIN_WPARAM_TYPE.TX_SHOW_VIRTUALFORM || code == (int)WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY)
+					continue;
+				screens.MenuItems.Add(task.Value[1], (s, e) => WMessage.SendCommandMessage((WMessage.WIN_WPARAM_TYPE)code));
+			}
+			screens.MenuItems.Add("Customer Search", (s, e) => WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.SEARCH_DIALOG));
+			foreach (string[] task in _otherTasks)
+			{
+				string[] t = task;
+				if (t[0].EndsWith("dlgServiceSnapshot"))
+					screens.MenuItems.Add(t[1], (s, e) => OpenServiceSnapshot());
+				else
+					screens.MenuItems.Add(t[1], (s, e) => LaunchTask(NewTask(t[0], t[1]), null, null));
+			}
+
+			// Code tables the code search is opened on elsewhere in the program.
+			MenuItem codes = menu.MenuItems.Add("&Code Search");
+			foreach (string[] table in new[] { new[] { "CD12", "Change Reasons" }, new[] { "CD03", "Stop Reasons" }, new[] { "CD30", "Yards" }, new[] { "CD11", "Customer Types" } })
+			{
+				string[] t = table;
+				codes.MenuItems.Add(t[1], (s, e) => WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.CODE_SEARCH_DIALOG, new object[] { t[0], t[1] }));
+			}
+
+			MenuItem window = menu.MenuItems.Add("&Window");
+			window.MdiList = true;
+			window.MenuItems.Add("E&xit", (s, e) => Close());
+			return menu;
+		}
+
+		/// <summary>
+		/// The snapshot is of one service: the customer search picks it first.
+		/// </summary>
+		void OpenServiceSnapshot()
+		{
+			object[] service = JalreRa.SearchDialog.frmSearchDlg.SearchService(this);
+			if (service != null)
+				LaunchTask(NewTask("JalreRa.Service.Snapshot.dlgServiceSnapshot", "Service Snapshot"), service, null);
+		}
+		#endregion
+
+		#region Messages
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == WM_COMMAND_MESSAGE)
+			{
+				m.Result = (IntPtr)HandleCommand(m.WParam.ToInt32(), m.LParam.ToInt32());
+				return;
+			}
+			base.WndProc(ref m);
+		}
+
+		/// <summary>
+		/// Called by the user32 stand-in for SendMessage (post = 0) and PostMessage (post = 1).
+		/// </summary>
+		int OnUser32Message(int hWnd, uint msg, int wParam, int lParam, int post)
+		{
+			Func<int> deliver = () => Deliver(hWnd, msg, wParam, lParam);
+			if (post != 0)
+			{
+				BeginInvoke(deliver);
+				return 1;
+			}
+			return InvokeRequired ? (int)Invoke(deliver) : deliver();
+		}
+
+		int Deliver(int hWnd, uint msg, int wParam, int lParam)
+		{
+			if (hWnd == User.MHandler && msg == WM_COMMAND_MESSAGE)
+				return HandleCommand(wParam, lParam);
+
+			// WM_SYSCOMMAND SC_CLOSE to a form (WMessage.SendFormCloseMessage).
+			Form form = Control.FromHandle((IntPtr)hWnd) as Form;
+			if (form != null && msg == WM_SYSCOMMAND && wParam == SC_CLOSE)
+				form.Close();
+			return 0;
+		}
+
+		/// <summary>
+		/// Opens the screen of a command code; codes without a screen (form closed, sidebar, mail
+		/// notice) need nothing from this window.
+		/// </summary>
+		public int HandleCommand(int code, int lParam)
+		{
+			object[] args = lParam == 1 ? WMessage.args : null;
+			Form parent = WMessage.oParent;
+
+			TaskInfo task = GetTask(code);
+			if (task == null)
+				return 0;
+			return LaunchTask(task, args, parent) ? 1 : 0;
+		}
+
+		public static TaskInfo GetTask(int code)
+		{
+			TaskInfo task = new TaskInfo();
+			if (WMessage.MessageTypeHandler(ref task, code))
+				return task;
+
+			string[] t;
+			if (!_tasks.TryGetValue(code, out t))
+				return null;
+			task = NewTask(t[0], t[1]);
+			task.strMenuId = code.ToString();
+			return task;
+		}
+
+		static TaskInfo NewTask(string strClass, string strName)
+		{
+			TaskInfo task = new TaskInfo();
+			task.strDllName = "JalreRa.dll";
+			task.strClassName = strClass;
+			task.strFormClassName = strClass;
+			task.strTaskName = strName;
+			task.bLaunchInside = true;
+			return task;
+		}
+		#endregion
+
+		#region Launch
+		/// <summary>
+		/// Creates the task's form from its dll: with the arguments as constructor arguments when it
+		/// has such a constructor, else with none; the form also gets them as Args.
+		/// </summary>
+		public bool LaunchTask(TaskInfo task, object[] args, Form parent)
+		{
+			string dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, task.strDllName);
+			if (!File.Exists(dll))
+			{
+				MessageBox.Show(task.strDllName + " is not installed.", task.strTaskName);
+				return false;
+			}
+			Type type = Assembly.LoadFrom(dll).GetType(task.strFormClassName ?? task.strClassName, true);
+
+			Form form;
+			try
+			{
+				form = (Form)(args != null && args.Length > 0 && HasConstructorFor(type, args)
+					? Activator.CreateInstance(type, args)
+					: Activator.CreateInstance(type));
+			}
+			catch (TargetInvocationException ex)
+			{
+				MessageBox.Show(ex.InnerException.Message, task.strTaskName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
+			}
+
+			TxUIBaseForm screen = form as TxUIBaseForm;
+			bool bDialog = parent != null;
+			if (screen != null)
+			{
+				screen.Args = args;
+				screen.LaunchForm = parent as TxUIBaseForm ?? (parent == null ? _menuCaller : null);
+				_menuCaller.ReturnValues = null;
+				screen.strMenuID = task.strMenuId ?? "";
+				if (!screen.Precondition())
+				{
+					screen.Dispose();
+					return false;
+				}
+				bDialog = bDialog || screen.DisplayAsDialog;
+			}
+
+			if (bDialog)
+			{
+				using (form)
+					form.ShowDialog(parent ?? (IWin32Window)this);
+				if (_menuCaller.ReturnValues != null)
+					_statusBar.Text = task.strTaskName + ": " + string.Join(" - ", Array.ConvertAll(_menuCaller.ReturnValues, v => Convert.ToString(v)));
+			}
+			else
+			{
+				form.MdiParent = this;
+				form.Show();
+			}
+			return true;
+		}
+
+		static bool HasConstructorFor(Type type, object[] args)
+		{
+			foreach (ConstructorInfo ctor in type.GetConstructors())
+			{
+				ParameterInfo[] pars = ctor.GetParameters();
+				if (pars.Length != args.Length)
+					continue;
+				bool bFits = true;
+				for (int i = 0; i < pars.Length && bFits; i++)
+					bFits = args[i] == null ? !pars[i].ParameterType.IsValueType : pars[i].ParameterType.IsInstanceOfType(args[i]);
+				if (bFits)
+					return true;
+			}
+			return false;
+		}
+		#endregion
+	}
+}
