@@ -15,7 +15,7 @@ namespace SqlServerStandIn
         static readonly HashSet<string> StatementStarts = new HashSet<string> {
             "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "ALTER", "DROP", "IF", "BEGIN", "END", "DECLARE", "SET",
             "EXEC", "EXECUTE", "PRINT", "RETURN", "TRUNCATE", "USE", "WHILE", "ELSE", "COMMIT", "ROLLBACK", "GRANT",
-            "DENY", "REVOKE", "RAISERROR", "SAVE", "OPEN", "FETCH", "CLOSE", "DEALLOCATE", "BREAK", "CONTINUE" };
+            "DENY", "REVOKE", "RAISERROR", "SAVE", "OPEN", "FETCH", "CLOSE", "DEALLOCATE", "BREAK", "CONTINUE", "GOTO" };
         static readonly HashSet<string> NoOpProcs = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
             "sp_addlogin", "sp_addsrvrolemember", "sp_changedbowner", "sp_grantdbaccess", "sp_adduser", "sp_addrolemember",
             "sp_droplogin", "sp_dropuser", "sp_dboption", "sp_configure", "sp_defaultdb", "sp_password", "sp_updatestats",
@@ -27,13 +27,15 @@ namespace SqlServerStandIn
         public string Database;
         string _loginDb, _user;
         bool _inTran, _noCount;
+        string _tranName;
         Dictionary<string, object> _vars;
-        Dictionary<string, string> _colTypes;
+        Dictionary<string, string> _colTypes, _aliasTypes;
         List<string> _forced;
 
         class ReturnSignal : Exception { }
         class BreakSignal : Exception { }
         class ContinueSignal : Exception { }
+        class GotoSignal : Exception { public string Label; }
 
         /// <summary>A T-SQL cursor: its SELECT, and once opened its rows and position.</summary>
         class Cursor { public List<Tok> Select; public List<object[]> Rows; public int Pos; }
@@ -164,12 +166,33 @@ namespace SqlServerStandIn
             _varTypes.Clear();
             _colTypes = null;
             AttachOthers();
-            List<Tok> t = Lexer.Tokens(sql);
-            int p = 0;
-            try { RunBlock(t, ref p, false, true); }
-            catch (ReturnSignal) { }
-            catch (SqliteException e) { throw Translate(e); }
-            catch (Exception e) when (!(e is SqlError)) { throw new SqlError(50000, "The SQL Server stand-in could not run this: " + e.Message); }
+            bool wasInTran = _inTran;
+            try { RunBatch(Lexer.Tokens(sql), 0); }
+            catch (Exception e)
+            {
+                // SQL Server would not have started a batch it cannot compile: no transaction of it stays open.
+                if (!wasInTran && _inTran) { _inTran = false; try { Run("ROLLBACK"); } catch (SqliteException) { } _tds.EnvTransaction(10); }
+                if (e is SqliteException se) throw Translate(se);
+                if (e is SqlError) throw;
+                throw new SqlError(50000, "The SQL Server stand-in could not run this: " + e.Message);
+            }
+        }
+
+        /// <summary>A batch (or procedure body) from p on, with its GOTO labels and RETURN.</summary>
+        void RunBatch(List<Tok> t, int p)
+        {
+            while (true)
+            {
+                try { RunBlock(t, ref p, false, true); return; }
+                catch (ReturnSignal) { return; }
+                catch (GotoSignal g)
+                {
+                    p = -1;
+                    for (int i = 0; i + 1 < t.Count && p < 0; i++)
+                        if (t[i].Kind == 'w' && t[i + 1].Is(":") && t[i].Text.Equals(g.Label, StringComparison.OrdinalIgnoreCase)) p = i + 2;
+                    if (p < 0) throw new SqlError(133, "A GOTO statement references the label '" + g.Label + "' but the label has not been declared.", 15);
+                }
+            }
         }
 
         void RunBlock(List<Tok> t, ref int p, bool untilEnd, bool exec)
@@ -178,6 +201,7 @@ namespace SqlServerStandIn
             {
                 if (t[p].Is(";")) { p++; continue; }
                 if (untilEnd && t[p].Is("END")) { p++; return; }
+                if (t[p].Kind == 'w' && p + 1 < t.Count && t[p + 1].Is(":")) { p += 2; continue; } // a GOTO label
                 RunStatement(t, ref p, exec);
             }
             if (untilEnd) throw new SqlError(102, "Incorrect syntax near the end of the batch: BEGIN without END.", 15);
@@ -259,6 +283,19 @@ namespace SqlServerStandIn
         {
             if ((first == "CREATE" || first == "ALTER") && (second == "PROC" || second == "PROCEDURE" || second == "FUNCTION" || second == "TRIGGER" || second == "VIEW"))
                 return t.Count;
+            if (first == "WITH")
+            {
+                // WITH x AS (...) [, y AS (...)] then one SELECT/INSERT/UPDATE/DELETE that ends as such.
+                int d = 0;
+                for (int i = p; i < t.Count; i++)
+                {
+                    if (t[i].Is("(")) d++;
+                    else if (t[i].Is(")")) d--;
+                    else if (d == 0 && (t[i].Is("SELECT") || t[i].Is("INSERT") || t[i].Is("UPDATE") || t[i].Is("DELETE")))
+                        return StatementEnd(t, i + 1, false, t[i].Up, i + 1 < t.Count ? t[i + 1].Up : "");
+                }
+                return t.Count;
+            }
             int depth = 0, caseDepth = 0;
             bool seenSelect = false, seenSet = false;
             for (int i = p; i < t.Count; i++)
@@ -272,6 +309,7 @@ namespace SqlServerStandIn
                 if (u == "CASE") { caseDepth++; continue; }
                 if (u == "END" && caseDepth > 0) { caseDepth--; continue; }
                 if (caseDepth > 0) continue;
+                if (tk.Kind == 'w' && i + 1 < t.Count && t[i + 1].Is(":")) return i;
                 if (u == "VALUES") seenSelect = true;
                 if (!StatementStarts.Contains(u)) continue;
                 string prev = i > 0 ? t[i - 1].Up : "";
@@ -402,6 +440,7 @@ namespace SqlServerStandIn
                     return;
                 case "BEGIN":
                     Begin();
+                    _tranName = s.Count > 2 ? s[2].Text : null;
                     _tds.EnvTransaction(8);
                     return;
                 case "COMMIT":
@@ -409,7 +448,7 @@ namespace SqlServerStandIn
                     _tds.EnvTransaction(9);
                     return;
                 case "ROLLBACK":
-                    string sp = s.Count > 2 ? s[2].Text : null;
+                    string sp = s.Count > 2 && !s[2].Text.Equals(_tranName, StringComparison.OrdinalIgnoreCase) ? s[2].Text : null;
                     if (Rollback(sp)) _tds.EnvTransaction(10);
                     return;
                 case "SAVE":
@@ -428,6 +467,8 @@ namespace SqlServerStandIn
                     }
                 case "RETURN":
                     throw new ReturnSignal();
+                case "GOTO":
+                    throw new GotoSignal { Label = s[1].Text };
                 case "GRANT":
                 case "DENY":
                 case "REVOKE":
@@ -491,6 +532,7 @@ namespace SqlServerStandIn
                     }
                     break;
             }
+            _aliasTypes = k == "SELECT" || k == "WITH" ? AliasTypes(s) : null;
             try { _forced = k == "SELECT" ? ForcedTypes(s) : null; }
             catch (SqlError) { _forced = null; }
             catch (ArgumentException) { _forced = null; }
@@ -591,19 +633,35 @@ namespace SqlServerStandIn
                 }
                 sel.Add(s[i]);
             }
-            string sql = Rewrite(sel, out List<SqliteParameter> ps);
-            using (var cmd = new SqliteCommand(sql, _conn))
+            // SELECT @s = @s + x FROM ...: each row sees the value the row before left, so rows run one by one.
+            bool self = sel.Any(x => names.Contains(x.Text, StringComparer.OrdinalIgnoreCase));
+            for (int row = 0, read = 1; read > 0; row++)
             {
-                cmd.Parameters.AddRange(ps);
-                using (var r = cmd.ExecuteReader())
-                    while (r.Read())
-                        for (int i = 0; i < names.Count && i < r.FieldCount; i++)
-                            _vars[names[i]] = r.IsDBNull(i) ? null : r.GetValue(i);
+                read = 0;
+                string sql = Rewrite(self ? sel.Concat(Lexer.Tokens("LIMIT 1 OFFSET " + row)).ToList() : sel, out List<SqliteParameter> ps);
+                using (var cmd = new SqliteCommand(sql, _conn))
+                {
+                    cmd.Parameters.AddRange(ps);
+                    using (var r = cmd.ExecuteReader())
+                        while (r.Read())
+                        {
+                            read++;
+                            for (int i = 0; i < names.Count && i < r.FieldCount; i++)
+                                _vars[names[i]] = r.IsDBNull(i) ? null : r.GetValue(i);
+                        }
+                }
+                if (!self) break;
             }
         }
 
         void Exec(List<Tok> s)
         {
+            if (s[1].Is("("))
+            {
+                // EXEC (string expression): dynamic SQL.
+                RunBatch(Lexer.Tokens(Convert.ToString(Scalar(Select(s.GetRange(2, Match(s, 1) - 2))), CultureInfo.InvariantCulture)), 0);
+                return;
+            }
             int i = 1;
             if (s.Count > 3 && s[1].Text.StartsWith("@") && s[2].Is("=")) i = 3;
             string proc = s[i].Text;
@@ -618,7 +676,7 @@ namespace SqlServerStandIn
                     if (s[j].Kind == 'w' && s[j].Text.StartsWith("@") && j + 2 < s.Count && s[j + 1].Is("="))
                         inner[s[j].Text] = s[j + 2].Kind == 's' ? s[j + 2].Text : s[j + 2].Kind == 'n' ? (object)double.Parse(s[j + 2].Text, CultureInfo.InvariantCulture) : saved[s[j + 2].Text];
                 _vars = inner;
-                try { int p = 0; RunBlock(Lexer.Tokens((string)text), ref p, false, true); }
+                try { RunBatch(Lexer.Tokens((string)text), 0); }
                 finally { _vars = saved; }
                 return;
             }
@@ -664,8 +722,7 @@ namespace SqlServerStandIn
             var saved = _vars;
             bool noCount = _noCount;
             _vars = vars;
-            try { int p = asAt + 1; RunBlock(proc, ref p, false, true); }
-            catch (ReturnSignal) { }
+            try { RunBatch(proc, asAt + 1); }
             finally { _vars = saved; _noCount = noCount; }
         }
 
@@ -729,6 +786,12 @@ namespace SqlServerStandIn
         {
             var c = new Col { Name = name.Contains("(") ? "" : name };
             string full = null;
+            if (!forced && (decl == null || decl == "INTEGER" || decl == "REAL" || decl == "TEXT" || decl == "BLOB") && _aliasTypes != null && _aliasTypes.TryGetValue(name, out string alias))
+            {
+                // A column of a derived table, CTE or UNION takes the type its expression has there.
+                decl = alias;
+                forced = true;
+            }
             if (!forced && (decl == null || decl == "INTEGER" || decl == "REAL" || decl == "TEXT" || decl == "BLOB"))
             {
                 bool any = false, allLong = true, allNum = true, allDate = true, fits = true, bin = false;

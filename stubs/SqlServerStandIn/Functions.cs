@@ -260,8 +260,8 @@ namespace SqlServerStandIn
                     default: return null;
                 }
             });
-            F(c, "_typebase", a => BaseType(Str(a[0]) ?? ""));
-            F(c, "_typelen", a => TextTypes.Contains(BaseType(Str(a[0]) ?? "")) ? TypeArg(a[0], 0) : null);
+            F(c, "_typebase", a => BaseType(Str(a[0]) ?? "") is "integer" ? "int" : BaseType(Str(a[0]) ?? "")); // IDENTITY columns are INTEGER here
+            F(c, "_typelen", a => TextTypes.Contains(BaseType(Str(a[0]) ?? "")) || BaseType(Str(a[0]) ?? "") is "binary" or "varbinary" ? TypeArg(a[0], 0) : null);
             F(c, "_typeprec", a => BaseType(Str(a[0]) ?? "") is "decimal" or "numeric" ? TypeArg(a[0], 0) : null);
             F(c, "_typescale", a => BaseType(Str(a[0]) ?? "") is "decimal" or "numeric" ? TypeArg(a[0], 1) : null);
         }

@@ -20,6 +20,9 @@ namespace SqlServerStandIn
             "money", "smallmoney", "float", "real" };
         static readonly HashSet<string> NumericFuncs = new HashSet<string> { "_LEN", "CHARINDEX", "COUNT", "SUM", "AVG", "_DATEDIFF", "_DATEPART", "ABS", "ROUND",
             "FLOOR", "CEILING", "YEAR", "MONTH", "DAY", "LAST_INSERT_ROWID", "POWER", "SQRT", "SIGN" };
+        static readonly HashSet<string> Hints = new HashSet<string> { "NOLOCK", "UPDLOCK", "SERIALIZABLE", "HOLDLOCK", "ROWLOCK", "PAGLOCK", "TABLOCK",
+            "TABLOCKX", "XLOCK", "READPAST", "READUNCOMMITTED", "READCOMMITTED", "REPEATABLEREAD", "NOWAIT", "," };
+        static readonly HashSet<string> SetOps = new HashSet<string> { "UNION", "EXCEPT", "INTERSECT" };
         static readonly HashSet<string> NotAlias = new HashSet<string> { "WHERE", "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "JOIN", "ON", "ORDER",
             "GROUP", "HAVING", "UNION", "OUTER", "SET", "WITH", "AS", "EXCEPT", "INTERSECT" };
 
@@ -53,11 +56,19 @@ namespace SqlServerStandIn
             for (int i = 0; i < t.Count; i++)
             {
                 // Table hints and collations SQLite does not have.
-                if (t[i].Is("(") && i + 2 < t.Count && t[i + 1].Is("NOLOCK") && t[i + 2].Is(")"))
+                if (t[i].Is("(") && i + 2 < t.Count && Hints.Contains(t[i + 1].Up) && Match(t, i) is int m && Enumerable.Range(i + 1, m - i - 1).All(k => Hints.Contains(t[k].Up)))
                 {
-                    t.RemoveRange(i, 3);
+                    t.RemoveRange(i, m - i + 1);
                     if (i > 0 && t[i - 1].Is("WITH")) t.RemoveAt(--i);
                     i--;
+                }
+                // (SELECT ...) UNION (SELECT ...): SQLite takes the members without parentheses.
+                else if (t[i].Is("(") && i + 1 < t.Count && t[i + 1].Is("SELECT") && Match(t, i) is int close
+                    && (SetOps.Contains(i > 0 ? t[i - 1].Up : "") || (i > 1 && t[i - 1].Is("ALL") && SetOps.Contains(t[i - 2].Up))
+                        || ((i == 0 || t[i - 1].Is("(")) && close + 1 < t.Count && SetOps.Contains(t[close + 1].Up))))
+                {
+                    t.RemoveAt(close);
+                    t.RemoveAt(i--);
                 }
                 else if (t[i].Is("COLLATE") && i + 1 < t.Count && !(t[i + 1].Is("NOCASE") || t[i + 1].Is("BINARY") || t[i + 1].Is("RTRIM")))
                     t.RemoveRange(i--, 2);
@@ -70,11 +81,14 @@ namespace SqlServerStandIn
             if (t.Count > 1 && t[0].Is("TRUNCATE")) { t[0] = new Tok('w', "DELETE"); t[1] = new Tok('w', "FROM"); }
             else if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok('w', "INTO"));
             else if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok('w', "FROM"));
+            Pivot(t);
             JoinedUpdate(t);
             Names(t);
+            OnScope(t);
             Functions(t);
             Statements(t);
             Concat(t);
+            NumberCompare(t);
             for (int i = 0; i < t.Count; i++)
             {
                 if (t[i].Kind != 'w' || t[i].Text[0] != '@') continue;
@@ -145,7 +159,7 @@ namespace SqlServerStandIn
         /// <summary>Result types SQL Server gives expressions that SQLite types by value: SCOPE_IDENTITY()
         /// (numeric), CAST/CONVERT to a type, aggregates, ISNULL and CASE of a column (its declared
         /// type), arithmetic on decimal or money columns (decimal).</summary>
-        List<string> ForcedTypes(List<Tok> s)
+        List<string> ForcedTypes(List<Tok> s, Dictionary<string, string> aliases = null)
         {
             int from = 1, end = s.Count, depth = 0;
             while (from < s.Count && (s[from].Is("DISTINCT") || s[from].Is("ALL"))) from++;
@@ -159,14 +173,37 @@ namespace SqlServerStandIn
             var types = new List<string>();
             foreach (List<Tok> it in SplitTop(s, from, end))
             {
-                if (it.Count == 0 || it.Last().Is("*")) return null;
+                if (it.Count == 0 || it.Last().Is("*")) { if (aliases == null) return null; continue; }
                 int n = it.Count;
-                if (n > 2 && it[n - 2].Is("AS")) n -= 2;
-                else if (n > 1 && (it[n - 1].IsName || it[n - 1].Kind == 's') && (it[n - 2].Is(")") || it[n - 2].IsName || it[n - 2].Kind == 'n' || it[n - 2].Kind == 's')) n--;
-                else if (n > 2 && it[1].Is("=") && it[0].IsName) it.RemoveRange(0, 2);
+                Tok alias = null;
+                if (n > 2 && it[n - 2].Is("AS")) { alias = it[n - 1]; n -= 2; }
+                else if (n > 1 && (it[n - 1].IsName || it[n - 1].Kind == 's') && (it[n - 2].Is(")") || it[n - 2].IsName || it[n - 2].Kind == 'n' || it[n - 2].Kind == 's')) alias = it[--n];
+                else if (n > 2 && it[1].Is("=") && it[0].IsName) { alias = it[0]; it.RemoveRange(0, 2); }
                 types.Add(Infer(it.GetRange(0, Math.Min(n, it.Count))));
+                if (aliases != null && alias != null && types.Last() != null && !aliases.ContainsKey(alias.Text)) aliases[alias.Text] = types.Last();
             }
             return types;
+        }
+
+        /// <summary>The types the select lists of a statement (its derived tables, CTEs, UNION
+        /// members too) give their named columns, by name.</summary>
+        Dictionary<string, string> AliasTypes(List<Tok> s)
+        {
+            var d = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            _aliasTypes = d;
+            for (int k = 0; k < s.Count; k++)
+            {
+                if (!s[k].Is("SELECT")) continue;
+                int end = k + 1;
+                for (int depth = 0; end < s.Count; end++)
+                {
+                    if (s[end].Is("(")) depth++;
+                    if (s[end].Is(")") && --depth < 0) break;
+                }
+                try { ForcedTypes(s.GetRange(k, end - k), d); }
+                catch (Exception e) when (e is SqlError || e is ArgumentException || e is IndexOutOfRangeException) { }
+            }
+            return d;
         }
 
         string Infer(List<Tok> e)
@@ -174,13 +211,14 @@ namespace SqlServerStandIn
             if (e.Count == 0) return null;
             string u = e[0].Up;
             if (e.Count == 1 && e[0].Kind == 'n') return e[0].Text.Contains(".") && !e[0].Text.Contains("e") && !e[0].Text.Contains("E") ? "decimal" : null;
-            if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && ColTypes().TryGetValue(e[0].Text, out string ty) ? ty : null;
+            if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && (ColTypes().TryGetValue(e[0].Text, out string ty)
+                || (_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out ty))) ? ty : null;
             if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
             int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
             if (close == e.Count - 1)
             {
                 if (e[0].Is("(")) return Infer(e.GetRange(1, close - 1));
-                if (u == "SCOPE_IDENTITY") return "numeric(38,0)";
+                if (u == "SCOPE_IDENTITY" || u == "IDENT_CURRENT") return "numeric(38,0)";
                 if (u == "CONVERT") return Tok.Join(e, 2, e.FindIndex(x => x.Is(",")));
                 if (u == "CAST") return Tok.Join(e, e.FindLastIndex(close, x => x.Is("AS")) + 1, close);
                 if (u == "SUM" || u == "MIN" || u == "MAX" || u == "AVG" || u == "ISNULL" || u == "COALESCE" || u == "ABS" || u == "ROUND" || u == "FLOOR" || u == "CEILING")
@@ -212,6 +250,7 @@ namespace SqlServerStandIn
                 if (i < e.Count && e[i].Is(")")) d--;
                 if (i < e.Count && !(d == 0 && (e[i].Is("+") || e[i].Is("-") || e[i].Is("*") || e[i].Is("/")))) { operand.Add(e[i]); continue; }
                 if (i < e.Count && (e[i].Is("=") || e[i].Is("<") || e[i].Is(">"))) return null;
+                if (operand.Count == e.Count) return null;
                 string b = operand.Count > 0 ? BaseType(Infer(operand) ?? "") : "";
                 dec |= b == "decimal" || b == "numeric" || b == "money" || b == "smallmoney";
                 flt |= b == "float" || b == "real" || (operand.Count == 1 && operand[0].Kind == 'n' && operand[0].Text.Contains("e"));
@@ -446,7 +485,8 @@ namespace SqlServerStandIn
                         break;
                     case "SCOPE_IDENTITY": t[i] = new Tok('w', "last_insert_rowid"); break;
                     case "IDENT_CURRENT":
-                        var name = new Tok('s', t[i + 2].Text.Replace("[", "").Replace("]", "").Split('.').Last());
+                        string table = t[i + 2].Text.StartsWith("@") && _vars.TryGetValue(t[i + 2].Text, out object tv) ? Convert.ToString(tv, CultureInfo.InvariantCulture) : t[i + 2].Text;
+                        var name = new Tok('s', table.Replace("[", "").Replace("]", "").Split('.').Last());
                         t.RemoveRange(i, close - i + 1);
                         t.InsertRange(i, Lexer.Tokens("(SELECT seq FROM sqlite_sequence WHERE name = " + name + " COLLATE NOCASE)"));
                         break;
@@ -644,6 +684,123 @@ namespace SqlServerStandIn
         }
         #endregion
 
+        #region joins
+        static readonly HashSet<string> JoinWords = new HashSet<string> { "JOIN", "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "OUTER",
+            "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "LIMIT", ";" };
+
+        /// <summary>T-SQL resolves an unqualified column of an ON clause against the tables joined
+        /// so far only: such a name a table before it has gets that table's name.</summary>
+        void OnScope(List<Tok> t)
+        {
+            var cols = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
+            for (int f = 0; f < t.Count; f++)
+            {
+                if (!t[f].Is("FROM")) continue;
+                var tables = new List<Tuple<string, string, Tok>>(); // schema, table, name to qualify with
+                int depth = 0;
+                for (int i = f + 1; i < t.Count; i++)
+                {
+                    if (t[i].Is("(")) { depth++; continue; }
+                    if (t[i].Is(")") && --depth < 0) break;
+                    if (depth > 0) continue;
+                    if (JoinWords.Contains(t[i].Up) && !(t[i].Is("JOIN") || t[i].Is("INNER") || t[i].Is("LEFT") || t[i].Is("RIGHT") || t[i].Is("FULL") || t[i].Is("CROSS") || t[i].Is("OUTER"))) break;
+                    bool source = t[i - 1].Is("FROM") || t[i - 1].Is("JOIN") || t[i - 1].Is(",");
+                    if (source && t[i].IsName)
+                    {
+                        int j = i;
+                        string schema = null;
+                        if (j + 2 < t.Count && t[j + 1].Is(".")) { schema = t[j].Text; j += 2; }
+                        Tok name = t[j];
+                        int a = j + 1 < t.Count && t[j + 1].Is("AS") ? j + 2 : j + 1;
+                        if (a < t.Count && t[a].IsName && !NotAlias.Contains(t[a].Up) && !JoinWords.Contains(t[a].Up)) name = t[a];
+                        tables.Add(Tuple.Create(schema, t[j].Text, name));
+                        i = j;
+                        continue;
+                    }
+                    if (!t[i].Is("ON")) continue;
+                    for (int k = i + 1, d = 0; k < t.Count; k++)
+                    {
+                        if (t[k].Is("(")) { if (k + 1 < t.Count && t[k + 1].Is("SELECT")) k = Match(t, k); else d++; continue; }
+                        if (t[k].Is(")") && --d < 0) break;
+                        if (d == 0 && JoinWords.Contains(t[k].Up)) break;
+                        if (!t[k].IsName || t[k - 1].Is(".") || (k + 1 < t.Count && (t[k + 1].Is(".") || t[k + 1].Is("(")))) continue;
+                        foreach (var tb in tables)
+                        {
+                            string key = tb.Item1 + "." + tb.Item2;
+                            if (!cols.TryGetValue(key, out HashSet<string> have))
+                            {
+                                have = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                                using (var cmd = new SqliteCommand("SELECT name FROM pragma_table_info(@t" + (tb.Item1 != null ? ", @s" : "") + ")", _conn))
+                                {
+                                    cmd.Parameters.AddWithValue("@t", tb.Item2);
+                                    if (tb.Item1 != null) cmd.Parameters.AddWithValue("@s", tb.Item1);
+                                    using (var r = cmd.ExecuteReader()) while (r.Read()) have.Add(r.GetString(0));
+                                }
+                                cols[key] = have;
+                            }
+                            if (!have.Contains(t[k].Text)) continue;
+                            t.InsertRange(k, new[] { new Tok('q', tb.Item3.Text), new Tok('p', ".") });
+                            k += 2;
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>FROM src [AS] a PIVOT (AGG(v) FOR c IN ([x], ...)) [AS] p becomes a grouped derived
+        /// table with one AGG(CASE WHEN c = x THEN v END) column per value; src is a derived table.</summary>
+        static void Pivot(List<Tok> t)
+        {
+            int pv = t.FindIndex(x => x.Is("PIVOT"));
+            if (pv < 0) return;
+            int srcEnd = t[pv - 1].Is(")") ? pv - 1 : t[pv - 2].Is(")") ? pv - 2 : t[pv - 3].Is(")") ? pv - 3 : -1, srcOpen = -1;
+            for (int i = srcEnd, depth = 0; i >= 0; i--)
+            {
+                if (t[i].Is(")")) depth++;
+                if (t[i].Is("(") && --depth == 0) { srcOpen = i; break; }
+            }
+            if (srcOpen < 0 || !t[srcOpen + 1].Is("SELECT")) throw new SqlError(156, "PIVOT over a table other than a derived table is not supported by this server.", 15);
+            int close = Match(t, pv + 1), agg = pv + 2, forAt = t.FindIndex(pv, x => x.Is("FOR")), inAt = forAt + 2;
+            Tok value = t[Match(t, agg + 1) - 1], col = t[forAt + 1];
+            var names = new List<Tok>();
+            int from = srcOpen + 2, depth2 = 0, selEnd = from;
+            for (; selEnd < srcEnd; selEnd++)
+            {
+                if (t[selEnd].Is("(")) depth2++;
+                if (t[selEnd].Is(")")) depth2--;
+                if (depth2 == 0 && t[selEnd].Is("FROM")) break;
+            }
+            foreach (List<Tok> it in SplitTop(t, from, selEnd))
+            {
+                Tok n = it.Last();
+                if (n.Is("*")) throw new SqlError(156, "PIVOT over SELECT * is not supported by this server.", 15);
+                if (!n.Text.Equals(value.Text, StringComparison.OrdinalIgnoreCase) && !n.Text.Equals(col.Text, StringComparison.OrdinalIgnoreCase)) names.Add(new Tok('q', n.Text));
+            }
+            var sel = new List<Tok> { new Tok('p', "("), new Tok('w', "SELECT") };
+            foreach (Tok n in names) { sel.Add(n); sel.Add(new Tok('p', ",")); }
+            foreach (List<Tok> v in SplitTop(t, inAt + 2, Match(t, inAt + 1)))
+            {
+                string x = v[0].Text;
+                sel.AddRange(new[] { t[agg], new Tok('p', "("), new Tok('w', "CASE"), new Tok('w', "WHEN"), col, new Tok('p', "="),
+                    double.TryParse(x, NumberStyles.Float, CultureInfo.InvariantCulture, out _) ? new Tok('n', x) : new Tok('s', x),
+                    new Tok('w', "THEN"), value, new Tok('w', "END"), new Tok('p', ")"), new Tok('w', "AS"), new Tok('q', x), new Tok('p', ",") });
+            }
+            sel.RemoveAt(sel.Count - 1);
+            sel.Add(new Tok('w', "FROM"));
+            sel.AddRange(t.GetRange(srcOpen, pv - srcOpen));
+            if (names.Count > 0)
+            {
+                sel.AddRange(new[] { new Tok('w', "GROUP"), new Tok('w', "BY") });
+                foreach (Tok n in names) { sel.Add(n); sel.Add(new Tok('p', ",")); }
+                sel.RemoveAt(sel.Count - 1);
+            }
+            sel.Add(new Tok('p', ")"));
+            t.RemoveRange(srcOpen, close - srcOpen + 1);
+            t.InsertRange(srcOpen, sel);
+        }
+        #endregion
+
         #region string +
         /// <summary>'+' joins strings in T-SQL: where an operand next to '+' is a string (a literal,
         /// a text column, a string function, a string variable), that '+' and the others of its chain
@@ -716,6 +873,14 @@ namespace SqlServerStandIn
                 }
                 if (i > 0 && t[i - 1].Kind == 'w' && !StatementStarts.Contains(t[i - 1].Up) && !t[i - 1].Is("IN") && !t[i - 1].Is("EXISTS")) i--;
             }
+            else if (t[i].Is("END"))
+            {
+                for (int depth = 0; i >= 0; i--)
+                {
+                    if (t[i].Is("END")) depth++;
+                    if (t[i].Is("CASE") && --depth == 0) return i;
+                }
+            }
             else if (t[i].Kind == 'p') return -1;
             while (i >= 2 && t[i - 1].Is(".")) i -= 2;
             return i;
@@ -726,6 +891,12 @@ namespace SqlServerStandIn
             if (start >= t.Count) return -1;
             int i = start;
             if (t[i].Is("(")) return Match(t, i);
+            if (t[i].Is("CASE"))
+                for (int depth = 0; i < t.Count; i++)
+                {
+                    if (t[i].Is("CASE")) depth++;
+                    if (t[i].Is("END") && --depth == 0) return i;
+                }
             if (t[i].Kind == 'p') return -1;
             while (i + 2 < t.Count && t[i + 1].Is(".")) i += 2;
             if (i + 1 < t.Count && t[i + 1].Is("(") && t[i].Kind == 'w') return Match(t, i + 1);
@@ -742,11 +913,30 @@ namespace SqlServerStandIn
                     return (_vars.TryGetValue(a.Text, out object v) && v is string) || (_varTypes.TryGetValue(a.Text, out string vt) && TextTypes.Contains(BaseType(vt)));
                 return a.IsName && ColTypes().TryGetValue(a.Text, out string ty) && TextTypes.Contains(BaseType(ty));
             }
+            if (a.Is("CASE") && t[e].Is("END")) return Enumerable.Range(s, e - s).Any(k => (t[k].Is("THEN") || t[k].Is("ELSE")) && t[k + 1].Kind == 's');
             if (t[e].Is(")") && (a.Is("(") || StringFuncs.Contains(a.Up))) return a.Is("(") ? Enumerable.Range(s, e - s).Any(k => t[k].Is("||")) : true;
             if (t[e].Is(")") && a.Is("_convert")) return TextTypes.Contains(BaseType(t[s + 2].Text));
             if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce"))) return Enumerable.Range(s + 2, e - s - 2).Any(k => t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)));
             if (t[e].IsName && s + 2 == e) return Stringy(t, e, e);
             return false;
+        }
+
+        /// <summary>T-SQL compares a string with a number as numbers: a string expression (not a
+        /// column, whose affinity SQLite applies itself) next to a number literal is cast to one.</summary>
+        void NumberCompare(List<Tok> t)
+        {
+            for (int i = 1; i + 1 < t.Count; i++)
+            {
+                if (!(t[i].Is("=") || t[i].Is("<>") || t[i].Is("!=") || t[i].Is("<") || t[i].Is(">") || t[i].Is("<=") || t[i].Is(">="))) continue;
+                int s = -1, e = -1;
+                if (t[i + 1].Kind == 'n') { s = OperandStart(t, i - 1); e = i - 1; }
+                else if (t[i - 1].Kind == 'n') { s = i + 1; e = OperandEnd(t, i + 1); }
+                if (s < 0 || e < 0 || (t[e].IsName && (s == e || s + 2 == e)) || !Stringy(t, s, e)) continue;
+                t.Insert(e + 1, new Tok('p', ")"));
+                t.InsertRange(e + 1, new[] { new Tok('w', "AS"), new Tok('w', "NUMERIC") });
+                t.InsertRange(s, new[] { new Tok('w', "CAST"), new Tok('p', "(") });
+                i += 5;
+            }
         }
 
         static string BaseType(string ty)

@@ -139,6 +139,34 @@ namespace SqlServerStandIn.Tests
         }
 
         [Fact]
+        public void CteUnionOfParenthesizedMembersKeepsBitTypeAndComparesStringWithNumberAsNumber()
+        {
+            _f.Exec("CREATE TABLE SY03 (SY03_CODE varchar(4), SY03_HWR varchar(3)) INSERT INTO SY03 VALUES ('WT', '101')", "STANDIN_TEST");
+            using (SqlConnection c = _f.Open())
+            {
+                Assert.Equal(1, new SqlCommand("with ct as ( select SY03_CODE, CAST((SY03_HWR/100)&1 as BIT) as HAUL from sy03 ) select count(*) from ct where sy03_code = 'WT' and HAUL = 1", c).ExecuteScalar());
+                var dt = new DataTable();
+                new SqlDataAdapter("SELECT * FROM ( ( SELECT SY03_CODE, CAST((SY03_HWR/10)&1 as BIT) AS WEIGH FROM SY03 WHERE substring(SY03_HWR,1,1) = 1 ) UNION ALL( SELECT 'XX', CAST(1 AS BIT) ) ) t", c).Fill(dt);
+                Assert.Equal(2, dt.Rows.Count);
+                Assert.Equal(false, dt.Rows[0]["WEIGH"]);
+                Assert.Equal(true, dt.Rows[1]["WEIGH"]);
+            }
+        }
+
+        [Fact]
+        public void GotoRollsBackNamedTransactionAndFailedBatchLeavesNoneOpen()
+        {
+            _f.Exec("CREATE TABLE OP01 (OP01_ID int IDENTITY(1,1) NOT NULL, OP01_NAME varchar(10))", "STANDIN_TEST");
+            using (SqlConnection c = _f.Open())
+            {
+                new SqlCommand("BEGIN TRANSACTION T1 INSERT INTO OP01 (OP01_NAME) VALUES ('a'); IF EXISTS(SELECT * FROM OP01 WITH (UPDLOCK, SERIALIZABLE) WHERE OP01_NAME = 'a') GOTO UNDO; "
+                    + "COMMIT TRANSACTION T1; RETURN; UNDO: ROLLBACK TRANSACTION T1; RETURN;", c).ExecuteScalar();
+                Assert.Throws<SqlException>(() => new SqlCommand("BEGIN TRAN INSERT INTO OP01 (OP01_NAME) VALUES ('b') SELECT * FROM NO_SUCH_TABLE", c).ExecuteNonQuery());
+                Assert.Equal(0, new SqlCommand("SELECT COUNT(*) + @@TRANCOUNT FROM OP01", c).ExecuteScalar());
+            }
+        }
+
+        [Fact]
         public void DatabasesSwitchAndThreePartNamesReachEachOther()
         {
             using (SqlConnection c = _f.Open("master"))
