@@ -70,7 +70,7 @@ namespace WSScaling.WSScaling_DownloadMaster
 
             TxSiteDataTransfer test = new TxSiteDataTransfer(CompCode);
             test.TransferBillingData(bMultiple, true, "", "'" + (CompCode ?? string.Empty).Replace("'", "''") + "'");
-            DataTable dtFile = new DataTable();
+            DataTable dtFile = new DataTable(tableName);
             if (test.DataSetData.Tables.Contains(tableName))
                 dtFile = test.DataSetData.Tables[tableName];
             else if (test.DataSetComp.Tables.Contains(tableName))

@@ -161,11 +161,11 @@ namespace TxWebService.TxWebBase
                     client.EnableSsl = true;
                 client.Host = row["MAILSERVER_ADDRESS"].ToString();
             }
-            else
-                client.Host = User.strSMTP.Trim();
+            else if (MelveZo.User.strSMTP.Trim().Length > 0)
+                client.Host = MelveZo.User.strSMTP.Trim();
             // With no host there is nowhere to send, so the method reports failure instead of
-            // letting Send throw.
-            if (client.Host.Length == 0)
+            // letting Send throw (SmtpClient refuses an empty host).
+            if (string.IsNullOrEmpty(client.Host))
                 return false;
             message.IsBodyHtml = true;
 
@@ -272,10 +272,10 @@ namespace TxWebService.TxWebBase
             // already belong to this same company. Requests for one company can share the shared
             // User settings, while a different company must wait until the count drops to zero.
             // Callers hold ReadLock around this check.
-            if (_locks <= 0 || User.strLoggedInCompanyCode == null || User.strLoggedInCompanyCode.Equals(_companyCode))
+            if (_locks <= 0 || MelveZo.User.strLoggedInCompanyCode == null || MelveZo.User.strLoggedInCompanyCode.Equals(_companyCode))
             {
-                User.strLoggedInCompanyCode = _companyCode;
-                User.CompanyFolder = "COMP_" + _companyCode.ToUpper();
+                MelveZo.User.strLoggedInCompanyCode = _companyCode;
+                MelveZo.User.CompanyFolder = "COMP_" + _companyCode.ToUpper();
                 // _localLocks counts what this instance took, so that Dispose can give back
                 // exactly that many from the shared _locks total.
                 Interlocked.Increment(ref _localLocks);
@@ -317,7 +317,7 @@ namespace TxWebService.TxWebBase
             // the monitor, under the company lock held through _locks.
             Monitor.Exit(ReadLock);
             {
-                User.strDataBase_COMP = "MELTEREN_" + _companyCode + "_COMP";
+                MelveZo.User.strDataBase_COMP = "MELTEREN_" + _companyCode + "_COMP";
 
                 string query = @"with companyType as
                 (
@@ -329,17 +329,17 @@ namespace TxWebService.TxWebBase
                     from 
 	                    sy03
                 )
-                select count(*) from companyType where sy03_code = '" + (User.strLoggedInCompanyCode ?? "").Replace("'", "''") + "' and SY03_HAULIT = 1";
+                select count(*) from companyType where sy03_code = '" + (MelveZo.User.strLoggedInCompanyCode ?? "").Replace("'", "''") + "' and SY03_HAULIT = 1";
 
                 int hw = Convert.ToInt32(db_Data.ExecuteScalar(query));
                 // 1 marks a HaulIt company and 2 marks any other company, including one with no
                 // sy03 row.
-                User.iHaulIt = hw > 0 ? 1 : 2;
+                MelveZo.User.iHaulIt = hw > 0 ? 1 : 2;
 
-                query = "select COUNT(*) from sy03 where SY03_TEST = 1 and SY03_CODE = '" + (User.strLoggedInCompanyCode ?? "").Replace("'", "''") + "'";
-                User.IsTestCompany = Convert.ToInt32(db_Data.ExecuteScalar(query)) > 0;
+                query = "select COUNT(*) from sy03 where SY03_TEST = 1 and SY03_CODE = '" + (MelveZo.User.strLoggedInCompanyCode ?? "").Replace("'", "''") + "'";
+                MelveZo.User.IsTestCompany = Convert.ToInt32(db_Data.ExecuteScalar(query)) > 0;
                 Convert.ToInt32(db_Data.ExecuteScalar(query));
-                _m_dbCompany = new Database(User.strServer, User.strDataBase_COMP, Database.LoginType.Melteren);
+                _m_dbCompany = new Database(MelveZo.User.strServer, MelveZo.User.strDataBase_COMP, Database.LoginType.Melteren);
 
                 query = "select SY03_ATTACHINDB from sy03 where sy03_code = '" + _companyCode.Replace("'", "''") + "'";
                 TxObjects.TxCompanySettings.SaveAttachInDB = (bool)_m_dbData.ExecuteScalar(query);

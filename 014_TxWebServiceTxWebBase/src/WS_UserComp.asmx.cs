@@ -26,7 +26,7 @@ namespace TxWebService.TxWebBase
         [WebMethod(Description = "Get current web service version number")]
         public string GetVersionNumber()
         {
-            return TxWebBase.VersionNumber;
+            return VersionNumber;
         }
 
         #endregion

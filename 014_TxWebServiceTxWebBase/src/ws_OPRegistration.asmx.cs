@@ -9,6 +9,7 @@ using System.Web.Services.Protocols;
 using MelveZo;
 using MelveZo.TxLogging;
 using TxObjects;
+using EmailNotification = TxObjects.EmailNotification;
 using System.Text.RegularExpressions;
 
 namespace TxWebService.TxWebBase

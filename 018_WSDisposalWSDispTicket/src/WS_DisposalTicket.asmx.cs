@@ -650,7 +650,7 @@ left join cd05 on cm05_type=cd05_code  ";
                 Report_PrintMultipleTickets report = new Report_PrintMultipleTickets(tickets, false, false, 0.00m, false) {
                     SetDir = HttpContext.Current.Server.MapPath("~/"),
                     ReportCalledBy = TxReport.ReportBase.TxReport.CallType.Web,
-                    dbCompany = new Database(User.strServer, dvWorkOrder[0]["database"].ToString(), Database.LoginType.Company),
+                    dbCompany = new Database(MelveZo.User.strServer, dvWorkOrder[0]["database"].ToString(), Database.LoginType.Company),
                     CompanyCode = dvWorkOrder[0]["database"].ToString().Replace("MELTEREN_", "").Replace("_COMP", "")
                 };
 

@@ -112,6 +112,22 @@ namespace TxObjects.Heartland {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         ACHCard = 15,
+        
+        // Method groups the hosted payment page is asked for (015 WS_PayByCreditCard): the card brands
+        // and the bank methods under the names the services use.
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        EFT = 16,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CREDIT = 17,
+        
+        CHECKING = eCheck,
+        
+        VISA = VisaCredit,
+        
+        MASTERCARD = MastercardCredit,
+        
+        AMEX = AmericanExpressCredit,
     }
     
     [System.Runtime.Serialization.DataContractAttribute(Name="PaymentPlanAuthorizationFileType", Namespace="http://schemas.datacontract.org/2004/07/BDMS.NewModel")]

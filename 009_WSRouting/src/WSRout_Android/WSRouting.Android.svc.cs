@@ -13,7 +13,6 @@ using System.Net;
 
 using TxWebService.TxWebBase;
 
-using Tx.Windows;
 
 namespace WSRouting.WSRout_Android
 {

@@ -15,10 +15,8 @@ using MelveZo;
 using TxObjects;
 using System.IO;
 using System.ComponentModel;
-using ReportDLL;
 using System.Data.Common;
 using TxReport;
-using TX.WebServices.Route;
 
 namespace WSRouting.WSRout_Android
 {

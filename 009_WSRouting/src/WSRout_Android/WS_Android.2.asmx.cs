@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using TxWebService.Procedure;
 using TxWebService.TxWebBase;
 using TxObjects;
 using MelveZo;
@@ -425,7 +424,7 @@ namespace WSRouting.WSRout_Android
                                         // The connection for the background thread is created
                                         // here, on the request thread, from User's server and
                                         // company database. The thread never touches db_Company.
-                                        Database threadDb = new Database(User.strServer, User.strDataBase_COMP, Database.LoginType.Windows);
+                                        Database threadDb = new Database(MelveZo.User.strServer, MelveZo.User.strDataBase_COMP, Database.LoginType.Windows);
                                         // The thread is started and not waited on, so the response
                                         // returns before the e-mails go out. Each ticket has its
                                         // own catch, so one failed e-mail does not stop the rest.

@@ -7,6 +7,7 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using TxObjects;
+using EmailNotification = TxObjects.EmailNotification;
 using System.Linq;
 using System.Collections.Generic;
 using System.Web.UI;
@@ -511,7 +512,7 @@ namespace WSRouting.WSRout_Android
                         // and @name parameters are left for SaveImage to supply.
                         string query = "INSERT INTO FL08A(FL08A_FL08ID,FL08A_CAPTION,FL08A_FILE,FL08A_FILENAME,FL08A_ISSIGNATURE,FL08A_SIGNTIME) VALUES (" + SqlNumeric(fl08ID) + ",'" + caption.Replace("'", "''") + "',@file,@name," + ((isSignature == "1" || isSignature == "true") ? "cast(1 as bit)" : "cast(0 as bit)") + "," + (signTime == "" ? "NULL" : "'" + signTime.Replace("'", "''") + "'") + ")";
 
-                        success = base.SaveImage(companyCode, image, query, false);
+                        success = SaveImage(companyCode, image, query, false);
 
                     }
                     else //a corresponding route that has started doesn't exist, so never insert images in that case

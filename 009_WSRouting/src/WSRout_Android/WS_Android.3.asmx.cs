@@ -10,7 +10,6 @@ using System.Xml.Serialization;
 using TxObjects;
 using TxReport;
 using MelveZo;
-using MelveZo.Country;
 using TxWebService.TxWebBase;
 using WSRouting.WSRout_Android;
 
@@ -19,10 +18,7 @@ namespace WSRouting.WSRout_Android {
     /// ASMX service used by the driver tablets. Each web method authorizes the caller, selects the
     /// company database and returns a result object, never throwing to the client.
     /// </summary>
-    [WebService(Namespace = "http://www.melteren.com", Name = "WS_Android", Description = "Web Service that serves as the link between an android tablet and the MELTEREN database")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [ToolboxItem(false)]
-    public class WS_Android : TxWebBase
+    public partial class WS_Android : TxWebBase
     {
         #region web methods
                 
@@ -89,7 +85,7 @@ namespace WSRouting.WSRout_Android {
 
                     // SY03_PARSED for the logged-in company decides whether the query builds
                     // addresses from the parsed street fields (@parsed=1) or from address line 2.
-                    int SY03_PARSED = Convert.ToInt32(db_Data.ExecuteScalar("SELECT SY03_PARSED FROM SY03 WHERE SY03_CODE='" + User.strLoggedInCompanyCode.Replace("'", "''") + "'"));
+                    int SY03_PARSED = Convert.ToInt32(db_Data.ExecuteScalar("SELECT SY03_PARSED FROM SY03 WHERE SY03_CODE='" + MelveZo.User.strLoggedInCompanyCode.Replace("'", "''") + "'"));
                     // The query unions two sources into one list. The first half reads rm03c rows
                     // and takes their exception code from rm03c_exc. The second half reads rm03
                     // rows whose quantity is below zero and always reports exception 7.

@@ -492,7 +492,7 @@ namespace WSRouting.WSRout_Android
             return call;
         }
 
-        private void Log(String message, string methodName, Hashtable parameters)
+        private void Log(String message, string methodName, Hashtable parameters = null)
         {
             // Appends to one shared text file under ../_logs. The directory and file are created
             // on first use.

@@ -7,16 +7,11 @@ using System.Web.Services;
 using TxWebService.TxWebBase;
 using MelveZo;
 using MelveZo.TxLogging;
-using TxReport.TxReport;
 using TxObjects.Cryptography;
 using System.Collections;
-using TxObjects.Objects;
 
 namespace WSRouting.WSRout_Android
 {
-    [WebService(Namespace = "http://www.melteren.com", Description = "Web Service that serves as the link between an android tablet and the MELTEREN database", Name = "WS_Android")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [System.ComponentModel.ToolboxItem(false)]
     public partial class WS_Android : TxWebBase
     {
         /// <summary>
@@ -45,7 +40,7 @@ namespace WSRouting.WSRout_Android
 
                     if (ta01_ids.Count() > 0)
                     {
-                        string sql = "delete from ta01 where ta01_id in (" + string.Join(",", ta01_ids.Select(id => SqlNumber(id))) + ")";
+                        string sql = "delete from ta01 where ta01_id in (" + string.Join(",", ta01_ids.Select(id => SqlNumberOrQuoted(id))) + ")";
                         this.db_Company.ExecuteSqlNonQuery(sql);
                     }
 
@@ -135,7 +130,7 @@ namespace WSRouting.WSRout_Android
                     {
                         string sql = @"
                             declare @date smalldatetime set @date='" + SqlText(routeDate) + @"'
-                            declare @route int set @route=" + SqlNumber(route) + @"
+                            declare @route int set @route=" + SqlNumberOrQuoted(route) + @"
 
                             if exists(select * from tr03 where tr03_date=@date and tr03_numb=@route)
                             begin
@@ -194,7 +189,7 @@ namespace WSRouting.WSRout_Android
 
                     foreach (callStatus callStatus in callStatuses)
                     {
-                        object val = this.db_Company.ExecuteScalar("SELECT ISNULL(RM04_LNAM,'') + CASE WHEN ISNULL(RM04_LNAM,'') <> '' AND ISNULL(RM04_FNAM,'') <> '' THEN ', ' ELSE '' END + ISNULL(RM04_FNAM,'') AS DRIVERNAME FROM RM04 WHERE RM04_NUMB=" + SqlNumber(Convert.ToString(callStatus.driver, CultureInfo.InvariantCulture)));
+                        object val = this.db_Company.ExecuteScalar("SELECT ISNULL(RM04_LNAM,'') + CASE WHEN ISNULL(RM04_LNAM,'') <> '' AND ISNULL(RM04_FNAM,'') <> '' THEN ', ' ELSE '' END + ISNULL(RM04_FNAM,'') AS DRIVERNAME FROM RM04 WHERE RM04_NUMB=" + SqlNumberOrQuoted(Convert.ToString(callStatus.driver, CultureInfo.InvariantCulture)));
                         string driverName = (val != null && val != DBNull.Value) ? val.ToString() : "";
 
                         switch (callStatus.status)
@@ -303,7 +298,7 @@ namespace WSRouting.WSRout_Android
         [System.Web.Services.Protocols.SoapHeader("token", Direction = System.Web.Services.Protocols.SoapHeaderDirection.In)]
         public bool WS_SAVEIMAGE(string logid, string note, string image, string companyCode)
         {
-            string sql = "INSERT INTO IM01(IM01_LOGID,IM01_NOTE,IM01_PROCESSED,IM01_FILE,IM01_NAME) VALUES (" + SqlNumber(logid) + ",'" + note.Replace("'", "''") + "',1,@file,@name)";
+            string sql = "INSERT INTO IM01(IM01_LOGID,IM01_NOTE,IM01_PROCESSED,IM01_FILE,IM01_NAME) VALUES (" + SqlNumberOrQuoted(logid) + ",'" + note.Replace("'", "''") + "',1,@file,@name)";
             return SaveImage(companyCode, image, sql, false);
         }
 
@@ -323,7 +318,7 @@ namespace WSRouting.WSRout_Android
         [System.Web.Services.Protocols.SoapHeader("token", Direction = System.Web.Services.Protocols.SoapHeaderDirection.In)]
         public bool WS_SAVECUSTOMERSERVICEIMAGE(string sc01call, string image, string companyCode)
         {
-            string sql = "INSERT INTO SC01P(SC01P_CALL,SC01P_FILE,SC01P_FILENAME) VALUES(" + SqlNumber(sc01call) + ", @file, @name)";
+            string sql = "INSERT INTO SC01P(SC01P_CALL,SC01P_FILE,SC01P_FILENAME) VALUES(" + SqlNumberOrQuoted(sc01call) + ", @file, @name)";
             return SaveImage(companyCode, image, sql, false);
         }
 
@@ -356,12 +351,12 @@ namespace WSRouting.WSRout_Android
                     signTime = signTime.Replace(".", ""); //strip milliseconds if any
 
                     this.InitalizeCompDB(companyCode);
-                    string sql = "select isnull(rm03_wonu,0) as wo from rm03 where rm03_logid=" + SqlNumber(logid);
+                    string sql = "select isnull(rm03_wonu,0) as wo from rm03 where rm03_logid=" + SqlNumberOrQuoted(logid);
                     object val = this.db_Company.ExecuteScalar(sql);
                     if (val == DBNull.Value || val.ToString() == "0")
                     {
                         int wonum = this.getNextSystemCounter("WO_NUMB");
-                        this.db_Company.ExecuteSqlNonQuery("UPDATE RM03 SET RM03_WONU = " + wonum + " WHERE RM03_LOGID=" + SqlNumber(logid));
+                        this.db_Company.ExecuteSqlNonQuery("UPDATE RM03 SET RM03_WONU = " + wonum + " WHERE RM03_LOGID=" + SqlNumberOrQuoted(logid));
                     }
 
 
@@ -479,12 +474,12 @@ namespace WSRouting.WSRout_Android
                     endTime = endTime.Replace(".", ""); //strip milliseconds if any
 
                     this.InitalizeCompDB(companyCode);
-                    if (this.db_Company.GetRecordCount("RM05 WHERE RM05_DATE='" + SqlText(routeDate) + "' AND RM05_ROUT=" + SqlNumber(route)) <= 0)
+                    if (this.db_Company.GetRecordCount("RM05 WHERE RM05_DATE='" + SqlText(routeDate) + "' AND RM05_ROUT=" + SqlNumberOrQuoted(route)) <= 0)
                     {
                         string sql = @"   select case when tr03_driv is null then rm01_driv else tr03_driv end as tr03_driv
                                             from rm01
                                             left outer join (select * from tr03 where tr03_date='" + SqlText(routeDate) + @"')tr03 on TR03_NUMB = RM01_NUMB
-                                            where rm01_numb=" + SqlNumber(route);
+                                            where rm01_numb=" + SqlNumberOrQuoted(route);
 
                         object driv = this.db_Company.ExecuteScalar(sql);
 
@@ -494,7 +489,7 @@ namespace WSRouting.WSRout_Android
                         double minuteCount = duration.TotalMinutes;
                         string time = minuteCount.ToString();
 
-                        sql = "insert into rm07(rm07_rdte,rm07_rout,rm07_reason,rm07_time,rm07_truk,rm07_odom,rm07_stime,rm07_etime,rm07_driv) values ('" + SqlText(routeDate) + "'," + SqlNumber(route) + ",'" + downtimeCode.Replace("'", "''") + "'," + time + "," + SqlNumber(truck) + "," + SqlNumber(odometer) + ",'" + SqlText(startTime) + "','" + SqlText(endTime) + "'," + driv.ToString() + ")";
+                        sql = "insert into rm07(rm07_rdte,rm07_rout,rm07_reason,rm07_time,rm07_truk,rm07_odom,rm07_stime,rm07_etime,rm07_driv) values ('" + SqlText(routeDate) + "'," + SqlNumberOrQuoted(route) + ",'" + downtimeCode.Replace("'", "''") + "'," + time + "," + SqlNumberOrQuoted(truck) + "," + SqlNumberOrQuoted(odometer) + ",'" + SqlText(startTime) + "','" + SqlText(endTime) + "'," + driv.ToString() + ")";
                         this.db_Company.ExecuteSqlNonQuery(sql);
 
                         retVal = true;
@@ -539,7 +534,7 @@ namespace WSRouting.WSRout_Android
         /// <summary>
         /// Returns a numeric value as is; anything else is quoted so it cannot change the statement.
         /// </summary>
-        private static string SqlNumber(string value)
+        private static string SqlNumberOrQuoted(string value)
         {
             if (string.IsNullOrEmpty(value))
             {

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Web.Security;
 using System.ComponentModel;
 
-using SessionMan = MelveZo.ClsSessionManager;
 using MelveZo;
 using TxObjects;
 using System.Web.Services.Protocols;
@@ -15,11 +14,8 @@ using TxReport;
 
 namespace WSRouting.WSRout_Android
 {
-    [WebService(Namespace = "http://www.melteren.example", Description = "Web Service that serves as the link between an android tablet and the MELTEREN database", Name = "WS_Android")]
-    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
-    [ToolboxItem(false)]
 
-    public class WS_Android : TxWebService.TxWebBase.TxWebBase
+    public partial class WS_Android : TxWebService.TxWebBase.TxWebBase
     {
         #region WEB METHODS
 

@@ -72,7 +72,7 @@ namespace WSRouting.WSRout_Android
                         }
                     }
 
-                    DataView dvCall = db_Company.GetDataView("SELECT RM03_SERV FROM RM03 WHERE RM03_LOGID=" + ToSqlNumber(logid), "X");
+                    DataView dvCall = db_Company.GetDataView("SELECT RM03_SERV FROM RM03 WHERE RM03_LOGID=" + ToSqlNumberOrNull(logid), "X");
                     if (logid != "" && dvCall != null && dvCall.Count > 0)
                     {
                         #region Last Service
@@ -92,7 +92,7 @@ namespace WSRouting.WSRout_Android
                             #region Select by Bin
 
                             #region Update RM03
-                            db_Company.ExecuteSqlNonQuery("UPDATE RM03 SET RM03_SERV=" + ToSqlNumber(newServ) + " WHERE RM03_LOGID=" + logid);
+                            db_Company.ExecuteSqlNonQuery("UPDATE RM03 SET RM03_SERV=" + ToSqlNumberOrNull(newServ) + " WHERE RM03_LOGID=" + logid);
                             #endregion
                             #region Log Serv Change
                             if (Convert.ToInt32(newServ) != lastServ)
@@ -143,7 +143,7 @@ namespace WSRouting.WSRout_Android
 
                         #region RM03a
                         string rm03a = "INSERT INTO RM03a (RM03a_LOGID, RM03a_STIM, RM03a_ETIM, RM03a_SODO, RM03a_EODO,\r\n" +
-                                    @"                                    RM03A_DEPTIME, RM03A_RETTIME) VALUES(" + logid + ",'" + EscapeSqlText(startTime) + "','" + EscapeSqlText(endTime) + "'," + (startOdom == "" ? "NULL" : ToSqlNumber(startOdom)) + "," + (endOdom == "" ? "NULL" : ToSqlNumber(endOdom)) + @",NULL,NULL)";
+                                    @"                                    RM03A_DEPTIME, RM03A_RETTIME) VALUES(" + logid + ",'" + EscapeSqlText(startTime) + "','" + EscapeSqlText(endTime) + "'," + (startOdom == "" ? "NULL" : ToSqlNumberOrNull(startOdom)) + "," + (endOdom == "" ? "NULL" : ToSqlNumberOrNull(endOdom)) + @",NULL,NULL)";
                         db_Company.ExecuteSqlNonQuery(rm03a);
                         #endregion
                         #region LD01
@@ -241,7 +241,7 @@ namespace WSRouting.WSRout_Android
                                         newAsCall.LogID = newCallLogid;
 
                                         string insertMelteren = @"  declare @DATE smalldatetime set @DATE='" + EscapeSqlText(routeDate) + @"'
-                                                declare @TRUCK int set @TRUCK=" + ToSqlNumber(truck) + @"
+                                                declare @TRUCK int set @TRUCK=" + ToSqlNumberOrNull(truck) + @"
                                                 declare @ROUTE int set @ROUTE=" + route + @"
                                                 declare @LOGID int set @LOGID=" + newCallLogid + @"
 
@@ -398,7 +398,7 @@ namespace WSRouting.WSRout_Android
                             if (activity == oldActivity)
                             {
                                 #region Complete Call, Same Activity
-                                sqlComplete = "UPDATE RM03 SET RM03_TFIN = '" + EscapeSqlText(endTime) + "', RM03_UFIN = '" + driver + "', RM03_PROG = NULL, RM03_QTY = " + ToSqlNumber(qty) + ",RM03_ACTV='" + activity.Replace("'", "''") + "' WHERE RM03_LOGID = " + logid;
+                                sqlComplete = "UPDATE RM03 SET RM03_TFIN = '" + EscapeSqlText(endTime) + "', RM03_UFIN = '" + driver + "', RM03_PROG = NULL, RM03_QTY = " + ToSqlNumberOrNull(qty) + ",RM03_ACTV='" + activity.Replace("'", "''") + "' WHERE RM03_LOGID = " + logid;
                                 #endregion
                             }
                             else
@@ -409,13 +409,13 @@ namespace WSRouting.WSRout_Android
 
                                     TxLog.WriteEventLog(TxLog.LogTypes.Call, empName + " changed activity from '" + oldActivity.Replace("'", "''") + "' to '" + activity.Replace("'", "''") + "'", Convert.ToInt32(logid));
 
-                                    sqlComplete = "UPDATE RM03 SET RM03_TFIN='" + EscapeSqlText(endTime) + "',RM03_UFIN='" + driver + "',RM03_PROG=NULL,RM03_QTY=" + ToSqlNumber(qty) + ",RM03_ACTV='" + activity.Replace("'", "''") + "' WHERE RM03_LOGID=" + logid;
+                                    sqlComplete = "UPDATE RM03 SET RM03_TFIN='" + EscapeSqlText(endTime) + "',RM03_UFIN='" + driver + "',RM03_PROG=NULL,RM03_QTY=" + ToSqlNumberOrNull(qty) + ",RM03_ACTV='" + activity.Replace("'", "''") + "' WHERE RM03_LOGID=" + logid;
                                     #endregion
                                 }
                                 else
                                 {
                                     #region Complete Call, New Activity, was Create a call
-                                    sqlComplete = "UPDATE RM03 SET RM03_TFIN='" + EscapeSqlText(endTime) + "',RM03_UFIN='" + driver + "',RM03_PROG=NULL,RM03_QTY=" + ToSqlNumber(qty) + " WHERE RM03_LOGID=" + logid;
+                                    sqlComplete = "UPDATE RM03 SET RM03_TFIN='" + EscapeSqlText(endTime) + "',RM03_UFIN='" + driver + "',RM03_PROG=NULL,RM03_QTY=" + ToSqlNumberOrNull(qty) + " WHERE RM03_LOGID=" + logid;
                                     #endregion
                                 }
                             }
@@ -459,7 +459,7 @@ namespace WSRouting.WSRout_Android
 
 
                             #region Update Disposal Ticket
-                            DataView dvDisposal = db_Company.GetDataView(@"select * from lm02 WHERE LM02_RDATE='" + EscapeSqlText(routeDate) + @"' AND LM02_ROUT=" + ToSqlNumber(route) + " and lm02_seq1=" + seq + " and lm02_cust=" + cust + " and lm02_site=" + site + " and lm02_serv=" + lastServ + " ORDER BY lm02_dste, lm02_numb", "LM02");
+                            DataView dvDisposal = db_Company.GetDataView(@"select * from lm02 WHERE LM02_RDATE='" + EscapeSqlText(routeDate) + @"' AND LM02_ROUT=" + ToSqlNumberOrNull(route) + " and lm02_seq1=" + seq + " and lm02_cust=" + cust + " and lm02_site=" + site + " and lm02_serv=" + lastServ + " ORDER BY lm02_dste, lm02_numb", "LM02");
 
                             if (dvDisposal != null && dvDisposal.Count > 0)
                             {
@@ -579,7 +579,7 @@ namespace WSRouting.WSRout_Android
             return value == null ? null : value.Replace("'", "''");
         }
 
-        private static string ToSqlNumber(string value)
+        private static string ToSqlNumberOrNull(string value)
         {
             double number;
             if (value != null && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number)

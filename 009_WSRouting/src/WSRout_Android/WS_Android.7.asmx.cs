@@ -12,10 +12,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using TxWebService;
 using TxWebService.TxWebBase;
-using TxWebService.Merchandise;
-using TxWebService.Invoices;
-using TxWebService.ArInvoice;
-using TxWebService.ArCredit;
 namespace WSRouting.WSRout_Android
 {
         public partial class WS_Android : TxWebBase

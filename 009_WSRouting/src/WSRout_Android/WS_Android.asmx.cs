@@ -15,10 +15,10 @@ namespace WSRouting.WSRout_Android
     /// <summary>
     /// Web service that serves as the link between an android tablet and the MELTEREN database
     /// </summary>
-    [WebService(Namespace = "http://www.routing.example", Description = "Web Service that serves as the link between an android tablet and the MELTEREN database", Name = "WS_Android")]
+    [WebService(Namespace = "http://www.melteren.com", Description = "Web Service that serves as the link between an android tablet and the MELTEREN database", Name = "WS_Android")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [System.ComponentModel.ToolboxItem(false)]
-    public partial class WS_Android : TxWebBase.TxWebBase
+    public partial class WS_Android : TxWebService.TxWebBase.TxWebBase
     {
         /// <summary>
         /// Constructor
@@ -26,7 +26,7 @@ namespace WSRouting.WSRout_Android
         public WS_Android()
         {
             this.isAndroid = true;
-            this.melterenMethodGroup = TxWebBase.TxWebBase.MethodGroup.Android;
+            this.melterenMethodGroup = TxWebService.TxWebBase.TxWebBase.MethodGroup.Android;
         }
 
         /// <summary>

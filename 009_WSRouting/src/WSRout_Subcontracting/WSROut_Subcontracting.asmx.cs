@@ -6,8 +6,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using TxObjects.TxBase;
-using MelveZo.TxCommon;
 using TxWebService.TxWebBase;
 
 

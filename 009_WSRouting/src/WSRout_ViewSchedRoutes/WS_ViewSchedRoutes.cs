@@ -5,9 +5,7 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Data.SqlClient;
-using TxWebService.TxDbConnect;
 using TxWebService.TxWebBase;
-using TxWebService.TxWebService;
 using MelveZo;
 
 namespace WSRouting.WSRout_ViewSchedRoutes

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 //  Additional namespaces
-using MelveZo.StringUtility;
 using MelveZo.TxLogging;
 using TxReport;
 using System.Data;

@@ -3,11 +3,8 @@ using System.Linq;
 using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using Melteren.Util;
-using Melteren.Data;
 using System.Data;
 using System.Data.SqlClient;
-using TxUtil = Melteren.Util.MelterenUtil;
 using TxWeb = TxWebService.TxWebBase;
 
 namespace WSCustomer.WSCust_CustMaterials

@@ -6,7 +6,6 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Data;
 using TxWebService.TxWebBase;
-using Login;
 using TxObjects;
 using MelveZo;
 

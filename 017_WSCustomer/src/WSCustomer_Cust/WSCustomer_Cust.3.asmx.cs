@@ -5,9 +5,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using TxObjects.Customer;
-using TxObjects.Foul;
-using TxObjects.Legacy;
 using TxWebService.TxWebBase;
 using MelveZo;
 

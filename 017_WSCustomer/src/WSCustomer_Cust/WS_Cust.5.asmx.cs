@@ -14,7 +14,6 @@ using TxObjects;
 using MelveZo;
 using MelveZo.TxLogging;
 using TxWebService.TxWebBase;
-using JalreRa.TxDropDownList;
 using TxReport.ReportServiceCallListing;
 using TxReport.ReportCustomerMasterList;
 

@@ -11,21 +11,14 @@ using System.Web.Script.Serialization;
 using System.Data.SqlClient;
 using System.Web.Services.Protocols;
 
-using TxObjects.TxObjects;
-using TxObjects.TxObjects.TxWhse;
 
 using MelveZo;
-using MelveZo.TxCommon;
 using MelveZo.TxLogging;
 
 
 using TxWebService.TxWebBase;
 
-using WSTxNotes;
-using WSTxNotes.TxDocumentType;
-using WSTxNotes.TxDocumentSubType;
 
-using TxWebServiceFramework;
 
 namespace WSCustomer.WSCustomer_Cust
 {

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="TxWebService.TxWebBase.WS_OPRegistration, TxWebService" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSAccounting.WSAcct_PayByCreditCard.WS_PayByCreditCard, WSAccounting" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSAccounting.WSAcct_Report.WS_AccountingReport, WSAccounting" %>

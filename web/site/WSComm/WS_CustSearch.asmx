@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSComm.WSComm_CustSearch.WS_CustSearch, WSComm" %>

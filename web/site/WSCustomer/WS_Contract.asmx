@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSCustomer.WSCust_Contract.WS_Contract, WSCustomer" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSCustomer.WSCust_CreateService.WS_CreateService, WSCustomer" %>

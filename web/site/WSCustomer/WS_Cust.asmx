@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSCustomer.WSCustomer_Cust.WS_Cust, WSCustomer" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSDisposal.WSDisp_Ticket.WS_DisposalTicket, WSDisposal" %>

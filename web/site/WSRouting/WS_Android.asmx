@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSRouting.WSRout_Android.WS_Android, WSRouting" %>

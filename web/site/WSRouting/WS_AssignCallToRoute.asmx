@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSRouting.WSRout_AssignCallToRoute.WS_AssignCallToRoute, WSRouting" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSRouting.WSRout_UnassignCalls.WS_UnassignCalls, WSRouting" %>

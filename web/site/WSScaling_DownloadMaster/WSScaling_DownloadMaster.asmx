@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSScaling.WSScaling_DownloadMaster.WSScaling_Downloading, WSScaling" %>

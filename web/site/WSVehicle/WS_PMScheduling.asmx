@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="WSVehicle.WSVehicle_PMScheduling.WS_PMScheduling, WSVehicle" %>
