@@ -15,7 +15,7 @@ namespace WSRouting.WSRout_Android
     /// <summary>
     /// Web service that serves as the link between an android tablet and the MELTEREN database
     /// </summary>
-    [WebService(Namespace = "http://www.melteren.com", Description = "Web Service that serves as the link between an android tablet and the MELTEREN database", Name = "WS_Android")]
+    [WebService(Namespace = "http://www.routing.example", Description = "Web Service that serves as the link between an android tablet and the MELTEREN database", Name = "WS_Android")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [System.ComponentModel.ToolboxItem(false)]
     public partial class WS_Android : TxWebService.TxWebBase.TxWebBase

@@ -25,7 +25,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 	/// <summary>
 	/// Web service that allows users to pay by credit card or ACH.
 	/// </summary>
-	[WebService(Namespace="http://www.melteren.com",Description="Web Service that allows users to pay by credit card",Name="WS_PayByCC")]
+	[WebService(Namespace="http://www.paymentservice.example",Description="Web Service that allows users to pay by credit card",Name="WS_PayByCC")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
 	[ToolboxItem(false)]
 	public class WS_PayByCreditCard : TxWebService.TxWebBase.TxWebBase

@@ -17,7 +17,7 @@ using MelveZo.TxLogging;
 
 namespace WSCustomer.WSCustomer_Cust
 {
-    [WebService(Namespace = "http://www.melteren.com/", Description = "Customer Web Service")]
+    [WebService(Namespace = "http://www.vendor.example/", Description = "Customer Web Service")]
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     [System.ComponentModel.ToolboxItem(false)]
     public partial class WS_Cust : TxWebBase
