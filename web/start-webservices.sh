@@ -3,12 +3,13 @@
 # fastcgi-mono-server4 serving the site (web/site + the built service assemblies) and nginx in
 # front of it, with the services mounted under a sub-path; the customer portal (011_DrataBex/site with
 # its built assemblies) under /portal when it is built.
-# Needs: apt packages nginx mono-fastcgi-server4; built projects (dotnet build of the service csprojs
+# Needs: apt packages nginx mono-fastcgi-server4 (xvfb when no DISPLAY is set); built projects (dotnet build of the service csprojs
 # and stubs/SqlServerStandIn).
 # Settings (environment): WS_WORK (work folder, default /tmp/melteren-ws), WS_HTTP_PORT (8085),
 # WS_FASTCGI_PORT (9085), WS_SQL_PORT (14330), WS_VPATH (/ws), WS_PUBLIC_AUTH_KEY (random if unset),
 # WS_ANDROID_MOBILE_KEY / WS_ANDROID_AES_KEY (empty if unset), WS_START_SQL (1; 0 = use a running one),
 # WS_BLACKBERRY (true = portal mode, header key only; false = vendor auth codes metered per method group),
+# WS_ONLINEBIN_COMPANIES (Web.config OnlineBinCompanies, empty if unset),
 # WS_EXTRA_BIN (more assembly folders for the site's bin), WS_SQL_STANDIN_DLL (another build of the SQL stand-in).
 # Prints the base URL on success; web/stop-webservices.sh stops what it started.
 set -euo pipefail
@@ -51,7 +52,8 @@ if [ -z "$PUBLIC_AUTH_KEY" ]; then PUBLIC_AUTH_KEY="$(head -c 24 /dev/urandom | 
 echo -n "$PUBLIC_AUTH_KEY" > "$KEY_FILE"
 sed -i -e "s#@SQL_PORT@#$SQL_PORT#g" -e "s#@HTTP_PORT@#$HTTP_PORT#g" -e "s#@DB_PASSWORD@#${WS_DB_PASSWORD:-any}#g" \
        -e "s#@PUBLIC_AUTH_KEY@#$PUBLIC_AUTH_KEY#g" -e "s#@ANDROID_MOBILE_KEY@#${WS_ANDROID_MOBILE_KEY:-}#g" \
-       -e "s#@ANDROID_AES_KEY@#${WS_ANDROID_AES_KEY:-}#g" -e "s#@BLACKBERRY@#${WS_BLACKBERRY:-true}#g" "$SITE/Web.config"
+       -e "s#@ANDROID_AES_KEY@#${WS_ANDROID_AES_KEY:-}#g" -e "s#@BLACKBERRY@#${WS_BLACKBERRY:-true}#g" \
+       -e "s#@ONLINEBIN_COMPANIES@#${WS_ONLINEBIN_COMPANIES:-}#g" "$SITE/Web.config"
 # The customer portal (011_DrataBex) is served beside the services under /portal once it is built.
 APPS="${VPATH}:$SITE"
 PORTAL_BLOCK=""
@@ -86,6 +88,16 @@ if [ "$START_SQL" = "1" ]; then
     wait_port 127.0.0.1 "$SQL_PORT" 60 || { echo "SQL Server stand-in did not start (see $WORK/logs/sqlserver.log)" >&2; exit 1; }
 fi
 
+# Windows Forms on Mono needs an X display even where the services only touch it in passing (the
+# report code sets Cursor.Current); a Windows service always has a window station. Without a
+# DISPLAY, a private Xvfb gives the services one.
+if [ -z "${DISPLAY:-}" ] && command -v Xvfb >/dev/null; then
+    rm -f "$WORK/xvfb.display"
+    nohup Xvfb -displayfd 3 -nolisten tcp -screen 0 1024x768x24 3> "$WORK/xvfb.display" > "$WORK/logs/xvfb.log" 2>&1 &
+    echo $! > "$WORK/xvfb.pid"
+    for _ in $(seq 1 40); do [ -s "$WORK/xvfb.display" ] && break; sleep 0.25; done
+    export DISPLAY=":$(cat "$WORK/xvfb.display")"
+fi
 export MONO_IOMAP=all
 nohup fastcgi-mono-server4 "/applications=$APPS" "/socket=tcp:127.0.0.1:$FASTCGI_PORT" \
     "/logfile=$WORK/logs/fastcgi.log" /loglevels=Standard > "$WORK/logs/fastcgi.out" 2>&1 &

@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Stops what web/start-webservices.sh started (by the process ids it wrote).
 WORK="${WS_WORK:-/tmp/melteren-ws}"
-for p in nginx.master fastcgi sqlserver; do
+for p in nginx.master fastcgi sqlserver xvfb; do
     f="$WORK/$p.pid"
     if [ -f "$f" ]; then
         pid="$(cat "$f")"

@@ -31,6 +31,7 @@ namespace SqlServerStandIn
         Dictionary<string, object> _vars;
         Dictionary<string, string> _colTypes, _aliasTypes;
         List<string> _forced;
+        object _returnValue;
 
         class ReturnSignal : Exception { }
         class BreakSignal : Exception { }
@@ -82,6 +83,7 @@ namespace SqlServerStandIn
             Run("CREATE TABLE IF NOT EXISTS _standin_objects (name TEXT COLLATE NOCASE PRIMARY KEY, xtype TEXT, parent TEXT, body TEXT)");
             _colTypes = null;
             AttachOthers();
+            RegisterUserFunctions();
         }
 
         /// <summary>Attaches each database file not attached yet, so three-part names reach it.</summary>
@@ -166,6 +168,7 @@ namespace SqlServerStandIn
             _varTypes.Clear();
             _colTypes = null;
             AttachOthers();
+            RegisterUserFunctions();
             bool wasInTran = _inTran;
             try { RunBatch(Lexer.Tokens(sql), 0); }
             catch (Exception e)
@@ -379,8 +382,8 @@ namespace SqlServerStandIn
                     }
                     if (k2 == "PROC" || k2 == "PROCEDURE" || k2 == "FUNCTION" || k2 == "TRIGGER")
                     {
-                        // Procedures keep their text and run on EXEC; functions and triggers keep only
-                        // their name, so sysobjects look-ups find them.
+                        // Procedures keep their text and run on EXEC, scalar functions when a statement
+                        // calls them; triggers keep only their name, so sysobjects look-ups find them.
                         string obj = s[2].Text;
                         for (int i = 3; i + 1 < s.Count && s[i].Is("."); i += 2) obj = s[i + 1].Text;
                         string parent = null;
@@ -393,6 +396,7 @@ namespace SqlServerStandIn
                             cmd.Parameters.AddWithValue("@b", Tok.Join(s));
                             cmd.ExecuteNonQuery();
                         }
+                        if (k2 == "FUNCTION") RegisterUserFunctions();
                         _tds.StatementDone(-1);
                         return;
                     }
@@ -466,6 +470,7 @@ namespace SqlServerStandIn
                         throw new SqlError(50000, Convert.ToString(Scalar(sel), CultureInfo.InvariantCulture));
                     }
                 case "RETURN":
+                    if (s.Count > 1) { s[0] = new Tok('w', "SELECT"); _returnValue = Scalar(s); }
                     throw new ReturnSignal();
                 case "GOTO":
                     throw new GotoSignal { Label = s[1].Text };
@@ -726,6 +731,47 @@ namespace SqlServerStandIn
             finally { _vars = saved; _noCount = noCount; }
         }
 
+        /// <summary>Each scalar function kept by CREATE FUNCTION (here or in an attached database, this
+        /// one's winning) becomes a SQLite function of its name: a call binds the arguments to its
+        /// parameters by position and runs its body here.</summary>
+        void RegisterUserFunctions()
+        {
+            var schemas = new List<string>();
+            using (var cmd = new SqliteCommand("PRAGMA database_list", _conn))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read()) if (r.GetString(1) != "temp") schemas.Insert(0, r.GetString(1));
+            var fns = new List<string[]>();
+            foreach (string schema in schemas)
+                using (var cmd = new SqliteCommand("SELECT name, body FROM \"" + schema + "\"._standin_objects WHERE xtype = 'FN'", _conn))
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read()) fns.Add(new[] { r.GetString(0), r.GetString(1) });
+            foreach (string[] f in fns)
+            {
+                List<Tok> fn = Lexer.Tokens(f[1]);
+                F(_conn, f[0], a => CallFunction(fn, a));
+            }
+        }
+
+        object CallFunction(List<Tok> fn, object[] args)
+        {
+            int open = fn.FindIndex(x => x.Is("(")), asAt = fn.FindIndex(x => x.Is("AS"));
+            var vars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            int n = 0;
+            foreach (List<Tok> d in SplitTop(fn, open + 1, Match(fn, open)))
+                if (d.Count > 0) vars[d[0].Text] = n < args.Length ? args[n++] : null;
+            var saved = _vars;
+            var savedTypes = new Dictionary<string, string>(_varTypes, StringComparer.OrdinalIgnoreCase);
+            _vars = vars;
+            _returnValue = null;
+            try { RunBatch(fn, asAt + 1); return _returnValue; }
+            finally
+            {
+                _vars = saved;
+                _varTypes.Clear();
+                foreach (var kv in savedTypes) _varTypes[kv.Key] = kv.Value;
+            }
+        }
+
         static List<Tok> Select(IEnumerable<Tok> expr)
         {
             var sel = new List<Tok> { new Tok('w', "SELECT") };
@@ -873,7 +919,8 @@ namespace SqlServerStandIn
                 switch (c.Kind)
                 {
                     case ColKind.Int1: case ColKind.Int2: case ColKind.Int4: case ColKind.Int8:
-                        return v is long ? v : v is double ? (long)(double)v : (long)double.Parse(Convert.ToString(v, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+                        // SQL Server converts '' (as from ISNULL(intcol, '')) to 0.
+                        return v is long ? v : v is double ? (long)(double)v : v is string e && e.Trim().Length == 0 ? 0L : (long)double.Parse(Convert.ToString(v, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                     case ColKind.Bit:
                         return v is string sb ? (sb == "1" || sb.Equals("true", StringComparison.OrdinalIgnoreCase)) : Convert.ToDouble(v, CultureInfo.InvariantCulture) != 0;
                     case ColKind.Dec: case ColKind.Money:

@@ -362,9 +362,10 @@ namespace SqlServerStandIn
                 else if (parts.Count == 1) continue;
                 else
                 {
-                    if (schema != "main" || TablePosition(t, i, tables)) repl.AddRange(new[] { new Tok('q', schema), new Tok('p', ".") });
+                    bool call = j < t.Count && t[j].Is("("); // [db.]dbo.fn_X( calls a function, which SQLite names bare
+                    if ((schema != "main" && !call) || TablePosition(t, i, tables)) repl.AddRange(new[] { new Tok('q', schema), new Tok('p', ".") });
                     repl.Add(new Tok('q', obj));
-                    tables.Add(repl[repl.Count - 1]);
+                    if (!call) tables.Add(repl[repl.Count - 1]);
                 }
                 t.RemoveRange(i, j - i);
                 t.InsertRange(i, repl);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using System.Xml.Linq;
 using Xunit;
 
 namespace WebServices.Tests
@@ -83,6 +84,40 @@ namespace WebServices.Tests
             Assert.Equal(new DateTime(2026, 12, 14, 8, 20, 0), Convert.ToDateTime(call["RM03_TFIN"]));
             DataRow odometer = _host.Query(db, "SELECT RM03A_SODO, RM03A_EODO FROM RM03A WHERE RM03A_LOGID = 90017").Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { 1500, 1504 }, odometer.ItemArray.Select(v => (object)Convert.ToInt32(v)).ToArray());
+        }
+
+        [Fact]
+        public void DriverDownloadsTheRouteWithItsCallsBinsAndSizes()
+        {
+            // The route tables DB_Comp.txt lacks yet (asked in MELVEZO_REQUESTS.md) are made here.
+            const string db = "MELTEREN_RT_COMP";
+            _host.CreateCompany("RT", "TA01|RM02B|IM09|AN06|AN01");
+            foreach (string table in new[] { "TA01 (TA01_ID int, TA01_LOGID int, TA01_ACTION varchar(1), TA01_DATE datetime, TA01_ROUTE int, TA01_TRUK int)",
+                "RM02B (RM02B_LOGID int, RM02B_CUST int, RM02B_SITE int, RM02B_SERV int, RM02B_NUMB int, RM02B_CALLID int)",
+                "IM09 (IM09_CUST int, IM09_SITE int, IM09_TABLET bit)", "AN06 (AN06_CSTYPE varchar(10), AN06_REDO bit)", "AN01 (AN01_KEY varchar(50), AN01_VALUE varchar(50))" })
+                _host.Execute(db, "IF OBJECT_ID('" + table.Split(' ')[0] + "') IS NULL CREATE TABLE " + table);
+            try { _host.Execute(db, "ALTER TABLE RM03U ADD RM03U_TIME datetime NULL"); } catch (System.Data.SqlClient.SqlException) { } // asked of DB_Comp.txt
+            _host.Execute("MELTEREN_DATA", "IF OBJECT_ID('ROUTESHEETS') IS NULL CREATE TABLE ROUTESHEETS (ROUTESHEETS_ID int, ROUTESHEETS_RPTFILENAME varchar(100))");
+
+            _host.Execute(db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_ADD2, CM04_CITY, CM04_LEED) VALUES (2100, 1, 'Harbor Bakery Dock', '12 Pier Rd', 'Easton', 0)");
+            _host.Execute(db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM, CM05_COMP, CM05_W_O) VALUES (2100, 1, 1, 'FL', 4, 'YD', 1, 0)");
+            _host.Execute(db, "INSERT INTO CD05 (CD05_CODE, CD05_DESC, CD05_CPCTRATIO) VALUES ('FL', 'Front load', 1)");
+            _host.Execute(db, "INSERT INTO TR01 (TR01_NUMB, TR01_CAPUOM) VALUES (12, 'M3')");
+            _host.Execute(db, "INSERT INTO LM06 (LM06_UOM1, LM06_UOM2, LM06_FACT) VALUES ('M3', 'YD', 1.25)");
+            _host.Execute(db, "INSERT INTO RM01 (RM01_NUMB) VALUES (7)");
+            _host.Execute(db, "INSERT INTO RM03 (RM03_LOGID, RM03_CUST, RM03_SITE, RM03_SERV, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY, RM03_ACTV) VALUES (91001, 2100, 1, 1, 7, '2026-12-15', 1, 1, 'EMP')");
+            _host.Execute(db, "INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_UDATE) VALUES (2100, 1, 1, 'B-17', NULL), (2100, 1, 1, 'B-09', NULL), (2100, 1, 1, 'B-03', '2026-11-30')");
+            _host.Execute(db, "INSERT INTO TA01 (TA01_ID, TA01_LOGID, TA01_ACTION, TA01_DATE, TA01_ROUTE, TA01_TRUK) VALUES (1, 91001, 'A', '2026-12-15', 7, 12)");
+            string token = _host.CallAs(Seal(_host.AndroidMobileKey), Asmx, Ns, "WS_AUTH").Value;
+
+            XElement route = _host.CallAs(token, Asmx, Ns, "WS_GETCALLSONROUTE", "date", "2026-12-15", "truck", "12", "route", "7", "companyCode", "RT", "excludedLogids", new int[0]);
+
+            XNamespace t = Ns;
+            XElement call = route.Descendants(t + "Call").Single();
+            Assert.Equal("91001", (string)call.Element(t + "Logid"));
+            Assert.Equal("Harbor Bakery Dock", (string)call.Element(t + "SiteName"));
+            Assert.Equal("B-09,B-17", (string)call.Element(t + "Containers"));
+            Assert.Equal(3.2, (double)call.Element(t + "ServiceSize"), 3);
         }
     }
 }

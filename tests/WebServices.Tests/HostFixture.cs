@@ -84,6 +84,18 @@ namespace WebServices.Tests
             }
         }
 
+        /// <summary>A company (SY03 row) and its database made as the installer makes one: DB_Comp.txt, then
+        /// DB_Comp_Fn.txt, batch by batch, a failed batch skipped; tables matching skipTables are left out.</summary>
+        public void CreateCompany(string code, string skipTables = "-")
+        {
+            string db = "MELTEREN_" + code + "_COMP", scripts = Path.Combine(_root, "013_MelveZo/src/DBCreation/");
+            Execute("master", "CREATE DATABASE " + db);
+            Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME) VALUES (@p0, @p1)", code, code + " Test Hauling");
+            foreach (string batch in Regex.Split(File.ReadAllText(scripts + "DB_Comp.txt") + "\nGO\n" + File.ReadAllText(scripts + "DB_Comp_Fn.txt"), @"^GO\s*$", RegexOptions.Multiline))
+                if (batch.Trim().Length > 0 && !Regex.IsMatch(batch, @"^\s*CREATE TABLE (" + skipTables + @")\b", RegexOptions.Multiline))
+                    try { Execute(db, batch); } catch (SqlException) { }
+        }
+
         private static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);

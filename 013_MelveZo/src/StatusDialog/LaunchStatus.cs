@@ -20,11 +20,11 @@ namespace MelveZo.StatusDialog
         /// </summary>
         public LaunchStatus(string strText)
         {
-            dlgs = new dlgStatus(strText);
-            // Only shown on the main thread and when showErrorMessage is set; otherwise the dialog
-            // exists but stays hidden, and setters still update it.
+            // Only made and shown on the main thread and when showErrorMessage is set; otherwise
+            // there is no dialog and the setters do nothing.
             if (MelveZo.Database.showErrorMessage && User.IsMainThread)
             {
+                dlgs = new dlgStatus(strText);
                 dlgs.Show();
                 // The caller keeps the main thread busy, so Refresh paints the window now instead
                 // of waiting for the message loop.
@@ -39,10 +39,9 @@ namespace MelveZo.StatusDialog
         /// </summary>
         public LaunchStatus(string strText, int nMin, int nMax)
         {
-            dlgs = new dlgStatus(strText, nMin, nMax);
-
             if (MelveZo.Database.showErrorMessage && User.IsMainThread)
             {
+                dlgs = new dlgStatus(strText, nMin, nMax);
                 dlgs.Show();
                 dlgs.Refresh();
             }

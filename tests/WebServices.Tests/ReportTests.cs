@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace WebServices.Tests
+{
+    [Collection("host")]
+    public class ReportTests
+    {
+        private readonly HostFixture _host;
+
+        public ReportTests(HostFixture host)
+        {
+            _host = host;
+        }
+
+        [Fact]
+        public void PortalGetsTheCustomersStatementAsAPdfOfItsOpenInvoices()
+        {
+            const string db = "MELTEREN_RS_COMP";
+            _host.CreateCompany("RS");
+            _host.Execute(db, "INSERT INTO CD11 (CD11_CODE) VALUES ('C')");
+            _host.Execute(db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE) VALUES (401, 'Willow Florist', 'C'), (402, 'Oak Garage', 'C')");
+            _host.Execute(db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (401, 1, 'Willow Florist')");
+            DateTime d = new DateTime(2026, 6, 30);
+            _host.Execute(db, "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_SSIT, DM01_INVC, DM01_DATE, DM01_AMOUNT) VALUES (401, 0, 0, '0000007001', @p0, 150), (401, 0, 0, '0000007002', @p1, 60), (402, 0, 0, '0000007003', @p0, 90)",
+                d.AddDays(-20), d.AddDays(-50));
+            _host.Execute(db, "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_AMNT, DM01P_DATE) SELECT DM01_ID, 'P', 60, @p0 FROM DM01 WHERE DM01_INVC = '0000007002'", d.AddDays(-30));
+
+            byte[] pdf = Convert.FromBase64String(_host.Call("WSAccounting/WS_Reports.asmx", "http://www.melteren.example", "GetStatementReport",
+                "sLoginComp", "RS", "cust", "401", "site", "0", "date", d.ToShortDateString(), "companyType", "101").Value);
+
+            var text = new List<string>();
+            foreach (Match m in Regex.Matches(Encoding.GetEncoding(28591).GetString(pdf), @"\(((?:\\.|[^\\)])*)\) Tj"))
+                text.Add(Regex.Replace(m.Groups[1].Value, @"\\(.)", "$1"));
+            Assert.Contains("Willow Florist", text);
+            Assert.Contains("0000007001", text);
+            Assert.DoesNotContain("0000007002", text);   // paid off
+            Assert.DoesNotContain("0000007003", text);   // another customer's
+        }
+    }
+}
