@@ -20,7 +20,12 @@ namespace JalreRa.Tests
         private readonly string _folder;
         public readonly string Server;
 
-        public SqlServerFixture()
+        public SqlServerFixture() : this(true)
+        {
+        }
+
+        /// <param name="createDatabases">false: no databases; the caller installs them.</param>
+        protected SqlServerFixture(bool createDatabases)
         {
             string host = ConfigurationManager.AppSettings["SqlServerHost"];
             string standIn = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["SqlServerStandIn"]));
@@ -47,6 +52,8 @@ namespace JalreRa.Tests
             User.strDataBase_COMP = "MELTEREN_JT_COMP";
             User.strLoggedInCompanyCode = "JT";
             Database.showErrorMessage = false;
+            if (!createDatabases)
+                return;
             Run("master", "CREATE DATABASE MELTEREN_DATA");
             Run("master", "CREATE DATABASE MELTEREN_JT_COMP");
         }
@@ -77,6 +84,18 @@ namespace JalreRa.Tests
             _server.Dispose();
             if (Directory.Exists(_folder))
                 Directory.Delete(_folder, true);
+        }
+    }
+
+    /// <summary>
+    /// The stand-in with the databases MelveZo's installer creates from its scripts (company TX),
+    /// as the desktop start's "/install" does.
+    /// </summary>
+    public class InstalledFixture : SqlServerFixture
+    {
+        public InstalledFixture() : base(false)
+        {
+            JalreRaHost.Program.InstallDatabases(new System.Collections.Specialized.NameValueCollection { { "SqlServer", Server }, { "UserId", "jtuser" }, { "Password", "jtpass" } });
         }
     }
 }

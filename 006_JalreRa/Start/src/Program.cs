@@ -45,13 +45,23 @@ namespace JalreRaHost
 		}
 
 		/// <summary>
-		/// Runs MelveZo's database installer as installutil would, with no date key.
+		/// Runs MelveZo's database installer as installutil would, with no date key, and its updater.
 		/// </summary>
 		public static void InstallDatabases(System.Collections.Specialized.NameValueCollection settings)
 		{
 			MelveZo.DBCreation.DBInstaller installer = new MelveZo.DBCreation.DBInstaller();
 			installer.Context = new System.Configuration.Install.InstallContext(null, new[] { "dbserver=" + settings["SqlServer"], "dbuser=" + settings["UserId"], "dbpassword=" + (settings["Password"] ?? "") });
 			installer.Install(new System.Collections.Hashtable());
+
+			// Then MelveZo's updater, as the program runs it on a new database: the functions and
+			// procedures of the data and the company database.
+			User.strServer = settings["SqlServer"];
+			User.strUserId = settings["UserId"];
+			User.strPassWord = settings["Password"] ?? "";
+			User.strDataBase_DATA = "MELTEREN_DATA";
+			MelveZo.DBCreation.DBUpdater updater = new MelveZo.DBCreation.DBUpdater();
+			updater.UpdateTRUXDATA();
+			updater.UpdateDB("TX");
 		}
 
 		/// <summary>
@@ -94,6 +104,9 @@ namespace JalreRaHost
 				User.iHaulIt = 2;
 			else
 				User.iHaulIt = 3;
+
+			// The code tables that screens read through TxGlobalDataView load on first use.
+			TxGlobalDataView.Initialization();
 
 			// The system date key; licence and expiry checks read it.
 			User.ExpirationDate = TxObjects.Cryptography.DateKey.GetExpiryDate();

@@ -1002,7 +1002,12 @@ namespace JalreRa.CustomerNotes
 			// cn04 and cn03 have same data structure
 			string sql = "";
 
-			sql ="select cn03.cn03_cust as note_cust, cm03.cm03_name as note_custname," +
+			// The range bounds _BuildWhere compares with, moved out by one day as in the purge query.
+			sql = " declare @fromdate smalldatetime, @todate smalldatetime " +
+				"set @fromdate = '" + (this.dtRangeFrom.Value.AddDays(-1)).ToShortDateString() +"' " +
+				"set @todate = '" + (this.dtRangeTo.Value.AddDays(1)).ToShortDateString() + "' ";
+
+			sql = sql + "select cn03.cn03_cust as note_cust, cm03.cm03_name as note_custname," +
 				" NULL as note_site,  cm03.cm03_name as note_sitename, " +
 				"cn03.cn03_date as note_date, cn03.cn03_user as note_user, cn03.cn03_type as note_type, " +
 				"cn03.cn03_fwup as note_fwup, cn03.cn03_purg as note_purg, cn03.cn03_data as note_data, " +

@@ -731,7 +731,8 @@ namespace JalreRa.DisposalTickets
             sSiteText[1] = MelveZo.CommonUtility.BuildSiteAddress(oSite.AddressNumber, oSite.UnitNumber, oSite.StreetPrefix, oSite.RoadName, oSite.Direction, oSite.Address2);
             // Only name and address go into txtSite. Lines is set before the notes are added, so
             // indexes 2 and 3 are used only for the message rows.
-            this.txtSite.Lines = sSiteText;
+            // (Mono's TextBox takes no null line; the message rows are still empty here.)
+            this.txtSite.Lines = Array.ConvertAll(sSiteText, sLine => sLine ?? "");
             sSiteText[2] = oSite.Note1;
             sSiteText[3] = oSite.Note2;
             _bLEEDSite = oSite.LEEDSite;

@@ -37,7 +37,8 @@ namespace JalreRa.DisposalTickets
                 strElementsServ[0] = "";
             }
 
-            txtService.Lines = strElementsServ;
+            // (Mono's TextBox takes no null line.)
+            txtService.Lines = Array.ConvertAll(strElementsServ, sLine => sLine ?? "");
 
             strElementsServ[1] = oService.Note1;
             strElementsServ[2] = oService.Note2;

@@ -66,8 +66,13 @@ namespace JalreRa.SearchDialog
                         // arguments so the selection-dependent state matches the grid as soon as
                         // the control is shown. The handler is therefore called with null sender
                         // and args.
-                        this.dgSearchResults.CurrentRowIndex = 0;
-                        dgSearchResults_Click(null, null);
+                        // (Mono's DataGrid throws when a row is selected in an empty grid, and
+                        // reports row 0 there, not -1.)
+                        if (dataView_searchResults.Count > 0)
+                        {
+                                this.dgSearchResults.CurrentRowIndex = 0;
+                                dgSearchResults_Click(null, null);
+                        }
 
                         // When the caller asks for grid focus, the grid is moved ahead of the
                         // Close button in the tab order.

@@ -873,6 +873,7 @@ namespace JalreRa.SearchDialog
         {
 
             numResults = 0;
+            this.dgSearchResults.DataSource = null;
 
 
 
@@ -1045,6 +1046,9 @@ namespace JalreRa.SearchDialog
 
 
 
+            // (Mono's DataGrid misses rows a fill loads while it is bound, and rows added to
+            // an empty bound list leave it unable to change its current row.)
+            this.dgSearchResults.DataSource = this.dataView_searchResults;
             this.Cursor = Cursors.Default;
 
         }
