@@ -219,6 +219,7 @@ namespace SqlServerStandIn
             {
                 if (e[0].Is("(")) return Infer(e.GetRange(1, close - 1));
                 if (u == "SCOPE_IDENTITY" || u == "IDENT_CURRENT") return "numeric(38,0)";
+                if (u == "LEFT" || u == "RIGHT" || u == "STR" || u == "LTRIM" || u == "RTRIM" || u == "UPPER" || u == "LOWER" || u == "SUBSTRING" || u == "REPLACE") return "varchar";
                 if (u == "CONVERT") return Tok.Join(e, 2, e.FindIndex(x => x.Is(",")));
                 if (u == "CAST") return Tok.Join(e, e.FindLastIndex(close, x => x.Is("AS")) + 1, close);
                 if (u == "SUM" || u == "MIN" || u == "MAX" || u == "AVG" || u == "ISNULL" || u == "COALESCE" || u == "ABS" || u == "ROUND" || u == "FLOOR" || u == "CEILING")
@@ -566,34 +567,37 @@ namespace SqlServerStandIn
         void Statements(List<Tok> t)
         {
             if (t.Count < 2) return;
-            if (t[0].Is("SELECT"))
+            if (t.Any(x => x.Is("SELECT")))
             {
-                // T-SQL's "SELECT alias = expr" becomes "expr AS alias".
-                int depth = 0, start = 1;
-                if (t[start].Is("DISTINCT")) start++;
-                for (int i = start; i < t.Count; i++)
+                // T-SQL's "SELECT alias = expr" becomes "expr AS alias", in every select list (subqueries, UNION members too).
+                string[] ends = { ",", "FROM", "INTO", "WHERE", "UNION", "EXCEPT", "INTERSECT", "ORDER", "GROUP", "HAVING", "LIMIT", ";" };
+                for (int s = 0; s < t.Count; s++)
                 {
-                    if (t[i].Is("(")) depth++;
-                    if (t[i].Is(")")) depth--;
-                    bool stop = depth == 0 && (t[i].Is("FROM") || t[i].Is("INTO") || t[i].Is("WHERE") || t[i].Is("UNION") || t[i].Is("ORDER") || t[i].Is("GROUP"));
-                    if (depth != 0 || !(t[i].Is(",") || stop || i == start)) continue;
-                    if (stop) break;
-                    int at = i == start ? i : i + 1;
-                    if (at + 2 >= t.Count || !t[at].IsName || !t[at + 1].Is("=")) continue;
-                    Tok alias = t[at];
-                    t.RemoveRange(at, 2);
-                    int e = at, d = 0;
-                    for (; e < t.Count; e++)
+                    if (!t[s].Is("SELECT")) continue;
+                    int depth = 0, start = s + 1;
+                    if (start < t.Count && (t[start].Is("DISTINCT") || t[start].Is("ALL"))) start++;
+                    for (int i = start; i < t.Count; i++)
                     {
-                        if (t[e].Is("(")) d++;
-                        if (t[e].Is(")")) d--;
-                        if (d == 0 && (t[e].Is(",") || t[e].Is("FROM") || t[e].Is("INTO") || t[e].Is("WHERE") || t[e].Is("UNION") || t[e].Is("ORDER") || t[e].Is("GROUP") || t[e].Is("LIMIT"))) break;
+                        if (t[i].Is("(")) depth++;
+                        if (t[i].Is(")") && --depth < 0) break;
+                        if (depth != 0 || !(t[i].Is(",") || i == start)) { if (depth == 0 && ends.Any(t[i].Is)) break; continue; }
+                        int at = i == start ? i : i + 1;
+                        if (at + 2 >= t.Count || !t[at].IsName || !t[at + 1].Is("=")) continue;
+                        Tok alias = t[at];
+                        t.RemoveRange(at, 2);
+                        int e = at, d = 0;
+                        for (; e < t.Count; e++)
+                        {
+                            if (t[e].Is("(")) d++;
+                            if (t[e].Is(")") && --d < 0) break;
+                            if (d == 0 && ends.Any(t[e].Is)) break;
+                        }
+                        t.InsertRange(e, new[] { new Tok('w', "AS"), alias });
+                        i = e + 1;
                     }
-                    t.InsertRange(e, new[] { new Tok('w', "AS"), alias });
-                    i = e + 1;
                 }
             }
-            else if (t[0].Is("CREATE"))
+            if (t[0].Is("CREATE"))
             {
                 t.RemoveAll(x => x.Is("CLUSTERED") || x.Is("NONCLUSTERED"));
                 for (int i = 1; i + 1 < t.Count; i++)
@@ -912,7 +916,7 @@ namespace SqlServerStandIn
                 if (a.Kind == 's') return true;
                 if (a.Kind == 'w' && a.Text.StartsWith("@"))
                     return (_vars.TryGetValue(a.Text, out object v) && v is string) || (_varTypes.TryGetValue(a.Text, out string vt) && TextTypes.Contains(BaseType(vt)));
-                return a.IsName && ColTypes().TryGetValue(a.Text, out string ty) && TextTypes.Contains(BaseType(ty));
+                return a.IsName && (ColTypes().TryGetValue(a.Text, out string ty) || (_aliasTypes != null && _aliasTypes.TryGetValue(a.Text, out ty))) && TextTypes.Contains(BaseType(ty));
             }
             if (a.Is("CASE") && t[e].Is("END")) return Enumerable.Range(s, e - s).Any(k => (t[k].Is("THEN") || t[k].Is("ELSE")) && t[k + 1].Kind == 's');
             if (t[e].Is(")") && (a.Is("(") || StringFuncs.Contains(a.Up))) return a.Is("(") ? Enumerable.Range(s, e - s).Any(k => t[k].Is("||")) : true;
@@ -923,7 +927,8 @@ namespace SqlServerStandIn
         }
 
         /// <summary>T-SQL compares a string with a number as numbers: a string expression (not a
-        /// column, whose affinity SQLite applies itself) next to a number literal is cast to one.</summary>
+        /// table column, whose affinity SQLite applies itself; a derived table's text column is one)
+        /// next to a number literal is cast to one.</summary>
         void NumberCompare(List<Tok> t)
         {
             for (int i = 1; i + 1 < t.Count; i++)
@@ -932,7 +937,7 @@ namespace SqlServerStandIn
                 int s = -1, e = -1;
                 if (t[i + 1].Kind == 'n') { s = OperandStart(t, i - 1); e = i - 1; }
                 else if (t[i - 1].Kind == 'n') { s = i + 1; e = OperandEnd(t, i + 1); }
-                if (s < 0 || e < 0 || (t[e].IsName && (s == e || s + 2 == e)) || !Stringy(t, s, e)) continue;
+                if (s < 0 || e < 0 || (t[e].IsName && (s + 2 == e || (s == e && ColTypes().ContainsKey(t[e].Text)))) || !Stringy(t, s, e)) continue;
                 t.Insert(e + 1, new Tok('p', ")"));
                 t.InsertRange(e + 1, new[] { new Tok('w', "AS"), new Tok('w', "NUMERIC") });
                 t.InsertRange(s, new[] { new Tok('w', "CAST"), new Tok('p', "(") });

@@ -59,5 +59,36 @@ namespace JalreRa.Tests
                 User.strLoggedInCompanyCode = code;
             }
         }
+
+        [Fact]
+        public void ServiceSnapshot_ListsTheServicesCompletedCallWithItsRouteDay()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (2001, 'Snap Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (2001, 1, 'Snap Yard')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE, CM05_UOM) VALUES (2001, 1, 1, 1, 20, 'YD')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO SM01 (SM01_CUST, SM01_SITE, SM01_SERV, SM01_ROUT, SM01_DATE, SM01_SEQU, SM01_QTY) VALUES (2001, 1, 1, 2105, @p0, 7, 1)", System.DateTime.Today.AddDays(-3));
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                using (JalreRa.Service.Snapshot.dlgServiceSnapshot snapshot = new JalreRa.Service.Snapshot.dlgServiceSnapshot(2001, 1, 1))
+                {
+                    DataGridView grid = (DataGridView)snapshot.Controls.Find("dgvActivities", true).Single();
+                    snapshot.Show();
+                    DataView activities = (DataView)grid.DataSource;
+                    DataRowView call = Assert.Single(activities.Cast<DataRowView>());
+                    Assert.Equal("Completed", call["callstatus"]);
+                    Assert.Equal("Tuesday", call["DAY"]);
+                    Assert.Equal("7", call["SEQUENCE"].ToString().Trim());
+                    Assert.Equal(false, call["DisposalTicket"]);
+                }
+            }
+            finally
+            {
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
+        }
     }
 }

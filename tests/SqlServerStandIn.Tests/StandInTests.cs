@@ -145,6 +145,7 @@ namespace SqlServerStandIn.Tests
             using (SqlConnection c = _f.Open())
             {
                 Assert.Equal(1, new SqlCommand("with ct as ( select SY03_CODE, CAST((SY03_HWR/100)&1 as BIT) as HAUL from sy03 ) select count(*) from ct where sy03_code = 'WT' and HAUL = 1", c).ExecuteScalar());
+                Assert.Equal("Mon", new SqlCommand("SELECT D FROM (SELECT D = CASE WHEN F = 1 THEN 'Mon' ELSE '' END FROM (SELECT LEFT(SY03_HWR, 1) AS F FROM SY03) x) y", c).ExecuteScalar());
                 var dt = new DataTable();
                 new SqlDataAdapter("SELECT * FROM ( ( SELECT SY03_CODE, CAST((SY03_HWR/10)&1 as BIT) AS WEIGH FROM SY03 WHERE substring(SY03_HWR,1,1) = 1 ) UNION ALL( SELECT 'XX', CAST(1 AS BIT) ) ) t", c).Fill(dt);
                 Assert.Equal(2, dt.Rows.Count);
