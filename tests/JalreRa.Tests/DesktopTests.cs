@@ -67,6 +67,13 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (2001, 1, 'Snap Yard')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE, CM05_UOM) VALUES (2001, 1, 1, 1, 20, 'YD')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO SM01 (SM01_CUST, SM01_SITE, SM01_SERV, SM01_ROUT, SM01_DATE, SM01_SEQU, SM01_QTY) VALUES (2001, 1, 1, 2105, @p0, 7, 1)", System.DateTime.Today.AddDays(-3));
+            _fx.Run("MELTEREN_DATA", "INSERT INTO LIDTYPE (LIDTYPE_CODE, LIDTYPE_DESC) VALUES (2, 'Flat Lid')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CI01 (CI01_UNIT, CI01_LIDS) VALUES ('U2001', 2)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT) VALUES (2001, 1, 1, 'U2001')");
+            // An invoice of 120.00 with 20.00 paid: the receivables grid shows it with 100.00 owing.
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE) VALUES (2001, 1, 'INV-2001', @p0)", System.DateTime.Today.AddDays(-10));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM05B (DM05B_LINK, DM05B_AMNT) SELECT DM01_ID, 120 FROM DM01 WHERE DM01_INVC = 'INV-2001'");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_AMNT) SELECT DM01_ID, 'P', 20 FROM DM01 WHERE DM01_INVC = 'INV-2001'");
             string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
             try
             {
@@ -81,6 +88,65 @@ namespace JalreRa.Tests
                     Assert.Equal("Tuesday", call["DAY"]);
                     Assert.Equal("7", call["SEQUENCE"].ToString().Trim());
                     Assert.Equal(false, call["DisposalTicket"]);
+                    DataRowView invoice = Assert.Single(((DataView)((DataGridView)snapshot.Controls.Find("dgvReceivables", true).Single()).DataSource).Cast<DataRowView>());
+                    Assert.Equal("INV-2001", invoice["DM01_INVC"].ToString().Trim());
+                    Assert.Equal(100.00M, invoice["DM01_AMNT"]);
+                    Assert.Equal(100.00M.ToString("c"), snapshot.Controls.Find("lblTotal", true).Single().Text);
+                    DataRowView container = Assert.Single(((DataView)((DataGridView)snapshot.Controls.Find("dgvContainers", true).Single()).DataSource).Cast<DataRowView>());
+                    Assert.Equal("Flat Lid", container["LID"]);
+                }
+            }
+            finally
+            {
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
+        }
+
+        [Fact]
+        public void CodeSearch_ListsTheTablesCodesActiveFirst()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_ACTIVE) VALUES ('AA', 'Retired bin', 0), ('FL', 'Front load', 1), ('CT', 'Cart', 1)");
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                using (JalreRa.CodeSearch.frmCodeSearch search = new JalreRa.CodeSearch.frmCodeSearch("CD16", "Container Types"))
+                {
+                    search.Show();
+                    DataView codes = (DataView)((DataGrid)search.Controls.Find("dgSearchResults", true).Single()).DataSource;
+                    Assert.Equal(new[] { "CT", "FL", "AA" }, codes.Cast<DataRowView>().Select(r => r["code"].ToString().Trim()));
+                    Assert.Equal("Container Types", search.Controls.Find("label4", true).Single().Text);
+                }
+            }
+            finally
+            {
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
+        }
+
+        [Fact]
+        public void VehicleSearch_ListsTheMatchingVehiclesWithTheirType()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD13 (CD13_CODE, CD13_DESC) VALUES ('FL', 'Front Loader')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_TYPE, TR01_MI, TR01_ACTIVE) VALUES (12, 'Packer 12', 'FL', 1, 1), (14, 'Pickup 14', 'FL', 1, 1), (16, 'Packer 16', 'FL', 0, 1)");
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                using (JalreRa.SearchDialog.frmSearchVehicle search = new JalreRa.SearchDialog.frmSearchVehicle())
+                {
+                    search.Show();
+                    search.Controls.Find("searchText", true).Single().Text = "Packer";
+                    ((Button)search.Controls.Find("btnSearch", true).Single()).PerformClick();
+                    DataView vehicles = (DataView)((DataGrid)search.Controls.Find("dgSearchResults", true).Single()).DataSource;
+                    DataRowView vehicle = Assert.Single(vehicles.Cast<DataRowView>());
+                    Assert.Equal(12, vehicle["TR01_NUMB"]);
+                    Assert.Equal("Front Loader", vehicle["CD13_DESC"].ToString().Trim());
+                    Assert.Equal("1 Result(s) Found ( Generic ) On 'Packer' ", search.Controls.Find("lblResults", true).Single().Text);
                 }
             }
             finally
