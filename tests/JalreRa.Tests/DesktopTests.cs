@@ -156,5 +156,70 @@ namespace JalreRa.Tests
                 User.strLoggedInCompanyCode = code;
             }
         }
+
+        [Fact]
+        public void NoteFollowUp_Refresh_ListsOnlyTheUsersNotesDueInTheRange()
+        {
+            _fx.Run("MELTEREN_DATA", "INSERT INTO NOTETYPES (NOTETYPES_ACTIVE, NOTETYPES_ID, NOTETYPES_NAME) VALUES (1, 71, 'Call back'), (1, 72, 'Credit')");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO COMPNOTE (COMPNOTE_COMPANY, COMPNOTE_NOTETYPE) VALUES ('TX', '71'), ('TX', '72')");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO PROFNOTE (PROFNOTE_PROFILE, PROFNOTE_NOTETYPE) VALUES ('71', '71')");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) VALUES ('jtuser', 'TX', 71)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (3001, 'Note Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (3001, 1, 'Note Yard')");
+            // Due today and of the user's note type; due in five days; due today but of a type the user's profile lacks.
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CN04 (CN04_CUST, CN04_SITE, CN04_DATE, CN04_USER, CN04_TYPE, CN04_SUBJ, CN04_FWUP, CN04_PURG) VALUES (3001, 1, @p0, 'jtuser', 71, 'Due today', @p1, 0)", System.DateTime.Today.AddDays(-2), System.DateTime.Today);
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CN03 (CN03_CUST, CN03_DATE, CN03_USER, CN03_TYPE, CN03_SUBJ, CN03_FWUP, CN03_PURG) VALUES (3001, @p0, 'jtuser', 71, 'Due later', @p1, 0), (3001, @p0, 'jtuser', 72, 'Other type', @p2, 0)", System.DateTime.Today.AddDays(-2), System.DateTime.Today.AddDays(5), System.DateTime.Today);
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                using (JalreRa.CustomerNotes.frmCustNoteFollowUp followUp = new JalreRa.CustomerNotes.frmCustNoteFollowUp())
+                {
+                    followUp.Show();
+                    ((Button)followUp.Controls.Find("btnRefresh", true).Single()).PerformClick();
+                    DataView notes = (DataView)((DataGrid)followUp.Controls.Find("dgNoteListing", true).Single()).DataSource;
+                    DataRowView note = Assert.Single(notes.Cast<DataRowView>());
+                    Assert.Equal("Due today", note["note_subj"].ToString().Trim());
+                    Assert.Equal("Note Yard", note["note_sitename"].ToString().Trim());
+                }
+            }
+            finally
+            {
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
+        }
+
+        [Fact]
+        public void DisposalTicketEntry_OffersOnlyTheCompanysOwnActiveFacilities()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('OWN1', 'Own Landfill', 1, '1'), ('OTH1', 'Other Transfer', 1, '0'), ('OLD1', 'Closed Pit', 0, '1')");
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                using (JalreRa.DisposalTickets.dlgAddModifyDisposalTicket ticket = new JalreRa.DisposalTickets.dlgAddModifyDisposalTicket())
+                {
+                    // No key is stored, so the load's date check answers "Not in current date range...";
+                    // without a Windows Forms context the program traces that message instead of showing a box.
+                    System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+                    System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+                    try { ticket.Show(); }
+                    finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
+                    DataView facilities = (DataView)ticket.Controls.OfType<ComboBox>().Single(c => c.ValueMember == "DSTE").DataSource;
+                    string[] codes = facilities.Cast<DataRowView>().Select(r => r["DSTE"].ToString().Trim()).ToArray();
+                    Assert.Contains("OWN1", codes);
+                    Assert.DoesNotContain("OTH1", codes);
+                    Assert.DoesNotContain("OLD1", codes);
+                }
+            }
+            finally
+            {
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
+        }
     }
 }
