@@ -16,19 +16,12 @@ namespace TxObjects.Cryptography
 
         public static string Encode(string sValue)
         {
-            return Convert.ToBase64String(_Transform(Encoding.UTF8.GetBytes(sValue ?? ""), _key, _FixedIV(_key), true));
+            return _EncodeWith(sValue ?? "", _key);
         }
 
         public static string Decode(string sValue)
         {
-            if (string.IsNullOrEmpty(sValue))
-                return "";
-            try
-            {
-                return Encoding.UTF8.GetString(_Transform(Convert.FromBase64String(sValue), _key, _FixedIV(_key), false));
-            }
-            catch (FormatException) { return ""; }
-            catch (CryptographicException) { return ""; }
+            return _DecodeWith(sValue, _key);
         }
 
         /// <summary>
@@ -45,6 +38,26 @@ namespace TxObjects.Cryptography
         public static string DecryptFromArray(byte[] data, byte[] iv)
         {
             return Encoding.UTF8.GetString(_Transform(data, _key, iv, false));
+        }
+
+        internal static string _EncodeWith(string sValue, byte[] key)
+        {
+            return Convert.ToBase64String(_Transform(Encoding.UTF8.GetBytes(sValue), key, _FixedIV(key), true));
+        }
+
+        /// <summary>
+        /// "" for an empty value or one that was not encoded with this key.
+        /// </summary>
+        internal static string _DecodeWith(string sEncoded, byte[] key)
+        {
+            if (string.IsNullOrEmpty(sEncoded))
+                return "";
+            try
+            {
+                return Encoding.UTF8.GetString(_Transform(Convert.FromBase64String(sEncoded), key, _FixedIV(key), false));
+            }
+            catch (FormatException) { return ""; }
+            catch (CryptographicException) { return ""; }
         }
 
         internal static byte[] _DeriveKey(string sSeed)
@@ -95,19 +108,12 @@ namespace TxObjects.Cryptography
 
         public static string EncodeUserPassword(string sPassword)
         {
-            return Convert.ToBase64String(Cryptography._Transform(Encoding.UTF8.GetBytes(sPassword ?? ""), _key, Cryptography._FixedIV(_key), true));
+            return Cryptography._EncodeWith(sPassword ?? "", _key);
         }
 
         public static string DecodeUserPassword(string sEncoded)
         {
-            if (string.IsNullOrEmpty(sEncoded))
-                return "";
-            try
-            {
-                return Encoding.UTF8.GetString(Cryptography._Transform(Convert.FromBase64String(sEncoded), _key, Cryptography._FixedIV(_key), false));
-            }
-            catch (FormatException) { return ""; }
-            catch (CryptographicException) { return ""; }
+            return Cryptography._DecodeWith(sEncoded, _key);
         }
 
         /// <summary>
@@ -135,19 +141,12 @@ namespace TxObjects.Cryptography
         {
             if (sNumber == null)
                 return null;
-            return Convert.ToBase64String(Cryptography._Transform(Encoding.UTF8.GetBytes(sNumber), _key, Cryptography._FixedIV(_key), true));
+            return Cryptography._EncodeWith(sNumber, _key);
         }
 
         public static string DecodeCardNumber(string sEncoded)
         {
-            if (string.IsNullOrEmpty(sEncoded))
-                return "";
-            try
-            {
-                return Encoding.UTF8.GetString(Cryptography._Transform(Convert.FromBase64String(sEncoded), _key, Cryptography._FixedIV(_key), false));
-            }
-            catch (FormatException) { return ""; }
-            catch (CryptographicException) { return ""; }
+            return Cryptography._DecodeWith(sEncoded, _key);
         }
     }
 }
