@@ -2,7 +2,7 @@
 # Brings up the web services host on 127.0.0.1: the SQL Server stand-in (stubs/SqlServerStandIn),
 # fastcgi-mono-server4 serving the site (web/site + the built service assemblies) and nginx in
 # front of it, with the services mounted under a sub-path; the customer portal (011_DrataBex/site with
-# its built assemblies) under /portal when it is built.
+# its built assemblies) at the root (/) when it is built.
 # Needs: apt packages nginx mono-fastcgi-server4 (xvfb when no DISPLAY is set); built projects (dotnet build of the service csprojs
 # and stubs/SqlServerStandIn).
 # Settings (environment): WS_WORK (work folder, default /tmp/melteren-ws), WS_HTTP_PORT (8085),
@@ -54,7 +54,9 @@ sed -i -e "s#@SQL_PORT@#$SQL_PORT#g" -e "s#@HTTP_PORT@#$HTTP_PORT#g" -e "s#@DB_P
        -e "s#@PUBLIC_AUTH_KEY@#$PUBLIC_AUTH_KEY#g" -e "s#@ANDROID_MOBILE_KEY@#${WS_ANDROID_MOBILE_KEY:-}#g" \
        -e "s#@ANDROID_AES_KEY@#${WS_ANDROID_AES_KEY:-}#g" -e "s#@BLACKBERRY@#${WS_BLACKBERRY:-true}#g" \
        -e "s#@ONLINEBIN_COMPANIES@#${WS_ONLINEBIN_COMPANIES:-}#g" "$SITE/Web.config"
-# The customer portal (011_DrataBex) is served beside the services under /portal once it is built.
+# The customer portal (011_DrataBex) is served beside the services at the root once it is built. Mono's
+# HtmlForm writes the form action of a page reached by Server.Transfer relative to the application root, which
+# a browser reads as the root of the site: the portal's own application is therefore mounted at /.
 APPS="${VPATH}:$SITE"
 PORTAL_BLOCK=""
 if [ -f "$ROOT/011_DrataBex/bin/Debug/DrataBex.dll" ] && [ -d "$ROOT/011_DrataBex/site" ]; then
@@ -65,9 +67,8 @@ if [ -f "$ROOT/011_DrataBex/bin/Debug/DrataBex.dll" ] && [ -d "$ROOT/011_DrataBe
     cp -r "$ROOT/011_DrataBex/bin/Debug/." "$PORTAL/bin/"
     find "$PORTAL" -maxdepth 2 -iname 'web.config' -exec sed -i -e "s#@HTTP_PORT@#$HTTP_PORT#g" -e "s#@VPATH@#$VPATH#g" \
         -e "s#@PUBLIC_AUTH_KEY@#$PUBLIC_AUTH_KEY#g" -e "s#@SQL_PORT@#$SQL_PORT#g" {} +
-    rm -f "$WORK/root/portal"; ln -s "$PORTAL" "$WORK/root/portal"
-    APPS="$APPS,/portal:$PORTAL"
-    PORTAL_BLOCK="location /portal/ { fastcgi_pass 127.0.0.1:$FASTCGI_PORT; include /etc/nginx/fastcgi_params; fastcgi_index Default.aspx; fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name; fastcgi_param PATH_INFO \"\"; fastcgi_read_timeout 300; }"
+    APPS="$APPS,/:$PORTAL"
+    PORTAL_BLOCK="location / { root $PORTAL; fastcgi_pass 127.0.0.1:$FASTCGI_PORT; include /etc/nginx/fastcgi_params; fastcgi_index Default.aspx; fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name; fastcgi_param PATH_INFO \"\"; fastcgi_read_timeout 300; }"
 fi
 sed -e "s#@WORK@#$WORK#g" -e "s#@HTTP_PORT@#$HTTP_PORT#g" -e "s#@FASTCGI_PORT@#$FASTCGI_PORT#g" \
     -e "s#@VPATH@#$VPATH#g" -e "s#@SITE@#$SITE#g" -e "s#@PORTAL@#$PORTAL_BLOCK#g" "$ROOT/web/nginx.conf.template" > "$WORK/nginx.conf"

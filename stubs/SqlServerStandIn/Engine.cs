@@ -15,7 +15,7 @@ namespace SqlServerStandIn
         static readonly HashSet<string> StatementStarts = new HashSet<string> {
             "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "ALTER", "DROP", "IF", "BEGIN", "END", "DECLARE", "SET",
             "EXEC", "EXECUTE", "PRINT", "RETURN", "TRUNCATE", "USE", "WHILE", "ELSE", "COMMIT", "ROLLBACK", "GRANT",
-            "DENY", "REVOKE", "RAISERROR", "SAVE", "OPEN", "FETCH", "CLOSE", "DEALLOCATE", "BREAK", "CONTINUE", "GOTO" };
+            "DENY", "REVOKE", "RAISERROR", "SAVE", "OPEN", "FETCH", "CLOSE", "DEALLOCATE", "BREAK", "CONTINUE", "GOTO", "THROW" };
         static readonly HashSet<string> NoOpProcs = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
             "sp_addlogin", "sp_addsrvrolemember", "sp_changedbowner", "sp_grantdbaccess", "sp_adduser", "sp_addrolemember",
             "sp_droplogin", "sp_dropuser", "sp_dboption", "sp_configure", "sp_defaultdb", "sp_password", "sp_updatestats",
@@ -468,6 +468,18 @@ namespace SqlServerStandIn
                         int comma = s.FindIndex(x => x.Is(","));
                         sel.AddRange(s.GetRange(2, (comma < 0 ? s.Count - 1 : comma) - 2));
                         throw new SqlError(50000, Convert.ToString(Scalar(sel), CultureInfo.InvariantCulture));
+                    }
+                case "THROW":
+                    {
+                        // THROW; re-raises the error the CATCH block caught; THROW number, message, state raises a new one.
+                        List<Tok> args = s.Skip(1).Where(x => !x.Is(";")).ToList();
+                        if (args.Count == 0) throw _lastError ?? new SqlError(10704, "THROW without parameters is allowed only inside a CATCH block.", 15);
+                        int c1 = args.FindIndex(x => x.Is(",")), c2 = args.FindIndex(c1 + 1, x => x.Is(","));
+                        var number = new List<Tok> { new Tok('w', "SELECT") };
+                        number.AddRange(args.Take(c1));
+                        var message = new List<Tok> { new Tok('w', "SELECT") };
+                        message.AddRange(args.GetRange(c1 + 1, (c2 < 0 ? args.Count : c2) - c1 - 1));
+                        throw new SqlError(Convert.ToInt32(Scalar(number), CultureInfo.InvariantCulture), Convert.ToString(Scalar(message), CultureInfo.InvariantCulture));
                     }
                 case "RETURN":
                     if (s.Count > 1) { s[0] = new Tok('w', "SELECT"); _returnValue = Scalar(s); }

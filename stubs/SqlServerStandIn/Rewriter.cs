@@ -82,6 +82,7 @@ namespace SqlServerStandIn
             else if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok('w', "INTO"));
             else if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok('w', "FROM"));
             Pivot(t);
+            Apply(t);
             JoinedUpdate(t);
             Names(t);
             OnScope(t);
@@ -232,14 +233,18 @@ namespace SqlServerStandIn
             }
             if (u == "CASE" && e.Last().Is("END"))
             {
-                int then = e.FindIndex(x => x.Is("THEN")), stop = then + 1, depth = 0;
-                for (; then > 0 && stop < e.Count; stop++)
+                // The type of the first branch (THEN or ELSE) that has one, as with THEN 0 ELSE ISNULL(deccol, 0).
+                int start = -1, depth = 0;
+                for (int stop = 1; stop < e.Count; stop++)
                 {
                     if (e[stop].Is("(") || e[stop].Is("CASE")) depth++;
-                    if (e[stop].Is(")") || (e[stop].Is("END") && depth > 0)) { depth--; continue; }
-                    if (depth == 0 && (e[stop].Is("WHEN") || e[stop].Is("ELSE") || e[stop].Is("END"))) break;
+                    if (e[stop].Is(")") || (e[stop].Is("END") && depth > 0 && stop < e.Count - 1)) { depth--; continue; }
+                    if (depth != 0 || !(e[stop].Is("WHEN") || e[stop].Is("ELSE") || e[stop].Is("END") || e[stop].Is("THEN"))) continue;
+                    string ty = start > 0 ? Infer(e.GetRange(start, stop - start)) : null;
+                    if (ty != null) return ty;
+                    start = e[stop].Is("THEN") || e[stop].Is("ELSE") ? stop + 1 : -1;
                 }
-                return then > 0 ? Infer(e.GetRange(then + 1, stop - then - 1)) : null;
+                return null;
             }
             // Arithmetic: decimal when a decimal or money operand takes part and no float does.
             bool dec = false, flt = false;
@@ -258,6 +263,49 @@ namespace SqlServerStandIn
                 operand.Clear();
             }
             return dec && !flt ? "decimal" : null;
+        }
+
+        /// <summary>OUTER/CROSS APPLY (SELECT expr AS name FROM ...) alias of one aggregate row (no GROUP BY):
+        /// SQLite has no lateral join, so each use of the name (or alias.name) takes the correlated
+        /// subquery itself.</summary>
+        static void Apply(List<Tok> t)
+        {
+            for (int i = 0; i + 2 < t.Count; i++)
+            {
+                if (!((t[i].Is("OUTER") || t[i].Is("CROSS")) && t[i + 1].Is("APPLY") && t[i + 2].Is("("))) continue;
+                int close = Match(t, i + 2), from = -1, depth = 0;
+                List<Tok> sub = t.GetRange(i + 3, close - i - 3);
+                for (int k = 0; k < sub.Count; k++)
+                {
+                    if (sub[k].Is("(")) depth++;
+                    if (sub[k].Is(")")) depth--;
+                    if (depth == 0 && sub[k].Is("GROUP")) { from = -1; break; }
+                    if (depth == 0 && sub[k].Is("FROM") && from < 0) from = k;
+                }
+                if (from < 0 || !sub[0].Is("SELECT")) continue;
+                List<List<Tok>> items = SplitTop(sub, 1, from);
+                List<Tok> item = items[0];
+                if (items.Count != 1 || item.Count < 3 || !item[item.Count - 2].Is("AS")) continue;
+                string name = item[item.Count - 1].Text, alias = null;
+                var scalar = new List<Tok> { new Tok('p', "("), new Tok('w', "SELECT") };
+                scalar.AddRange(item.GetRange(0, item.Count - 2));
+                scalar.AddRange(sub.Skip(from));
+                scalar.Add(new Tok('p', ")"));
+                int end = close + 1;
+                if (end < t.Count && t[end].Is("AS")) end++;
+                if (end < t.Count && t[end].IsName && !new[] { "WHERE", "GROUP", "ORDER", "JOIN", "LEFT", "INNER", "CROSS", "OUTER", "UNION", "HAVING" }.Contains(t[end].Up)) alias = t[end++].Text;
+                t.RemoveRange(i, end - i);
+                for (int j = 0; j < t.Count; j++)
+                {
+                    int n = alias != null && j + 2 < t.Count && t[j].Text.Equals(alias, StringComparison.OrdinalIgnoreCase) && t[j + 1].Is(".") && t[j + 2].Text.Equals(name, StringComparison.OrdinalIgnoreCase) ? 3
+                        : t[j].IsName && t[j].Text.Equals(name, StringComparison.OrdinalIgnoreCase) && !(j > 0 && t[j - 1].Is(".")) ? 1 : 0;
+                    if (n == 0) continue;
+                    t.RemoveRange(j, n);
+                    t.InsertRange(j, scalar);
+                    j += scalar.Count - 1;
+                }
+                i--;
+            }
         }
 
         /// <summary>T-SQL UPDATE/DELETE ... FROM with joins: the rows are picked by rowid from the

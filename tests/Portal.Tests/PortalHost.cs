@@ -14,12 +14,14 @@ using Xunit;
 namespace Portal.Tests
 {
     /// <summary>
-    /// Brings up the web services and the portal (/portal) with web/start-webservices.sh on free ports
-    /// of 127.0.0.1 (with a display of its own, Xvfb, unless DISPLAY is set), lays PortalTables.sql (company WT) and mails through the SMTP stand-in.
+    /// Brings up the web services and the portal (at the root) with web/start-webservices.sh on free ports
+    /// of 127.0.0.1 (with a display of its own, Xvfb, unless DISPLAY is set), lays the installer's tables with PortalTables.sql's rows (company WT) and mails through the SMTP stand-in.
     /// </summary>
     public class PortalHost : IDisposable
     {
         public readonly string PortalUrl;
+        /// <summary>The portal's site folder as served (a copy of 011_DrataBex/site with its bin).</summary>
+        public string PortalPath { get { return Path.Combine(_work, "portal"); } }
         private readonly string _work;
         private readonly string _root;
         private readonly string _sqlServer;
@@ -60,20 +62,30 @@ namespace Portal.Tests
                 start.WaitForExit();
                 if (start.ExitCode != 0)
                     throw new InvalidOperationException("web/start-webservices.sh failed: " + error);
-                PortalUrl = Regex.Replace(output.Trim().Split('\n').Last().Trim(), "/[^/]*$", "/portal/");
+                PortalUrl = Regex.Replace(output.Trim().Split('\n').Last().Trim(), "/[^/]*$", "/");
             }
 
             _sqlServer = "127.0.0.1," + sqlPort;
             foreach (string db in new[] { "MELTEREN_DATA", "MELTEREN_WT_COMP", "MELTEREN_LOGGING" })
                 Execute("master", "CREATE DATABASE " + db);
-            string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PortalTables.sql"))
-                .Replace("@SMTP_PORT@", _smtp.Port.ToString());
-            string current = "master";
+            // The installer's tables (company TX there is the test company WT here), then the test's seed rows.
+            string scripts = Path.Combine(_root, "013_MelveZo/src/DBCreation");
+            foreach (string file in new[] { "DB_Data.txt", "DB_Data_Fn.txt" })
+                RunScript("MELTEREN_DATA", File.ReadAllText(Path.Combine(scripts, file)));
+            foreach (string file in new[] { "DB_Comp.txt", "DB_Comp_Fn.txt", "DB_Comp_SP.txt" })
+                RunScript("MELTEREN_WT_COMP", File.ReadAllText(Path.Combine(scripts, file)));
+            RunScript("MELTEREN_LOGGING", File.ReadAllText(Path.Combine(scripts, "DB_Logging.txt")).Replace("TX_LOG", "WT_LOG"));
+            RunScript("master", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PortalTables.sql"))
+                .Replace("@SMTP_PORT@", _smtp.Port.ToString()));
+        }
+
+        private void RunScript(string database, string script)
+        {
             foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
             {
                 Match use = Regex.Match(batch, @"^\s*USE\s+(\w+)\s*$", RegexOptions.Multiline);
-                if (use.Success) { current = use.Groups[1].Value; continue; }
-                if (batch.Trim().Length > 0) Execute(current, batch);
+                if (use.Success) { database = use.Groups[1].Value; continue; }
+                if (Regex.Replace(batch, "^\\s*--.*$", "", RegexOptions.Multiline).Trim().Length > 0) Execute(database, batch);
             }
         }
 
@@ -86,7 +98,8 @@ namespace Portal.Tests
             return port;
         }
 
-        public void Execute(string database, string sql, params object[] values)
+        /// <summary>Runs the SQL; the first column of its first row, if it has one.</summary>
+        public object Execute(string database, string sql, params object[] values)
         {
             using (var conn = new SqlConnection("Data Source=" + _sqlServer + ";User ID=sa;Password=any;Initial Catalog=" + database))
             using (var cmd = new SqlCommand(sql, conn))
@@ -94,7 +107,7 @@ namespace Portal.Tests
                 for (int i = 0; i < values.Length; i++)
                     cmd.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
                 conn.Open();
-                cmd.ExecuteNonQuery();
+                return cmd.ExecuteScalar();
             }
         }
 
