@@ -13,7 +13,7 @@ using TxObjects.Cryptography;
 namespace Payments.Tests
 {
     /// <summary>
-    /// Starts the SQL Server stand-in with the payment tables, and the card/e-check gateway and
+    /// Starts the SQL Server stand-in with the installer's tables, and the card/e-check gateway and
     /// billing service stand-ins on free ports. Company PT charges through merchant 1 (gateway 23,
     /// the card gateway stand-in); company GP pays through merchant 2 (gateway 9999, the billing
     /// service stand-in). The program's User is logged on to company PT.
@@ -58,22 +58,19 @@ namespace Payments.Tests
 
             Execute("master", "CREATE DATABASE MELTEREN_DATA");
             Execute("master", "CREATE DATABASE MELTEREN_PT_COMP");
-            string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PaymentTables.sql"));
-            string db = "master";
-            foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
-            {
-                Match use = Regex.Match(batch, @"^\s*USE\s+(\w+)\s*$", RegexOptions.Multiline);
-                if (use.Success) { db = use.Groups[1].Value; continue; }
-                if (batch.Trim().Length > 0) Execute(db, batch);
-            }
-            Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_MERCHID, SY03_COUN, SY03_CURR) VALUES ('PT', 'Pay Test Hauling', 1, 1, '1')");
-            Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_MERCHID, SY03_COUN, SY03_CURR) VALUES ('GP', 'Global Pay Hauling', 2, 1, '1')");
-            Execute("MELTEREN_DATA", "INSERT INTO MERCHANT VALUES (1, 23, 'ptmerchant', @p0, 'Pay Test', '')", UserPassword.EncodeUserPassword("cardsecret"));
-            Execute("MELTEREN_DATA", "INSERT INTO MERCHANT VALUES (2, 9999, 'gpmerchant', @p0, 'GlobalPayTest', '')", UserPassword.EncodeUserPassword("billsecret"));
+            // The installer's tables (013_MelveZo's DBCreation scripts, embedded in MelveZo.dll).
+            foreach (string[] script in new[] { new[] { "MELTEREN_DATA", "DB_Data.txt" }, new[] { "MELTEREN_PT_COMP", "DB_Comp.txt" } })
+                using (var reader = new StreamReader(typeof(Database).Assembly.GetManifestResourceStream("MelveZo.DBCreation." + script[1])))
+                    foreach (string batch in Regex.Split(reader.ReadToEnd(), @"^\s*GO\s*$", RegexOptions.Multiline))
+                        if (Regex.Replace(batch, @"^\s*--.*$", "", RegexOptions.Multiline).Trim().Length > 0) Execute(script[0], batch);
+            Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_MERCHID, SY03_COUN, SY03_CURR) VALUES ('PT', 'Pay Test Hauling', 1, 1, 1)");
+            Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_MERCHID, SY03_COUN, SY03_CURR) VALUES ('GP', 'Global Pay Hauling', 2, 1, 1)");
+            Execute("MELTEREN_DATA", "INSERT INTO MERCHANT (MERCHANT_ID, MERCHANT_GTW, MERCHANT_LOGIN, MERCHANT_PASS, MERCHANT_NAME, MERCHANT_ALIAS) VALUES (1, 23, 'ptmerchant', @p0, 'Pay Test', '')", UserPassword.EncodeUserPassword("cardsecret"));
+            Execute("MELTEREN_DATA", "INSERT INTO MERCHANT (MERCHANT_ID, MERCHANT_GTW, MERCHANT_LOGIN, MERCHANT_PASS, MERCHANT_NAME, MERCHANT_ALIAS) VALUES (2, 9999, 'gpmerchant', @p0, 'GlobalPayTest', '')", UserPassword.EncodeUserPassword("billsecret"));
             Execute("MELTEREN_DATA", "INSERT INTO GATEWAY VALUES (23, 'Card gateway', @p0, 'D', '1')", CardGateway.Url);
             Execute("MELTEREN_DATA", "INSERT INTO GATEWAY VALUES (9999, 'GlobalPayment', @p0, 'D', '')", BillingService.Url);
-            Execute("MELTEREN_DATA", "INSERT INTO CCCODES VALUES ('P', 'PP', 'Pre-authorized payment')");
-            Execute("MELTEREN_PT_COMP", "INSERT INTO CM03 VALUES (42, 'Green Acres Farm', 0)");
+            Execute("MELTEREN_DATA", "INSERT INTO CCCODES (CCCODES_TYPE, CCCODES_CODE, CCCODES_DESC) VALUES ('P', 'PP', 'Pre-authorized payment')");
+            Execute("MELTEREN_PT_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_APPLYCCPROCFEE) VALUES (42, 'Green Acres Farm', 0)");
         }
 
         private static int FreePort(string host)

@@ -34,7 +34,7 @@ namespace WebServices.Tests
             int old = Invoice(1600, "0000008002", DateTime.Today.AddDays(-75), 120.00m);
             Invoice(1600, " O A", DateTime.Today.AddDays(-5), -40.00m);
             Invoice(1699, "0000008003", DateTime.Today.AddDays(-10), 999.00m);
-            _host.Execute(db, "INSERT INTO CD02 VALUES ('CHK', 'P', 'Cheque')");
+            _host.Execute(db, "INSERT INTO CD02 (CD02_CODE, CD02_TYPE, CD02_DESC) VALUES ('CHK', 'P', 'Cheque')");
             _host.Execute(db, "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_REFN, DM01P_AMNT, DM01P_ADJR) VALUES (@p0, 'P', @p1, 'CHQ 311', 100.00, 'CHK')", recent, DateTime.Today.AddDays(-2));
             _host.Execute(db, "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_REFN, DM01P_AMNT) VALUES (@p0, 'A', @p1, 'late fee', 5.00)", old, DateTime.Today.AddDays(-30));
 

@@ -20,9 +20,9 @@ namespace WebServices.Tests
         {
             const string db = "MELTEREN_WT_COMP";
             _host.Execute(db, "INSERT INTO SY05 (SY05_DEFAULT, SY05_PRTZERO) VALUES (1, 0)");
-            _host.Execute(db, "INSERT INTO LM01 VALUES ('LF1', 'County Landfill')");
-            _host.Execute(db, "INSERT INTO LM04 VALUES ('MSW', 'Mixed waste')");
-            _host.Execute(db, "INSERT INTO LM09 VALUES ('LF1', 'W1', 'WT')");
+            _host.Execute(db, "INSERT INTO LM01 (LM01_DSTE, LM01_NAME) VALUES ('LF1', 'County Landfill')");
+            _host.Execute(db, "INSERT INTO LM04 (LM04_CODE, LM04_DESC) VALUES ('MSW', 'Mixed waste')");
+            _host.Execute(db, "INSERT INTO LM09 (LM09_FACILITY, LM09_WFACILITY, LM09_CODE) VALUES ('LF1', 'W1', 'WT')");
             string insert = "INSERT INTO LM02 (LM02_NUMB, LM02_DSTE, LM02_DATE, LM02_MATL, LM02_BQTY, LM02_BUOM, LM02_BAMT, LM02_CUST, LM02_SITE) VALUES (@p0, 'LF1', @p1, 'MSW', @p2, 'TON', @p3, @p4, 0)";
             _host.Execute(db, insert, "T-900", DateTime.Today.AddDays(-3), 2.5m, 112.50m, 1300);
             _host.Execute(db, insert, "T-901", DateTime.Today.AddDays(-2), 1.0m, 0.00m, 1300);   // no charge: left out

@@ -17,7 +17,7 @@ namespace WebServices.Tests
 {
     /// <summary>
     /// Brings up the web services host with web/start-webservices.sh (SQL Server stand-in,
-    /// fastcgi-mono-server4, nginx) on free ports of 127.0.0.1, lays the test tables and calls the
+    /// fastcgi-mono-server4, nginx) on free ports of 127.0.0.1, lays the installer's tables and calls the
     /// services over SOAP through nginx. Company WT is the test company.
     /// </summary>
     public class HostFixture : IDisposable
@@ -74,14 +74,16 @@ namespace WebServices.Tests
             _sqlServer = "127.0.0.1," + sqlPort;
             foreach (string db in new[] { "MELTEREN_DATA", "MELTEREN_WT_COMP", "MELTEREN_LOGGING" })
                 Execute("master", "CREATE DATABASE " + db);
-            string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebServiceTables.sql"));
-            string current = "master";
-            foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
-            {
-                Match use = Regex.Match(batch, @"^\s*USE\s+(\w+)\s*$", RegexOptions.Multiline);
-                if (use.Success) { current = use.Groups[1].Value; continue; }
-                if (batch.Trim().Length > 0) Execute(current, batch);
-            }
+            // The installer's tables (company TX there is the test company WT here), then WT's rows.
+            string scripts = Path.Combine(_root, "013_MelveZo/src/DBCreation/");
+            foreach (string[] script in new[] { new[] { "MELTEREN_DATA", "DB_Data.txt" }, new[] { "MELTEREN_DATA", "DB_Data_Fn.txt" },
+                new[] { "MELTEREN_WT_COMP", "DB_Comp.txt" }, new[] { "MELTEREN_WT_COMP", "DB_Comp_Fn.txt" }, new[] { "MELTEREN_WT_COMP", "DB_Comp_SP.txt" },
+                new[] { "MELTEREN_LOGGING", "DB_Logging.txt" } })
+                foreach (string batch in Regex.Split(File.ReadAllText(scripts + script[1]).Replace("TX_LOG", "WT_LOG"), @"^\s*GO\s*$", RegexOptions.Multiline))
+                    if (Regex.Replace(batch, @"^\s*--.*$", "", RegexOptions.Multiline).Trim().Length > 0) Execute(script[0], batch);
+            Execute("MELTEREN_DATA", "INSERT INTO BILLTOTYPES VALUES (0, 'Consolidated', 'Consolidated'), (1, 'AR Customer', 'AR Customer')");
+            Execute("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_NAME, USER_EMAIL, USER_WEBSERVUSER) VALUES ('WEB_USER', 'Web services', 'web@hauler.test', 1)");
+            Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_DB, SY03_HWR, SY03_COUN) VALUES ('WT', 'Web Test Hauling', 'MELTEREN_WT_COMP', '100', 0)");
         }
 
         /// <summary>A company (SY03 row) and its database made as the installer makes one: DB_Comp.txt, then

@@ -30,8 +30,8 @@ namespace WebServices.Tests
         {
             const string db = "MELTEREN_WT_COMP";
             _host.Execute(db, "INSERT INTO DT01 (DT01_TYPE, DT01_CONFIGID) VALUES ('S', '2')");
-            _host.Execute(db, "INSERT INTO LM04 VALUES ('CONC', 'Concrete')");
-            _host.Execute(db, "INSERT INTO CD04 VALUES ('R1', 'Roll-off')");
+            _host.Execute(db, "INSERT INTO LM04 (LM04_CODE, LM04_DESC) VALUES ('CONC', 'Concrete')");
+            _host.Execute(db, "INSERT INTO CD04 (CD04_CODE, CD04_DESC) VALUES ('R1', 'Roll-off')");
 
             DataTable materials = HostFixture.Table(_host.Call(Asmx, Ns, "GetDataTable", "CompCode", "WT", "tableName", "LM04"));
             Assert.Contains(materials.Rows.Cast<DataRow>(), r => (string)r["LM04_CODE"] == "CONC" && (string)r["LM04_DESC"] == "Concrete");
