@@ -238,7 +238,7 @@ namespace SqlServerStandIn
                 for (int stop = 1; stop < e.Count; stop++)
                 {
                     if (e[stop].Is("(") || e[stop].Is("CASE")) depth++;
-                    if (e[stop].Is(")") || (e[stop].Is("END") && depth > 0 && stop < e.Count - 1)) { depth--; continue; }
+                    if (e[stop].Is(")") || (e[stop].Is("END") && depth > 0)) { depth--; continue; }
                     if (depth != 0 || !(e[stop].Is("WHEN") || e[stop].Is("ELSE") || e[stop].Is("END") || e[stop].Is("THEN"))) continue;
                     string ty = start > 0 ? Infer(e.GetRange(start, stop - start)) : null;
                     if (ty != null) return ty;

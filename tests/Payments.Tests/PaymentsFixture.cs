@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text.RegularExpressions;
 using System.Threading;
 using MelveZo;
 using TxObjects.Cryptography;
@@ -61,8 +60,8 @@ namespace Payments.Tests
             // The installer's tables (013_MelveZo's DBCreation scripts, embedded in MelveZo.dll).
             foreach (string[] script in new[] { new[] { "MELTEREN_DATA", "DB_Data.txt" }, new[] { "MELTEREN_PT_COMP", "DB_Comp.txt" } })
                 using (var reader = new StreamReader(typeof(Database).Assembly.GetManifestResourceStream("MelveZo.DBCreation." + script[1])))
-                    foreach (string batch in Regex.Split(reader.ReadToEnd(), @"^\s*GO\s*$", RegexOptions.Multiline))
-                        if (Regex.Replace(batch, @"^\s*--.*$", "", RegexOptions.Multiline).Trim().Length > 0) Execute(script[0], batch);
+                    foreach (string batch in TestSupport.InstallerScripts.Batches(reader.ReadToEnd()))
+                        Execute(script[0], batch);
             Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_MERCHID, SY03_COUN, SY03_CURR) VALUES ('PT', 'Pay Test Hauling', 1, 1, 1)");
             Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_MERCHID, SY03_COUN, SY03_CURR) VALUES ('GP', 'Global Pay Hauling', 2, 1, 1)");
             Execute("MELTEREN_DATA", "INSERT INTO MERCHANT (MERCHANT_ID, MERCHANT_GTW, MERCHANT_LOGIN, MERCHANT_PASS, MERCHANT_NAME, MERCHANT_ALIAS) VALUES (1, 23, 'ptmerchant', @p0, 'Pay Test', '')", UserPassword.EncodeUserPassword("cardsecret"));

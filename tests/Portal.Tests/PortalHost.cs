@@ -69,23 +69,14 @@ namespace Portal.Tests
             foreach (string db in new[] { "MELTEREN_DATA", "MELTEREN_WT_COMP", "MELTEREN_LOGGING" })
                 Execute("master", "CREATE DATABASE " + db);
             // The installer's tables (company TX there is the test company WT here), then the test's seed rows.
-            string scripts = Path.Combine(_root, "013_MelveZo/src/DBCreation");
-            foreach (string file in new[] { "DB_Data.txt", "DB_Data_Fn.txt" })
-                RunScript("MELTEREN_DATA", File.ReadAllText(Path.Combine(scripts, file)));
-            foreach (string file in new[] { "DB_Comp.txt", "DB_Comp_Fn.txt", "DB_Comp_SP.txt" })
-                RunScript("MELTEREN_WT_COMP", File.ReadAllText(Path.Combine(scripts, file)));
-            RunScript("MELTEREN_LOGGING", File.ReadAllText(Path.Combine(scripts, "DB_Logging.txt")).Replace("TX_LOG", "WT_LOG"));
-            RunScript("master", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PortalTables.sql"))
-                .Replace("@SMTP_PORT@", _smtp.Port.ToString()));
-        }
-
-        private void RunScript(string database, string script)
-        {
-            foreach (string batch in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline))
+            TestSupport.InstallerScripts.Lay(_root, "WT", (database, sql) => Execute(database, sql));
+            string current = "master";
+            foreach (string batch in TestSupport.InstallerScripts.Batches(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PortalTables.sql"))
+                .Replace("@SMTP_PORT@", _smtp.Port.ToString())))
             {
                 Match use = Regex.Match(batch, @"^\s*USE\s+(\w+)\s*$", RegexOptions.Multiline);
-                if (use.Success) { database = use.Groups[1].Value; continue; }
-                if (Regex.Replace(batch, "^\\s*--.*$", "", RegexOptions.Multiline).Trim().Length > 0) Execute(database, batch);
+                if (use.Success) current = use.Groups[1].Value;
+                else Execute(current, batch);
             }
         }
 

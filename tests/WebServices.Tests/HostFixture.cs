@@ -75,12 +75,7 @@ namespace WebServices.Tests
             foreach (string db in new[] { "MELTEREN_DATA", "MELTEREN_WT_COMP", "MELTEREN_LOGGING" })
                 Execute("master", "CREATE DATABASE " + db);
             // The installer's tables (company TX there is the test company WT here), then WT's rows.
-            string scripts = Path.Combine(_root, "013_MelveZo/src/DBCreation/");
-            foreach (string[] script in new[] { new[] { "MELTEREN_DATA", "DB_Data.txt" }, new[] { "MELTEREN_DATA", "DB_Data_Fn.txt" },
-                new[] { "MELTEREN_WT_COMP", "DB_Comp.txt" }, new[] { "MELTEREN_WT_COMP", "DB_Comp_Fn.txt" }, new[] { "MELTEREN_WT_COMP", "DB_Comp_SP.txt" },
-                new[] { "MELTEREN_LOGGING", "DB_Logging.txt" } })
-                foreach (string batch in Regex.Split(File.ReadAllText(scripts + script[1]).Replace("TX_LOG", "WT_LOG"), @"^\s*GO\s*$", RegexOptions.Multiline))
-                    if (Regex.Replace(batch, @"^\s*--.*$", "", RegexOptions.Multiline).Trim().Length > 0) Execute(script[0], batch);
+            TestSupport.InstallerScripts.Lay(_root, "WT", (database, sql) => Execute(database, sql));
             Execute("MELTEREN_DATA", "INSERT INTO BILLTOTYPES VALUES (0, 'Consolidated', 'Consolidated'), (1, 'AR Customer', 'AR Customer')");
             Execute("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_NAME, USER_EMAIL, USER_WEBSERVUSER) VALUES ('WEB_USER', 'Web services', 'web@hauler.test', 1)");
             Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_DB, SY03_HWR, SY03_COUN) VALUES ('WT', 'Web Test Hauling', 'MELTEREN_WT_COMP', '100', 0)");
@@ -93,8 +88,8 @@ namespace WebServices.Tests
             string db = "MELTEREN_" + code + "_COMP", scripts = Path.Combine(_root, "013_MelveZo/src/DBCreation/");
             Execute("master", "CREATE DATABASE " + db);
             Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME) VALUES (@p0, @p1)", code, code + " Test Hauling");
-            foreach (string batch in Regex.Split(File.ReadAllText(scripts + "DB_Comp.txt") + "\nGO\n" + File.ReadAllText(scripts + "DB_Comp_Fn.txt"), @"^GO\s*$", RegexOptions.Multiline))
-                if (batch.Trim().Length > 0 && !Regex.IsMatch(batch, @"^\s*CREATE TABLE (" + skipTables + @")\b", RegexOptions.Multiline))
+            foreach (string batch in TestSupport.InstallerScripts.Batches(File.ReadAllText(scripts + "DB_Comp.txt") + "\nGO\n" + File.ReadAllText(scripts + "DB_Comp_Fn.txt")))
+                if (!Regex.IsMatch(batch, @"^\s*CREATE TABLE (" + skipTables + @")\b", RegexOptions.Multiline))
                     try { Execute(db, batch); } catch (SqlException) { }
         }
 
