@@ -30,6 +30,7 @@ namespace SqlServerStandIn
         string _tranName;
         Dictionary<string, object> _vars;
         Dictionary<string, string> _colTypes, _aliasTypes;
+        readonly Dictionary<string, string> _fnReturns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         List<string> _forced;
         object _returnValue;
 
@@ -761,6 +762,8 @@ namespace SqlServerStandIn
             {
                 List<Tok> fn = Lexer.Tokens(f[1]);
                 F(_conn, f[0], a => CallFunction(fn, a));
+                int returns = fn.FindIndex(x => x.Is("RETURNS"));
+                if (returns > 0) _fnReturns[f[0]] = Tok.Join(fn, returns + 1, fn.FindIndex(returns, x => x.Is("AS")));
             }
         }
 
@@ -822,6 +825,8 @@ namespace SqlServerStandIn
                     var cols = new List<Col>();
                     for (int i = 0; i < r.FieldCount; i++)
                     {
+                        // No row read: the declared type still types the column (an empty result keeps its types).
+                        if (raw.Count == 0) try { decl[i] = r.GetDataTypeName(i); } catch (InvalidOperationException) { }
                         bool forced = _forced != null && _forced.Count == r.FieldCount && _forced[i] != null;
                         cols.Add(Type(r.GetName(i), forced ? _forced[i] : decl[i], raw, i, forced));
                     }

@@ -215,6 +215,9 @@ namespace SqlServerStandIn
             if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && (ColTypes().TryGetValue(e[0].Text, out string ty)
                 || (_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out ty))) ? ty : null;
             if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
+            // A call of a user function ([dbo.]fn_X(...)) has the type its RETURNS names.
+            int call = e.FindIndex(x => x.Is("("));
+            if (call > 0 && Match(e, call) == e.Count - 1 && _fnReturns.TryGetValue(e[call - 1].Text, out string returns) && e.Take(call - 1).All(x => x.IsName || x.Is("."))) return returns;
             int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
             if (close == e.Count - 1)
             {

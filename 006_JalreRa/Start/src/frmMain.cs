@@ -39,6 +39,13 @@ namespace JalreRaHost
 			new[] { "JalreRa.AndroidMessages.frmAndroidMessages", "Android Messages" },
 			new[] { "JalreRa.CustomerNotes.frmCustNoteFollowUp", "Note Follow-up" },
 			new[] { "JalreRa.Service.Snapshot.dlgServiceSnapshot", "Service Snapshot..." },
+			new[] { "JalreRa.ServiceCalls.dlgCallIssues", "Customer Issues..." },
+			new[] { "JalreRa.Routing.InsertCallsMulti.dlgInsertCallOnMultipleRoutes", "Insert Pickup on Multiple Days..." },
+			new[] { "JalreRa.SelectStopReason.dlgSelectStopReason", "Stop Reason..." },
+			new[] { "JalreRa.PriceIncrease.dlgCustomFieldFilter", "Custom Field Filter..." },
+			new[] { "JalreRa.DVIR.dlgViewImages", "DVIR Images..." },
+			new[] { "JalreRa.ContainerManagement.dlgContainerAvailabilityCalendar", "Container Availability" },
+			new[] { "JalreRa.SalesContract.ucContracts", "Sales Contracts" },
 		};
 
 		/// <summary>Caller of the screens opened from the menu: what they hand back shows in the status bar.</summary>
@@ -95,10 +102,7 @@ namespace JalreRaHost
 			foreach (string[] task in _otherTasks)
 			{
 				string[] t = task;
-				if (t[0].EndsWith("dlgServiceSnapshot"))
-					screens.MenuItems.Add(t[1], (s, e) => OpenServiceSnapshot());
-				else
-					screens.MenuItems.Add(t[1], (s, e) => LaunchTask(NewTask(t[0], t[1]), null, null));
+				screens.MenuItems.Add(t[1], (s, e) => OpenOtherTask(t[0], t[1].TrimEnd('.')));
 			}
 
 			// Code tables the code search is opened on elsewhere in the program.
@@ -116,13 +120,104 @@ namespace JalreRaHost
 		}
 
 		/// <summary>
-		/// The snapshot is of one service: the customer search picks it first.
+		/// Opens a screen of _otherTasks with what its constructor needs: the customer search picks
+		/// the service (snapshot, pickup on multiple days) or the customer, site or service (customer
+		/// issues), the DVIR item list the item; a picker's choice goes to the status bar.
 		/// </summary>
-		void OpenServiceSnapshot()
+		void OpenOtherTask(string strClass, string strName)
 		{
-			object[] service = JalreRa.SearchDialog.frmSearchDlg.SearchService(this);
-			if (service != null)
-				LaunchTask(NewTask("JalreRa.Service.Snapshot.dlgServiceSnapshot", "Service Snapshot"), service, null);
+			TaskInfo task = NewTask(strClass, strName);
+			switch (strClass.Substring(strClass.LastIndexOf('.') + 1))
+			{
+				case "dlgServiceSnapshot":
+				case "dlgInsertCallOnMultipleRoutes":
+					object[] service = JalreRa.SearchDialog.frmSearchDlg.SearchService(this);
+					if (service != null)
+						LaunchTask(task, service, null);
+					break;
+				case "dlgCallIssues":
+					object[] account = JalreRa.SearchDialog.frmSearchDlg.SearchCustomerSiteOrService(this);
+					if (account != null)
+						LaunchTask(task, account.Length == 1 ? new object[] { account[0], 0 } : account, null);
+					break;
+				case "dlgViewImages":
+					object[] item = PickDVIRItem();
+					if (item != null)
+						LaunchTask(task, item, null);
+					break;
+				case "dlgSelectStopReason":
+					LaunchTask(task, null, null, f => ((JalreRa.SelectStopReason.dlgSelectStopReason)f).Saved
+						? new object[] { ((JalreRa.SelectStopReason.dlgSelectStopReason)f).SelectedReason, ((JalreRa.SelectStopReason.dlgSelectStopReason)f).SelectedReasonDescription, ((JalreRa.SelectStopReason.dlgSelectStopReason)f).CompetitorName }
+						: null);
+					break;
+				case "dlgCustomFieldFilter":
+					LaunchTask(task, null, null, f =>
+					{
+						JalreRa.PriceIncrease.dlgCustomFieldFilter filter = (JalreRa.PriceIncrease.dlgCustomFieldFilter)f;
+						return filter.DialogResult == DialogResult.OK ? new object[] { filter.CustomFieldStr, filter.is_isnotStr, filter.ComparitorStr, filter.InCondition.Length > 0 ? filter.InCondition : filter.Value2.Length > 0 ? filter.Value1 + " and " + filter.Value2 : filter.Value1 } : null;
+					});
+					break;
+				case "ucContracts":
+					OpenContracts(strName);
+					break;
+				default:
+					LaunchTask(task, null, null);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// The contracts control as the sales home page shows it: the contracts not yet finalized.
+		/// </summary>
+		void OpenContracts(string strName)
+		{
+			JalreRa.SalesContract.ucContracts contracts = new JalreRa.SalesContract.ucContracts(JalreRa.SalesContract.ucContracts.FilledBy.HomePage, false);
+			contracts.Dock = DockStyle.Fill;
+			Form form = new Form();
+			form.Text = strName;
+			form.Size = new System.Drawing.Size(900, 400);
+			form.Controls.Add(contracts);
+			form.MdiParent = this;
+			form.Show();
+			contracts.LoadContractsIntoDataGrid(User.strUserId);
+		}
+
+		/// <summary>
+		/// The DVIR detail items that have images, newest inspection first; returns
+		/// { detail id, item description, note } of the chosen one, or null.
+		/// </summary>
+		object[] PickDVIRItem()
+		{
+			Database db = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP, User.bUseSSPISecurity);
+			System.Data.DataView items = db.GetDataView(@"select DVIRD_ID, 'Truck ' + cast(DVIRH_TRUK as varchar(10)) + ' ' + convert(varchar(10), DVIRH_DTE, 101) + ': ' + IL01_DESC as ITEM, IL01_DESC, DVIRD_NOTE
+				from DVIRD
+				inner join DVIRH on DVIRH_ID = DVIRD_LINK
+				inner join IL01 on IL01_ID = DVIRD_ITEMID
+				where DVIRD_ID in (select DVIRDIMG_LINK from DVIRDIMG)
+				order by DVIRH_DTE desc, DVIRD_ID", "DVIRD");
+			using (Form picker = new Form())
+			{
+				ListBox list = new ListBox();
+				list.Dock = DockStyle.Fill;
+				list.DataSource = items;
+				list.DisplayMember = "ITEM";
+				Button ok = new Button();
+				ok.Text = "OK";
+				ok.Dock = DockStyle.Bottom;
+				ok.DialogResult = DialogResult.OK;
+				picker.Text = "DVIR Items with Images";
+				picker.StartPosition = FormStartPosition.CenterParent;
+				picker.Controls.Add(list);
+				picker.Controls.Add(ok);
+				picker.AcceptButton = ok;
+				list.DoubleClick += (s, e) => picker.DialogResult = DialogResult.OK;
+				if (picker.ShowDialog(this) != DialogResult.OK || list.SelectedIndex < 0)
+					return null;
+				System.Data.DataRowView item = items[list.SelectedIndex];
+				return item["DVIRD_NOTE"] == DBNull.Value || item["DVIRD_NOTE"].ToString().Trim() == ""
+					? new object[] { item["DVIRD_ID"], item["IL01_DESC"].ToString().Trim() }
+					: new object[] { item["DVIRD_ID"], item["IL01_DESC"].ToString().Trim(), item["DVIRD_NOTE"].ToString().Trim() };
+			}
 		}
 		#endregion
 
@@ -211,6 +306,13 @@ namespace JalreRaHost
 		/// </summary>
 		public bool LaunchTask(TaskInfo task, object[] args, Form parent)
 		{
+			return LaunchTask(task, args, parent, null);
+		}
+
+		/// <param name="pick">For a picker that answers in its own properties: reads the choice from
+		/// the closed dialog for the status bar (null: none).</param>
+		public bool LaunchTask(TaskInfo task, object[] args, Form parent, Func<Form, object[]> pick)
+		{
 			string dll = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, task.strDllName);
 			if (!File.Exists(dll))
 			{
@@ -251,7 +353,11 @@ namespace JalreRaHost
 			if (bDialog)
 			{
 				using (form)
+				{
 					form.ShowDialog(parent ?? (IWin32Window)this);
+					if (pick != null)
+						_menuCaller.ReturnValues = pick(form);
+				}
 				if (_menuCaller.ReturnValues != null)
 					_statusBar.Text = task.strTaskName + ": " + string.Join(" - ", Array.ConvertAll(_menuCaller.ReturnValues, v => Convert.ToString(v)));
 			}

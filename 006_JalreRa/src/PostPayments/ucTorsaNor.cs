@@ -20,13 +20,13 @@ namespace JalreRa.PostPayments
         private bool _ach;
         private IContainer components;
         private Microsoft.Web.WebView2.WinForms.WebView2 wbBrowser;
-        private readonly TxTorsaNor _torsaNor = new TxTorsaNor(null);
+        private readonly TxTorsaNor _torsaNor = new TxTorsaNor((string)null);
         private readonly HashSet<PaymentMethod> _paymentMethods = new HashSet<PaymentMethod>();
 
         public ucTorsaNor(HashSet<PaymentMethod> paymentMethods)
         {
             _paymentMethods = paymentMethods;
-            _ach = _paymentMethods.Contains(PaymentMethod.AH);
+            _ach = _paymentMethods.Contains(PaymentMethod.ACH);
             InitializeComponent();
         }
 
@@ -105,7 +105,7 @@ namespace JalreRa.PostPayments
                                 AccountLastFour = pollingResponse.MaskedProfileNumber.Substring(pollingResponse.MaskedProfileNumber.Length - 4),
                                 Token = pollingResponse.TokenReference,
                                 Successful = pollingResponse.TransactionStatus == TorsaNorPollPaymentResponseTransactionStatus._1,
-                                AccountType = TxAccountType.Checking,
+                                AccountType = TxAccountType.Chequing,
                             };
                         else
                             receipt = new TxTokenReceipt
@@ -115,7 +115,7 @@ namespace JalreRa.PostPayments
                                 ExpirationYear = CultureInfo.InvariantCulture.Calendar.ToFourDigitYear(Convert.ToInt32(pollingResponse.ProfileExpiryDate.Split('/')[1])),
                                 Token = pollingResponse.TokenReference,
                                 Successful = pollingResponse.TransactionStatus == TorsaNorPollPaymentResponseTransactionStatus._1,
-                                AccountType = TxAccountType.Checking,
+                                AccountType = TxAccountType.Chequing,
                             };
                         Receipt = receipt;
                     }

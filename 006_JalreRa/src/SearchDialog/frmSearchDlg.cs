@@ -85,11 +85,30 @@ namespace JalreRa.SearchDialog
 		/// </summary>
 		public static object[] SearchService(IWin32Window owner)
 		{
-			ReturnType = SearchResult.ReturnTypes.Service;
+			object[] ids = Search(owner, SearchResult.ReturnTypes.Service);
+			return ids != null && ids.Length == 3 ? ids : null;
+		}
+
+		/// <summary>
+		/// Lets the user pick a customer, site or service; returns { customer[, site[, service]] },
+		/// or null.
+		/// </summary>
+		public static object[] SearchCustomerSiteOrService(IWin32Window owner)
+		{
+			return Search(owner, SearchResult.ReturnTypes.CustomerOrSiteOrService);
+		}
+
+		private static object[] Search(IWin32Window owner, SearchResult.ReturnTypes returnType)
+		{
+			ReturnType = returnType;
 			using (frmSearchDlg dlg = new frmSearchDlg())
 				dlg.ShowDialog(owner);
-			if (SearchResult == null || SearchResult.ServiceID == SearchResult._INVALID_ID_PARAM)
+			if (SearchResult == null || SearchResult.CustomerID == SearchResult._INVALID_ID_PARAM)
 				return null;
+			if (SearchResult.SiteID == SearchResult._INVALID_ID_PARAM)
+				return new object[] { SearchResult.CustomerID };
+			if (SearchResult.ServiceID == SearchResult._INVALID_ID_PARAM)
+				return new object[] { SearchResult.CustomerID, SearchResult.SiteID };
 			return new object[] { SearchResult.CustomerID, SearchResult.SiteID, SearchResult.ServiceID };
 		}
 		#endregion

@@ -164,7 +164,7 @@ namespace JalreRa.ServiceCalls
 			this.layoutTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			this.layoutTable.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
 			this.layoutTable.Controls.Add(this.label1, 0, 0);
-			this.layoutTable.Controls.Add(this.dgvIssues, 1, 4);
+			this.layoutTable.Controls.Add(this.dgvIssues, 0, 4);
 			this.layoutTable.Controls.Add(this.lblSite, 0, 1);
 			this.layoutTable.Controls.Add(this.lblRouteInfo, 1, 3);
 			this.layoutTable.Controls.Add(this.lblService, 0, 2);

@@ -108,10 +108,6 @@ namespace JalreRa.ServiceCalls
 				lblRoute.Visible = false;
 			}
 
-			//create call issues grid
-			_buildGrid();
-			dgvIssues.CellFormatting += dgvIssues_CellFormatting;
-
 			//set binding
 			colSite.Visible = _iSite <= 0;
 			colService.Visible = _iServ <= 0;
@@ -127,6 +123,10 @@ namespace JalreRa.ServiceCalls
 			colUserAssigned.DataPropertyName = "SC01_UAGN";
 			colPromiseDate.DataPropertyName = "SC01_PDTE";
 			colImage.DataPropertyName = "HasImages";
+
+			//create call issues grid (after the binding: Mono's grid binds its columns when the source is set)
+			_buildGrid();
+			dgvIssues.CellFormatting += dgvIssues_CellFormatting;
 
 			//resize header
 			if( !lblSite.Visible )
