@@ -227,6 +227,7 @@ namespace SqlServerStandIn
                 return id.StartsWith(want, StringComparison.Ordinal) ? 1L : 0L;
             });
             F(c, "space", a => IsNull(a[0]) ? null : new string(' ', (int)Convert.ToInt64(a[0], Inv)));
+            F(c, "reverse", a => IsNull(a[0]) ? null : new string(Str(a[0]).Reverse().ToArray()));
             F(c, "replicate", a => IsNull(a[0]) || IsNull(a[1]) ? null : string.Concat(Enumerable.Repeat(Str(a[0]), (int)Convert.ToInt64(a[1], Inv))));
             F(c, "stuff", a =>
             {

@@ -15,7 +15,7 @@ namespace SqlServerStandIn
             @"^(\d{1,2}/\d{1,2}/\d{4}|\d{4}-\d{2}-\d{2})( \d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?( ?[AaPp][Mm])?)?$");
         static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
         static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
-            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME" };
+            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME", "REVERSE" };
         static readonly HashSet<string> NumericTypes = new HashSet<string> { "int", "integer", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric",
             "money", "smallmoney", "float", "real" };
         static readonly HashSet<string> NumericFuncs = new HashSet<string> { "_LEN", "CHARINDEX", "COUNT", "SUM", "AVG", "_DATEDIFF", "_DATEPART", "ABS", "ROUND",

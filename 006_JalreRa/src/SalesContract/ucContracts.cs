@@ -260,6 +260,11 @@ namespace JalreRa.SalesContract
                 {
                     e.Value = ImageHelper.readImage("CheckMark.ico");
                 }
+                // Mono's image cell converts a DBNull value instead of showing its NullValue.
+                else if (e.ColumnIndex == colExistingCustomer.Index)
+                {
+                    e.Value = null;
+                }
             }
             catch (Exception ex)
             {
