@@ -40,5 +40,19 @@ namespace WebServices.Tests
             Assert.DoesNotContain("0000007002", text);   // paid off
             Assert.DoesNotContain("0000007003", text);   // another customer's
         }
+
+        [Fact]
+        public void StatementOfACustomerWithNothingOpenIsAnsweredNoRecords()
+        {
+            const string db = "MELTEREN_RN_COMP";
+            _host.CreateCompany("RN");
+            _host.Execute(db, "INSERT INTO CD11 (CD11_CODE) VALUES ('C')");
+            _host.Execute(db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE) VALUES (405, 'Birch Bakery', 'C')");
+            _host.Execute(db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (405, 1, 'Birch Bakery')");
+
+            var fault = Assert.Throws<InvalidOperationException>(() => _host.Call("WSAccounting/WS_Reports.asmx", "http://www.melteren.example",
+                "GetStatementReport", "sLoginComp", "RN", "cust", "405", "site", "0", "date", new DateTime(2026, 6, 30).ToShortDateString(), "companyType", "101"));
+            Assert.Contains("No records found matching the given criteria", fault.Message);
+        }
     }
 }

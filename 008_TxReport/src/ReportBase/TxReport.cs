@@ -691,8 +691,8 @@ namespace TxReport.ReportBase {
         }
 
         /// <summary>
-        /// Returns an empty stream both on failure and when PreProcess declines, so callers cannot
-        /// tell these apart from an empty export.
+        /// Returns an empty stream both on failure and when PreProcess declines; a report's
+        /// NoRecordsFoundException reaches the caller (the web services answer it).
         /// </summary>
         public Stream ExportReportToStream(ExportFormatType formatType) {
             try {
@@ -701,6 +701,8 @@ namespace TxReport.ReportBase {
                 Stream retStream = _rpt.ExportToStream(formatType);
                 _logReporting("Export");
                 return retStream;
+            } catch (NoRecordsFoundException) {
+                throw;
             } catch (Exception) {
                 return new MemoryStream();
             } finally {
