@@ -3,6 +3,7 @@ using System.Collections;
 using System.Configuration.Install;
 using System.Data;
 using System.Data.SqlClient;
+using System.ServiceModel;
 using MelveZo.DBCreation;
 using MelveZo.TxLogging;
 using Xunit;
@@ -26,7 +27,7 @@ namespace MelveZo.Tests
         /// <summary>
         /// Runs the database installer once, as installutil would, with no date key given.
         /// </summary>
-        private void EnsureInstalled()
+        internal void EnsureInstalled()
         {
             lock (_installLock)
             {
@@ -46,7 +47,7 @@ namespace MelveZo.Tests
 
             Database data = new Database(_sql.Server, SqlUser, SqlPassword, "MELTEREN_DATA");
             Assert.Equal("MELTEREN_TX_COMP", data.ExecuteScalar("SELECT SY03_DB FROM SY03 WHERE SY03_CODE = 'TX'"));
-            Assert.Equal("", data.ExecuteScalar("SELECT TRUXSYS_VALUE FROM TRUXSYS WHERE TRUXSYS_KEY = 'DATEKEY'"));
+            Assert.Equal(0, data.GetRecordCount("TRUXSYS WHERE TRUXSYS_KEY = 'DATEKEY'"));   // no date key given
             Assert.Equal(1, data.GetRecordCount("[USER] WHERE USER_WEBSERVUSER = 1"));
             Assert.Equal(0, new Database(_sql.Server, SqlUser, SqlPassword, "MELTEREN_TX_COMP").GetRecordCount("SY00"));
             Assert.Equal(0, new Database(_sql.Server, SqlUser, SqlPassword, "MELTEREN_LOGGING").GetRecordCount("SYSFIELDS"));
@@ -93,6 +94,43 @@ namespace MelveZo.Tests
             Assert.Equal(DBNull.Value, dv[0]["LOG_SERV"]);
             Assert.Equal(116, Convert.ToInt32(dv[0]["LOG_FNUM"]));
             Assert.Equal(SqlUser, dv[0]["LOG_USER"]);
+        }
+    }
+
+    [Collection("sql")]
+    public class LicenceRequestTests
+    {
+        private readonly SqlServerFixture _sql;
+
+        public LicenceRequestTests(SqlServerFixture sql)
+        {
+            _sql = sql;
+        }
+
+        [Fact]
+        public void Licence_requests_of_a_fresh_install_reach_the_licence_server_and_are_refused()
+        {
+            new MelveZoTests(_sql).EnsureInstalled();
+            User.strServer = _sql.Server;
+            User.strUserId = "sa";
+            User.strPassWord = "stand-in";
+            User.strDataBase_DATA = "MELTEREN_DATA";
+            User.strDataBase_COMP = "MELTEREN_TX_COMP";
+            User.strLoggedInCompanyCode = "TX";
+            Database data = new Database(_sql.Server, "sa", "stand-in", "MELTEREN_DATA");
+            // The site's id, as the licence service issues it with the program.
+            data.ExcuteSqlNonQuery("INSERT INTO TRUXSYS VALUES ('ITRUXID', '" + TxObjects.Cryptography.Cryptography.Encode("4711") + "')");
+
+            using (var server = new LicenseServerStandIn.LicenseServer(38083))
+            {
+                server.Start();
+                using (var licence = new TxObjects.TxLicense())
+                {
+                    Assert.Throws<FaultException>(() => licence.UpdateLicense());
+                    Assert.Throws<FaultException>(() => licence.RequestNewDatekey(1, "Renewal"));
+                }
+            }
+            Assert.Equal(0, data.GetRecordCount("TRUXSYS WHERE TRUXSYS_KEY = 'DATEKEY'"));
         }
     }
 

@@ -220,8 +220,9 @@ namespace MelveZo.DBCreation
 
             ChangeDBOwner("MELTEREN_DATA", db.LoginName);
             // These inserts land in MELTEREN_DATA because the previous call switched the connection to
-            // it. Single quotes are doubled, and a missing parameter stores an empty value.
-            ExecuteSql("INSERT INTO TRUXSYS VALUES ( 'DATEKEY', '" + (Context.Parameters["datekey"] ?? "").Replace("'", "''") + "' )");
+            // it. Single quotes are doubled; without a date key the site has none yet (the licence update inserts it).
+            if (!string.IsNullOrEmpty(Context.Parameters["datekey"]))
+                ExecuteSql("INSERT INTO TRUXSYS VALUES ( 'DATEKEY', '" + (Context.Parameters["datekey"] ?? "").Replace("'", "''") + "' )");
             // The values are stored exactly as written.
             ExecuteSql("INSERT INTO TRUXSYS VALUES ( 'MAXCOMP', '9)14-9' )");
             ExecuteSql("INSERT INTO TRUXSYS VALUES ( 'MAXUSER', '2,)397' )");
