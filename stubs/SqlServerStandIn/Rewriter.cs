@@ -517,7 +517,7 @@ namespace SqlServerStandIn
             {
                 string u = t[i].Up;
                 if (u == "CURRENT_TIMESTAMP") { t[i] = new Tok('w', "strftime('%Y-%m-%d %H:%M:%f','now','localtime')"); continue; }
-                if (u == "TOP" && i > 0 && (t[i - 1].Is("SELECT") || t[i - 1].Is("DISTINCT") || t[i - 1].Is("ALL"))) { Top(t, i); continue; }
+                if (u == "TOP" && i > 0 && (t[i - 1].Is("SELECT") || t[i - 1].Is("DISTINCT") || t[i - 1].Is("ALL"))) { Top(t, i--); continue; }
                 if (u == "TOP") throw new SqlError(156, "TOP in UPDATE or DELETE is not supported by this server.", 15);
                 if (t[i].Kind != 'w' || i + 1 >= t.Count || !t[i + 1].Is("(") || (i > 0 && t[i - 1].Is("."))) continue;
                 int close = Match(t, i + 1);

@@ -21,19 +21,6 @@ namespace WebServices.Tests
             _host = host;
         }
 
-        /// <summary>The tablet's form of a secret: AES under the site key, "cipher_iv" in Base 64.</summary>
-        private string Seal(string value)
-        {
-            using (Aes aes = Aes.Create())
-            {
-                aes.Key = Encoding.UTF8.GetBytes(_host.AndroidAesKey);
-                aes.GenerateIV();
-                byte[] plain = Encoding.UTF8.GetBytes(value);
-                byte[] cipher = aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length);
-                return Convert.ToBase64String(cipher) + "_" + Convert.ToBase64String(aes.IV);
-            }
-        }
-
         private string Open(string sealedValue)
         {
             string[] parts = sealedValue.Split('_');
@@ -51,15 +38,15 @@ namespace WebServices.Tests
         {
             _host.Execute("MELTEREN_DATA", "INSERT INTO TRUXSYS (TRUXSYS_KEY, TRUXSYS_VALUE) VALUES ('ANDROID_APK_VERSION', '7.19.0012 (05/10/2026)')");
 
-            Assert.Equal("-2", _host.CallAs(Seal("some-other-tablet"), Asmx, Ns, "WS_AUTH").Value);
-            string issued = _host.CallAs(Seal(_host.AndroidMobileKey), Asmx, Ns, "WS_AUTH").Value;
+            Assert.Equal("-2", _host.CallAs(_host.Seal("some-other-tablet"), Asmx, Ns, "WS_AUTH").Value);
+            string issued = _host.AndroidToken();
             Assert.Equal(_host.Query("MELTEREN_DATA", "SELECT TOKEN_TOKEN FROM TOKEN").Rows[0][0], Open(issued));
 
             // With the token: the fleet's newest app (stored 7.19.0012) and the web services' version bound the tablet's.
             Assert.Equal("", _host.CallAs(issued, Asmx, Ns, "WS_VALIDATEVERSION", "version", "7.19.0014").Value);
             Assert.Contains("most recent version of RouteAssist in the fleet (7190012)", _host.CallAs(issued, Asmx, Ns, "WS_VALIDATEVERSION", "version", "7.19.0011").Value);
             Assert.Contains("must be no greater than version 7.19.0017", _host.CallAs(issued, Asmx, Ns, "WS_VALIDATEVERSION", "version", "7.19.0020").Value);
-            Assert.Contains("Invalid Token", Assert.Throws<InvalidOperationException>(() => _host.CallAs(Seal("forged"), Asmx, Ns, "WS_VALIDATEVERSION", "version", "7.19.0014")).Message);
+            Assert.Contains("Invalid Token", Assert.Throws<InvalidOperationException>(() => _host.CallAs(_host.Seal("forged"), Asmx, Ns, "WS_VALIDATEVERSION", "version", "7.19.0014")).Message);
         }
 
         [Fact]
@@ -70,7 +57,7 @@ namespace WebServices.Tests
             _host.Execute(db, "INSERT INTO CM12 (CM12_CODE, CM12_DESC) VALUES ('EMP', 'Empty')");
             _host.Execute(db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY) VALUES (1800, 1, 1, 2)");
             _host.Execute(db, "INSERT INTO RM03 (RM03_LOGID, RM03_CUST, RM03_SITE, RM03_SERV, RM03_ROUT, RM03_QTY, RM03_ACTV, RM03_SEQU) VALUES (90017, 1800, 1, 1, 7, 2, 'EMP', 12)");
-            string token = _host.CallAs(Seal(_host.AndroidMobileKey), Asmx, Ns, "WS_AUTH").Value;
+            string token = _host.AndroidToken();
 
             string finished = _host.CallAs(token, Asmx, Ns, "WS_FINISHCALL", "logid", "90017", "route", "7", "truck", "12", "startOdom", "1500", "endOdom", "1504",
                 "driver", "31", "routeDate", "2026-12-14", "qty", "3", "activity", "EMP", "startTime", "2026-12-14 08:05 AM", "endTime", "2026-12-14 08:20 AM",
@@ -108,7 +95,7 @@ namespace WebServices.Tests
             _host.Execute(db, "INSERT INTO RM03 (RM03_LOGID, RM03_CUST, RM03_SITE, RM03_SERV, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY, RM03_ACTV) VALUES (91001, 2100, 1, 1, 7, '2026-12-15', 1, 1, 'EMP')");
             _host.Execute(db, "INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_UDATE) VALUES (2100, 1, 1, 'B-17', NULL), (2100, 1, 1, 'B-09', NULL), (2100, 1, 1, 'B-03', '2026-11-30')");
             _host.Execute(db, "INSERT INTO TA01 (TA01_ID, TA01_LOGID, TA01_ACTION, TA01_DATE, TA01_ROUTE, TA01_TRUK) VALUES (1, 91001, 'A', '2026-12-15', 7, 12)");
-            string token = _host.CallAs(Seal(_host.AndroidMobileKey), Asmx, Ns, "WS_AUTH").Value;
+            string token = _host.AndroidToken();
 
             XElement route = _host.CallAs(token, Asmx, Ns, "WS_GETCALLSONROUTE", "date", "2026-12-15", "truck", "12", "route", "7", "companyCode", "RT", "excludedLogids", new int[0]);
 

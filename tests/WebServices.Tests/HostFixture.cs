@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -144,8 +145,8 @@ namespace WebServices.Tests
             for (int i = 0; i < nameValues.Length; i += 2)
             {
                 var arg = new XElement(t + (string)nameValues[i]);
-                if (nameValues[i + 1] is int[] ints)
-                    arg.Add(ints.Select(n => new XElement(t + "int", n)));
+                if (nameValues[i + 1] is Array items)
+                    arg.Add(items.Cast<object>().Select(n => new XElement(t + (n is int ? "int" : "string"), n)));
                 else
                     arg.Value = Convert.ToString(nameValues[i + 1], System.Globalization.CultureInfo.InvariantCulture);
                 body.Add(arg);
@@ -176,6 +177,25 @@ namespace WebServices.Tests
                     throw new InvalidOperationException(method + " failed: " + reader.ReadToEnd());
             }
             return XDocument.Parse(text).Descendants(t + method + "Result").Single();
+        }
+
+        /// <summary>The tablet's form of a secret: AES under the site key, "cipher_iv" in Base 64.</summary>
+        public string Seal(string value)
+        {
+            using (Aes aes = Aes.Create())
+            {
+                aes.Key = Encoding.UTF8.GetBytes(AndroidAesKey);
+                aes.GenerateIV();
+                byte[] plain = Encoding.UTF8.GetBytes(value);
+                byte[] cipher = aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length);
+                return Convert.ToBase64String(cipher) + "_" + Convert.ToBase64String(aes.IV);
+            }
+        }
+
+        /// <summary>The token WS_AUTH issues to a tablet that shows the site's mobile key.</summary>
+        public string AndroidToken()
+        {
+            return CallAs(Seal(AndroidMobileKey), "WSRouting/WS_Android.asmx", "http://www.routing.example", "WS_AUTH").Value;
         }
 
         /// <summary>
