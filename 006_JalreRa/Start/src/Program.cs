@@ -20,11 +20,12 @@ namespace JalreRaHost
 			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 
 			// "/install": create the MELTEREN databases on the configured server (MelveZo's installer;
-			// company TX) and stop.
+			// company TX) and stop. Their messages (off the user interface thread a trace line each)
+			// go to the console; a failed updater fails the start.
 			if (args.Length > 0 && args[0] == "/install")
 			{
-				InstallDatabases(ConfigurationManager.AppSettings);
-				return 0;
+				System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.ConsoleTraceListener(true));
+				return InstallDatabases(ConfigurationManager.AppSettings) ? 0 : 1;
 			}
 
 			Application.EnableVisualStyles();
@@ -46,8 +47,9 @@ namespace JalreRaHost
 
 		/// <summary>
 		/// Runs MelveZo's database installer as installutil would, with no date key, and its updater.
+		/// False when the updater failed (it draws a status window, so it needs a display).
 		/// </summary>
-		public static void InstallDatabases(System.Collections.Specialized.NameValueCollection settings)
+		public static bool InstallDatabases(System.Collections.Specialized.NameValueCollection settings)
 		{
 			MelveZo.DBCreation.DBInstaller installer = new MelveZo.DBCreation.DBInstaller();
 			installer.Context = new System.Configuration.Install.InstallContext(null, new[] { "dbserver=" + settings["SqlServer"], "dbuser=" + settings["UserId"], "dbpassword=" + (settings["Password"] ?? "") });
@@ -61,7 +63,10 @@ namespace JalreRaHost
 			User.strDataBase_DATA = "MELTEREN_DATA";
 			MelveZo.DBCreation.DBUpdater updater = new MelveZo.DBCreation.DBUpdater();
 			updater.UpdateTRUXDATA();
-			updater.UpdateDB("TX");
+			if (updater.UpdateDB("TX"))
+				return true;
+			Console.Error.WriteLine("Install failed at MelveZo's database updater for company TX (functions and procedures of MELTEREN_TX_COMP); it needs a display (xvfb-run).");
+			return false;
 		}
 
 		/// <summary>
