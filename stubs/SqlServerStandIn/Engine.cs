@@ -44,6 +44,8 @@ namespace SqlServerStandIn
         int _fetchStatus = -1;
         SqlError _lastError;
         readonly Dictionary<string, string> _varTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        /// <summary>The batch's table variables: each is a temporary table named # and the variable's name.</summary>
+        readonly HashSet<string> _tableVars = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public Engine(string dir, TdsSession tds) { _dir = dir; _tds = tds; }
 
@@ -166,6 +168,7 @@ namespace SqlServerStandIn
         {
             _vars = vars;
             _varTypes.Clear();
+            _tableVars.Clear();
             _colTypes = null;
             AttachOthers();
             RegisterUserFunctions();
@@ -425,6 +428,10 @@ namespace SqlServerStandIn
                 case "DECLARE":
                     Declare(s);
                     return;
+                case "UPDATE":
+                case "DELETE":
+                    if (OutputInto(s)) return;
+                    break;
                 case "SET":
                     if (s[1].Text.StartsWith("@") && !s[1].Text.StartsWith("@@"))
                     {
@@ -588,6 +595,32 @@ namespace SqlServerStandIn
             _colTypes = null;
         }
 
+        /// <summary>UPDATE/DELETE ... OUTPUT deleted.x, ... INTO target WHERE ...: the rows' values from
+        /// before the statement go into target, then the statement runs without its OUTPUT clause.</summary>
+        bool OutputInto(List<Tok> s)
+        {
+            int output = -1, into = -1, where = -1, depth = 0;
+            for (int i = 1; i < s.Count; i++)
+            {
+                if (s[i].Is("(")) depth++;
+                if (s[i].Is(")")) depth--;
+                if (depth != 0) continue;
+                if (s[i].Is("OUTPUT")) output = i;
+                else if (output > 0 && into < 0 && s[i].Is("INTO")) into = i;
+                else if (s[i].Is("WHERE")) where = i;
+            }
+            if (output < 0 || into < 0) return false;
+            var list = s.GetRange(output + 1, into - output - 1);
+            if (list.Any(x => x.Is("INSERTED"))) throw new SqlError(156, "OUTPUT inserted.* is not supported by this server.", 15);
+            for (int i = list.Count - 2; i >= 0; i--) if (list[i].Is("DELETED") && list[i + 1].Is(".")) list.RemoveRange(i, 2);
+            int end = where < 0 ? s.Count : where, table = s[0].Is("DELETE") && s[1].Is("FROM") ? 2 : 1;
+            var insert = Lexer.Tokens("INSERT INTO").Concat(s.GetRange(into + 1, end - into - 1)).Concat(Lexer.Tokens("SELECT")).Concat(list)
+                .Concat(Lexer.Tokens("FROM")).Concat(s.GetRange(table, s.FindIndex(table, x => x.Is("SET") || x.Is("OUTPUT")) - table)).Concat(s.Skip(end)).ToList();
+            Query(Rewrite(insert, out List<SqliteParameter> ps), ps, false);
+            Simple(s.Take(output).Concat(s.Skip(end)).ToList());
+            return true;
+        }
+
         Cursor FindCursor(string name)
         {
             if (!_cursors.TryGetValue(name, out Cursor c)) throw new SqlError(16916, "A cursor with the name '" + name + "' does not exist.");
@@ -614,7 +647,14 @@ namespace SqlServerStandIn
                     else if (s[j].Is(")")) depth--;
                     else if (depth == 0 && s[j].Is(",")) break;
                     else if (depth == 0 && s[j].Is("=") && eq < 0) eq = j;
-                    else if (depth == 0 && s[j].Is("TABLE")) throw new SqlError(156, "Table variables are not supported by this server.", 15);
+                    else if (depth == 0 && s[j].Is("TABLE"))
+                    {
+                        var table = new Tok('q', "#" + name);
+                        Run("DROP TABLE IF EXISTS temp." + table);
+                        _tableVars.Add(name);
+                        Simple(Lexer.Tokens("CREATE TABLE " + table).Concat(s.Skip(j + 1)).ToList());
+                        return;
+                    }
                 }
                 object v = null;
                 if (eq > 0)

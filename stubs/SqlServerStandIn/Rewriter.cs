@@ -51,7 +51,7 @@ namespace SqlServerStandIn
 
         string Rewrite(List<Tok> input, out List<SqliteParameter> ps)
         {
-            var t = new List<Tok>(input);
+            var t = input.Select(x => x.Kind == 'w' && _tableVars.Contains(x.Text) ? new Tok('q', "#" + x.Text) : x).ToList();
             ps = new List<SqliteParameter>();
             for (int i = 0; i < t.Count; i++)
             {
@@ -84,6 +84,7 @@ namespace SqlServerStandIn
             Pivot(t);
             Apply(t);
             JoinedUpdate(t);
+            InsertColumns(t);
             Names(t);
             OnScope(t);
             Functions(t);
@@ -359,6 +360,32 @@ namespace SqlServerStandIn
             t.AddRange(Lexer.Tokens(sql));
         }
 
+        /// <summary>INSERT INTO table VALUES/SELECT without a column list: SQL Server leaves the table's
+        /// IDENTITY column out, so the other columns are named.</summary>
+        void InsertColumns(List<Tok> t)
+        {
+            if (t.Count < 4 || !t[0].Is("INSERT") || !t[1].Is("INTO")) return;
+            var parts = new List<string> { t[2].Text };
+            int at = 3;
+            for (; at + 1 < t.Count && t[at].Is("."); at += t[at + 1].Is(".") ? 1 : 2)
+                parts.Add(t[at + 1].Is(".") ? "" : t[at + 1].Text);
+            if (at >= t.Count || !(t[at].Is("VALUES") || t[at].Is("SELECT"))) return;
+            string table = parts[parts.Count - 1], schema = table.StartsWith("#") ? "temp"
+                : parts.Count >= 3 && !parts[0].Equals(Database, StringComparison.OrdinalIgnoreCase) ? parts[0] : "main";
+            var cols = new List<Tok>();
+            using (var cmd = new SqliteCommand("SELECT name, pk FROM pragma_table_info(@t, @s) WHERE (SELECT sql FROM \"" + schema.Replace("\"", "") + "\".sqlite_master WHERE name = @t COLLATE NOCASE) LIKE '%AUTOINCREMENT%' ORDER BY cid", _conn))
+            {
+                cmd.Parameters.AddWithValue("@t", table);
+                cmd.Parameters.AddWithValue("@s", schema);
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read())
+                        if (r.GetInt64(1) == 0) cols.AddRange(new[] { new Tok('p', cols.Count == 0 ? "(" : ","), new Tok('q', r.GetString(0)) });
+            }
+            if (cols.Count == 0) return;
+            cols.Add(new Tok('p', ")"));
+            t.InsertRange(at, cols);
+        }
+
         #region names
         /// <summary>db.dbo.obj, db..obj and dbo.obj become SQLite schema.obj or obj; the server's
         /// catalog views become subqueries over sqlite_master.</summary>
@@ -584,6 +611,8 @@ namespace SqlServerStandIn
                         }
                     case "ERROR_MESSAGE": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', _lastError?.Message ?? "")); break;
                     case "ERROR_NUMBER": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', (_lastError?.Number ?? 0).ToString(CultureInfo.InvariantCulture))); break;
+                    case "ERROR_SEVERITY": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', (_lastError?.Class ?? 0).ToString(CultureInfo.InvariantCulture))); break;
+                    case "ERROR_STATE": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', _lastError == null ? "0" : "1")); break;
                     case "DB_NAME": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', Database)); break;
                     case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', _user)); break;
                     case "IS_MEMBER": case "IS_SRVROLEMEMBER": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', "1")); break;

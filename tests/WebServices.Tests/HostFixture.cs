@@ -146,6 +146,8 @@ namespace WebServices.Tests
                 var arg = new XElement(t + (string)nameValues[i]);
                 if (nameValues[i + 1] is int[] ints)
                     arg.Add(ints.Select(n => new XElement(t + "int", n)));
+                else if (nameValues[i + 1] is Dictionary<string, string> fields)
+                    arg.Add(fields.Select(f => new XElement(t + f.Key, f.Value)));
                 else
                     arg.Value = Convert.ToString(nameValues[i + 1], System.Globalization.CultureInfo.InvariantCulture);
                 body.Add(arg);

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Xunit;
+
+namespace WebServices.Tests
+{
+    [Collection("host")]
+    public class HaulCustomerTests
+    {
+        private const string Asmx = "WSCustomer/WS_Cust.asmx";
+        private const string Ns = "http://www.vendor.example/";
+        private const string Db = "MELTEREN_WT_COMP";
+        private readonly HostFixture _host;
+
+        public HaulCustomerTests(HostFixture host)
+        {
+            _host = host;
+        }
+
+        [Fact]
+        public void IntegratorCreatesACustomerWithAccountTypeAndContact()
+        {
+            _host.Execute("MELTEREN_DATA", "INSERT INTO ARPREFS (ARPREFS_CODE, ARPREFS_DESC) VALUES (7, 'Commercial')");
+            _host.Execute("MELTEREN_DATA", "INSERT INTO SY08 (SY08_CODE, SY08_COUN) VALUES ('NJ', 1)");
+            _host.Execute(Db, "INSERT INTO CD11 (CD11_CODE, CD11_DESC, CD11_ACTIVE) VALUES ('CO', 'Commercial', 1)");
+            var contact = new Dictionary<string, string> { ["FirstName"] = "Ann", ["LastName"] = "Reyes", ["PhoneNumber"] = "6095551234", ["InvoiceSubscription"] = "true" };
+
+            int cust = int.Parse(_host.Call(Asmx, Ns, "CreateHaulCustomer", "sLoginComp", "WT", "customerName", "Cedar Print Shop", "customerType", "CO",
+                "customerAddress1", "40 Elm Ave", "customerCity", "Trenton", "customerState", "NJ", "customerPostalZipCode", "08608", "customerContact", contact,
+                "customerBillTo", "1", "accountType", "7", "paymentTerms", "30", "company", "WT", "changeReason", "NC").Value);
+
+            DataRow row = _host.Query(Db, "SELECT CM03_NAME, CM03_CITY, CM03_CONT, CP01_ACCTTYPE, CP01_PAYTERMS, CC01_LNAME FROM CM03 JOIN CP01 ON CP01_CUST = CM03_CUST JOIN CC01 ON CC01_NUM = CM03_CONT WHERE CM03_CUST = @p0", cust).Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "Cedar Print Shop", "Trenton", 7, 30, "Reyes" }, new[] { row[0], row[1], row[3], row[4], row[5] });
+            Assert.Equal(1, System.Convert.ToInt32(_host.Query(Db, "SELECT COUNT(*) FROM EN01 WHERE EN01_LINK = @p0 AND EN01_TYPE = 1", row["CM03_CONT"]).Rows[0][0]));
+        }
+
+        [Fact]
+        public void CallerLogsACustomerIssueUnderTheNextCallNumberWithItsFirstNote()
+        {
+            _host.Execute(Db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (1700, 'Willow Market')");
+            _host.Execute(Db, "INSERT INTO SY00 (SY00_TYPE, SY00_LAST) VALUES ('SERVCALL', 820)");
+
+            Assert.Equal("820", _host.Call(Asmx, Ns, "CreateCustomerIssue", "sLoginComp", "WT", "customerNumber", "1700", "customerName", "Willow Market",
+                "callerName", "Dana", "callProblem", "Bin left on the curb", "comment", "Missed pickup", "phoneNumber", "6095550000").Value);
+
+            Assert.Equal("1700 Missed pickup", _host.Query(Db, "SELECT SC01_CUST, SC01_CMNT FROM SC01 WHERE SC01_CALL = 820").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).Single());
+            Assert.Equal("WEB_USER The customer issue was created.", _host.Query(Db, "SELECT SC02_USER, SC02_TEXT FROM SC02 WHERE SC02_CALL = 820").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).Single());
+            Assert.Equal(821, System.Convert.ToInt32(_host.Query(Db, "SELECT SY00_LAST FROM SY00 WHERE SY00_TYPE = 'SERVCALL'").Rows[0][0]));
+        }
+    }
+}
