@@ -5,7 +5,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/CreateHaulCustomerSurEx", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/CreateHaulCustomerSurEx", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int CreateHaulCustomerSurEx(string sLoginComp, string customerName, string customerType, string customerAddress1, string customerAddress2, string customerAddress3, string customerAddress4, string customerCity, string customerState, string customerPostalZipCode, string customerPhoneNumber, string customerFaxNumber, Contact customerContact, string customerSalesRepresentativeCode, string customerContractNumber, string customerContractStartDate, string customerContractExpiryDate, string customerAlphaSearch, string customerPayInterestFlag, string customerClosedDate, string customerCreditWarning, string customerCreditLimit, string deliveryPointCarrier, string customerTaxJurisdiction, string suspendReason, string suspendDate, string currency, string customField1, string customField2, string customField3, string customField4, string customField5, string customField6, string customField7, string customField8, string customField9, string customField10, string oldMelterenCustomerNumber, string purchaseOrderNumber, string contractSigned, string invoiceNoteExpiryDate, string customerBillTo, string customerEmail, string cashOnDemand, string broker, string storeID, string lostTo, string exemptionReason, string invoiceNote, string reinstateDate, string overdueLetterFlag, string initialTerm, string renewalTerm, string cashAccount, string collectionAgent, string globalSuspend, string addressVerification, string accountType, string paymentTerms, string company, string contraAllowed, string interCompany, string changeReason, string exemptedsurcharge) {
             // Invoke finds this method's SOAP settings by the name string and matches the array to
             // this method's parameters by position. The string must stay equal to the method name,
@@ -183,7 +183,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/CreateCustomerIssue", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/CreateCustomerIssue", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public int CreateCustomerIssue(string sLoginComp, string customerNumber, string siteNumber, string serviceNumber, string customerName, string callerName, string callProblem, string callType, string urgency, string comment, string promiseDate, string phoneNumber, string scheduledCall) {
             // The 13 values go by position in this order. promiseDate and scheduledCall are plain
             // text and are neither checked nor converted here, so the caller must supply whatever
@@ -250,7 +250,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetCustomerIssueRoutes", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetCustomerIssueRoutes", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetCustomerIssueRoutes(string sLoginComp, string customerNumber, string siteNumber, string serviceNumber, string routeDate) {
             // routeDate is sent as text with no parsing. The caller controls its format, and an
             // empty string goes out unchanged.
@@ -300,7 +300,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetCustomerIssueSequenceNumbers", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetCustomerIssueSequenceNumbers", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetCustomerIssueSequenceNumbers(string sLoginComp, string sourceTable, string customerNumber, string siteNumber, string serviceNumber, string routeDate) {
             // sourceTable is second, right after sLoginComp. This order differs from
             // GetCustomerIssueRoutes, which starts customerNumber at that position, so copying an
@@ -351,7 +351,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetWorkOrders", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetWorkOrders", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetWorkOrders(string sLoginComp, string customerNumber, string siteNumber, int monthOffset) {
             // monthOffset is the only integer parameter in this proxy and is serialized as a
             // number, not text. Zero and negative values are sent as given, with no range check
@@ -399,7 +399,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetCust", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetCust", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetCust(string sLoginComp, string sCust, string sSite) {
             // sCust and sSite are sent as given. Null or empty values are not rejected here.
             object[] results = this.Invoke("GetCust", new object[] {
@@ -442,7 +442,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetSites", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetSites", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetSites(string sLoginComp, string sCust) {
             // GetSites takes only the customer, with no site filter.
             object[] results = this.Invoke("GetSites", new object[] {
@@ -483,7 +483,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetSitesWithFilter", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetSitesWithFilter", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetSitesWithFilter(string sLoginComp, string sCust, string includeClosed, string includeSuspended) {
             // includeClosed and includeSuspended are strings, not booleans. Whatever text the
             // caller passes is sent unchanged, and an empty string is not replaced by a default.
@@ -530,7 +530,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetServiceList", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetServiceList", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetServiceList(string sLoginComp, string sCust, string sSite) {
             // GetServiceList and GetServiceListWithDate take identical arguments. Only the
             // operation name string picks which one runs, so that string must not be copied
@@ -575,7 +575,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetServiceListWithDate", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetServiceListWithDate", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetServiceListWithDate(string sLoginComp, string sCust, string sSite) {
             // The arguments match GetServiceList, so this name string alone selects the operation.
             object[] results = this.Invoke("GetServiceListWithDate", new object[] {
@@ -619,7 +619,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetServiceListWithDateWithFilter", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetServiceListWithDateWithFilter", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetServiceListWithDateWithFilter(string sLoginComp, string sCust, string sSite, string includeClosed) {
             // Unlike GetSitesWithFilter, this operation takes only includeClosed, as text, sent
             // after sSite.
@@ -665,7 +665,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetServiceDetail", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetServiceDetail", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetServiceDetail(string sLoginComp, string sCust, string sSite, string sServ) {
             // sServ is the fourth value. Empty or null values are sent unchanged.
             object[] results = this.Invoke("GetServiceDetail", new object[] {
@@ -710,7 +710,7 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         [global::System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetServiceDetailWithFilter", RequestNamespace="http://www.melteren.com/", ResponseNamespace="http://www.melteren.com/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [global::System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.vendor.example/GetServiceDetailWithFilter", RequestNamespace="http://www.vendor.example/", ResponseNamespace="http://www.vendor.example/", Use=global::System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=global::System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetServiceDetailWithFilter(string sLoginComp, string sCust, string sSite, string sServ, string includeSuspended) {
             // includeSuspended is text and comes last, after sServ. Nothing here checks its value.
             object[] results = this.Invoke("GetServiceDetailWithFilter", new object[] {

@@ -11,7 +11,7 @@ namespace DrataBex.WSPayByCC {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.4084.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="WS_PayByCCSoap", Namespace="http://www.melteren.com")]
+    [System.Web.Services.WebServiceBindingAttribute(Name="WS_PayByCCSoap", Namespace="http://www.paymentservice.example")]
     [System.Xml.Serialization.XmlIncludeAttribute(typeof(object[]))]
     public class WS_PayByCC : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
@@ -184,7 +184,7 @@ namespace DrataBex.WSPayByCC {
 
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByCreditCardOnFile", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByCreditCardOnFile", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByCreditCardOnFile(string sLoginComp, string sLoginUser, string cust, string site, object[] alSelectedInvc, string cvv2Data) {
             object[] results = this.Invoke("PayByCreditCardOnFile", new object[] {
                         sLoginComp,
@@ -224,7 +224,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByAchOnFile", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByAchOnFile", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByAchOnFile(string sLoginComp, string sLoginUser, string cust, string site, object[] alSelectedInvc) {
             object[] results = this.Invoke("PayByAchOnFile", new object[] {
                         sLoginComp,
@@ -262,7 +262,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetACHInfo", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/GetACHInfo", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetACHInfo(string sLoginComp, string sLoginUser, string cust, string site) {
             object[] results = this.Invoke("GetACHInfo", new object[] {
                         sLoginComp,
@@ -298,7 +298,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByCreditCardOnFileByInvoiceString", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByCreditCardOnFileByInvoiceString", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByCreditCardOnFileByInvoiceString(string sLoginComp, string sLoginUser, string cust, string site, string strSelectedInvc, string cvv2Data) {
             object[] results = this.Invoke("PayByCreditCardOnFileByInvoiceString", new object[] {
                         sLoginComp,
@@ -338,7 +338,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByAchOnFileByInvoiceString", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByAchOnFileByInvoiceString", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByAchOnFileByInvoiceString(string sLoginComp, string sLoginUser, string cust, string site, string strSelectedInvc) {
             object[] results = this.Invoke("PayByAchOnFileByInvoiceString", new object[] {
                         sLoginComp,
@@ -376,7 +376,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByNewCreditCard", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByNewCreditCard", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByNewCreditCard(string sLoginComp, string sLoginUser, string cust, string site, string cardType, string cardNumber, string expirationMonth, string expirationYear, string cvv2Data, string chargeType, string firstName, string lastName, string address, string city, string stateProv, string country, string postalCode, string phoneNumber, string email, bool bActive, object[] alSelectedInvc) {
             object[] results = this.Invoke("PayByNewCreditCard", new object[] {
                         sLoginComp,
@@ -446,7 +446,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByNewAch", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByNewAch", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByNewAch(string sLoginComp, string sLoginUser, string cust, string site, string chargeType, string firstName, string lastName, string address, string city, string stateProv, string country, string postalCode, string phoneNumber, string email, bool bActive, object[] alSelectedInvc, string accountNumber, string bankName, string accountType, string routingNumber, string birthDate, string driversLicense, string driverStateProv) {
             object[] results = this.Invoke("PayByNewAch", new object[] {
                         sLoginComp,
@@ -520,7 +520,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByNewCreditCardByInvoiceString", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByNewCreditCardByInvoiceString", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByNewCreditCardByInvoiceString(string sLoginComp, string sLoginUser, string cust, string site, string cardType, string cardNumber, string expirationMonth, string expirationYear, string cvv2Data, string chargeType, string firstName, string lastName, string address, string city, string stateProv, string country, string postalCode, string phoneNumber, string email, bool bActive, string strSelectedInvc) {
             object[] results = this.Invoke("PayByNewCreditCardByInvoiceString", new object[] {
                         sLoginComp,
@@ -590,7 +590,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetConvenienceFee", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/GetConvenienceFee", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public decimal GetConvenienceFee(string sLoginComp, string token, decimal amount) {
             object[] results = this.Invoke("GetConvenienceFee", new object[] {
                         sLoginComp,
@@ -624,7 +624,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/AddNewACHGlobalPayment", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/AddNewACHGlobalPayment", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string AddNewACHGlobalPayment(string sLoginComp, string returnUrl) {
             object[] results = this.Invoke("AddNewACHGlobalPayment", new object[] {
                         sLoginComp,
@@ -656,7 +656,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/AddNewCreditCardGlobalPayment", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/AddNewCreditCardGlobalPayment", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string AddNewCreditCardGlobalPayment(string sLoginComp, string returnUrl) {
             object[] results = this.Invoke("AddNewCreditCardGlobalPayment", new object[] {
                         sLoginComp,
@@ -688,7 +688,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByNewCreditCardToken", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByNewCreditCardToken", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByNewCreditCardToken(string sLoginComp, string sLoginUser, string cust, string site, string cardType, string cardNumber, string expirationMonth, string expirationYear, string chargeType, bool bActive, object[] alSelectedInvc, string token) {
             object[] results = this.Invoke("PayByNewCreditCardToken", new object[] {
                         sLoginComp,
@@ -740,7 +740,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByNewAchToken", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByNewAchToken", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByNewAchToken(string sLoginComp, string sLoginUser, string cust, string site, string chargeType, bool bActive, object[] alSelectedInvc, string accountNumber, string accountType, string token) {
             object[] results = this.Invoke("PayByNewAchToken", new object[] {
                         sLoginComp,
@@ -788,7 +788,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/IsGlobalPayment", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/IsGlobalPayment", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool IsGlobalPayment(string sLoginComp) {
             object[] results = this.Invoke("IsGlobalPayment", new object[] {
                         sLoginComp});
@@ -818,7 +818,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PostPayment", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PostPayment", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool PostPayment(string sLoginComp, string companyReference, int cust, string invoiceNumber, decimal amount, string paymentType, System.DateTime paymentDate) {
             object[] results = this.Invoke("PostPayment", new object[] {
                         sLoginComp,
@@ -860,7 +860,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/PayByNewAchByInvoiceString", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/PayByNewAchByInvoiceString", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string PayByNewAchByInvoiceString(string sLoginComp, string sLoginUser, string cust, string site, string chargeType, string firstName, string lastName, string address, string city, string stateProv, string country, string postalCode, string phoneNumber, string email, bool bActive, string strSelectedInvc, string accountNumber, string bankName, string accountType, string routingNumber, string birthDate, string driversLicense, string driverStateProv) {
             object[] results = this.Invoke("PayByNewAchByInvoiceString", new object[] {
                         sLoginComp,
@@ -934,7 +934,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetUnpaidInvoicesForComp", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/GetUnpaidInvoicesForComp", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetUnpaidInvoicesForComp(string sLoginComp, string sLoginUser, string cust, string site) {
             object[] results = this.Invoke("GetUnpaidInvoicesForComp", new object[] {
                         sLoginComp,
@@ -970,7 +970,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetCreditCardType", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/GetCreditCardType", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetCreditCardType(string sLoginComp) {
             object[] results = this.Invoke("GetCreditCardType", new object[] {
                         sLoginComp});
@@ -1000,7 +1000,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetStatesProvincesForComp", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/GetStatesProvincesForComp", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetStatesProvincesForComp(string sLoginComp, string sLoginUser) {
             object[] results = this.Invoke("GetStatesProvincesForComp", new object[] {
                         sLoginComp,
@@ -1032,7 +1032,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/GetCurrentCreditCard", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/GetCurrentCreditCard", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataTable GetCurrentCreditCard(string sLoginComp, string sLoginUser, string cust, string site) {
             object[] results = this.Invoke("GetCurrentCreditCard", new object[] {
                         sLoginComp,
@@ -1068,7 +1068,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/EmailPaymentReceipt", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/EmailPaymentReceipt", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool EmailPaymentReceipt(string sCompCode, string sEmailAddress, string sPaymentDate, string sAccountNo, string sPhone, string sFax, string sTotalAmount, string sCCFeeText, string sCCFeeString, bool applyCCProcFee, string sPaymentMethod, string sAuthenticationCode, object[] alPaidInvoice, string sHeader, string sFooter, string sCust, string sSite) {
             object[] results = this.Invoke("EmailPaymentReceipt", new object[] {
                         sCompCode,
@@ -1130,7 +1130,7 @@ namespace DrataBex.WSPayByCC {
         
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/EmailPaymentReceiptByInvoiceString", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/EmailPaymentReceiptByInvoiceString", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool EmailPaymentReceiptByInvoiceString(string sCompCode, string sEmailAddress, string sPaymentDate, string sAccountNo, string sPhone, string sFax, string sTotalAmount, string sCCFeeText, string sCCFeeString, bool applyCCProcFee, string sPaymentMethod, string sAuthenticationCode, string strPaidInvoice, string sHeader, string sFooter) {
             object[] results = this.Invoke("EmailPaymentReceiptByInvoiceString", new object[] {
                         sCompCode,
@@ -1188,7 +1188,7 @@ namespace DrataBex.WSPayByCC {
 
         /// <remarks/>
         [System.Web.Services.Protocols.SoapHeaderAttribute("CredentialsValue")]
-        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.melteren.com/ApplyCreditCardProcessingFeeToCustomer", RequestNamespace="http://www.melteren.com", ResponseNamespace="http://www.melteren.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.paymentservice.example/ApplyCreditCardProcessingFeeToCustomer", RequestNamespace="http://www.paymentservice.example", ResponseNamespace="http://www.paymentservice.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool ApplyCreditCardProcessingFeeToCustomer(string sCompCode, int iCust, int iSite) {
             object[] results = this.Invoke("ApplyCreditCardProcessingFeeToCustomer", new object[] {
                         sCompCode,
@@ -1237,5 +1237,199 @@ namespace DrataBex.WSPayByCC {
             }
             return false;
         }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.paymentservice.example")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.paymentservice.example", IsNullable=false)]
+    public class Credentials : System.Web.Services.Protocols.SoapHeader {
+        public string sAuthCode;
+        public bool isAuthCodeEncrypted;
+        public string publicAuthKey;
+        public bool requireEncryptedResponse;
+    }
+    
+    /// <remarks/>
+    public delegate void PayByCreditCardOnFileCompletedEventHandler(object sender, PayByCreditCardOnFileCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByCreditCardOnFileCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByCreditCardOnFileCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByAchOnFileCompletedEventHandler(object sender, PayByAchOnFileCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByAchOnFileCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByAchOnFileCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void GetACHInfoCompletedEventHandler(object sender, GetACHInfoCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class GetACHInfoCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<System.Data.DataTable> {
+        internal GetACHInfoCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByCreditCardOnFileByInvoiceStringCompletedEventHandler(object sender, PayByCreditCardOnFileByInvoiceStringCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByCreditCardOnFileByInvoiceStringCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByCreditCardOnFileByInvoiceStringCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByAchOnFileByInvoiceStringCompletedEventHandler(object sender, PayByAchOnFileByInvoiceStringCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByAchOnFileByInvoiceStringCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByAchOnFileByInvoiceStringCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByNewCreditCardCompletedEventHandler(object sender, PayByNewCreditCardCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByNewCreditCardCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByNewCreditCardCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByNewAchCompletedEventHandler(object sender, PayByNewAchCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByNewAchCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByNewAchCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByNewCreditCardByInvoiceStringCompletedEventHandler(object sender, PayByNewCreditCardByInvoiceStringCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByNewCreditCardByInvoiceStringCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByNewCreditCardByInvoiceStringCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void GetConvenienceFeeCompletedEventHandler(object sender, GetConvenienceFeeCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class GetConvenienceFeeCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<decimal> {
+        internal GetConvenienceFeeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void AddNewACHGlobalPaymentCompletedEventHandler(object sender, AddNewACHGlobalPaymentCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class AddNewACHGlobalPaymentCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal AddNewACHGlobalPaymentCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void AddNewCreditCardGlobalPaymentCompletedEventHandler(object sender, AddNewCreditCardGlobalPaymentCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class AddNewCreditCardGlobalPaymentCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal AddNewCreditCardGlobalPaymentCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByNewCreditCardTokenCompletedEventHandler(object sender, PayByNewCreditCardTokenCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByNewCreditCardTokenCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByNewCreditCardTokenCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByNewAchTokenCompletedEventHandler(object sender, PayByNewAchTokenCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByNewAchTokenCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByNewAchTokenCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void IsGlobalPaymentCompletedEventHandler(object sender, IsGlobalPaymentCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class IsGlobalPaymentCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<bool> {
+        internal IsGlobalPaymentCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PostPaymentCompletedEventHandler(object sender, PostPaymentCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PostPaymentCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<bool> {
+        internal PostPaymentCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void PayByNewAchByInvoiceStringCompletedEventHandler(object sender, PayByNewAchByInvoiceStringCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class PayByNewAchByInvoiceStringCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<string> {
+        internal PayByNewAchByInvoiceStringCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void GetUnpaidInvoicesForCompCompletedEventHandler(object sender, GetUnpaidInvoicesForCompCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class GetUnpaidInvoicesForCompCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<System.Data.DataTable> {
+        internal GetUnpaidInvoicesForCompCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void GetCreditCardTypeCompletedEventHandler(object sender, GetCreditCardTypeCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class GetCreditCardTypeCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<System.Data.DataTable> {
+        internal GetCreditCardTypeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void GetStatesProvincesForCompCompletedEventHandler(object sender, GetStatesProvincesForCompCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class GetStatesProvincesForCompCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<System.Data.DataTable> {
+        internal GetStatesProvincesForCompCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void GetCurrentCreditCardCompletedEventHandler(object sender, GetCurrentCreditCardCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class GetCurrentCreditCardCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<System.Data.DataTable> {
+        internal GetCurrentCreditCardCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void EmailPaymentReceiptCompletedEventHandler(object sender, EmailPaymentReceiptCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class EmailPaymentReceiptCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<bool> {
+        internal EmailPaymentReceiptCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void EmailPaymentReceiptByInvoiceStringCompletedEventHandler(object sender, EmailPaymentReceiptByInvoiceStringCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class EmailPaymentReceiptByInvoiceStringCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<bool> {
+        internal EmailPaymentReceiptByInvoiceStringCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    /// <remarks/>
+    public delegate void ApplyCreditCardProcessingFeeToCustomerCompletedEventHandler(object sender, ApplyCreditCardProcessingFeeToCustomerCompletedEventArgs e);
+    
+    /// <remarks/>
+    public class ApplyCreditCardProcessingFeeToCustomerCompletedEventArgs : global::DrataBex.Common.ResultCompletedEventArgs<bool> {
+        internal ApplyCreditCardProcessingFeeToCustomerCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 }
