@@ -25,6 +25,9 @@ START_SQL="${WS_START_SQL:-1}"
 "$ROOT/web/stop-webservices.sh" >/dev/null 2>&1 || true
 mkdir -p "$WORK/logs" "$WORK/nginx-tmp" "$WORK/root"
 chmod 777 "$WORK/nginx-tmp"   # nginx workers (another user when started as root) keep request bodies there
+# and reach it through every folder above it (a work folder may lie under a private directory).
+d="$(realpath "$WORK")"
+while [ "$d" != / ]; do [ -n "$(find "$d" -maxdepth 0 -perm -o=x)" ] || chmod o+x "$d"; d="$(dirname "$d")"; done
 SITE="$WORK/site"
 rm -rf "$SITE"
 cp -r "$ROOT/web/site" "$SITE"

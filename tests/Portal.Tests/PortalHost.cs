@@ -31,7 +31,12 @@ namespace Portal.Tests
         public PortalHost()
         {
             _root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-            _work = Path.Combine(Path.GetTempPath(), "portal_tests_" + Guid.NewGuid().ToString("N"));
+            // The work folder lies under a private directory (as one under a home would): the host opens the way to nginx's workers.
+            string privateFolder = Path.Combine(Path.GetTempPath(), "portal_tests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(privateFolder);
+            using (Process chmod = Process.Start("chmod", "700 \"" + privateFolder + "\""))
+                chmod.WaitForExit();
+            _work = Path.Combine(privateFolder, "ws");
             _smtp = new SmtpStandIn.SmtpServer(0, Path.Combine(_work, "mail"), null, null);
             _smtp.Start();
 
