@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 
-using TxDataTable;
-using TxCommon;
 using TxObjects;
 
 namespace JalreRa.ReportCenter.RevenueByBusinessCode
