@@ -109,6 +109,18 @@ namespace SqlServerStandIn
                         continue;
                     }
                 }
+                // T-SQL also takes a comparison whose two characters stand apart ("< =").
+                if (c == '<' || c == '>' || c == '!')
+                {
+                    int j = i + 1;
+                    while (j < n && (s[j] == ' ' || s[j] == '\t')) j++;
+                    if (j > i + 1 && j < n && s[j] == '=')
+                    {
+                        r.Add(new Tok('p', c + "="));
+                        i = j + 1;
+                        continue;
+                    }
+                }
                 r.Add(new Tok('p', c.ToString()));
                 i++;
             }
