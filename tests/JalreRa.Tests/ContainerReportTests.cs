@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using JalreRa.ReportCenter.Common;
+using MelveZo;
+using Xunit;
+
+namespace JalreRa.Tests
+{
+    /// <summary>
+    /// Runs a report as the desktop start's Report Center does: the company logged in, the Report
+    /// Center opened on the report's id (which creates its options control and RC), the options
+    /// set, the report built by its RC and exported to PDF. Returns the text drawn on the PDF.
+    /// </summary>
+    internal static class ReportCenterRun
+    {
+        public static List<string> Pdf(InstalledFixture fx, int id, Action<Control> setOptions)
+        {
+            fx.Run("MELTEREN_DATA", "INSERT INTO PGMACC (PGMACC_PROFILE, PGMACC_MENUID) VALUES (1, @p0)", id + CommonUtility.GetReportIdIncrement());
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            string file = Path.Combine(Path.GetTempPath(), "rc" + id + "_" + Guid.NewGuid().ToString("N") + ".pdf");
+            string cwd = Directory.GetCurrentDirectory();
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                // The Report Center loads JalreRa.dll from the working folder, as the start runs it.
+                Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+                using (frmReportCenter center = new frmReportCenter())
+                {
+                    center.Args = new object[] { id.ToString() };
+                    center.Show();
+                    Application.DoEvents();
+                    setOptions(center);
+                    Assert.True(center.ReportCenterReport.BuildPrintReport());
+                    Assert.True(center.ReportCenterReport.CurrentReport.ExportReportToDiskPDF(file));
+                }
+                string pdf = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(file));
+                return Regex.Matches(pdf, @"\(((?:\\.|[^\\)])*)\) Tj").Cast<Match>().Select(m => Regex.Replace(m.Groups[1].Value, @"\\(.)", "$1")).ToList();
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                File.Delete(file);
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
+        }
+
+        /// <summary>The named control of the report's options.</summary>
+        public static T Find<T>(this Control center, string name) where T : Control
+        {
+            return (T)center.Controls.Find(name, true).Single();
+        }
+    }
+
+    /// <summary>
+    /// The Report Center's container reports, on the installer's tables with rows the tests insert.
+    /// </summary>
+    public class ContainerReportTests : IClassFixture<InstalledFixture>
+    {
+        private readonly InstalledFixture _fx;
+
+        public ContainerReportTests(InstalledFixture fx)
+        {
+            _fx = fx;
+            _fx.Run("MELTEREN_DATA", "DELETE FROM USERCOMP");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) VALUES ('jtuser', 'TX', 1)");
+        }
+
+        private void Comp(string sql, params object[] values)
+        {
+            _fx.Run("MELTEREN_TX_COMP", sql, values);
+        }
+
+        [Fact]
+        public void ContainerAvailability_StockLessWhatIsOutAtCustomers()
+        {
+            Comp("INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_UOM, CD16_ACTIVE) VALUES ('RA', 'Roll Off', 'YD', 1), ('FA', 'Front Load', 'YD', 1)");
+            Comp("INSERT INTO CD15 (CD15_CODE, CD15_DESC, CD15_REPAIR) VALUES ('SC', 'Scrapped', 0)");
+            // Two 20 yard units and a scrapped front load; five generic 20 yard roll offs.
+            Comp("INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM, CI01_STYLE, CI01_CODE) VALUES ('RA20A', 'RA', 20, 'YD', 'ST', NULL), ('RA30A', 'RA', 30, 'YD', 'SL', NULL), ('FA04B', 'FA', 4, 'YD', 'ST', 'SC')");
+            Comp("INSERT INTO CD16I (CD16I_TYPE, CD16I_SIZE, CD16I_UOM, CD16I_QTY, CD16I_GENERIC) VALUES ('RA', 20, 'YD', 5, 1)");
+            Comp("INSERT INTO RM00B (RM00B_CONT, RM00B_SERV) VALUES ('RA', 'RAS')");
+            // Out: two generic 20s and the 30 yard unit; the customer's own three are not counted.
+            Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM, CM05_QTY, CM05_COWN) VALUES (5001, 1, 1, 'RAS', 20, 'YD', 2, 0), (5001, 1, 2, 'RAS', 30, 'YD', 1, 0), (5002, 1, 1, 'RAS', 20, 'YD', 3, 1)");
+            Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT) VALUES (5001, 1, 2, 'RA30A')");
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7210, center => { });
+
+            string rows = string.Join("|", text);
+            Assert.Contains("RA|Roll Off|20.00|YD|6.00|2|4", rows);
+            Assert.Contains("RA|Roll Off|30.00|YD|1.00|1|0", rows);
+            Assert.DoesNotContain("FA", text);
+        }
+    }
+}
