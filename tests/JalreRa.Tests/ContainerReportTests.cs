@@ -98,5 +98,68 @@ namespace JalreRa.Tests
             Assert.Contains("RA|Roll Off|30.00|YD|1.00|1|0", rows);
             Assert.DoesNotContain("FA", text);
         }
+        [Fact]
+        public void AssignedHaulsByContainerSize_CountsTheRangesRouteCallsBySize()
+        {
+            DateTime day = new DateTime(2026, 3, 10);
+            Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_SIZE, CM05_UOM) VALUES (5101, 1, 1, 40, 'CY'), (5101, 1, 2, 35, 'CY')");
+            // Two 40 yard hauls and one 35 yard haul in the range; one 40 yard haul the day after it.
+            Comp("INSERT INTO RM03 (RM03_CUST, RM03_SITE, RM03_SERV, RM03_DATE, RM03_ROUT, RM03_QTY) VALUES (5101, 1, 1, @p0, 1, 1), (5101, 1, 1, @p1, 2, 1), (5101, 1, 2, @p1, 2, 1), (5101, 1, 1, @p2, 1, 1)",
+                day, day.AddDays(1), day.AddDays(2));
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7211, center =>
+            {
+                center.Find<TxInterface.TxDateTimePicker>("dtpStart").Value = day;
+                center.Find<TxInterface.TxDateTimePicker>("dtpEnd").Value = day.AddDays(1);
+            });
+
+            string rows = string.Join("|", text);
+            Assert.Contains("35.00|CY|1", rows);
+            Assert.Contains("40.00|CY|2", rows);
+        }
+
+        [Fact]
+        public void ContainerInventory_Assigned_ListsUnitsPlacedNowWithTheirCustomer()
+        {
+            Comp("INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_UOM, CD16_ACTIVE) VALUES ('IN', 'Inventory Bin', 'YD', 1)");
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (5201, 'Pine Bakery')");
+            Comp("INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM) VALUES ('IN01', 'IN', 6, 'YD'), ('IN02', 'IN', 6, 'YD'), ('IN03', 'IN', 6, 'YD')");
+            // IN01 is at the bakery now; IN02 was, and came back; IN03 never left the yard.
+            Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5201, 1, 1, 'IN01', @p0, NULL), (5201, 1, 2, 'IN02', @p0, @p1)",
+                new DateTime(2026, 1, 5), new DateTime(2026, 2, 5));
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7213, center => center.Find<RadioButton>("radAssigned").Checked = true);
+
+            Assert.Contains("IN01", text);
+            Assert.Contains("Pine Bakery", text);
+            Assert.DoesNotContain("IN02", text);
+            Assert.DoesNotContain("IN03", text);
+        }
+
+        [Fact]
+        public void ContainerHistory_RangeOfContainers_ListsThePlacementsStandingInTheDates()
+        {
+            DateTime day = new DateTime(2026, 4, 20);
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (5301, 'Oak Diner'), (5302, 'Elm Garage')");
+            Comp("INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM) VALUES ('HI01', 'HI', 8, 'YD'), ('HI02', 'HI', 8, 'YD'), ('HI03', 'HI', 8, 'YD')");
+            // HI01 left the diner before the range and stands at the garage in it; HI02's placement
+            // ended before the range; HI03 is outside the range of containers asked for.
+            Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5301, 1, 1, 'HI01', @p0, @p1), (5302, 1, 1, 'HI01', @p2, NULL), (5301, 1, 2, 'HI02', @p0, @p1), (5302, 1, 2, 'HI03', @p2, NULL)",
+                day.AddDays(-40), day.AddDays(-20), day.AddDays(-10));
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7212, center =>
+            {
+                center.Find<DateTimePicker>("dtStartDate").Value = day.AddDays(-15);
+                center.Find<DateTimePicker>("dtEndDate").Value = day;
+                center.Find<TextBox>("txtRangeFrom").Text = "HI01";
+                center.Find<TextBox>("txtRangeTo").Text = "HI02";
+            });
+
+            Assert.Contains("HI01", text);
+            Assert.Contains("Elm Garage", text);
+            Assert.DoesNotContain("Oak Diner", text);
+            Assert.DoesNotContain("HI02", text);
+            Assert.DoesNotContain("HI03", text);
+        }
     }
 }
