@@ -13,53 +13,6 @@ using Xunit;
 namespace JalreRa.Tests
 {
     /// <summary>
-    /// Runs a report as the desktop start's Report Center does: the company logged in, the Report
-    /// Center opened on the report's id (which creates its options control and RC), the options
-    /// set, the report built by its RC and exported to PDF. Returns the text drawn on the PDF.
-    /// </summary>
-    internal static class ReportCenterRun
-    {
-        public static List<string> Pdf(InstalledFixture fx, int id, Action<Control> setOptions)
-        {
-            fx.Run("MELTEREN_DATA", "INSERT INTO PGMACC (PGMACC_PROFILE, PGMACC_MENUID) VALUES (1, @p0)", id + CommonUtility.GetReportIdIncrement());
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            string file = Path.Combine(Path.GetTempPath(), "rc" + id + "_" + Guid.NewGuid().ToString("N") + ".pdf");
-            string cwd = Directory.GetCurrentDirectory();
-            try
-            {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
-                // The Report Center loads JalreRa.dll from the working folder, as the start runs it.
-                Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-                using (frmReportCenter center = new frmReportCenter())
-                {
-                    center.Args = new object[] { id.ToString() };
-                    center.Show();
-                    Application.DoEvents();
-                    setOptions(center);
-                    Assert.True(center.ReportCenterReport.BuildPrintReport());
-                    Assert.True(center.ReportCenterReport.CurrentReport.ExportReportToDiskPDF(file));
-                }
-                string pdf = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(file));
-                return Regex.Matches(pdf, @"\(((?:\\.|[^\\)])*)\) Tj").Cast<Match>().Select(m => Regex.Replace(m.Groups[1].Value, @"\\(.)", "$1")).ToList();
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(cwd);
-                File.Delete(file);
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
-            }
-        }
-
-        /// <summary>The named control of the report's options.</summary>
-        public static T Find<T>(this Control center, string name) where T : Control
-        {
-            return (T)center.Controls.Find(name, true).Single();
-        }
-    }
-
-    /// <summary>
     /// The Report Center's container reports, on the installer's tables with rows the tests insert.
     /// </summary>
     public class ContainerReportTests : IClassFixture<InstalledFixture>
@@ -69,8 +22,6 @@ namespace JalreRa.Tests
         public ContainerReportTests(InstalledFixture fx)
         {
             _fx = fx;
-            _fx.Run("MELTEREN_DATA", "DELETE FROM USERCOMP");
-            _fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) VALUES ('jtuser', 'TX', 1)");
         }
 
         private void Comp(string sql, params object[] values)

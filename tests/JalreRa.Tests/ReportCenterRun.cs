@@ -34,13 +34,15 @@ namespace JalreRa.Tests
         public static List<string> Export(InstalledFixture fx, int id, Action<UserControl> setOptions)
         {
             Allow(fx, id);
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode, cwd = Directory.GetCurrentDirectory();
             SynchronizationContext context = SynchronizationContext.Current;
             bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
             try
             {
                 JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
                 User.bDisplayPricing = true;
+                // The Report Center loads JalreRa.dll from the working folder, as the start runs it.
+                Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
                 WindowsFormsSynchronizationContext.AutoInstall = false;
                 SynchronizationContext.SetSynchronizationContext(null);
                 using (frmReportCenter center = new frmReportCenter(id))
@@ -62,12 +64,27 @@ namespace JalreRa.Tests
             }
             finally
             {
+                Directory.SetCurrentDirectory(cwd);
                 WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
                 SynchronizationContext.SetSynchronizationContext(context);
                 User.strServer = server;
                 User.strDataBase_COMP = comp;
                 User.strLoggedInCompanyCode = code;
             }
+        }
+
+        /// <summary>The strings of the report's PDF; the report must build.</summary>
+        public static List<string> Pdf(InstalledFixture fx, int id, Action<Control> setOptions)
+        {
+            List<string> text = Export(fx, id, setOptions);
+            Xunit.Assert.NotNull(text);
+            return text;
+        }
+
+        /// <summary>The named control of the report's options.</summary>
+        public static T Find<T>(this Control options, string name) where T : Control
+        {
+            return (T)options.Controls.Find(name, true).Single();
         }
     }
 }
