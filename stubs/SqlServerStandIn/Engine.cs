@@ -433,7 +433,7 @@ namespace SqlServerStandIn
                         if (s[2].Text == "+=" || s[2].Text == "-=")
                             sel.InsertRange(1, new[] { s[1], new Tok('p', s[2].Text.Substring(0, 1)), new Tok('p', "(") });
                         if (s[2].Text.Length == 2) sel.Add(new Tok('p', ")"));
-                        _vars[s[1].Text] = Scalar(sel);
+                        _vars[s[1].Text] = Declared(s[1].Text, Scalar(sel));
                         return;
                     }
                     if (k2 == "NOCOUNT") _noCount = s[2].Is("ON");
@@ -623,10 +623,16 @@ namespace SqlServerStandIn
                     sel.AddRange(s.GetRange(eq + 1, j - eq - 1));
                     v = Scalar(sel);
                 }
-                _vars[name] = v;
                 _varTypes[name] = s[i + 1].Text;
+                _vars[name] = Declared(name, v);
                 i = j + 1;
             }
+        }
+
+        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text.</summary>
+        object Declared(string name, object v)
+        {
+            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d ? DateText(d) : v;
         }
 
         /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the last row's values.</summary>

@@ -212,8 +212,9 @@ namespace SqlServerStandIn
             if (e.Count == 0) return null;
             string u = e[0].Up;
             if (e.Count == 1 && e[0].Kind == 'n') return e[0].Text.Contains(".") && !e[0].Text.Contains("e") && !e[0].Text.Contains("E") ? "decimal" : null;
-            if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && (ColTypes().TryGetValue(e[0].Text, out string ty)
-                || (_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out ty))) ? ty : null;
+            // A name a select list gives an expression (a derived table's column) before a table column of that name.
+            if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && ((_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out string ty))
+                || ColTypes().TryGetValue(e[0].Text, out ty)) ? ty : null;
             if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
             int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
             if (close == e.Count - 1)
@@ -246,8 +247,8 @@ namespace SqlServerStandIn
                 }
                 return null;
             }
-            // Arithmetic: decimal when a decimal or money operand takes part and no float does.
-            bool dec = false, flt = false;
+            // Arithmetic: decimal when a decimal or money operand takes part and no float does; else text joined by + is text.
+            bool dec = false, flt = false, txt = false;
             var operand = new List<Tok>();
             int d = 0;
             for (int i = 0; i <= e.Count; i++)
@@ -260,9 +261,10 @@ namespace SqlServerStandIn
                 string b = operand.Count > 0 ? BaseType(Infer(operand) ?? "") : "";
                 dec |= b == "decimal" || b == "numeric" || b == "money" || b == "smallmoney";
                 flt |= b == "float" || b == "real" || (operand.Count == 1 && operand[0].Kind == 'n' && operand[0].Text.Contains("e"));
+                txt |= TextTypes.Contains(b);
                 operand.Clear();
             }
-            return dec && !flt ? "decimal" : null;
+            return dec && !flt ? "decimal" : txt && !flt ? "varchar" : null;
         }
 
         /// <summary>OUTER/CROSS APPLY (SELECT expr AS name FROM ...) alias of one aggregate row (no GROUP BY):

@@ -93,6 +93,7 @@ namespace WebServices.Tests
             _host.Execute(db, "INSERT INTO LM06 (LM06_UOM1, LM06_UOM2, LM06_FACT) VALUES ('M3', 'YD', 1.25)");
             _host.Execute(db, "INSERT INTO RM01 (RM01_NUMB) VALUES (7)");
             _host.Execute(db, "INSERT INTO RM03 (RM03_LOGID, RM03_CUST, RM03_SITE, RM03_SERV, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY, RM03_ACTV) VALUES (91001, 2100, 1, 1, 7, '2026-12-15', 1, 1, 'EMP')");
+            _host.Execute(db, "INSERT INTO CI01 (CI01_UNIT, CI01_SIZE, CI01_UOM) VALUES ('B-17', 4, 'YD'), ('B-09', 4, 'YD'), ('B-03', 4, 'YD')");
             _host.Execute(db, "INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_UDATE) VALUES (2100, 1, 1, 'B-17', NULL), (2100, 1, 1, 'B-09', NULL), (2100, 1, 1, 'B-03', '2026-11-30')");
             _host.Execute(db, "INSERT INTO TA01 (TA01_ID, TA01_LOGID, TA01_ACTION, TA01_DATE, TA01_ROUTE, TA01_TRUK) VALUES (1, 91001, 'A', '2026-12-15', 7, 12)");
             string token = _host.AndroidToken();

@@ -1,0 +1,59 @@
+using System.Data;
+using System.Linq;
+using Xunit;
+
+namespace WebServices.Tests
+{
+    /// <summary>The dispatch lists for integrators: unassigned calls and the routes scheduled on a day.</summary>
+    [Collection("host")]
+    public class DispatchListTests
+    {
+        private const string Db = "MELTEREN_WT_COMP";
+        private readonly HostFixture _host;
+
+        public DispatchListTests(HostFixture host)
+        {
+            _host = host;
+        }
+
+        [Fact]
+        public void UnassignedCallsOfACustomerListWithTheirTimeWindowAndSchedule()
+        {
+            _host.Execute(Db, "INSERT INTO CD11 (CD11_CODE, CD11_DESC) VALUES ('C45', 'Commercial')");
+            _host.Execute(Db, "INSERT INTO CD05 (CD05_CODE, CD05_DESC) VALUES ('F45', 'Front load')");
+            _host.Execute(Db, "INSERT INTO CM12 (CM12_CODE, CM12_DESC) VALUES ('E45', 'Empty')");
+            _host.Execute(Db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE) VALUES (4501, 'Harbor Bakery', 'C45')");
+            _host.Execute(Db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (4501, 1, 'Harbor Bakery Dock')");
+            _host.Execute(Db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM) VALUES (4501, 1, 1, 'F45', 4, 'YD')");
+            _host.Execute(Db, "INSERT INTO RM02 (RM02_NUMB, RM02_SEQU, RM02_CUST, RM02_SITE, RM02_SERV, RM02_QTY) VALUES (1045, 1, 4501, 1, 1, 1), (4045, 1, 4501, 1, 1, 1)");
+            _host.Execute(Db, "INSERT INTO RM03U (RM03U_LOGID, RM03U_ID, RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_DATE, RM03U_QTY, RM03U_ACTV, RM03U_REFN, RM03U_TIME, RM03U_TIM2) VALUES (94501, 1, 4501, 1, 1, '2026-12-16', 1, 'E45', 'PO-45', '2026-12-16 09:00', '2026-12-16 11:00')");
+            _host.Execute(Db, "INSERT INTO RM19 (RM19_LOGID, RM19_FLAG) VALUES (94501, 2)");
+
+            DataTable calls = HostFixture.Table(_host.Call("WSRouting/WS_UnassignCalls.asmx", "http://www.melteren.example", "GetAllUnassignedCallByCustForComp",
+                "sLoginComp", "WT", "sLoginUser", "WEB_USER", "sCust", "4501"));
+
+            DataRow call = calls.Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "4501 - 1 - 1", "Dec 16 2026  9:00AM - 11:00AM", "9:00AM - 11:00AM", "Empty", "PO-45", "Mon Thu ", "Wednesday" },
+                new[] { "Customer", "REQUIRE TIME", "Service Time Window", "ACTIVITY", "REFERENCE", "Schedule", "DAY" }.Select(c => call[c]));
+        }
+
+        [Fact]
+        public void RoutesScheduledOnADayGivenAsYyyyMmDdList()
+        {
+            _host.Execute(Db, "INSERT INTO CD14 (CD14_CODE, CD14_DESC) VALUES ('C46', 'Commercial')");
+            _host.Execute(Db, "INSERT INTO RM04 (RM04_NUMB, RM04_LNAM, RM04_FNAM) VALUES (46, 'Reyes', 'Dana'), (47, 'Cole', 'Sam')");
+            _host.Execute(Db, "INSERT INTO TR01 (TR01_NUMB, TR01_ACTIVE) VALUES (46, 1), (47, 1)");
+            _host.Execute(Db, "INSERT INTO RM01 (RM01_NUMB, RM01_DESC, RM01_TYPE, RM01_DRIV, RM01_TRUK, RM01_ACTIVE) VALUES (2046, 'Tuesday north', 'C46', 46, 46, 1), (2047, 'Tuesday south', 'C46', 47, 47, 1)");
+            _host.Execute(Db, "INSERT INTO RM03 (RM03_LOGID, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY) VALUES (94601, 2046, '2026-12-15', 1, 1), (94701, 2047, '2026-12-15', 1.5, 1)");
+            // Route 2046 runs its schedule that day; route 2047 only has a call put in (a sequence between stops) on the truck of the day.
+            _host.Execute(Db, "INSERT INTO RM09 (RM09_ROUT, RM09_DATE) VALUES (2046, '2026-12-15')");
+            _host.Execute(Db, "INSERT INTO TR03 (TR03_NUMB, TR03_DATE, TR03_DRIV, TR03_TRUK) VALUES (2047, '2026-12-15', 47, 47)");
+
+            DataTable routes = HostFixture.Table(_host.Call("WSRouting/WS_ViewSchedRoutes.asmx", "http://www.routing-service.example", "GetSchedRoutesForComp",
+                "sLoginComp", "WT", "sLoginUser", "WEB_USER", "sRouteDate", "20261215"));
+
+            Assert.Equal(new[] { "2046 12/15/2026 Reyes, Dana SCHEDULED", "2047 12/15/2026 Cole, Sam CALL SCHEDULED" },
+                routes.Rows.Cast<DataRow>().Select(r => r["ROUTE No."] + " " + r["DATE"] + " " + r["DRIVER"] + " " + r["STATUS"]));
+        }
+    }
+}
