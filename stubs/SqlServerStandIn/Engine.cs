@@ -118,6 +118,12 @@ namespace SqlServerStandIn
             if (_inTran && !keepTransaction) { Run("ROLLBACK"); _inTran = false; }
             _noCount = false;
             _cursors.Clear();
+            // Like sp_reset_connection, the session's temporary tables go.
+            var temps = new List<string>();
+            using (var cmd = new SqliteCommand("SELECT name FROM temp.sqlite_master WHERE type = 'table'", _conn))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read()) temps.Add(r.GetString(0));
+            foreach (string name in temps) Run("DROP TABLE temp." + new Tok('q', name));
             if (!_inTran && !Database.Equals(_loginDb, StringComparison.OrdinalIgnoreCase)) Open(_loginDb);
         }
 

@@ -3,10 +3,10 @@ using Xunit;
 
 namespace SqlServerStandIn.Tests
 {
-    public class TryCatchTests : IClassFixture<ServerFixture>
+    public class BatchTests : IClassFixture<ServerFixture>
     {
         readonly ServerFixture _f;
-        public TryCatchTests(ServerFixture f) { _f = f; }
+        public BatchTests(ServerFixture f) { _f = f; }
 
         [Fact]
         public void CatchBlockRaisesTheErrorOfTheTryBlockWithItsSeverityAndState()
@@ -50,6 +50,18 @@ namespace SqlServerStandIn.Tests
                 Assert.Equal(501, new SqlCommand("SELECT SY00_LAST FROM SY00", c).ExecuteScalar());
                 Assert.Equal("1 500", new SqlCommand("SELECT CAST(SC02_ID AS varchar) + ' ' + CAST(SC02_CALL AS varchar) FROM SC02", c).ExecuteScalar());
             }
+        }
+
+        [Fact]
+        public void PooledConnectionStartsWithoutTheTemporaryTablesOfItsLastUse()
+        {
+            string pooled = _f.Master.Replace("master", "STANDIN_TEST").Replace("Pooling=false", "Pooling=true");
+            for (int use = 0; use < 2; use++)
+                using (var c = new SqlConnection(pooled))
+                {
+                    c.Open();
+                    Assert.Equal(1, new SqlCommand("CREATE TABLE #Result (CUST int) INSERT INTO #Result (CUST) VALUES (7) SELECT COUNT(*) FROM #Result", c).ExecuteScalar());
+                }
         }
     }
 }

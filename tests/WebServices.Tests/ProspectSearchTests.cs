@@ -1,0 +1,42 @@
+using System.Data;
+using System.Linq;
+using Xunit;
+
+namespace WebServices.Tests
+{
+    [Collection("host")]
+    public class ProspectSearchTests
+    {
+        private readonly HostFixture _host;
+
+        public ProspectSearchTests(HostFixture host)
+        {
+            _host = host;
+        }
+
+        private string[] Search(string search)
+        {
+            DataTable found = HostFixture.Table(_host.Call("WSComm/WS_CustSearch.asmx", "http://www.melteren.example/", "PerformSearchForComp",
+                "sLoginComp", "WT", "sLoginUser", "WEB_USER", "search", search, "closedcust", "False", "limit", "50"));
+            return found.Rows.Cast<DataRow>().Select(r => r["Type"] + " " + r["Customer"] + " " + r["Description"] + " " + r["Address"]).ToArray();
+        }
+
+        [Fact]
+        public void NameNumberAndAddressFindCustomersAndProspects()
+        {
+            const string db = "MELTEREN_WT_COMP";
+            _host.Execute(db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_ADD1) VALUES (1850, 'Quill Stationers', '7 Harbor Rd')");
+            _host.Execute(db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_ANUM, CM04_ROAD) VALUES (1850, 1, 'Quill Stationers - Store', 31, 'Wharf St')");
+            _host.Execute(db, "INSERT INTO CM03P (CM03P_CUST, CM03P_NAME, CM03P_ADD1) VALUES (2850, 'Quill Printing', '9 Harbor Rd')");
+            _host.Execute(db, "INSERT INTO CM04P (CM04P_CUST, CM04P_SITE, CM04P_NAME, CM04P_ANUM, CM04P_ROAD) VALUES (2850, 1, 'Quill Printing - Plant', 44, 'Wharf St')");
+            _host.Execute(db, "INSERT INTO CD05 (CD05_CODE, CD05_DESC) VALUES ('RO', 'Roll-off')");
+            _host.Execute(db, "INSERT INTO CM05P (CM05P_CUST, CM05P_SITE, CM05P_SERV, CM05P_TYPE, CM05P_QTY, CM05P_SIZE, CM05P_UOM) VALUES (2850, 1, 1, 'RO', 1, 30, 'YD')");
+
+            Assert.Equal(new[] { "CUST 1850 Quill Stationers 7 Harbor Rd", "SITE 1850 Quill Stationers - Store 31  Wharf St ",
+                "PCUST 2850 Quill Printing 9 Harbor Rd", "PSITE 2850 Quill Printing - Plant 44  Wharf St ", "PSERV 2850 1 - 30 YD - Roll-off " }, Search("Quill"));
+            Assert.Equal(new[] { "PCUST 2850 Quill Printing 9 Harbor Rd", "PSITE 2850 Quill Printing - Plant 44  Wharf St ", "PSERV 2850 1 - 30 YD - Roll-off " }, Search("2850"));
+            Assert.Equal(new[] { "SITE 1850 Quill Stationers - Store 31  Wharf St " }, Search("31 Wharf"));
+            Assert.Equal(new[] { "PSITE 2850 Quill Printing - Plant 44  Wharf St " }, Search("44 Wharf"));
+        }
+    }
+}
