@@ -47,5 +47,59 @@ namespace JalreRa.Tests
             Assert.Contains("157.50", text);
             Assert.DoesNotContain("Residential", text);
         }
+
+        /// <summary>
+        /// The billing preview of this terminal (D_jtuser) and of another one: service charges of
+        /// two customers' services of different types and cycles, and a tax.
+        /// </summary>
+        private void StagePreview()
+        {
+            if (System.Convert.ToInt32(new MelveZo.Database(_fx.Server, "jtuser", "jtpass", "MELTEREN_TX_COMP").ExecuteScalar("SELECT COUNT(*) FROM DM01_TMP")) > 0)
+                return;
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD05 (CD05_CODE, CD05_DESC) VALUES ('SB', 'Side Bin'), ('LB', 'Large Bin')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD17 (CD17_CODE, CD17_DESC) VALUES ('MO', 'Monthly'), ('QU', 'Quarterly')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (7301, 'Unbilled Union'), (7302, 'Other Terminal Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_CYCL) VALUES (7301, 1, 1, 'SB', 'MO'), (7302, 1, 1, 'LB', 'QU')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO SM01 (SM01_CUST, SM01_SITE, SM01_SERV, SM01_DATE, SM01_ROUT, SM01_SEQU) VALUES (7301, 1, 1, @p0, 31, 1), (7302, 1, 1, @p0, 31, 2)", new System.DateTime(2026, 6, 3));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM01_TMP (DM01_ID, DM01_TERMID, DM01_CUST, DM01_SITE) VALUES (901, 'D_jtuser', 7301, 1), (902, 'D_other', 7302, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM05A_TMP (DM05A_TERMID, DM05A_LINK, DM05A_AMNT, DM05A_TDTE, DM05A_ROUT, DM05A_SEQU) VALUES ('D_jtuser', 901, 64.25, @p0, 31, 1), ('D_other', 902, 99, @p0, 31, 2)", new System.DateTime(2026, 6, 3));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM05FT_TMP (DM05FT_TERMID, DM05FT_LINK, DM05FT_DESC, DM05FT_AMNT, DM05FT_SSIT, DM05FT_SERV) VALUES ('D_jtuser', 901, 'Tax', 3.75, 1, 1)");
+        }
+
+        [Fact]
+        public void SummaryByServiceType_PrintsThisTerminalsPreviewPerServiceType()
+        {
+            StagePreview();
+
+            List<string> text = ReportCenterRun.Export(_fx, 7207, uc => { });
+
+            Assert.Contains("Side Bin", text);
+            Assert.Contains("68.00", text);
+            Assert.DoesNotContain("Large Bin", text);
+        }
+
+        [Fact]
+        public void SummaryByCustomer_PrintsThisTerminalsPreviewPerCustomer()
+        {
+            StagePreview();
+
+            List<string> text = ReportCenterRun.Export(_fx, 7206, uc => { });
+
+            Assert.Contains("007301 - Unbilled Union", text);
+            Assert.Contains("68.00", text);
+            Assert.DoesNotContain("007302 - Other Terminal Co", text);
+        }
+
+        [Fact]
+        public void SummaryByBillingCycle_PrintsThisTerminalsPreviewPerServiceBillingCycle()
+        {
+            StagePreview();
+
+            List<string> text = ReportCenterRun.Export(_fx, 7205, uc => { });
+
+            Assert.Contains("Monthly", text);
+            Assert.Contains("68.00", text);
+            Assert.DoesNotContain("Quarterly", text);
+        }
     }
 }

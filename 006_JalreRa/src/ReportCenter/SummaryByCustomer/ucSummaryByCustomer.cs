@@ -8,15 +8,10 @@ using System.Data.SqlClient;
 
 using MelveZo;
 using MelveZo.MessageDialogs;
+using StatusDialog = MelveZo.StatusDialog;
 using TxReport;
 using TxReport.ReportSummaryByCustomer;
-using TxReport.ReportSummaryByType;
 using TxInterface;
-using TxObjects.ReportCenter;
-using TxObjects.ReportCenter.Common;
-using TxObjects.ReportCenter.SummaryByType;
-using TxObjects.ReportCenter.SummaryByCustomer;
-using TxObjects.ReportCenter.RepeatingBilling;
 using JalreRa.ReportCenter.Common;
 
 #endregion		

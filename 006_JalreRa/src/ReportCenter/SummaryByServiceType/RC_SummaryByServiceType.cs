@@ -4,11 +4,6 @@ using MelveZo;
 using TxReport;
 using TxInterface;
 using TxReport.ReportSummaryByServiceType;
-using TxObjects.ReportCenter;
-using TxObjects.ReportCenter.Common;
-using TxObjects.ReportCenter.SummaryByType;
-using TxObjects.ReportCenter.SummaryByCustomer;
-using TxObjects.ReportCenter.RepeatingBilling;
 using JalreRa.ReportCenter.Common;
 #endregion		
 
