@@ -774,6 +774,26 @@ namespace TxReport.ReportBase {
             return strList == "" ? "NULL" : strList;
         }
 
+        /// <summary>
+        /// The same for a list the Report Center's options build for an IN clause: quoted values
+        /// ('A','B''C') or bare ones (1,2,3).
+        /// </summary>
+        protected static string _AddListParameters(System.Data.SqlClient.SqlCommand cmd, string prefix, string list) {
+            List<string> values = new List<string>();
+            foreach (Match m in Regex.Matches(list ?? "", "'((?:[^']|'')*)'"))
+                values.Add(m.Groups[1].Value.Replace("''", "'"));
+            if (values.Count == 0)
+                values.AddRange(Array.FindAll((list ?? "").Split(','), s => s.Trim() != ""));
+            return _AddListParameters(cmd, prefix, values);
+        }
+
+        /// <summary>Runs the command on the company database; its rows are the one table of a new set.</summary>
+        protected DataSet _GetDataSet(System.Data.SqlClient.SqlCommand cmd, string strTable) {
+            DataSet ds = new DataSet();
+            dbCompany.GetTableIntoDataSet(ds, strTable, cmd);
+            return ds;
+        }
+
 
         public static XmlDocument getReportXML() {
             Assembly assem = Assembly.GetExecutingAssembly();

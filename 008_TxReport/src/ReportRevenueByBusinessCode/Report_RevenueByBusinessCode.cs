@@ -59,7 +59,7 @@ namespace TxReport.ReportRevenueByBusinessCode
 				"LEFT OUTER JOIN CD01 ON CM04_BUCD = CD01_CODE " +
 				"WHERE DM01_DATE >= @start AND DM01_DATE < @dayAfter " +
 				"GROUP BY " + strGroup + " ORDER BY " + strGroup;
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "DM01");
+			ReportDataSet = _GetDataSet(cmd, "DM01");
 
 			return true;
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 
@@ -51,13 +52,13 @@ namespace TxReport.ReportServicesNoContainer
 				"WHERE NOT EXISTS (SELECT CI02_CUST FROM CI02 WHERE CI02_CUST = CM05_CUST AND CI02_SITE = CM05_SITE AND CI02_SERV = CM05_SERV) ";
 			// Every type ticked also keeps the services without a type.
 			if (!_bAllServiceTypes)
-				strSQL += "AND CM05_TYPE IN (" + ReportSqlParameters.AddList(cmd, "@type", _alServiceTypes) + ") ";
+				strSQL += "AND CM05_TYPE IN (" + _AddListParameters(cmd, "@type", new List<string>((string[])_alServiceTypes.ToArray(typeof(string)))) + ") ";
 			if (_strServices != "All Services")
 				strSQL += "AND CM05_EDTE IS NULL ";
 			if (!_bIncludeSuspended)
 				strSQL += "AND CM03_SUSDATE IS NULL AND CM04_SUSDATE IS NULL ";
 			cmd.CommandText = strSQL + "ORDER BY CM05_CUST, CM05_SITE, CM05_SERV";
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "CM05");
+			ReportDataSet = _GetDataSet(cmd, "CM05");
 
 			return true;
 		}
