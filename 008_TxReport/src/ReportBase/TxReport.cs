@@ -691,8 +691,8 @@ namespace TxReport.ReportBase {
         }
 
         /// <summary>
-        /// Returns an empty stream both on failure and when PreProcess declines, so callers cannot
-        /// tell these apart from an empty export.
+        /// Returns an empty stream both on failure and when PreProcess declines; a report's
+        /// NoRecordsFoundException reaches the caller (the web services answer it).
         /// </summary>
         public Stream ExportReportToStream(ExportFormatType formatType) {
             try {
@@ -701,6 +701,8 @@ namespace TxReport.ReportBase {
                 Stream retStream = _rpt.ExportToStream(formatType);
                 _logReporting("Export");
                 return retStream;
+            } catch (NoRecordsFoundException) {
+                throw;
             } catch (Exception) {
                 return new MemoryStream();
             } finally {
@@ -760,6 +762,36 @@ namespace TxReport.ReportBase {
         public virtual bool CustomizeReport() {
             TxMessageDialog.Show("You must override this method in your sub class!");
             return true;
+        }
+
+        /// <summary>Adds one parameter per value and returns their names as an IN list.</summary>
+        protected static string _AddListParameters(System.Data.SqlClient.SqlCommand cmd, string prefix, IList<string> values) {
+            string strList = "";
+            for (int i = 0; i < values.Count; i++) {
+                strList += (i == 0 ? "" : ", ") + prefix + i;
+                cmd.Parameters.AddWithValue(prefix + i, (values[i] ?? "").Trim());
+            }
+            return strList == "" ? "NULL" : strList;
+        }
+
+        /// <summary>
+        /// The same for a list the Report Center's options build for an IN clause: quoted values
+        /// ('A','B''C') or bare ones (1,2,3).
+        /// </summary>
+        protected static string _AddListParameters(System.Data.SqlClient.SqlCommand cmd, string prefix, string list) {
+            List<string> values = new List<string>();
+            foreach (Match m in Regex.Matches(list ?? "", "'((?:[^']|'')*)'"))
+                values.Add(m.Groups[1].Value.Replace("''", "'"));
+            if (values.Count == 0)
+                values.AddRange(Array.FindAll((list ?? "").Split(','), s => s.Trim() != ""));
+            return _AddListParameters(cmd, prefix, values);
+        }
+
+        /// <summary>Runs the command on the company database; its rows are the one table of a new set.</summary>
+        protected DataSet _GetDataSet(System.Data.SqlClient.SqlCommand cmd, string strTable) {
+            DataSet ds = new DataSet();
+            dbCompany.GetTableIntoDataSet(ds, strTable, cmd);
+            return ds;
         }
 
 
