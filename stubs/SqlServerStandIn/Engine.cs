@@ -547,6 +547,19 @@ namespace SqlServerStandIn
                 case "DEALLOCATE":
                     _cursors.Remove(s[1].Text);
                     return;
+                case "WITH":
+                    // WITH x AS (...) SELECT [TOP n] @v = ... FROM x: an assignment like the plain SELECT's.
+                    int main = 1;
+                    for (int d = 0; main < s.Count && !(d == 0 && s[main].Is("SELECT")); main++)
+                        d += s[main].Is("(") ? 1 : s[main].Is(")") ? -1 : 0;
+                    int v = main + 1;
+                    if (v < s.Count && s[v].Is("TOP")) v = s[v + 1].Is("(") ? Match(s, v + 1) + 1 : v + 2;
+                    if (v + 1 < s.Count && s[v].Text.StartsWith("@") && !s[v].Text.StartsWith("@@") && s[v + 1].Is("="))
+                    {
+                        AssignFromSelect(s);
+                        return;
+                    }
+                    break;
                 case "SELECT":
                     int first = s[1].Is("DISTINCT") ? 2 : 1;
                     if (s[first].Is("TOP")) first = s[first + 1].Is("(") ? Match(s, first + 1) + 1 : first + 2;
@@ -676,10 +689,10 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text.</summary>
+        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text; a DATE keeps no time.</summary>
         object Declared(string name, object v)
         {
-            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d ? DateText(d) : v;
+            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d ? DateText(type.Equals("date", StringComparison.OrdinalIgnoreCase) ? d.Date : d) : v;
         }
 
         /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the last row's values.</summary>

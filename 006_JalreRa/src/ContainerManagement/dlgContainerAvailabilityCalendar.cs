@@ -146,6 +146,9 @@ namespace JalreRa.ContainerManagement
             var localCancellationTokenSource = new CancellationTokenSource();
             cancellationTokenSource = localCancellationTokenSource;
             DateTime startDate = new DateTime(dtpCalendarDate.Value.Year, _month, 1);
+            // The calendar shows the month being loaded.
+            txCalendar.InitializeCalendar(startDate.Month, startDate.Year);
+            lblCalendarMonth.Text = startDate.ToString("MMMM yyyy");
 
             string assignedWhereCondition = "";
             string genericWhereCondition = "";
