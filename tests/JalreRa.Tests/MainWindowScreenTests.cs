@@ -1,0 +1,346 @@
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MelveZo;
+using Xunit;
+
+namespace JalreRa.Tests
+{
+    /// <summary>
+    /// The screens the main window opens with what the customer search or a picker hands them,
+    /// and those of the customer search's right-click menu, on the installer's tables with rows
+    /// the tests insert. Message boxes are traced, not shown (no Windows Forms context while a
+    /// button runs), so no test waits on a modal box.
+    /// </summary>
+    public class MainWindowScreenTests : IClassFixture<InstalledFixture>
+    {
+        private readonly InstalledFixture _fx;
+
+        public MainWindowScreenTests(InstalledFixture fx)
+        {
+            _fx = fx;
+        }
+
+        private void AsUser(Action job)
+        {
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                job();
+            }
+            finally
+            {
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
+        }
+
+        private static void Click(Control form, string button)
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try { ((Button)form.Controls.Find(button, true).Single()).PerformClick(); }
+            finally { SynchronizationContext.SetSynchronizationContext(context); }
+        }
+
+        private static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>A control of a form whose designer gives it no name.</summary>
+        private static T Field<T>(Control form, string name) where T : Control
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private object Scalar(string db, string sql)
+        {
+            return Column(db, sql).FirstOrDefault();
+        }
+
+        /// <summary>The first column of the query's rows, as text.</summary>
+        private string[] Column(string db, string sql)
+        {
+            return new Database(_fx.Server, "jtuser", "jtpass", db).GetDataView(sql, "T").Cast<DataRowView>().Select(r => Convert.ToString(r[0], System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        [Fact]
+        public void CustomerIssues_ListTheServicesOpenIssuesAndTheResolvedOnesOnRequest()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (6101, 'Issue Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (6101, 1, 'Issue Yard')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE) VALUES (6101, 1, 1, 1, 6)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD18 (CD18_CODE, CD18_DESC, CD18_ACTIVE) VALUES ('MISS', 'Missed pickup', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO SC01 (SC01_CALL, SC01_CUST, SC01_SITE, SC01_SERV, SC01_TYPE, SC01_CMNT, SC01_DREC, SC01_DCLO) VALUES (8101, 6101, 1, 1, 'MISS', 'Bin not emptied', @p0, NULL), (8102, 6101, 1, 1, 'MISS', 'Gate left open', @p0, @p0), (8103, 6101, 1, 2, 'MISS', 'Other service', @p0, NULL)", DateTime.Today);
+            AsUser(() =>
+            {
+                using (ServiceCalls.dlgCallIssues issues = new ServiceCalls.dlgCallIssues(6101, 1, 1))
+                {
+                    issues.Show();
+                    DataGridView grid = Find<DataGridView>(issues, "dgvIssues");
+                    Assert.Equal(8101, Assert.Single(grid.Rows.Cast<DataGridViewRow>()).Cells["colID"].Value);
+                    Assert.Equal("Missed pickup", grid.Rows[0].Cells["colType"].Value);
+                    Assert.Equal("6101 - Issue Co", Find<Label>(issues, "lblCustInfo").Text);
+
+                    Find<CheckBox>(issues, "chkDisplayClosed").Checked = true;
+                    Assert.Equal(new[] { 8101, 8102 }, grid.Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells["colID"].Value).OrderBy(n => n));
+                }
+            });
+        }
+
+        [Fact]
+        public void StopReason_ALostReasonAsksForTheCompetitor()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD03 (CD03_CODE, CD03_DESC, CD03_ACTIVE, CD03_LOST) VALUES ('MOVE', 'Moved away', 1, 0), ('LOST', 'Lost to competitor', 1, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD29 (CD29_CODE, CD29_DESC, CD29_ACTIVE) VALUES ('ACME', 'Acme Waste', 1)");
+            AsUser(() =>
+            {
+                TxGlobalDataView.ResetFlag("CD03");
+                TxGlobalDataView.ResetFlag("CD29");
+                using (SelectStopReason.dlgSelectStopReason reason = new SelectStopReason.dlgSelectStopReason())
+                {
+                    reason.Show();
+                    ListBox list = Find<ListBox>(reason, "listStopReasons");
+                    Assert.False(Find<Label>(reason, "lblCompetitor").Visible);
+                    list.SelectedValue = "LOST";
+                    Assert.True(Find<Label>(reason, "lblCompetitor").Visible);
+                    Click(reason, "btnOK");
+
+                    Assert.True(reason.Saved);
+                    Assert.Equal("LOST", reason.SelectedReason);
+                    Assert.Equal("ACME", reason.SelectedCompetitor);
+                }
+            });
+        }
+
+        [Fact]
+        public void CustomFieldFilter_OffersTheFieldsActiveListValuesAndKeepsTheChoice()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO SY10 (SY10_FLD, SY10_DESC, SY10_FLDT) VALUES (0, 'Region', 5), (1, 'Unused', 0), (2, 'Account Rep', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD99 (CD99_CODE, CD99_DESC, CD99_ACTIVE) VALUES (0, 'North', 1), (0, 'South', 1), (0, 'Closed Region', 0)");
+            AsUser(() =>
+            {
+                using (PriceIncrease.dlgCustomFieldFilter filter = new PriceIncrease.dlgCustomFieldFilter())
+                {
+                    filter.Show();
+                    TxInterface.ComboBox fields = Find<TxInterface.ComboBox>(filter, "cmbFieldNum");
+                    Assert.Equal(new[] { "Customer Field 1: Region", "Customer Field 3: Account Rep" }, ((DataView)fields.DataSource).Cast<DataRowView>().Select(r => r["Description"].ToString()));
+                    Find<TxInterface.ComboBox>(filter, "cmbIs").SelectedIndex = 0;
+                    Find<TxInterface.ComboBox>(filter, "cmbEqualTo").SelectedValue = "=";
+                    TxInterface.ComboBox values = Find<TxInterface.ComboBox>(filter, "cmbFieldValue");
+                    Assert.Equal(new[] { "North", "South" }, ((DataView)values.DataSource).Cast<DataRowView>().Select(r => r["CD99_DESC"].ToString()));
+                    values.SelectedIndex = 1;
+                    Click(filter, "btnAccept");
+
+                    Assert.Equal(DialogResult.OK, filter.DialogResult);
+                    Assert.Equal(0, filter.CustomField);
+                    Assert.Equal("=", filter.Comparitor);
+                    Assert.Equal("South", filter.Value1);
+                }
+            });
+        }
+
+        [Fact]
+        public void DVIRImages_ShowTheItemsStoredPicturesAndNote()
+        {
+            byte[] jpeg;
+            using (Bitmap picture = new Bitmap(40, 30))
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                picture.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                jpeg = ms.ToArray();
+            }
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DVIRH (DVIRH_TRUK, DVIRH_DTE) VALUES (12, @p0)", DateTime.Today);
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DVIRD (DVIRD_LINK, DVIRD_NOTE) SELECT MAX(DVIRH_ID), 'Sidewall cut' FROM DVIRH");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DVIRDIMG (DVIRDIMG_LINK, DVIRDIMG_NAME, DVIRDIMG_IMG) SELECT MAX(DVIRD_ID), 'tire.jpg', @p0 FROM DVIRD", jpeg);
+            int item = int.Parse((string)Scalar("MELTEREN_TX_COMP", "SELECT MAX(DVIRD_ID) FROM DVIRD"));
+            AsUser(() =>
+            {
+                using (DVIR.dlgViewImages images = new DVIR.dlgViewImages(item, "Left front tire", "Sidewall cut"))
+                {
+                    images.Show();
+                    ListView list = Find<ListView>(images, "lvDVIRD");
+                    Assert.Equal("tire.jpg", Assert.Single(list.Items.Cast<ListViewItem>()).Text);
+                    Assert.Equal("Images for DVIR Detail item: Left front tire", images.Text);
+                    Assert.Equal("Sidewall cut", Find<Label>(images, "lblNote").Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void PickupOnMultipleDays_PutsTheCallOnEachDaysRouteAndItsRoutePlan()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD05 (CD05_CODE, CD05_DESC, CD05_ACTIVE) VALUES ('RL', 'Rear load', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (6201, 'Route Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (6201, 1, 'Route Yard')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE, CM05_TYPE, CM05_MAXL) VALUES (6201, 1, 1, 1, 4, 'RL', 3)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RM01 (RM01_NUMB, RM01_DESC, RM01_TYPE, RM01_ACTIVE) VALUES (1042, 'East', 'R', 1), (3042, 'East', 'R', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RM00A (RM00A_ROUT, RM00A_SERV) VALUES ('R', 'RL')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM12 (CM12_CODE, CM12_DESC, CM12_UNIT, CM12_ACTIVE, CM12_ROUTABLE) VALUES ('PU', 'Pickup', 'S', 1, 1)");
+            // Wednesday's route has a call and a route plan of its own order.
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RM02 (RM02_NUMB, RM02_SEQU, RM02_CUST, RM02_SITE, RM02_SERV, RM02_QTY, RM02_ACTV) VALUES (3042, 1.00, 6299, 1, 1, 1, 'PU')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RPLANH (RPLANH_CODE, RPLANH_NAME, RPLANH_ROUTE) VALUES ('ALT', 'Alternate', 3042)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RPLAND (RPLAND_LINK, RPLAND_RM02ID, RPLAND_SEQU) SELECT RPLANH_ID, RM02_ID, 5.00 FROM RPLANH, RM02 WHERE RPLANH_ROUTE = 3042 AND RM02_CUST = 6299");
+            AsUser(() =>
+            {
+                using (Routing.InsertCallsMulti.dlgInsertCallOnMultipleRoutes pickup = new Routing.InsertCallsMulti.dlgInsertCallOnMultipleRoutes(6201, 1, 1))
+                {
+                    pickup.Show();
+                    Assert.False(Find<CheckBox>(pickup, "chkTuesday").Enabled);
+                    Find<CheckBox>(pickup, "chkMonday").Checked = true;
+                    Find<CheckBox>(pickup, "chkWednesday").Checked = true;
+                    Click(pickup, "btnSave");
+                }
+            });
+
+            Assert.Equal(new[] { "1042", "3042" }, Column("MELTEREN_TX_COMP", "SELECT RM02_NUMB FROM RM02 WHERE RM02_CUST = 6201 AND RM02_ACTV = 'PU' ORDER BY RM02_NUMB"));
+            Assert.Equal(new[] { "1.00", "2.00" }, Column("MELTEREN_TX_COMP", "SELECT RM02_SEQU FROM RM02 WHERE RM02_CUST = 6201 ORDER BY RM02_NUMB"));
+            Assert.Equal("6.00", Scalar("MELTEREN_TX_COMP", "SELECT RPLAND_SEQU FROM RPLAND INNER JOIN RM02 ON RM02_ID = RPLAND_RM02ID WHERE RM02_CUST = 6201"));
+            Assert.Equal("0", Scalar("MELTEREN_TX_COMP", "SELECT COUNT(*) FROM PRGMRECLOCK"));
+        }
+
+        [Fact]
+        public void SalesContracts_ListTheUsersAndHisRepsOpenContracts()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD34P (CD34P_CODE, CD34P_DESC) VALUES ('OPEN', 'Open')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD07 (CD07_CODE, CD07_DESC, CD07_USERID, CD07_MANAGEBY) VALUES ('S1', 'Sam Seller', 'jtuser', NULL), ('S2', 'Pat Junior', NULL, 'S1'), ('S3', 'Other Branch', NULL, NULL)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTPROSPECT (CONTPROSPECT_PROSPECT, CONTPROSPECT_NAME) VALUES (901, 'Bayview Deli')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTH (CONTH_NUMB, CONTH_PROSPECT, CONTH_SALESREP, CONTH_STATUS, CONTH_TYPE) VALUES ('Q-1', 901, 'S1', 'OPEN', 'N'), ('Q-2', 901, 'S2', 'OPEN', 'N'), ('Q-3', 901, 'S3', 'OPEN', 'N'), ('Q-4', 901, 'S1', 'OPEN', 'N')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTD (CONTD_LINK, CONTD_SERV, CONTD_FINALIZED) SELECT CONTH_ID, 1, 1 FROM CONTH WHERE CONTH_NUMB = 'Q-4'");
+            AsUser(() =>
+            {
+                using (Form form = new Form())
+                {
+                    SalesContract.ucContracts contracts = new SalesContract.ucContracts(SalesContract.ucContracts.FilledBy.HomePage, false);
+                    form.Controls.Add(contracts);
+                    form.Show();
+                    Assert.True(contracts.LoadContractsIntoDataGrid("jtuser"));
+                    DataGridView grid = Find<DataGridView>(contracts, "dgContracts");
+                    Assert.Equal(new[] { "Q-1", "Q-2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colContractNumber"].Value.ToString()).OrderBy(n => n));
+                    Assert.Equal("Bayview Deli", grid.Rows[0].Cells["colPropectCustomerName"].Value);
+                }
+            });
+        }
+
+        [Fact]
+        public void ContainerCalendar_ShowsTheDaysFreeContainersAndTheirDetail()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_ACTIVE, CD16_UOM) VALUES ('RO', 'Roll off', 1, 'YD')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('YD', 'Yards', 2, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM) VALUES ('R1', 'RO', 20, 'YD'), ('R2', 'RO', 20, 'YD'), ('R3', 'RO', 20, 'YD')");
+            // One of the three is out at a customer.
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RM00B (RM00B_CONT, RM00B_SERV) VALUES ('RO', 'RO')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE, CM05_UOM, CM05_TYPE) VALUES (6301, 1, 1, 1, 20, 'YD', 'RO')");
+            DateTime nextMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+            AsUser(() =>
+            {
+                ContainerManagement.dlgContainerAvailabilityCalendar calendar = new ContainerManagement.dlgContainerAvailabilityCalendar(nextMonth, new ArrayList { new ArrayList { "RO", "20.00", "YD" } });
+                calendar.Show();
+                DataView days = (DataView)typeof(ContainerManagement.dlgContainerAvailabilityCalendar).GetField("_containerAvailability", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(calendar);
+                for (DateTime until = DateTime.Now.AddSeconds(60); (days.Count == 0 || !days.Table.Columns.Contains("30")) && DateTime.Now < until; Thread.Sleep(50))
+                    Application.DoEvents();
+                Assert.Equal(nextMonth.ToString("MMMM yyyy"), Find<Label>(calendar, "lblCalendarMonth").Text);
+                DataRowView rolloff = Assert.Single(days.Cast<DataRowView>());
+                Assert.Equal(2, Convert.ToInt32(rolloff["1"]));
+
+                using (ContainerManagement.dlgContainerInventoryDetail detail = new ContainerManagement.dlgContainerInventoryDetail(nextMonth.AddDays(2), DateTime.MinValue, new DataView(days.Table)))
+                {
+                    detail.Show();
+                    DataGridViewRow row = Assert.Single(Find<DataGridView>(detail, "dgvInventory").Rows.Cast<DataGridViewRow>());
+                    Assert.Equal("RO - Roll off", row.Cells[0].Value);
+                    Assert.Equal(2, Convert.ToInt32(row.Cells[2].Value));
+                }
+                calendar.Close();
+            });
+        }
+
+        [Fact]
+        public void Contacts_NewSiteContactIsSavedWithItsOwnNumber()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (6401, 'Contact Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (6401, 1, 'Contact Yard')");
+            AsUser(() =>
+            {
+                using (CustomerContacts.dlgViewContacts contacts = new CustomerContacts.dlgViewContacts(6401, 1))
+                {
+                    contacts.Show();
+                    DataView rows = (DataView)Find<DataGrid>(contacts, "dgContacts").DataSource;
+                    DataRowView contact = rows.AddNew();
+                    contact["CC01_FNAME"] = "Dana";
+                    contact["CC01_LNAME"] = "Reyes";
+                    contact["CC01_TITLE"] = "Dispatcher";
+                    contact.EndEdit();
+                    Click(contacts, "btnSave");
+                }
+            });
+
+            Assert.Equal("Dana Reyes Dispatcher 1 False", Scalar("MELTEREN_TX_COMP", "SELECT CC01_FNAME + ' ' + CC01_LNAME + ' ' + CC01_TITLE + ' ' + CAST(CC01_SITE AS varchar(5)) + ' ' + CASE CC01_SHARED WHEN 0 THEN 'False' ELSE 'True' END FROM CC01 WHERE CC01_CUST = 6401 AND CC01_NUM IS NOT NULL"));
+        }
+
+        [Fact]
+        public void PhoneNumbers_ALoggedSitePhoneChangeIsSavedAndLogged()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_PHON) VALUES (6501, 'Phone Co', '5551112222')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_PHON) VALUES (6501, 1, 'Phone Yard', '5553334444')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CA01 (CA01_FNUM, CA01_LOGGED, CA01_REQREASON) VALUES (214, 1, 0)");
+            AsUser(() =>
+            {
+                using (CustSitePhone.dlgCustSitePhone phone = new CustSitePhone.dlgCustSitePhone(6501, 1))
+                {
+                    phone.Show();
+                    Find<TxInterface.TxMaskedTextBox>(phone, "txtSitePhone_214").UnMaskedText = "5550001111";
+                    Click(phone, "btnSave");
+                }
+            });
+
+            Assert.Equal("5550001111", Scalar("MELTEREN_TX_COMP", "SELECT CM04_PHON FROM CM04 WHERE CM04_CUST = 6501"));
+            Assert.Equal("5553334444 > 5550001111", Scalar("MELTEREN_LOGGING", "SELECT LOG_BVAL + ' > ' + LOG_AVAL FROM TX_LOG WHERE LOG_CUST = 6501 AND LOG_FNUM = 214"));
+        }
+        [Fact]
+        public void DisposalTicket_SavesItsMaterialLineAsAnLM02Row()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('DT1', 'Dump One', 1, '1')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM04 (LM04_CODE, LM04_DESC, LM04_ACTIVE, LM04_LEED) VALUES ('MSW', 'Municipal solid waste', 1, 0)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM05 (LM05_ID, LM05_DSTE, LM05_MATL, LM05_EFFD, LM05_ACTIVE, LM05_COST, LM05_CUOM) VALUES (71, 'DT1', 'MSW', @p0, 1, 42.50, 'TN')", DateTime.Today.AddYears(-1));
+            AsUser(() =>
+            {
+                using (DisposalTickets.dlgAddModifyDisposalTicket ticket = new DisposalTickets.dlgAddModifyDisposalTicket())
+                {
+                    // No date key is stored: the load's date check traces its message.
+                    SynchronizationContext context = SynchronizationContext.Current;
+                    SynchronizationContext.SetSynchronizationContext(null);
+                    try
+                    {
+                        ticket.Show();
+                        // The window becoming active takes the user's log number (no window manager here to activate it).
+                        typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ticket, new object[] { EventArgs.Empty });
+                        ticket.Controls.OfType<ComboBox>().Single(c => c.ValueMember == "DSTE").SelectedValue = "DT1";
+                        Field<TextBox>(ticket, "txtTicketNum_ne").Text = "T-700";
+                        typeof(DisposalTickets.dlgAddModifyDisposalTicket).GetMethod("txtTicketNum_ne_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ticket, new object[] { null, null });
+                        DataRowView line = ((DataView)Field<DataGrid>(ticket, "dgMaterials").DataSource).AddNew();
+                        foreach (string col in new[] { "DispMaterial", "DispUOM", "DispUOMofRate" })
+                            line[col] = col == "DispMaterial" ? "MSW" : "TN";
+                        foreach (string col in new[] { "DispQty", "DispRate", "DispTotal", "BillingQty", "BillingRate", "BillingTotal" })
+                            line[col] = col == "DispQty" ? 3.5M : col == "DispRate" ? 42.5M : col == "DispTotal" ? 148.75M : 0M;
+                        line.EndEdit();
+                        Field<Button>(ticket, "btnSaveClose").PerformClick();
+                    }
+                    finally { SynchronizationContext.SetSynchronizationContext(context); }
+                }
+            });
+
+            Assert.Equal(new[] { "T-700 MSW TN" }, Column("MELTEREN_TX_COMP", "SELECT LM02_NUMB + ' ' + LM02_MATL + ' ' + LM02_DUOM FROM LM02 WHERE LM02_DSTE = 'DT1'"));
+            Assert.Equal("3.50", Scalar("MELTEREN_TX_COMP", "SELECT LM02_DQTY FROM LM02 WHERE LM02_DSTE = 'DT1'"));
+            Assert.Equal("148.75", Scalar("MELTEREN_TX_COMP", "SELECT LM02_DAMT FROM LM02 WHERE LM02_DSTE = 'DT1'"));
+        }
+    }
+}
