@@ -446,7 +446,7 @@ namespace SqlServerStandIn
                         if (s[2].Text == "+=" || s[2].Text == "-=")
                             sel.InsertRange(1, new[] { s[1], new Tok('p', s[2].Text.Substring(0, 1)), new Tok('p', "(") });
                         if (s[2].Text.Length == 2) sel.Add(new Tok('p', ")"));
-                        _vars[s[1].Text] = Scalar(sel);
+                        _vars[s[1].Text] = Assign(s[1].Text, Scalar(sel));
                         return;
                     }
                     if (k2 == "NOCOUNT") _noCount = s[2].Is("ON");
@@ -547,13 +547,18 @@ namespace SqlServerStandIn
                     _cursors.Remove(s[1].Text);
                     return;
                 case "SELECT":
-                    int first = s[1].Is("DISTINCT") ? 2 : 1;
+                case "WITH":
+                    // WITH x AS (...) SELECT @a = ...: the SELECT after the common table expressions.
+                    int select = 0;
+                    for (int d = 0; k == "WITH" && select < s.Count - 2 && !(d == 0 && s[select].Is("SELECT")); select++) d += s[select].Is("(") ? 1 : s[select].Is(")") ? -1 : 0;
+                    int first = s[select + 1].Is("DISTINCT") ? select + 2 : select + 1;
                     if (s[first].Is("TOP")) first = s[first + 1].Is("(") ? Match(s, first + 1) + 1 : first + 2;
                     if (s.Count > first + 1 && s[first].Text.StartsWith("@") && !s[first].Text.StartsWith("@@") && s[first + 1].Is("="))
                     {
                         AssignFromSelect(s);
                         return;
                     }
+                    if (k == "WITH") break;
                     int into = SelectInto(s, out int next);
                     if (into > 0)
                     {
@@ -669,10 +674,16 @@ namespace SqlServerStandIn
                     sel.AddRange(s.GetRange(eq + 1, j - eq - 1));
                     v = Scalar(sel);
                 }
-                _vars[name] = v;
                 _varTypes[name] = s[i + 1].Text;
+                _vars[name] = Assign(name, v);
                 i = j + 1;
             }
+        }
+
+        /// <summary>A value given to a variable of type date keeps its date only.</summary>
+        object Assign(string name, object v)
+        {
+            return _varTypes.TryGetValue(name, out string type) && type.Equals("date", StringComparison.OrdinalIgnoreCase) && ToDate(v) is DateTime d ? DateText(d.Date) : v;
         }
 
         /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the last row's values.</summary>

@@ -72,6 +72,9 @@ namespace SqlServerStandIn
                 }
                 else if (t[i].Is("COLLATE") && i + 1 < t.Count && !(t[i + 1].Is("NOCASE") || t[i + 1].Is("BINARY") || t[i + 1].Is("RTRIM")))
                     t.RemoveRange(i--, 2);
+                // Query hints (OPTION (MAXRECURSION n) ...): SQLite takes none.
+                else if (t[i].Is("OPTION") && i + 1 < t.Count && t[i + 1].Is("("))
+                    t.RemoveRange(i, Match(t, i + 1) - i + 1);
             }
             for (int i = 0; i < t.Count; i++)
             {

@@ -1,3 +1,4 @@
+using System;
 using System.Data.SqlClient;
 using Xunit;
 
@@ -50,6 +51,28 @@ namespace SqlServerStandIn.Tests
                 Assert.Equal(501, new SqlCommand("SELECT SY00_LAST FROM SY00", c).ExecuteScalar());
                 Assert.Equal("1 500", new SqlCommand("SELECT CAST(SC02_ID AS varchar) + ' ' + CAST(SC02_CALL AS varchar) FROM SC02", c).ExecuteScalar());
             }
+        }
+
+        [Fact]
+        public void DateVariableTakesTheLastWorkingDayFoundByARecursiveExpression()
+        {
+            _f.Exec("CREATE TABLE RM20 (RM20_DATE datetime NOT NULL)", "STANDIN_TEST");
+            _f.Exec("INSERT INTO RM20 VALUES ('" + DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") + "')", "STANDIN_TEST");
+            using (SqlConnection c = _f.Open())
+                Assert.Equal(DateTime.Today.AddDays(-3), new SqlCommand(@"
+                    DECLARE @TODAY DATE;
+                    DECLARE @BUFFERDATE DATE;
+                    SET @TODAY = GETDATE();
+                    WITH workingDays AS
+                    (
+                        SELECT @TODAY as BufferDate, 1 as dayCount
+                        UNION ALL
+                        SELECT DATEADD(dd,-1,BufferDate), dayCount + CASE WHEN DATEADD(dd,-1,BufferDate) IN (SELECT CAST(RM20_DATE as date) FROM RM20) THEN 0 ELSE 1 END
+                        FROM workingDays WHERE dayCount <= 2
+                    )
+                    SELECT TOP 1 @BUFFERDATE = BufferDate FROM workingDays ORDER BY dayCount DESC
+                    OPTION (MAXRECURSION 370)
+                    SELECT @BUFFERDATE", c).ExecuteScalar());
         }
 
         [Fact]
