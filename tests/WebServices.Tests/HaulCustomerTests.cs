@@ -24,14 +24,16 @@ namespace WebServices.Tests
             _host.Execute("MELTEREN_DATA", "INSERT INTO ARPREFS (ARPREFS_CODE, ARPREFS_DESC) VALUES (7, 'Commercial')");
             _host.Execute("MELTEREN_DATA", "INSERT INTO SY08 (SY08_CODE, SY08_COUN) VALUES ('NJ', 1)");
             _host.Execute(Db, "INSERT INTO CD11 (CD11_CODE, CD11_DESC, CD11_ACTIVE) VALUES ('CO', 'Commercial', 1)");
+            _host.Execute(Db, "INSERT INTO CD08 (CD08_CODE, CD08_DESC, CD08_ACTIVE) VALUES (5, 'Canadian dollar', 1)");
+            _host.Execute(Db, "INSERT INTO CD09 (CD09_CODE, CD09_DESC, CD09_ACTIVE) VALUES ('NJ', 'New Jersey', 1)");
             var contact = new Dictionary<string, string> { ["FirstName"] = "Ann", ["LastName"] = "Reyes", ["PhoneNumber"] = "6095551234", ["InvoiceSubscription"] = "true" };
 
             int cust = int.Parse(_host.Call(Asmx, Ns, "CreateHaulCustomer", "sLoginComp", "WT", "customerName", "Cedar Print Shop", "customerType", "CO",
                 "customerAddress1", "40 Elm Ave", "customerCity", "Trenton", "customerState", "NJ", "customerPostalZipCode", "08608", "customerContact", contact,
-                "customerBillTo", "1", "accountType", "7", "paymentTerms", "30", "company", "WT", "changeReason", "NC").Value);
+                "customerBillTo", "1", "currency", "5", "customerTaxJurisdiction", "NJ", "accountType", "7", "paymentTerms", "30", "company", "WT", "changeReason", "NC").Value);
 
-            DataRow row = _host.Query(Db, "SELECT CM03_NAME, CM03_CITY, CM03_CONT, CP01_ACCTTYPE, CP01_PAYTERMS, CC01_LNAME FROM CM03 JOIN CP01 ON CP01_CUST = CM03_CUST JOIN CC01 ON CC01_NUM = CM03_CONT WHERE CM03_CUST = @p0", cust).Rows.Cast<DataRow>().Single();
-            Assert.Equal(new object[] { "Cedar Print Shop", "Trenton", 7, 30, "Reyes" }, new[] { row[0], row[1], row[3], row[4], row[5] });
+            DataRow row = _host.Query(Db, "SELECT CM03_NAME, CM03_CITY, CM03_CONT, CM03_TXJU, CP01_ACCTTYPE, CP01_PAYTERMS, CC01_LNAME FROM CM03 JOIN CP01 ON CP01_CUST = CM03_CUST JOIN CC01 ON CC01_NUM = CM03_CONT WHERE CM03_CUST = @p0", cust).Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "Cedar Print Shop", "Trenton", "NJ", 7, 30, "Reyes" }, new[] { row[0], row[1], row[3], row[4], row[5], row[6] });
             Assert.Equal(1, System.Convert.ToInt32(_host.Query(Db, "SELECT COUNT(*) FROM EN01 WHERE EN01_LINK = @p0 AND EN01_TYPE = 1", row["CM03_CONT"]).Rows[0][0]));
         }
 
