@@ -59,7 +59,8 @@ namespace SqlServerStandIn
 
         bool Exists(string db)
         {
-            return File.Exists(FileOf(CheckName(db))) || db.Equals("master", StringComparison.OrdinalIgnoreCase) || db.Equals("tempdb", StringComparison.OrdinalIgnoreCase);
+            return File.Exists(FileOf(CheckName(db))) || db.Equals("master", StringComparison.OrdinalIgnoreCase) || db.Equals("tempdb", StringComparison.OrdinalIgnoreCase)
+                || db.Equals("msdb", StringComparison.OrdinalIgnoreCase);
         }
 
         public void Login(string user, string db)
@@ -81,6 +82,7 @@ namespace SqlServerStandIn
             Database = db.Equals("master", StringComparison.OrdinalIgnoreCase) ? "master" : db;
             Run("PRAGMA journal_mode=WAL");
             Run("CREATE TABLE IF NOT EXISTS _standin_objects (name TEXT COLLATE NOCASE PRIMARY KEY, xtype TEXT, parent TEXT, body TEXT)");
+            if (db.Equals("msdb", StringComparison.OrdinalIgnoreCase)) OpenAgent();
             _colTypes = null;
             AttachOthers();
             RegisterUserFunctions();

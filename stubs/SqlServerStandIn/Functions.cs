@@ -135,6 +135,7 @@ namespace SqlServerStandIn
                 case "int": case "bigint": case "smallint": case "tinyint": case "integer":
                     if (v is long) return v;
                     if (v is double dv) return (long)Math.Truncate(dv);
+                    if (v is byte[] hex) return hex.Aggregate(0L, (n, x) => n << 8 | x);
                     if (double.TryParse(Convert.ToString(v, Inv).Trim(), NumberStyles.Float, Inv, out double pv)) return (long)Math.Truncate(pv);
                     throw new SqlError(245, "Conversion failed when converting the varchar value '" + v + "' to data type int.");
                 case "bit":

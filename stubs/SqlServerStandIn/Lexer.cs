@@ -79,7 +79,8 @@ namespace SqlServerStandIn
                     {
                         i += 2;
                         while (i < n && char.IsLetterOrDigit(s[i])) i++;
-                        r.Add(new Tok('w', "X'" + s.Substring(st + 2, i - st - 2) + "'"));
+                        string hex = s.Substring(st + 2, i - st - 2);
+                        r.Add(new Tok('w', "X'" + (hex.Length % 2 == 1 ? "0" : "") + hex + "'"));
                         continue;
                     }
                     while (i < n && (char.IsDigit(s[i]) || s[i] == '.')) i++;

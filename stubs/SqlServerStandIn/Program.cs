@@ -25,6 +25,7 @@ namespace SqlServerStandIn
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + port + ", data in " + Path.GetFullPath(data));
+            new Thread(() => Engine.RunAgent(Path.GetFullPath(data))) { IsBackground = true }.Start();
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();

@@ -110,8 +110,10 @@ namespace SqlServerStandIn
                     continue;
                 }
                 if (!_vars.TryGetValue(v, out object val)) throw new SqlError(137, "Must declare the scalar variable \"" + v + "\".", 15);
-                if (!ps.Any(x => x.ParameterName.Equals(v, StringComparison.OrdinalIgnoreCase)))
-                    ps.Add(new SqliteParameter(v, ToSqlite(val)));
+                // T-SQL names a variable in any case; SQLite binds a parameter by its exact spelling.
+                SqliteParameter known = ps.FirstOrDefault(x => x.ParameterName.Equals(v, StringComparison.OrdinalIgnoreCase));
+                if (known == null) ps.Add(new SqliteParameter(v, ToSqlite(val)));
+                else t[i] = new Tok('w', known.ParameterName);
             }
             return Tok.Join(t);
         }

@@ -35,7 +35,7 @@ namespace SqlServerStandIn
         static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
         readonly TcpClient _client;
-        readonly NetworkStream _net;
+        readonly Stream _net;
         readonly Engine _engine;
         int _packetSize = 4096;
         byte _packetId;
@@ -49,6 +49,21 @@ namespace SqlServerStandIn
             _client.NoDelay = true;
             _net = client.GetStream();
             _engine = new Engine(dataDir, this);
+        }
+
+        /// <summary>A session with no client, SQL Server Agent's: what it would send is dropped.</summary>
+        public TdsSession(string dataDir)
+        {
+            _net = Stream.Null;
+            _engine = new Engine(dataDir, this);
+        }
+
+        /// <summary>Runs a job step's T-SQL from master, as SQL Server Agent does.</summary>
+        public void RunAgentStep(string sql)
+        {
+            _engine.Login("SQLAgent", "master");
+            try { _engine.Execute(sql, new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)); }
+            finally { _engine.Close(); _out = new MemoryStream(); }
         }
 
         public void Run()

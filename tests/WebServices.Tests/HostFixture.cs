@@ -146,7 +146,7 @@ namespace WebServices.Tests
             {
                 var arg = new XElement(t + (string)nameValues[i]);
                 if (nameValues[i + 1] is Array items)
-                    arg.Add(items.Cast<object>().Select(n => new XElement(t + (n is int ? "int" : "string"), n)));
+                    arg.Add(items.Cast<object>().Select(n => n as XElement ?? new XElement(t + (n is int ? "int" : "string"), n)));
                 else
                     arg.Value = Convert.ToString(nameValues[i + 1], System.Globalization.CultureInfo.InvariantCulture);
                 body.Add(arg);
