@@ -61,7 +61,8 @@ namespace SqlServerStandIn
 
         bool Exists(string db)
         {
-            return File.Exists(FileOf(CheckName(db))) || db.Equals("master", StringComparison.OrdinalIgnoreCase) || db.Equals("tempdb", StringComparison.OrdinalIgnoreCase);
+            return File.Exists(FileOf(CheckName(db))) || db.Equals("master", StringComparison.OrdinalIgnoreCase) || db.Equals("tempdb", StringComparison.OrdinalIgnoreCase)
+                || db.Equals("msdb", StringComparison.OrdinalIgnoreCase);
         }
 
         public void Login(string user, string db)
@@ -83,6 +84,7 @@ namespace SqlServerStandIn
             Database = db.Equals("master", StringComparison.OrdinalIgnoreCase) ? "master" : db;
             Run("PRAGMA journal_mode=WAL");
             Run("CREATE TABLE IF NOT EXISTS _standin_objects (name TEXT COLLATE NOCASE PRIMARY KEY, xtype TEXT, parent TEXT, body TEXT)");
+            if (db.Equals("msdb", StringComparison.OrdinalIgnoreCase)) OpenAgent();
             _colTypes = null;
             AttachOthers();
             RegisterUserFunctions();
@@ -446,7 +448,7 @@ namespace SqlServerStandIn
                         if (s[2].Text == "+=" || s[2].Text == "-=")
                             sel.InsertRange(1, new[] { s[1], new Tok('p', s[2].Text.Substring(0, 1)), new Tok('p', "(") });
                         if (s[2].Text.Length == 2) sel.Add(new Tok('p', ")"));
-                        _vars[s[1].Text] = Assign(s[1].Text, Scalar(sel));
+                        _vars[s[1].Text] = Declared(s[1].Text, Scalar(sel));
                         return;
                     }
                     if (k2 == "NOCOUNT") _noCount = s[2].Is("ON");
@@ -675,15 +677,17 @@ namespace SqlServerStandIn
                     v = Scalar(sel);
                 }
                 _varTypes[name] = s[i + 1].Text;
-                _vars[name] = Assign(name, v);
+                _vars[name] = Declared(name, v);
                 i = j + 1;
             }
         }
 
-        /// <summary>A value given to a variable of type date keeps its date only.</summary>
-        object Assign(string name, object v)
+        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text;
+        /// a variable of type date keeps the date only.</summary>
+        object Declared(string name, object v)
         {
-            return _varTypes.TryGetValue(name, out string type) && type.Equals("date", StringComparison.OrdinalIgnoreCase) && ToDate(v) is DateTime d ? DateText(d.Date) : v;
+            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d
+                ? DateText(type.Equals("date", StringComparison.OrdinalIgnoreCase) ? d.Date : d) : v;
         }
 
         /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the last row's values.</summary>
