@@ -19,8 +19,8 @@ namespace Portal.Tests
         {
             _host.Execute("MELTEREN_WT_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_ADD1, CM03_CITY, CM03_CUSTTYPE) VALUES (1201, 'Hillside Farm', '12 Orchard Lane', 'Brookfield', 'C')");
             _host.Execute("MELTEREN_WT_COMP", "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT) VALUES (1201, 0, '0000004711', @p0, 182.50)", System.DateTime.Today.AddDays(-40));
-            _host.Execute("MELTEREN_WT_COMP", "INSERT INTO DM05A (DM05A_LINK, DM05A_DESC, DM05A_AMNT) VALUES (1, 'Roll-off 20 yd', 182.50)");
-            _host.Execute("MELTEREN_WT_COMP", "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_AMNT, DM01P_REFN) VALUES (1, 'P', @p0, 50.00, 'CHQ 118')", System.DateTime.Today.AddDays(-20));
+            _host.Execute("MELTEREN_WT_COMP", "INSERT INTO DM05A (DM05A_LINK, DM05A_DESC, DM05A_AMNT) SELECT DM01_ID, 'Roll-off 20 yd', 182.50 FROM DM01 WHERE DM01_INVC = '0000004711'");
+            _host.Execute("MELTEREN_WT_COMP", "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_AMNT, DM01P_REFN) SELECT DM01_ID, 'P', @p0, 50.00, 'CHQ 118' FROM DM01 WHERE DM01_INVC = '0000004711'", System.DateTime.Today.AddDays(-20));
 
             var browser = new Browser(_host.PortalUrl);
             string loginPage = browser.Get("Login.aspx");
