@@ -55,7 +55,7 @@ namespace DrataBex
         protected void btnPay_Click(object sender, EventArgs e)
         {
             string result = _payByCC.PayByNewCreditCard(sCompanyCode, sEmail, sCust, sSite, ddlCardType.SelectedValue, txtCardNumber.Text,
-                ddlExpirationMonth.SelectedValue, ddlExpirationYear.SelectedValue, txtCVV2.Text, "S", txtFirstName.Text, txtLastName.Text,
+                ddlExpirationMonth.SelectedValue, ddlExpirationYear.SelectedItem.Text, txtCVV2.Text, "S", txtFirstName.Text, txtLastName.Text,
                 txtAddress.Text, txtCity.Text, ddlState.SelectedValue, "", txtZip.Text, "", sEmail, false,
                 (object[])ViewState["SelectedInvoices"]);
 

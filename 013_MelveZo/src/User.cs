@@ -103,7 +103,7 @@ namespace MelveZo
         #region Settings
         public static bool bDisplayPricing = false;
         public static bool bTBAudit = false;
-        public static bool OnLineStatus = false;
+        public static bool OnLineStatus = true;
         public static bool UseCreditCardFormatVerification = false;
         public static bool InvoiceExportNewLayout = false;
         public static bool AllowToSendOutsideEmailInTruxdomain = false;

@@ -62,5 +62,31 @@ namespace Portal.Tests
             browser.Get("AccountOverview.aspx");
             Assert.DoesNotContain("Announcements (1)", browser.Html);
         }
+
+        [Fact]
+        public void PayNowChargesTheCardThroughTheGatewayAndRecordsThePayment()
+        {
+            Browser browser = SignIn(1302, "bakery@corner.test", "0000005201", 120.00m);
+            string year = (DateTime.Today.Year + 1).ToString();
+            string[] card = { "ddlCardType", "VI", "txtCardNumber", "4111111111111111", "ddlExpirationMonth", "12", "ddlExpirationYear", year.Substring(2), "txtCVV2", "123",
+                "txtFirstName", "Ada", "txtLastName", "Baker", "txtAddress", "7 Mill Road", "txtCity", "Brookfield", "ddlState", "ON", "txtZip", "K1A0B1" };
+            browser.Get("BillAndPayments.aspx");
+            browser.Post("btnPay");
+            Assert.Equal("Pay Now", browser.Title);
+            browser.Post("btnPay", card);
+            Assert.Equal("Payment Receipt", browser.Title);
+            Assert.Contains("TRUE - A", browser.Html);
+            Assert.Equal(120.00m, _host.Execute(Company, "SELECT DM01P_AMNT FROM DM01P JOIN DM01 ON DM01_ID = DM01P_LINK WHERE DM01_INVC = '0000005201' AND DM01P_TYPE = 'P'"));
+
+            // Over the gateway's limit the card is declined and nothing is paid.
+            AddInvoice(1302, "0000005202", PortalHost.GatewayLimit + 500m);
+            browser.Get("BillAndPayments.aspx");
+            browser.Post("btnPay");
+            browser.Post("btnPay", card);
+            Assert.Equal("Payment Declined", browser.Title);
+            Assert.Contains("declined: amount over limit", browser.Html);
+            Assert.Null(_host.Execute(Company, "SELECT DM01P_AMNT FROM DM01P JOIN DM01 ON DM01_ID = DM01P_LINK WHERE DM01_INVC = '0000005202'"));
+            Assert.Equal(2, Convert.ToInt32(_host.Execute(Company, "SELECT COUNT(*) FROM CCLOG WHERE CCLOG_CUST = 1302")));
+        }
     }
 }

@@ -15,7 +15,8 @@ namespace Portal.Tests
 {
     /// <summary>
     /// Brings up the web services and the portal (at the root) with web/start-webservices.sh on free ports
-    /// of 127.0.0.1 (with a display of its own, Xvfb, unless DISPLAY is set), lays the installer's tables with PortalTables.sql's rows (company WT) and mails through the SMTP stand-in.
+    /// of 127.0.0.1 (with a display of its own, Xvfb, unless DISPLAY is set), lays the installer's tables with PortalTables.sql's rows (company WT), mails through the SMTP stand-in
+    /// and charges cards through the card gateway stand-in (declining over GatewayLimit).
     /// </summary>
     public class PortalHost : IDisposable
     {
@@ -26,6 +27,8 @@ namespace Portal.Tests
         private readonly string _root;
         private readonly string _sqlServer;
         private readonly SmtpStandIn.SmtpServer _smtp;
+        private readonly CardGatewayStandIn.CardGateway _gateway;
+        public const decimal GatewayLimit = 1000m;
         private readonly Process _xvfb;
 
         public PortalHost()
@@ -39,6 +42,8 @@ namespace Portal.Tests
             _work = Path.Combine(privateFolder, "ws");
             _smtp = new SmtpStandIn.SmtpServer(0, Path.Combine(_work, "mail"), null, null);
             _smtp.Start();
+            _gateway = new CardGatewayStandIn.CardGateway(FreePort(), GatewayLimit);
+            _gateway.Start();
 
             // The services' reports open a status window (Windows Forms) while they build: the host gets a display.
             string display = Environment.GetEnvironmentVariable("DISPLAY");
@@ -77,7 +82,7 @@ namespace Portal.Tests
             TestSupport.InstallerScripts.Lay(_root, "WT", (database, sql) => Execute(database, sql));
             string current = "master";
             foreach (string batch in TestSupport.InstallerScripts.Batches(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PortalTables.sql"))
-                .Replace("@SMTP_PORT@", _smtp.Port.ToString())))
+                .Replace("@SMTP_PORT@", _smtp.Port.ToString()).Replace("@GATEWAY_URL@", _gateway.Url)))
             {
                 Match use = Regex.Match(batch, @"^\s*USE\s+(\w+)\s*$", RegexOptions.Multiline);
                 if (use.Success) current = use.Groups[1].Value;
@@ -114,6 +119,7 @@ namespace Portal.Tests
             using (Process stop = Process.Start(psi))
                 stop.WaitForExit();
             _smtp.Dispose();
+            _gateway.Dispose();
             if (_xvfb != null)
             {
                 _xvfb.Kill();
