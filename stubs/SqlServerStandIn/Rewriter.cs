@@ -51,7 +51,7 @@ namespace SqlServerStandIn
 
         string Rewrite(List<Tok> input, out List<SqliteParameter> ps)
         {
-            var t = new List<Tok>(input);
+            var t = input.Select(x => x.Kind == 'w' && _tableVars.Contains(x.Text) ? new Tok('q', "#" + x.Text) : x).ToList();
             ps = new List<SqliteParameter>();
             for (int i = 0; i < t.Count; i++)
             {
@@ -84,6 +84,7 @@ namespace SqlServerStandIn
             Pivot(t);
             Apply(t);
             JoinedUpdate(t);
+            InsertColumns(t);
             Names(t);
             OnScope(t);
             Functions(t);
@@ -212,8 +213,9 @@ namespace SqlServerStandIn
             if (e.Count == 0) return null;
             string u = e[0].Up;
             if (e.Count == 1 && e[0].Kind == 'n') return e[0].Text.Contains(".") && !e[0].Text.Contains("e") && !e[0].Text.Contains("E") ? "decimal" : null;
-            if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && (ColTypes().TryGetValue(e[0].Text, out string ty)
-                || (_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out ty))) ? ty : null;
+            // A name a select list gives an expression (a derived table's column) before a table column of that name.
+            if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && ((_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out string ty))
+                || ColTypes().TryGetValue(e[0].Text, out ty)) ? ty : null;
             if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
             int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
             if (close == e.Count - 1)
@@ -246,8 +248,8 @@ namespace SqlServerStandIn
                 }
                 return null;
             }
-            // Arithmetic: decimal when a decimal or money operand takes part and no float does.
-            bool dec = false, flt = false;
+            // Arithmetic: decimal when a decimal or money operand takes part and no float does; else text joined by + is text.
+            bool dec = false, flt = false, txt = false;
             var operand = new List<Tok>();
             int d = 0;
             for (int i = 0; i <= e.Count; i++)
@@ -260,9 +262,10 @@ namespace SqlServerStandIn
                 string b = operand.Count > 0 ? BaseType(Infer(operand) ?? "") : "";
                 dec |= b == "decimal" || b == "numeric" || b == "money" || b == "smallmoney";
                 flt |= b == "float" || b == "real" || (operand.Count == 1 && operand[0].Kind == 'n' && operand[0].Text.Contains("e"));
+                txt |= TextTypes.Contains(b);
                 operand.Clear();
             }
-            return dec && !flt ? "decimal" : null;
+            return dec && !flt ? "decimal" : txt && !flt ? "varchar" : null;
         }
 
         /// <summary>OUTER/CROSS APPLY (SELECT expr AS name FROM ...) alias of one aggregate row (no GROUP BY):
@@ -357,6 +360,32 @@ namespace SqlServerStandIn
             }
             t.Clear();
             t.AddRange(Lexer.Tokens(sql));
+        }
+
+        /// <summary>INSERT INTO table VALUES/SELECT without a column list: SQL Server leaves the table's
+        /// IDENTITY column out, so the other columns are named.</summary>
+        void InsertColumns(List<Tok> t)
+        {
+            if (t.Count < 4 || !t[0].Is("INSERT") || !t[1].Is("INTO")) return;
+            var parts = new List<string> { t[2].Text };
+            int at = 3;
+            for (; at + 1 < t.Count && t[at].Is("."); at += t[at + 1].Is(".") ? 1 : 2)
+                parts.Add(t[at + 1].Is(".") ? "" : t[at + 1].Text);
+            if (at >= t.Count || !(t[at].Is("VALUES") || t[at].Is("SELECT"))) return;
+            string table = parts[parts.Count - 1], schema = table.StartsWith("#") ? "temp"
+                : parts.Count >= 3 && !parts[0].Equals(Database, StringComparison.OrdinalIgnoreCase) ? parts[0] : "main";
+            var cols = new List<Tok>();
+            using (var cmd = new SqliteCommand("SELECT name, pk FROM pragma_table_info(@t, @s) WHERE (SELECT sql FROM \"" + schema.Replace("\"", "") + "\".sqlite_master WHERE name = @t COLLATE NOCASE) LIKE '%AUTOINCREMENT%' ORDER BY cid", _conn))
+            {
+                cmd.Parameters.AddWithValue("@t", table);
+                cmd.Parameters.AddWithValue("@s", schema);
+                using (var r = cmd.ExecuteReader())
+                    while (r.Read())
+                        if (r.GetInt64(1) == 0) cols.AddRange(new[] { new Tok('p', cols.Count == 0 ? "(" : ","), new Tok('q', r.GetString(0)) });
+            }
+            if (cols.Count == 0) return;
+            cols.Add(new Tok('p', ")"));
+            t.InsertRange(at, cols);
         }
 
         #region names
@@ -517,7 +546,7 @@ namespace SqlServerStandIn
             {
                 string u = t[i].Up;
                 if (u == "CURRENT_TIMESTAMP") { t[i] = new Tok('w', "strftime('%Y-%m-%d %H:%M:%f','now','localtime')"); continue; }
-                if (u == "TOP" && i > 0 && (t[i - 1].Is("SELECT") || t[i - 1].Is("DISTINCT") || t[i - 1].Is("ALL"))) { Top(t, i); continue; }
+                if (u == "TOP" && i > 0 && (t[i - 1].Is("SELECT") || t[i - 1].Is("DISTINCT") || t[i - 1].Is("ALL"))) { Top(t, i--); continue; }
                 if (u == "TOP") throw new SqlError(156, "TOP in UPDATE or DELETE is not supported by this server.", 15);
                 if (t[i].Kind != 'w' || i + 1 >= t.Count || !t[i + 1].Is("(") || (i > 0 && t[i - 1].Is("."))) continue;
                 int close = Match(t, i + 1);
@@ -584,6 +613,8 @@ namespace SqlServerStandIn
                         }
                     case "ERROR_MESSAGE": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', _lastError?.Message ?? "")); break;
                     case "ERROR_NUMBER": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', (_lastError?.Number ?? 0).ToString(CultureInfo.InvariantCulture))); break;
+                    case "ERROR_SEVERITY": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', (_lastError?.Class ?? 0).ToString(CultureInfo.InvariantCulture))); break;
+                    case "ERROR_STATE": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', _lastError == null ? "0" : "1")); break;
                     case "DB_NAME": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', Database)); break;
                     case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', _user)); break;
                     case "IS_MEMBER": case "IS_SRVROLEMEMBER": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('n', "1")); break;
