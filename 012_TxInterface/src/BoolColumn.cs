@@ -15,6 +15,7 @@ namespace TxInterface
 		private int _col;
 		private bool _singleClickCheckBoxChange;
 		private bool _paintRed;
+		private int _editRow = -1;
 
 		public event BoolValueChangedEventHandler BoolValueChanged;
 
@@ -95,7 +96,22 @@ namespace TxInterface
 			{
 				return;
 			}
+			_editRow=rowNum;
 			base.Edit(source,rowNum,bounds,readOnly,instantText,cellIsVisible);
+		}
+
+		/// <summary>
+		/// Only a cell that was put in edit is written back: Mono's column takes row 0 as being
+		/// edited before any edit began and would write an unticked value there.
+		/// </summary>
+		protected override bool Commit(CurrencyManager dataSource, int rowNum)
+		{
+			if(rowNum!=_editRow)
+			{
+				return true;
+			}
+			_editRow=-1;
+			return base.Commit(dataSource,rowNum);
 		}
 
 		protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)

@@ -110,6 +110,9 @@ namespace JalreRaHost
 			else
 				User.iHaulIt = 3;
 
+			// The user's own settings from the user's [USER] row, as TxUser reads them.
+			User.bDisplayPricing = new TxObjects.TxUser(User.strUserId).Pricing;
+
 			// The code tables that screens read through TxGlobalDataView load on first use.
 			TxGlobalDataView.Initialization();
 

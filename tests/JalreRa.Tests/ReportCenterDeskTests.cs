@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace JalreRa.Tests
+{
+    /// <summary>
+    /// The Report Center from the desktop start: the user's pricing right from the start's login,
+    /// and a report previewed, exported and mailed with the Report Center's own buttons.
+    /// </summary>
+    public class ReportCenterDeskTests : IClassFixture<InstalledFixture>
+    {
+        private readonly InstalledFixture _fx;
+
+        public ReportCenterDeskTests(InstalledFixture fx)
+        {
+            _fx = fx;
+            _fx.Run("MELTEREN_DATA", "DELETE FROM [USER] WHERE USER_CODE = 'jtuser'");
+            TxObjects.TxUser._USER = null;
+        }
+
+        private void Comp(string sql, params object[] values)
+        {
+            _fx.Run("MELTEREN_TX_COMP", sql, values);
+        }
+
+        [Fact]
+        public void Login_TakesDisplayPricingFromTheUsersRow()
+        {
+            ReportCenterRun.Allow(_fx, 7107);
+            _fx.Run("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_PRICING) VALUES ('jtuser', 0)");
+            using (ReportCenterDesk desk = new ReportCenterDesk(_fx, 7107))
+            {
+                Assert.False(desk.CanPreview);
+                Assert.Null(desk.Options);
+            }
+
+            _fx.Run("MELTEREN_DATA", "UPDATE [USER] SET USER_PRICING = 1 WHERE USER_CODE = 'jtuser'");
+            TxObjects.TxUser._USER = null;
+            Comp("INSERT INTO PC01 (PC01_NAME, PC01_ACTIVE) VALUES ('Downtown Commercial', 1)");
+            using (ReportCenterDesk desk = new ReportCenterDesk(_fx, 7107))
+            {
+                Assert.True(desk.CanPreview);
+                Assert.Contains("Downtown Commercial", desk.ExportPdf());
+            }
+        }
+
+        [Fact]
+        public void CustomersByStreet_PreviewsExportsAndMailsTheTickedServices()
+        {
+            ReportCenterRun.Allow(_fx, 7104);
+            _fx.Run("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_EMAIL, USER_EMSW, USER_PRICING) VALUES ('jtuser', 'office@hauler.test', 1, 1)");
+            Comp("INSERT INTO CD05 (CD05_CODE, CD05_DESC, CD05_ACTIVE) VALUES ('FL', 'Front Load', 1), ('RO', 'Roll Off', 1)");
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (4101, 'Street Bakery'), (4102, 'Roll Yard')");
+            Comp("INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_ANUM, CM04_ROAD) VALUES (4101, 1, 'Bakery Back Lot', 12, 'Main St'), (4102, 1, 'Yard Gate', 40, 'Elm Rd')");
+            Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_QTY) VALUES (4101, 1, 1, 'FL', 1), (4102, 1, 1, 'RO', 1)");
+            string mailFolder = Path.Combine(Path.GetTempPath(), "jalrera_desk_mail_" + System.Guid.NewGuid().ToString("N"));
+            using (SmtpStandIn.SmtpServer smtp = new SmtpStandIn.SmtpServer(0, mailFolder, null, null))
+            using (ReportCenterDesk desk = new ReportCenterDesk(_fx, 7104))
+            {
+                smtp.Start();
+                _fx.Run("MELTEREN_DATA", "INSERT INTO MAILSERVER (MAILSERVER_COMP, MAILSERVER_ADDRESS, MAILSERVER_PORT) VALUES ('TX', '127.0.0.1', @p0)", smtp.Port);
+                // Front load only: the roll off is unticked in the service grid.
+                desk.Options.Find<CheckBox>("checkBox1").Checked = false;
+                ((JalreRa.ReportCenter.CustomersByStreet.ucCustomersByStreet)desk.Options).dtService.Select("CD05_CODE = 'FL'")[0]["cd05_used"] = true;
+
+                List<string> preview = desk.Preview();
+                Assert.Contains(preview, row => row.Contains("|4101|"));
+                Assert.DoesNotContain(preview, row => row.Contains("|4102|"));
+                List<string> pdf = desk.ExportPdf();
+                Assert.Contains("4101", pdf);
+                Assert.Contains("Main St", pdf);
+                Assert.DoesNotContain("4102", pdf);
+
+                string mail = desk.Email(smtp, mailFolder, "manager@hauler.test");
+                Assert.Contains("Mail message sent!", desk.Messages.Last());
+                Assert.Contains("X-Envelope-To: manager@hauler.test", mail);
+                Assert.Contains("From: office@hauler.test", mail);
+                Assert.Contains("4101", ReportCenterDesk.AttachedPdfText(mail));
+            }
+            Directory.Delete(mailFolder, true);
+            _fx.Run("MELTEREN_DATA", "DELETE FROM MAILSERVER");
+        }
+    }
+}
