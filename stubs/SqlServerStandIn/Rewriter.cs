@@ -266,9 +266,9 @@ namespace SqlServerStandIn
             return dec && !flt ? "decimal" : null;
         }
 
-        /// <summary>OUTER/CROSS APPLY (SELECT expr AS name FROM ...) alias of one aggregate row (no GROUP BY):
-        /// SQLite has no lateral join, so each use of the name (or alias.name) takes the correlated
-        /// subquery itself.</summary>
+        /// <summary>OUTER/CROSS APPLY (SELECT [TOP n] expr AS name, ... FROM ...) alias of one row (an aggregate
+        /// row with no GROUP BY, or the top row): SQLite has no lateral join, so each use of a name (or
+        /// alias.name) takes the correlated subquery of its expression.</summary>
         static void Apply(List<Tok> t)
         {
             for (int i = 0; i + 2 < t.Count; i++)
@@ -284,26 +284,37 @@ namespace SqlServerStandIn
                     if (depth == 0 && sub[k].Is("FROM") && from < 0) from = k;
                 }
                 if (from < 0 || !sub[0].Is("SELECT")) continue;
-                List<List<Tok>> items = SplitTop(sub, 1, from);
-                List<Tok> item = items[0];
-                if (items.Count != 1 || item.Count < 3 || !item[item.Count - 2].Is("AS")) continue;
-                string name = item[item.Count - 1].Text, alias = null;
-                var scalar = new List<Tok> { new Tok('p', "("), new Tok('w', "SELECT") };
-                scalar.AddRange(item.GetRange(0, item.Count - 2));
-                scalar.AddRange(sub.Skip(from));
-                scalar.Add(new Tok('p', ")"));
+                int head = sub[1].Is("TOP") ? 3 : 1;
+                List<List<Tok>> items = SplitTop(sub, head, from);
+                if (items.Any(it => it.Count < 3 || !it[it.Count - 2].Is("AS"))) continue;
+                var names = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
+                foreach (List<Tok> item in items)
+                {
+                    var scalar = new List<Tok> { new Tok('p', "(") };
+                    scalar.AddRange(sub.GetRange(0, head));
+                    scalar.AddRange(item.GetRange(0, item.Count - 2));
+                    scalar.AddRange(sub.Skip(from));
+                    scalar.Add(new Tok('p', ")"));
+                    names[item[item.Count - 1].Text] = scalar;
+                }
+                string alias = null;
                 int end = close + 1;
                 if (end < t.Count && t[end].Is("AS")) end++;
                 if (end < t.Count && t[end].IsName && !new[] { "WHERE", "GROUP", "ORDER", "JOIN", "LEFT", "INNER", "CROSS", "OUTER", "UNION", "HAVING" }.Contains(t[end].Up)) alias = t[end++].Text;
                 t.RemoveRange(i, end - i);
                 for (int j = 0; j < t.Count; j++)
                 {
-                    int n = alias != null && j + 2 < t.Count && t[j].Text.Equals(alias, StringComparison.OrdinalIgnoreCase) && t[j + 1].Is(".") && t[j + 2].Text.Equals(name, StringComparison.OrdinalIgnoreCase) ? 3
-                        : t[j].IsName && t[j].Text.Equals(name, StringComparison.OrdinalIgnoreCase) && !(j > 0 && t[j - 1].Is(".")) ? 1 : 0;
+                    List<Tok> scalar = null;
+                    int n = alias != null && j + 2 < t.Count && t[j].Text.Equals(alias, StringComparison.OrdinalIgnoreCase) && t[j + 1].Is(".") && names.TryGetValue(t[j + 2].Text, out scalar) ? 3
+                        : t[j].IsName && names.TryGetValue(t[j].Text, out scalar) && !(j > 0 && t[j - 1].Is(".")) ? 1 : 0;
                     if (n == 0) continue;
+                    string itemName = t[j + n - 1].Text;
+                    bool wholeItem = j > 0 && (t[j - 1].Is("SELECT") || t[j - 1].Is("DISTINCT") || t[j - 1].Is(","))
+                        && (j + n == t.Count || t[j + n].Is(",") || t[j + n].Is("FROM") || t[j + n].Is("INTO"));
                     t.RemoveRange(j, n);
+                    if (wholeItem) t.InsertRange(j, new[] { new Tok('w', "AS"), new Tok('q', itemName) }); // the column keeps its name
                     t.InsertRange(j, scalar);
-                    j += scalar.Count - 1;
+                    j += scalar.Count - 1 + (wholeItem ? 2 : 0);
                 }
                 i--;
             }
@@ -416,6 +427,15 @@ namespace SqlServerStandIn
                     parts.Add(t[j + 1].Text);
                     j += 2;
                 }
+                if (parts.Count == 4)
+                {
+                    // db.dbo.table.column: a column of a table named with its database
+                    string db4 = parts[0] == "" || parts[0].Equals(Database, StringComparison.OrdinalIgnoreCase) ? "main" : parts[0];
+                    t.RemoveRange(i, j - i);
+                    t.InsertRange(i, new[] { new Tok('q', db4), new Tok('p', "."), new Tok('q', parts[2]), new Tok('p', "."), new Tok('q', parts[3]) });
+                    i += 4;
+                    continue;
+                }
                 string obj = parts[parts.Count - 1], mid = parts.Count > 1 ? parts[parts.Count - 2] : "dbo", schema = "main";
                 if (parts.Count == 2 && !(mid.Equals("dbo", StringComparison.OrdinalIgnoreCase) || mid.Equals("sys", StringComparison.OrdinalIgnoreCase)
                     || mid.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase))) continue;
@@ -527,7 +547,9 @@ namespace SqlServerStandIn
                 t.RemoveRange(order > 0 ? order : f, end - (order > 0 ? order : f));
                 if (from < 0) from = order > 0 ? order : f;
                 var agg = new List<Tok> { new Tok('w', "group_concat"), new Tok('p', "(") };
-                agg.AddRange(t.GetRange(sel + 1, from - sel - 1));
+                var x = t.GetRange(sel + 1, from - sel - 1);
+                if (x.Count > 2 && x[x.Count - 2].Is("AS")) x.RemoveRange(x.Count - 2, 2); // x AS [text()]
+                agg.AddRange(x);
                 agg.Add(new Tok('p', ","));
                 agg.Add(new Tok('s', ""));
                 agg.AddRange(orderBy);
