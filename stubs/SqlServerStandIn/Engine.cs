@@ -30,6 +30,7 @@ namespace SqlServerStandIn
         string _tranName;
         Dictionary<string, object> _vars;
         Dictionary<string, string> _colTypes, _aliasTypes;
+        readonly Dictionary<string, string> _fnReturns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         List<string> _forced;
         object _returnValue;
 
@@ -548,6 +549,19 @@ namespace SqlServerStandIn
                 case "DEALLOCATE":
                     _cursors.Remove(s[1].Text);
                     return;
+                case "WITH":
+                    // WITH x AS (...) SELECT [TOP n] @v = ... FROM x: an assignment like the plain SELECT's.
+                    int main = 1;
+                    for (int d = 0; main < s.Count && !(d == 0 && s[main].Is("SELECT")); main++)
+                        d += s[main].Is("(") ? 1 : s[main].Is(")") ? -1 : 0;
+                    int v = main + 1;
+                    if (v < s.Count && s[v].Is("TOP")) v = s[v + 1].Is("(") ? Match(s, v + 1) + 1 : v + 2;
+                    if (v + 1 < s.Count && s[v].Text.StartsWith("@") && !s[v].Text.StartsWith("@@") && s[v + 1].Is("="))
+                    {
+                        AssignFromSelect(s);
+                        return;
+                    }
+                    break;
                 case "SELECT":
                 case "WITH":
                     // WITH x AS (...) SELECT @a = ...: the SELECT after the common table expressions.
@@ -822,6 +836,8 @@ namespace SqlServerStandIn
             {
                 List<Tok> fn = Lexer.Tokens(f[1]);
                 F(_conn, f[0], a => CallFunction(fn, a));
+                int returns = fn.FindIndex(x => x.Is("RETURNS"));
+                if (returns > 0) _fnReturns[f[0]] = Tok.Join(fn, returns + 1, fn.FindIndex(returns, x => x.Is("AS")));
             }
         }
 
@@ -883,6 +899,8 @@ namespace SqlServerStandIn
                     var cols = new List<Col>();
                     for (int i = 0; i < r.FieldCount; i++)
                     {
+                        // No row read: the declared type still types the column (an empty result keeps its types).
+                        if (raw.Count == 0) try { decl[i] = r.GetDataTypeName(i); } catch (InvalidOperationException) { }
                         bool forced = _forced != null && _forced.Count == r.FieldCount && _forced[i] != null;
                         cols.Add(Type(r.GetName(i), forced ? _forced[i] : decl[i], raw, i, forced));
                     }

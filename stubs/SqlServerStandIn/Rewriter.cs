@@ -15,7 +15,7 @@ namespace SqlServerStandIn
             @"^(\d{1,2}/\d{1,2}/\d{4}|\d{4}-\d{2}-\d{2})( \d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?( ?[AaPp][Mm])?)?$");
         static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
         static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
-            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME" };
+            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME", "REVERSE" };
         static readonly HashSet<string> NumericTypes = new HashSet<string> { "int", "integer", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric",
             "money", "smallmoney", "float", "real" };
         static readonly HashSet<string> NumericFuncs = new HashSet<string> { "_LEN", "CHARINDEX", "COUNT", "SUM", "AVG", "_DATEDIFF", "_DATEPART", "ABS", "ROUND",
@@ -222,6 +222,9 @@ namespace SqlServerStandIn
             if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && ((_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out string ty))
                 || ColTypes().TryGetValue(e[0].Text, out ty)) ? ty : null;
             if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
+            // A call of a user function ([dbo.]fn_X(...)) has the type its RETURNS names.
+            int call = e.FindIndex(x => x.Is("("));
+            if (call > 0 && Match(e, call) == e.Count - 1 && _fnReturns.TryGetValue(e[call - 1].Text, out string returns) && e.Take(call - 1).All(x => x.IsName || x.Is("."))) return returns;
             int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
             if (close == e.Count - 1)
             {
