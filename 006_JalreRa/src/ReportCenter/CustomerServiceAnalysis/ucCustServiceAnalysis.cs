@@ -60,13 +60,14 @@ namespace JalreRa.ReportCenter.CustomerServiceAnalysis
         {
             this.InitializeComponent();
             this.components = null;
+            // Replaces the design-time connection string with the company database's, so the grid
+            // query runs against that database; this must happen before Load fills the grid,
+            // which joining the host panel raises.
+            this.sqlCon_MELTEREN_COMP.ConnectionString = base._m_dbCompany.GetConnection().ConnectionString;
             base.Parent = parent;
             // Fills the host panel; the bounds are taken once here and not updated if the panel
             // resizes.
             base.SetBounds(0, 0, base.Parent.Width, base.Parent.Height);
-            // Replaces the design-time connection string with the company database's, so the grid
-            // query runs against that database; this must happen before Load fills the grid.
-            this.sqlCon_MELTEREN_COMP.ConnectionString = base._m_dbCompany.GetConnection().ConnectionString;
         }
 
         /// <summary>
