@@ -53,5 +53,31 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("Arms Back", text);
             Assert.DoesNotContain("Closed Corner", text);
         }
+
+        [Fact]
+        public void ClosedSuspended_ListsTheServicesStoppedOrSuspendedForTheTickedReasons()
+        {
+            Comp("INSERT INTO CD03 (CD03_CODE, CD03_DESC, CD03_ACTIVE) VALUES ('MV', 'Moved Away', 1), ('NP', 'Non Payment', 1)");
+            Comp("INSERT INTO CD11 (CD11_CODE, CD11_DESC, CD11_ACTIVE) VALUES ('R', 'Residential', 1)");
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE) VALUES (9201, 'Moved Mill', 'R'), (9203, 'Still Here', 'R')");
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE, CM03_SUSDATE, CM03_SUSREA) VALUES (9202, 'Unpaid Union', 'R', @p0, 'NP')", new DateTime(2026, 6, 2));
+            Comp("INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (9201, 1, 'Mill'), (9202, 1, 'Union'), (9203, 1, 'Here')");
+            Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_EDTE, CM05_ECOD) VALUES (9201, 1, 1, @p0, 'MV')", new DateTime(2026, 6, 9));
+            Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV) VALUES (9202, 1, 1), (9203, 1, 1)");
+
+            List<string> text = ReportCenterRun.Export(_fx, 7209, uc =>
+            {
+                JalreRa.ReportCenter.ClosedSuspendedReport.ucClosedSuspendedReport options = (JalreRa.ReportCenter.ClosedSuspendedReport.ucClosedSuspendedReport)uc;
+                options.chkSuspended.Checked = true;
+                options.chkStopped.Checked = true;
+                foreach (DataRowView reason in options.dvCodes)
+                    reason["INCLUDE"] = reason["CD03_CODE"].ToString() == "MV";
+            });
+
+            Assert.Contains("Moved Mill", text);
+            Assert.Contains("Moved Away", text);
+            Assert.DoesNotContain("Unpaid Union", text);
+            Assert.DoesNotContain("Still Here", text);
+        }
     }
 }
