@@ -101,5 +101,40 @@ namespace JalreRa.Tests
             Assert.Contains("68.00", text);
             Assert.DoesNotContain("Quarterly", text);
         }
+
+        [Fact]
+        public void RevenueByPeriod_Detail_ListsTheServicesWhoseRevenueRoseBetweenThePeriods()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('YD', 'Yards', 2, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD05 (CD05_CODE, CD05_DESC, CD05_ACTIVE) VALUES ('RP', 'Rear Packer', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (7401, 'Growing Grocer'), (7402, 'Gone Garage')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE) VALUES (7401, 1, 1, 'RP'), (7402, 1, 1, 'RP')");
+            // April and May stops of the grocer, an April stop of the garage, each billed in its month
+            foreach (object[] stop in new[] { new object[] { 7401, 4, 1, 100m }, new object[] { 7401, 5, 1, 120m }, new object[] { 7402, 4, 2, 80m } })
+            {
+                System.DateTime date = new System.DateTime(2026, (int)stop[1], 10);
+                _fx.Run("MELTEREN_TX_COMP", "INSERT INTO SM01 (SM01_CUST, SM01_SITE, SM01_SERV, SM01_DATE, SM01_ROUT, SM01_SEQU) VALUES (@p0, 1, 1, @p1, 41, @p2)", stop[0], date, stop[2]);
+                Invoice((int)stop[0], "00000" + stop[0] + stop[1], date, (decimal)stop[3]);
+                _fx.Run("MELTEREN_TX_COMP", "UPDATE DM05A SET DM05A_TDTE = @p0, DM05A_ROUT = 41, DM05A_SEQU = @p1 WHERE DM05A_LINK = (SELECT DM01_ID FROM DM01 WHERE DM01_INVC = @p2)", date, stop[2], "00000" + stop[0] + stop[1]);
+            }
+
+            List<string> text = ReportCenterRun.Export(_fx, 7280, uc =>
+            {
+                JalreRa.ReportCenter.RevenueByPeriod.ucRevenueByPeriod options = (JalreRa.ReportCenter.RevenueByPeriod.ucRevenueByPeriod)uc;
+                options.dtStartDate1.Value = new System.DateTime(2026, 4, 1);
+                options.dtEndDate1.Value = new System.DateTime(2026, 4, 30);
+                options.dtStartDate2.Value = new System.DateTime(2026, 5, 1);
+                options.dtEndDate2.Value = new System.DateTime(2026, 5, 31);
+                options.chkPrintDetail.Checked = true;
+                foreach (System.Data.DataRow change in options.ds.Tables["CHANGE"].Rows)
+                    change["INCLUDE"] = change["TYPE"].ToString() == "Price Increase";
+            });
+
+            Assert.Contains("Growing Grocer", text);
+            Assert.Contains("Price Increase", text);
+            Assert.DoesNotContain("Gone Garage", text);
+            // the service type's totals of both services
+            Assert.Contains("180.00", text);
+        }
     }
 }

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 
-using TxDataTable;
-using TxCommon;
 using TxObjects;
 using TxReport.ReportRevenueByPeriod;
 
