@@ -53,5 +53,65 @@ namespace JalreRa.Tests
             Assert.Contains("12.50", text);
             Assert.DoesNotContain("0000081012", text);
         }
+
+        /// <summary>A customer's invoice with payments (P) and adjustments (A) posted to it: code, date, amount.</summary>
+        private void Postings(int cust, string invoice, params object[][] postings)
+        {
+            _fx.Run("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_FNAME, USER_LNAME) SELECT 'jtuser', 'Ada', 'Admin' WHERE NOT EXISTS (SELECT * FROM [USER] WHERE USER_CODE = 'jtuser')");
+            Comp("INSERT INTO CD11 (CD11_CODE, CD11_DESC, CD11_ACTIVE) SELECT 'I', 'Industrial', 1 WHERE NOT EXISTS (SELECT * FROM CD11 WHERE CD11_CODE = 'I')");
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE) VALUES (@p0, @p1, 'I')", cust, "Posting Plant " + cust);
+            Comp("INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE) VALUES (@p0, 1, @p1, @p2)", cust, invoice, new DateTime(2026, 6, 1));
+            foreach (object[] posting in postings)
+                Comp("INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_ADJR, DM01P_DATE, DM01P_AMNT, DM01P_USER) SELECT DM01_ID, @p1, @p2, @p3, @p4, 'jtuser' FROM DM01 WHERE DM01_INVC = @p0", invoice, posting[0], posting[1], posting[2], posting[3]);
+        }
+
+        /// <summary>Ticks only the given code in the listing's payment or adjustment types and asks for the detail.</summary>
+        private static void TickOnly(UserControl uc, string code)
+        {
+            JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing options = (JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc;
+            options.radDetail.Checked = true;
+            foreach (System.Data.DataRowView type in options._dvCD02)
+                type["INCLUDE"] = type["CD02_CODE"].ToString() == code;
+        }
+
+        [Fact]
+        public void CashListing_OnePaymentType_ListsItsPaymentsInTheDates()
+        {
+            Comp("INSERT INTO CD02 (CD02_TYPE, CD02_CODE, CD02_DESC, CD02_ACTIVE) VALUES ('P', 'CK', 'Cheque', 1), ('P', 'VI', 'Visa', 1)");
+            Postings(8201, "0000082011", new object[] { "P", "CK", new DateTime(2026, 6, 10), 50m }, new object[] { "P", "VI", new DateTime(2026, 6, 11), 30m },
+                new object[] { "P", "CK", new DateTime(2026, 7, 2), 99m });
+
+            List<string> text = ReportCenterRun.Export(_fx, 7281, uc =>
+            {
+                TickOnly(uc, "CK");
+                ((JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc).dtStartDate.Value = new DateTime(2026, 6, 1);
+                ((JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc).dtEndDate.Value = new DateTime(2026, 6, 30);
+            });
+
+            Assert.Contains("Posting Plant 8201", text);
+            Assert.Contains("50.00", text);
+            Assert.DoesNotContain("30.00", text);
+            Assert.DoesNotContain("99.00", text);
+        }
+
+        [Fact]
+        public void AdjustmentListing_OneAdjustmentType_ListsItsAdjustmentsInTheDates()
+        {
+            Comp("INSERT INTO CD02 (CD02_TYPE, CD02_CODE, CD02_DESC, CD02_ACTIVE) VALUES ('A', 'BD', 'Bad Debt', 1), ('A', 'DS', 'Discount', 1)");
+            Postings(8202, "0000082021", new object[] { "A", "BD", new DateTime(2026, 6, 12), -20m }, new object[] { "A", "DS", new DateTime(2026, 6, 13), -5m },
+                new object[] { "P", "BD", new DateTime(2026, 6, 14), 44m });
+
+            List<string> text = ReportCenterRun.Export(_fx, 7282, uc =>
+            {
+                TickOnly(uc, "BD");
+                ((JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc).dtStartDate.Value = new DateTime(2026, 6, 1);
+                ((JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc).dtEndDate.Value = new DateTime(2026, 6, 30);
+            });
+
+            Assert.Contains("Bad Debt", text);
+            Assert.Contains("-20.00", text);
+            Assert.DoesNotContain("-5.00", text);
+            Assert.DoesNotContain("44.00", text);
+        }
     }
 }
