@@ -998,7 +998,17 @@ namespace SqlServerStandIn
             if (a.Is("CASE") && t[e].Is("END")) return Enumerable.Range(s, e - s).Any(k => (t[k].Is("THEN") || t[k].Is("ELSE")) && t[k + 1].Kind == 's');
             if (t[e].Is(")") && (a.Is("(") || StringFuncs.Contains(a.Up))) return a.Is("(") ? Enumerable.Range(s, e - s).Any(k => t[k].Is("||")) : true;
             if (t[e].Is(")") && a.Is("_convert")) return TextTypes.Contains(BaseType(t[s + 2].Text));
-            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce"))) return Enumerable.Range(s + 2, e - s - 2).Any(k => t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)));
+            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce")))
+            {
+                // Only the arguments' own tokens count, not those nested in a subquery or call.
+                for (int k = s + 2, depth = 0; k < e; k++)
+                {
+                    if (t[k].Is("(")) depth++;
+                    else if (t[k].Is(")")) depth--;
+                    else if (depth == 0 && (t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)))) return true;
+                }
+                return false;
+            }
             if (t[e].IsName && s + 2 == e) return Stringy(t, e, e);
             return false;
         }

@@ -113,5 +113,32 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("-5.00", text);
             Assert.DoesNotContain("44.00", text);
         }
+
+        [Fact]
+        public void AgedTrialBalance_Summary_AgesWhatEachCustomerStillOwesOnTheDate()
+        {
+            DateTime upTo = new DateTime(2026, 6, 30);
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (8301, 'Owing Outfit'), (8302, 'Paid Parlour'), (9301, 'Out Of Range')");
+            foreach (object[] invoice in new[] { new object[] { 8301, "0000083011", -45, 100m, 40m }, new object[] { 8302, "0000083021", -10, 70m, 70m }, new object[] { 9301, "0000093011", -5, 55m, 0m } })
+            {
+                Comp("INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT) VALUES (@p0, 1, @p1, @p2, @p3)", invoice[0], invoice[1], upTo.AddDays((int)invoice[2]), invoice[3]);
+                Comp("INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_AMNT) SELECT DM01_ID, 'P', @p1, @p2 FROM DM01 WHERE DM01_INVC = @p0", invoice[1], upTo.AddDays(-1), invoice[4]);
+            }
+
+            List<string> text = ReportCenterRun.Export(_fx, 7283, uc =>
+            {
+                JalreRa.ReportCenter.AgedTrialBalance.ucAgedTrialBalance options = (JalreRa.ReportCenter.AgedTrialBalance.ucAgedTrialBalance)uc;
+                options.dtUpToDate.Value = upTo;
+                options.udCustomerFrom.Value = 8300;
+                options.udCustomerTo.Value = 8399;
+            });
+
+            Assert.Contains("Owing Outfit", text);
+            // balance, then the buckets: nothing current, all of it in the second
+            List<string> values = text.FindAll(t => !t.EndsWith(":"));
+            Assert.Equal(new[] { "60.00", "0.00", "60.00" }, values.GetRange(values.IndexOf("Owing Outfit") + 1, 3));
+            Assert.DoesNotContain("Paid Parlour", text);
+            Assert.DoesNotContain("Out Of Range", text);
+        }
     }
 }
