@@ -790,6 +790,8 @@ namespace TxReport.ReportBase {
         /// <summary>Runs the command on the company database; its rows are the one table of a new set.</summary>
         protected DataSet _GetDataSet(System.Data.SqlClient.SqlCommand cmd, string strTable) {
             DataSet ds = new DataSet();
+            // A command run before keeps its closed connection; each run gets a new one.
+            cmd.Connection = null;
             dbCompany.GetTableIntoDataSet(ds, strTable, cmd);
             return ds;
         }

@@ -9,6 +9,7 @@ using TxReport.ReportProspectMasterList;
 using System.Data;
 using System.Windows.Forms;
 using JalreRa.SearchDialog;
+using MessageDialogs = MelveZo.MessageDialogs;
 
 
 namespace JalreRa.ReportCenter.ProspectMasterList
