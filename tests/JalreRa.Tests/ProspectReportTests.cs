@@ -43,5 +43,31 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("Maybe Motors", text);
             Assert.DoesNotContain("No Prospects Inc", text);
         }
+
+        [Fact]
+        public void ProspectContractListing_OneStatus_ListsTheProspectsContractsStartedInTheDates()
+        {
+            Comp("INSERT INTO CD34P (CD34P_CODE, CD34P_DESC, CD34P_ACTIVE) VALUES ('OP', 'Open Deal', 1), ('CL', 'Closed Deal', 1)");
+            Comp("INSERT INTO CD07 (CD07_CODE, CD07_DESC, CD07_ACTIVE) VALUES ('7', 'Rita Rep', 1)");
+            Comp("INSERT INTO CONTPROSPECT (CONTPROSPECT_PROSPECT, CONTPROSPECT_NAME, CONTPROSPECT_ADD1, CONTPROSPECT_CITY, CONTPROSPECT_STAT, CONTPROSPECT_PZIP) VALUES (601, 'Contract Prospect', '1 Deal St', 'Springfield', 'IL', '62701')");
+            Comp("INSERT INTO CONTSITE (CONTSITE_PROSPECT, CONTSITE_SITE, CONTSITE_NAME, CONTSITE_ADD1) VALUES (601, 1, 'Prospect Yard', '1 Deal St')");
+            foreach (string[] contract in new[] { new[] { "C-601", "OP" }, new[] { "C-602", "CL" } })
+                Comp("INSERT INTO CONTH (CONTH_NUMB, CONTH_TYPE, CONTH_PROSPECT, CONTH_PROSSITE, CONTH_STATUS, CONTH_SALESREP, CONTH_STARTDATE) VALUES (@p0, 'N', 601, 1, @p1, '7', @p2)", contract[0], contract[1], new System.DateTime(2026, 6, 5));
+            Comp("INSERT INTO CONTD (CONTD_LINK, CONTD_TYPE, CONTD_QTY, CONTD_SIZE, CONTD_UOM, CONTD_FINALIZED) SELECT CONTH_ID, 'FL', 1, 6, 'YD', 0 FROM CONTH WHERE CONTH_NUMB = 'C-601'");
+
+            List<string> text = ReportCenterRun.Export(_fx, 7285, uc =>
+            {
+                JalreRa.ReportCenter.ProspectContractListing.ucProspectContractListing options = (JalreRa.ReportCenter.ProspectContractListing.ucProspectContractListing)uc;
+                options.dtFrom.Value = new System.DateTime(2026, 6, 1);
+                options.dtTo.Value = new System.DateTime(2026, 6, 30);
+                foreach (System.Data.DataRowView status in (System.Data.DataView)options.dgvContractStatus.DataSource)
+                    status["SELECTED"] = status["CD34P_CODE"].ToString() == "OP";
+            });
+
+            Assert.Contains("C-601", text);
+            Assert.Contains("Open Deal", text);
+            Assert.Contains("Rita Rep", text);
+            Assert.DoesNotContain("C-602", text);
+        }
     }
 }
