@@ -69,5 +69,30 @@ namespace JalreRa.Tests
             Assert.Contains("Rita Rep", text);
             Assert.DoesNotContain("C-602", text);
         }
+
+        [Fact]
+        public void ProspectContract_PrintsTheProspectsAddressSitesServicesAndNotes()
+        {
+            Comp("INSERT INTO CD05 (CD05_CODE, CD05_DESC, CD05_ACTIVE) VALUES ('PB', 'Pub Bin', 1)");
+            Comp("INSERT INTO CM03P (CM03P_CUST, CM03P_NAME, CM03P_ADD1, CM03P_CITY) VALUES (701, 'Prospective Pub', '7 Ale Way', 'Brewton')");
+            Comp("INSERT INTO CM04P (CM04P_CUST, CM04P_SITE, CM04P_NAME) VALUES (701, 1, 'Pub Yard')");
+            Comp("INSERT INTO CM05P (CM05P_CUST, CM05P_SITE, CM05P_SERV, CM05P_TYPE, CM05P_QTY) VALUES (701, 1, 1, 'PB', 2)");
+            Comp("INSERT INTO CP01HP (CP01HP_NUMBER, CP01HP_CUST, CP01HP_ESTREV) VALUES ('PC-701', 701, 500)");
+            Comp("INSERT INTO CN03P (CN03_PROSPECT, CN03_DATE, CN03_USER, CN03_SUBJ, CN03_DATA) VALUES (701, @p0, 'jtuser', 'Gate', 'Back gate after 6')", new System.DateTime(2026, 6, 1));
+
+            List<string> text = ReportCenterRun.Export(_fx, 7286, uc =>
+            {
+                uc.Controls.Find("txtProspect", true)[0].Text = "701";
+                // leaving the number box loads the prospect's contracts
+                uc.GetType().GetMethod("txtProspect_Leave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(uc, new object[] { null, System.EventArgs.Empty });
+                ((CheckBox)uc.Controls.Find("chkIncludeNotes", true)[0]).Checked = true;
+            });
+
+            Assert.Contains("ContractNumber: PC-701", text);
+            Assert.Contains("StreetAddress1: 7 Ale Way", text);
+            Assert.Contains("Pub Yard", text);
+            Assert.Contains("Pub Bin", text);
+            Assert.Contains("Back gate after 6", text);
+        }
     }
 }

@@ -5,16 +5,11 @@ using System.Data;
 using System.ComponentModel;
 using System.Data.SqlClient;
 using JalreRa.ReportCenter.Common;
-using TxDBComponent;
 using TxInterface;
-using TxObjectAttributes;
 using TxObjects;
 using MelveZo;
-using MelveZo.DebugDialogs;
 using MelveZo.MessageDialogs;
-using TxObjectAttributes.CustomAttributes;
 using JalreRa.SearchDialog;
-using MelveZo.Settings;
 
 namespace JalreRa.ReportCenter.ProspectContract
 {
