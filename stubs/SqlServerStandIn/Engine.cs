@@ -992,6 +992,8 @@ namespace SqlServerStandIn
                     case ColKind.Flt4: case ColKind.Flt8:
                         return Convert.ToDouble(v, CultureInfo.InvariantCulture);
                     case ColKind.DateTime:
+                        // SQL Server converts '' (as from a UNION branch's '' AS date) to 1900-01-01.
+                        if (v is string ed && ed.Trim().Length == 0) return new DateTime(1900, 1, 1);
                         DateTime? t = ToDate(v);
                         if (t == null) throw new FormatException();
                         return t.Value;

@@ -94,5 +94,24 @@ namespace JalreRa.Tests
             Assert.Contains("Pub Bin", text);
             Assert.Contains("Back gate after 6", text);
         }
+
+        [Fact]
+        public void SalesPersonPerformance_ContractList_ListsTheRepsContractsInTheirLastStatus()
+        {
+            Comp("INSERT INTO CD07 (CD07_CODE, CD07_DESC, CD07_ACTIVE, CD07_COMMTYPE) VALUES ('8', 'Sam Seller', 1, 'NC')");
+            Comp("INSERT INTO CD31P (CD31P_CODE, CD31P_DESC) VALUES ('NC', 'New Customer')");
+            Comp("INSERT INTO CD34P (CD34P_CODE, CD34P_DESC, CD34P_ACTIVE) VALUES ('QT', 'Quoted', 1), ('WN', 'Won', 1)");
+            Comp("INSERT INTO CP01HP (CP01HP_NUMBER, CP01HP_DESC, CP01HP_SREP, CP01HP_ESTREV, CP01HP_COMMTYPE) VALUES ('SP-1', 'Big Bin Deal', '8', 1200, 'NC')");
+            // quoted first, then won
+            Comp("INSERT INTO CP01TP (CP01TP_CONTRACT, CP01TP_CODE, CP01TP_DATE) SELECT CP01HP_ID, 'QT', @p0 FROM CP01HP WHERE CP01HP_NUMBER = 'SP-1'", new System.DateTime(2026, 5, 1));
+            Comp("INSERT INTO CP01TP (CP01TP_CONTRACT, CP01TP_CODE, CP01TP_DATE) SELECT CP01HP_ID, 'WN', @p0 FROM CP01HP WHERE CP01HP_NUMBER = 'SP-1'", new System.DateTime(2026, 6, 1));
+
+            List<string> text = ReportCenterRun.Export(_fx, 7287, uc => ((RadioButton)uc.Controls.Find("radContractList", true)[0]).Checked = true);
+
+            Assert.Contains("Sam Seller", text);
+            Assert.Contains("SP-1", text);
+            Assert.Contains("Won", text);
+            Assert.DoesNotContain("Quoted", text);
+        }
     }
 }
