@@ -59,5 +59,40 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("Binned Bar", text);
             Assert.DoesNotContain("Front Farm", text);
         }
+
+        /// <summary>A scale ticket with one line: facility, customer, inbound, date, weights in and out, void.</summary>
+        private void Ticket(string facility, int cust, bool inbound, System.DateTime date, decimal weightIn, decimal weightOut, bool isVoid)
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LF05H (LF05H_NUMB, LF05H_FCTY, LF05H_CUST, LF05H_INBOUND, LF05H_DTEI, LF05H_DTEO, LF05H_VOID) VALUES (@p0, @p1, @p2, @p3, @p4, @p4, @p5)",
+                facility + cust + weightIn, facility, cust, inbound, date, isVoid);
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LF05D (LF05D_LINK, LF05D_MATL, LF05D_WEII, LF05D_WEIO, LF05D_TOT) SELECT LF05H_ID, 'MSW', @p1, @p2, 10 FROM LF05H WHERE LF05H_NUMB = @p0",
+                facility + cust + weightIn, weightIn, weightOut);
+        }
+
+        [Fact]
+        public void ActivityGraph_WeightByCustomer_SumsTheNetWeightsAtTheTickedFacilities()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_OWN, LM01_ACTIVE) VALUES ('SC1', 'Scale One', 2, 1), ('SC2', 'Scale Two', 2, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (6301, 'Heavy Hauler'), (6302, 'Light Load')");
+            System.DateTime june = new System.DateTime(2026, 6, 10);
+            Ticket("SC1", 6301, true, june, 12000, 4000, false);
+            Ticket("SC1", 6301, true, june, 5000, 2500, false);
+            Ticket("SC1", 6301, true, june, 9000, 1000, true);
+            Ticket("SC2", 6302, true, june, 3000, 1000, false);
+
+            List<string> text = ReportCenterRun.Export(_fx, 7288, uc =>
+            {
+                JalreRa.ReportCenter.ActivityGraph.ucActivityGraph options = (JalreRa.ReportCenter.ActivityGraph.ucActivityGraph)uc;
+                options.dtStartDate.Value = new System.DateTime(2026, 6, 1);
+                options.dtEndDate.Value = new System.DateTime(2026, 6, 30);
+                options.radWeight.Checked = true;
+                foreach (System.Data.DataRowView facility in (System.Data.DataView)((DataGrid)uc.Controls.Find("dgFacility", true)[0]).DataSource)
+                    facility["INCLUDE"] = facility["LM01_DSTE"].ToString() == "SC1";
+            });
+
+            Assert.Contains("Heavy Hauler", text);
+            Assert.Contains("10500.00", text);
+            Assert.DoesNotContain("Light Load", text);
+        }
     }
 }

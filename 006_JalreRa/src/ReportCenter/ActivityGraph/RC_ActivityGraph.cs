@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using MelveZo;
-using MelveZo.User32Dll;
-using MelveZo.FileOperation;
 using MelveZo.MessageDialogs;
 using JalreRa.ReportCenter.Common;
 using TxReport.ReportBase;
