@@ -94,5 +94,28 @@ namespace JalreRa.Tests
             Assert.Contains("10500.00", text);
             Assert.DoesNotContain("Light Load", text);
         }
+
+        [Fact]
+        public void ActivityReport_InboundOnly_ListsTheInboundTicketLinesOfTheDates()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_OWN, LM01_ACTIVE) VALUES ('SC3', 'Scale Three', 2, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (6401, 'Inbound Ivan'), (6402, 'Outbound Olga')");
+            Ticket("SC3", 6401, true, new System.DateTime(2026, 7, 3), 7000, 2000, false);
+            Ticket("SC3", 6402, false, new System.DateTime(2026, 7, 3), 1000, 4000, false);
+            Ticket("SC3", 6401, true, new System.DateTime(2026, 8, 3), 7777, 2000, false);
+
+            List<string> text = ReportCenterRun.Export(_fx, 7289, uc =>
+            {
+                JalreRa.ReportCenter.ActivityReporting.ucActivityReporting options = (JalreRa.ReportCenter.ActivityReporting.ucActivityReporting)uc;
+                options.dtFrom.Value = new System.DateTime(2026, 7, 1);
+                options.dtTo.Value = new System.DateTime(2026, 7, 31);
+                options.cmbBound.SelectedItem = "Inbound";
+            });
+
+            Assert.Contains("Inbound Ivan", text);
+            Assert.Contains("SC364017000", text);
+            Assert.DoesNotContain("Outbound Olga", text);
+            Assert.DoesNotContain("SC364017777", text);
+        }
     }
 }
