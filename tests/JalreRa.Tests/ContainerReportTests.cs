@@ -1,64 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.IO;
-using System.Linq;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using JalreRa.ReportCenter.Common;
-using MelveZo;
 using Xunit;
 
 namespace JalreRa.Tests
 {
-    /// <summary>
-    /// Runs a report as the desktop start's Report Center does: the company logged in, the Report
-    /// Center opened on the report's id (which creates its options control and RC), the options
-    /// set, the report built by its RC and exported to PDF. Returns the text drawn on the PDF.
-    /// </summary>
-    internal static class ReportCenterRun
-    {
-        public static List<string> Pdf(InstalledFixture fx, int id, Action<Control> setOptions)
-        {
-            fx.Run("MELTEREN_DATA", "INSERT INTO PGMACC (PGMACC_PROFILE, PGMACC_MENUID) VALUES (1, @p0)", id + CommonUtility.GetReportIdIncrement());
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            string file = Path.Combine(Path.GetTempPath(), "rc" + id + "_" + Guid.NewGuid().ToString("N") + ".pdf");
-            string cwd = Directory.GetCurrentDirectory();
-            try
-            {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
-                // The Report Center loads JalreRa.dll from the working folder, as the start runs it.
-                Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-                using (frmReportCenter center = new frmReportCenter())
-                {
-                    center.Args = new object[] { id.ToString() };
-                    center.Show();
-                    Application.DoEvents();
-                    setOptions(center);
-                    Assert.True(center.ReportCenterReport.BuildPrintReport());
-                    Assert.True(center.ReportCenterReport.CurrentReport.ExportReportToDiskPDF(file));
-                }
-                string pdf = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(file));
-                return Regex.Matches(pdf, @"\(((?:\\.|[^\\)])*)\) Tj").Cast<Match>().Select(m => Regex.Replace(m.Groups[1].Value, @"\\(.)", "$1")).ToList();
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(cwd);
-                File.Delete(file);
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
-            }
-        }
-
-        /// <summary>The named control of the report's options.</summary>
-        public static T Find<T>(this Control center, string name) where T : Control
-        {
-            return (T)center.Controls.Find(name, true).Single();
-        }
-    }
-
     /// <summary>
     /// The Report Center's container reports, on the installer's tables with rows the tests insert.
     /// </summary>
@@ -69,8 +15,6 @@ namespace JalreRa.Tests
         public ContainerReportTests(InstalledFixture fx)
         {
             _fx = fx;
-            _fx.Run("MELTEREN_DATA", "DELETE FROM USERCOMP");
-            _fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) VALUES ('jtuser', 'TX', 1)");
         }
 
         private void Comp(string sql, params object[] values)
@@ -91,7 +35,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM, CM05_QTY, CM05_COWN) VALUES (5001, 1, 1, 'RAS', 20, 'YD', 2, 0), (5001, 1, 2, 'RAS', 30, 'YD', 1, 0), (5002, 1, 1, 'RAS', 20, 'YD', 3, 1)");
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT) VALUES (5001, 1, 2, 'RA30A')");
 
-            List<string> text = ReportCenterRun.Pdf(_fx, 7210, center => { });
+            List<string> text = ReportCenterRun.Export(_fx, 7210, uc => { });
 
             string rows = string.Join("|", text);
             Assert.Contains("RA|Roll Off|20.00|YD|6.00|2|4", rows);
@@ -107,10 +51,10 @@ namespace JalreRa.Tests
             Comp("INSERT INTO RM03 (RM03_CUST, RM03_SITE, RM03_SERV, RM03_DATE, RM03_ROUT, RM03_QTY) VALUES (5101, 1, 1, @p0, 1, 1), (5101, 1, 1, @p1, 2, 1), (5101, 1, 2, @p1, 2, 1), (5101, 1, 1, @p2, 1, 1)",
                 day, day.AddDays(1), day.AddDays(2));
 
-            List<string> text = ReportCenterRun.Pdf(_fx, 7211, center =>
+            List<string> text = ReportCenterRun.Export(_fx, 7211, uc =>
             {
-                center.Find<TxInterface.TxDateTimePicker>("dtpStart").Value = day;
-                center.Find<TxInterface.TxDateTimePicker>("dtpEnd").Value = day.AddDays(1);
+                ((TxInterface.TxDateTimePicker)uc.Controls.Find("dtpStart", true)[0]).Value = day;
+                ((TxInterface.TxDateTimePicker)uc.Controls.Find("dtpEnd", true)[0]).Value = day.AddDays(1);
             });
 
             string rows = string.Join("|", text);
@@ -128,7 +72,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5201, 1, 1, 'IN01', @p0, NULL), (5201, 1, 2, 'IN02', @p0, @p1)",
                 new DateTime(2026, 1, 5), new DateTime(2026, 2, 5));
 
-            List<string> text = ReportCenterRun.Pdf(_fx, 7213, center => center.Find<RadioButton>("radAssigned").Checked = true);
+            List<string> text = ReportCenterRun.Export(_fx, 7213, uc => ((RadioButton)uc.Controls.Find("radAssigned", true)[0]).Checked = true);
 
             Assert.Contains("IN01", text);
             Assert.Contains("Pine Bakery", text);
@@ -147,12 +91,12 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5301, 1, 1, 'HI01', @p0, @p1), (5302, 1, 1, 'HI01', @p2, NULL), (5301, 1, 2, 'HI02', @p0, @p1), (5302, 1, 2, 'HI03', @p2, NULL)",
                 day.AddDays(-40), day.AddDays(-20), day.AddDays(-10));
 
-            List<string> text = ReportCenterRun.Pdf(_fx, 7212, center =>
+            List<string> text = ReportCenterRun.Export(_fx, 7212, uc =>
             {
-                center.Find<DateTimePicker>("dtStartDate").Value = day.AddDays(-15);
-                center.Find<DateTimePicker>("dtEndDate").Value = day;
-                center.Find<TextBox>("txtRangeFrom").Text = "HI01";
-                center.Find<TextBox>("txtRangeTo").Text = "HI02";
+                ((DateTimePicker)uc.Controls.Find("dtStartDate", true)[0]).Value = day.AddDays(-15);
+                ((DateTimePicker)uc.Controls.Find("dtEndDate", true)[0]).Value = day;
+                ((TextBox)uc.Controls.Find("txtRangeFrom", true)[0]).Text = "HI01";
+                ((TextBox)uc.Controls.Find("txtRangeTo", true)[0]).Text = "HI02";
             });
 
             Assert.Contains("HI01", text);

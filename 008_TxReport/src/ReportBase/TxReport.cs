@@ -764,16 +764,6 @@ namespace TxReport.ReportBase {
             return true;
         }
 
-        /// <summary>Adds one parameter per value and returns their names as an IN list.</summary>
-        protected static string _AddListParameters(System.Data.SqlClient.SqlCommand cmd, string prefix, IList<string> values) {
-            string strList = "";
-            for (int i = 0; i < values.Count; i++) {
-                strList += (i == 0 ? "" : ", ") + prefix + i;
-                cmd.Parameters.AddWithValue(prefix + i, (values[i] ?? "").Trim());
-            }
-            return strList == "" ? "NULL" : strList;
-        }
-
 
         public static XmlDocument getReportXML() {
             Assembly assem = Assembly.GetExecutingAssembly();

@@ -54,8 +54,8 @@ namespace TxReport.ReportContainerAvailability
 			SetDiscreteParameterValue("styles", bStyleFilter ? string.Join(", ", lStyles.ToArray()) : "All Styles");
 
 			SqlCommand cmd = new SqlCommand();
-			string strTypes = _AddListParameters(cmd, "@type", lTypes);
-			string strStyles = _AddListParameters(cmd, "@style", lStyles);
+			string strTypes = ReportSqlParameters.AddList(cmd, "@type", lTypes);
+			string strStyles = ReportSqlParameters.AddList(cmd, "@style", lStyles);
 			cmd.Parameters.AddWithValue("@size", dSize);
 			string strSize = dSize == -1 ? "" : " AND {0} = @size";
 

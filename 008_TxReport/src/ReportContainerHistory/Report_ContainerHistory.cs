@@ -107,13 +107,7 @@ namespace TxReport.ReportContainerHistory
 			}
 			else
 			{
-				string strList = "";
-				for (int i = 0; i < aSpecific.Count; i++)
-				{
-					strList += (i == 0 ? "" : ", ") + "@item" + i;
-					cmd.Parameters.AddWithValue("@item" + i, aSpecific[i]);
-				}
-				strSQL += " AND " + strColumn + " IN (" + (strList == "" ? "NULL" : strList) + ") \r\n";
+				strSQL += " AND " + strColumn + " IN (" + ReportSqlParameters.AddList(cmd, "@item", aSpecific) + ") \r\n";
 			}
 			strSQL += "ORDER BY " + (bByCustomer ? "CI02_CUST, CI02_SITE, CI02_SERV, CI02_ADATE" : "CI02_UNIT, CI02_ADATE");
 			cmd.CommandText = strSQL;

@@ -72,7 +72,7 @@ namespace TxReport.ReportContainerInventory
 				"LEFT OUTER JOIN CD15 ON CD15_CODE = CI01_CODE \r\n" +
 				"LEFT OUTER JOIN CD32 ON CD32_CODE = CI01_STYLE \r\n" +
 				"LEFT OUTER JOIN CD30 ON CD30_CODE = CI01_YARD \r\n" +
-				"WHERE CI01_TYPE IN (" + _AddListParameters(cmd, "@type", (string[])aContainerTypes.ToArray(typeof(string))) + ") \r\n";
+				"WHERE CI01_TYPE IN (" + ReportSqlParameters.AddList(cmd, "@type", aContainerTypes) + ") \r\n";
 			if (dSize != -1)
 			{
 				strSQL += " AND CI01_SIZE = @size \r\n";

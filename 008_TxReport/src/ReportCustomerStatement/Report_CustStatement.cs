@@ -226,6 +226,18 @@ namespace TxReport.ReportCustomerStatement
             return dt;
         }
 
+        /// <summary>Adds one parameter per value and returns their names as an IN list.</summary>
+        private static string _AddListParameters(SqlCommand cmd, string prefix, IList<string> values)
+        {
+            string strList = "";
+            for (int i = 0; i < values.Count; i++)
+            {
+                strList += (i == 0 ? "" : ", ") + prefix + i;
+                cmd.Parameters.AddWithValue(prefix + i, (values[i] ?? "").Trim());
+            }
+            return strList == "" ? "NULL" : strList;
+        }
+
         /// <summary>
         /// Keeps the open invoices of the accounts that qualify, aged as of the statement date, in
         /// the print sequence asked for.
