@@ -44,9 +44,7 @@ namespace TxReport.ReportAssignedHaulsByContainerSize
 			cmd.Parameters.AddWithValue("@start", dtStart);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.AddDays(1));
 
-			DataSet ds = new DataSet("AssignedHaulsByContainerSize");
-			dbCompany.GetTableIntoDataSet(ds, "AssignedHauls", cmd);
-			ReportDataSet = ds;
+			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "AssignedHauls");
 
 			return true;
 		}

@@ -85,9 +85,7 @@ namespace TxReport.ReportContainerAvailability
 				"ORDER BY TYPE, UOM, SIZE";
 			cmd.CommandText = strSQL;
 
-			DataSet ds = new DataSet("ContainerAvailability");
-			dbCompany.GetTableIntoDataSet(ds, "ContainerAvailability", cmd);
-			ReportDataSet = ds;
+			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "ContainerAvailability");
 
 			return true;
 		}

@@ -112,9 +112,7 @@ namespace TxReport.ReportContainerHistory
 			strSQL += "ORDER BY " + (bByCustomer ? "CI02_CUST, CI02_SITE, CI02_SERV, CI02_ADATE" : "CI02_UNIT, CI02_ADATE");
 			cmd.CommandText = strSQL;
 
-			DataSet ds = new DataSet("ContainerHistory");
-			dbCompany.GetTableIntoDataSet(ds, "ContainerHistory", cmd);
-			ReportDataSet = ds;
+			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "ContainerHistory");
 
 			return true;
 		}

@@ -102,9 +102,7 @@ namespace TxReport.ReportContainerInventory
 			strSQL += "ORDER BY " + (bGroupByStyle ? "CD32_DESC, " : "") + (bSortByContainer ? "CI01_UNIT" : "CI02_CUST, CI02_SITE, CI02_SERV, CI01_UNIT");
 			cmd.CommandText = strSQL;
 
-			DataSet ds = new DataSet("ContainerInventory");
-			dbCompany.GetTableIntoDataSet(ds, "ContainerInventory", cmd);
-			ReportDataSet = ds;
+			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "ContainerInventory");
 
 			return true;
 		}

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using TxObjects;
 using TxInterface;
 using TxReport;
-using TxReport.Enums;
 
 using MelveZo;
 using JalreRa.ReportCenter.Common;

@@ -3,6 +3,7 @@ using System;
 
 using System.Windows.Forms;
 using MelveZo;
+using MessageDialogs = MelveZo.MessageDialogs;
 using JalreRa.ReportCenter.Common;
 using TxReport.ReportCarrierCost;
 

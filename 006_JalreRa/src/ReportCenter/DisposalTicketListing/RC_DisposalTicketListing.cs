@@ -1,5 +1,4 @@
 using JalreRa.ReportCenter.Common;
-using JalreRa.ReportCenter.CreateReports;
 using TxObjects;
 
 namespace JalreRa.ReportCenter.DisposalTicketListing

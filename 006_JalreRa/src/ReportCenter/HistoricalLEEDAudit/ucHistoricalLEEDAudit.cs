@@ -7,7 +7,6 @@ using TxInterface;
 using TxObjects;
 using MelveZo;
 using MelveZo.MessageDialogs;
-using MelveZo.SqlDataAccess;
 using JalreRa.SearchDialog;
 
 
