@@ -118,6 +118,12 @@ namespace SqlServerStandIn
             if (_inTran && !keepTransaction) { Run("ROLLBACK"); _inTran = false; }
             _noCount = false;
             _cursors.Clear();
+            // Like sp_reset_connection, the session's temporary tables go.
+            var temps = new List<string>();
+            using (var cmd = new SqliteCommand("SELECT name FROM temp.sqlite_master WHERE type = 'table'", _conn))
+            using (var r = cmd.ExecuteReader())
+                while (r.Read()) temps.Add(r.GetString(0));
+            foreach (string name in temps) Run("DROP TABLE temp." + new Tok('q', name));
             if (!_inTran && !Database.Equals(_loginDb, StringComparison.OrdinalIgnoreCase)) Open(_loginDb);
         }
 
@@ -440,7 +446,7 @@ namespace SqlServerStandIn
                         if (s[2].Text == "+=" || s[2].Text == "-=")
                             sel.InsertRange(1, new[] { s[1], new Tok('p', s[2].Text.Substring(0, 1)), new Tok('p', "(") });
                         if (s[2].Text.Length == 2) sel.Add(new Tok('p', ")"));
-                        _vars[s[1].Text] = Scalar(sel);
+                        _vars[s[1].Text] = Declared(s[1].Text, Scalar(sel));
                         return;
                     }
                     if (k2 == "NOCOUNT") _noCount = s[2].Is("ON");
@@ -663,10 +669,16 @@ namespace SqlServerStandIn
                     sel.AddRange(s.GetRange(eq + 1, j - eq - 1));
                     v = Scalar(sel);
                 }
-                _vars[name] = v;
                 _varTypes[name] = s[i + 1].Text;
+                _vars[name] = Declared(name, v);
                 i = j + 1;
             }
+        }
+
+        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text.</summary>
+        object Declared(string name, object v)
+        {
+            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d ? DateText(d) : v;
         }
 
         /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the last row's values.</summary>

@@ -35,7 +35,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM, CM05_QTY, CM05_COWN) VALUES (5001, 1, 1, 'RAS', 20, 'YD', 2, 0), (5001, 1, 2, 'RAS', 30, 'YD', 1, 0), (5002, 1, 1, 'RAS', 20, 'YD', 3, 1)");
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT) VALUES (5001, 1, 2, 'RA30A')");
 
-            List<string> text = ReportCenterRun.Export(_fx, 7210, uc => { });
+            List<string> text = ReportCenterRun.Pdf(_fx, 7210, uc => { });
 
             string rows = string.Join("|", text);
             Assert.Contains("RA|Roll Off|20.00|YD|6.00|2|4", rows);
@@ -51,10 +51,10 @@ namespace JalreRa.Tests
             Comp("INSERT INTO RM03 (RM03_CUST, RM03_SITE, RM03_SERV, RM03_DATE, RM03_ROUT, RM03_QTY) VALUES (5101, 1, 1, @p0, 1, 1), (5101, 1, 1, @p1, 2, 1), (5101, 1, 2, @p1, 2, 1), (5101, 1, 1, @p2, 1, 1)",
                 day, day.AddDays(1), day.AddDays(2));
 
-            List<string> text = ReportCenterRun.Export(_fx, 7211, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7211, uc =>
             {
-                ((TxInterface.TxDateTimePicker)uc.Controls.Find("dtpStart", true)[0]).Value = day;
-                ((TxInterface.TxDateTimePicker)uc.Controls.Find("dtpEnd", true)[0]).Value = day.AddDays(1);
+                uc.Find<TxInterface.TxDateTimePicker>("dtpStart").Value = day;
+                uc.Find<TxInterface.TxDateTimePicker>("dtpEnd").Value = day.AddDays(1);
             });
 
             string rows = string.Join("|", text);
@@ -72,7 +72,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5201, 1, 1, 'IN01', @p0, NULL), (5201, 1, 2, 'IN02', @p0, @p1)",
                 new DateTime(2026, 1, 5), new DateTime(2026, 2, 5));
 
-            List<string> text = ReportCenterRun.Export(_fx, 7213, uc => ((RadioButton)uc.Controls.Find("radAssigned", true)[0]).Checked = true);
+            List<string> text = ReportCenterRun.Pdf(_fx, 7213, uc => uc.Find<RadioButton>("radAssigned").Checked = true);
 
             Assert.Contains("IN01", text);
             Assert.Contains("Pine Bakery", text);
@@ -91,12 +91,12 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5301, 1, 1, 'HI01', @p0, @p1), (5302, 1, 1, 'HI01', @p2, NULL), (5301, 1, 2, 'HI02', @p0, @p1), (5302, 1, 2, 'HI03', @p2, NULL)",
                 day.AddDays(-40), day.AddDays(-20), day.AddDays(-10));
 
-            List<string> text = ReportCenterRun.Export(_fx, 7212, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7212, uc =>
             {
-                ((DateTimePicker)uc.Controls.Find("dtStartDate", true)[0]).Value = day.AddDays(-15);
-                ((DateTimePicker)uc.Controls.Find("dtEndDate", true)[0]).Value = day;
-                ((TextBox)uc.Controls.Find("txtRangeFrom", true)[0]).Text = "HI01";
-                ((TextBox)uc.Controls.Find("txtRangeTo", true)[0]).Text = "HI02";
+                uc.Find<DateTimePicker>("dtStartDate").Value = day.AddDays(-15);
+                uc.Find<DateTimePicker>("dtEndDate").Value = day;
+                uc.Find<TextBox>("txtRangeFrom").Text = "HI01";
+                uc.Find<TextBox>("txtRangeTo").Text = "HI02";
             });
 
             Assert.Contains("HI01", text);

@@ -24,11 +24,6 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", sql, values);
         }
 
-        private static T Find<T>(Control uc, string name) where T : Control
-        {
-            return (T)uc.Controls.Find(name, true)[0];
-        }
-
         /// <summary>A scale ticket (lf05h) with one line (lf05d) of the given weights.</summary>
         private void ScaleTicket(int number, int customer, DateTime date, decimal weightIn, decimal weightOut, decimal adjustment, bool isVoid)
         {
@@ -48,14 +43,14 @@ namespace JalreRa.Tests
                 "('D100', 'DF1', @p0, 7001, 1, 1, 0, 'GL', 2.5, 'TON', NULL), ('D101', 'DF1', @p0, 0, 0, 0, 12, 'GL', 4, 'TON', NULL), " +
                 "('D102', 'DF1', @p1, 7001, 1, 1, 0, 'GL', 3, 'TON', NULL), ('D103', 'DF1', @p0, 7001, 1, 1, 0, 'GL', 1, 'TON', @p0)", Day, Day.AddDays(1));
 
-            List<string> text = ReportCenterRun.Export(_fx, 7250, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7250, uc =>
             {
-                Find<DateTimePicker>(uc, "dtStartDate").Value = Day;
-                Find<DateTimePicker>(uc, "dtEndDate").Value = Day;
-                Find<CheckBox>(uc, "chkInclude").Checked = true;
-                Find<RadioButton>(uc, "radDetailReport").Checked = true;
-                Find<RadioButton>(uc, "radBoth").Checked = true;
-                Find<CheckBox>(uc, "chkReconciled").Checked = false;
+                uc.Find<DateTimePicker>("dtStartDate").Value = Day;
+                uc.Find<DateTimePicker>("dtEndDate").Value = Day;
+                uc.Find<CheckBox>("chkInclude").Checked = true;
+                uc.Find<RadioButton>("radDetailReport").Checked = true;
+                uc.Find<RadioButton>("radBoth").Checked = true;
+                uc.Find<CheckBox>("chkReconciled").Checked = false;
             });
 
             Assert.Contains("D100", text);
@@ -77,12 +72,12 @@ namespace JalreRa.Tests
             Comp("INSERT INTO SM01 (SM01_CUST, SM01_SITE, SM01_SERV, SM01_DATE, SM01_ACTV) VALUES (7101, 1, 1, @p0, 'PU'), (7101, 1, 1, @p1, 'PU')", Day, Day.AddDays(1));
             Comp("INSERT INTO LM02 (LM02_NUMB, LM02_DSTE, LM02_DATE, LM02_CUST, LM02_SITE, LM02_SERV, LM02_DQTY, LM02_DUOM) VALUES ('W1', 'DF2', @p0, 7101, 1, 1, 3, 'TN'), ('W2', 'DF2', @p1, 7101, 1, 1, 1000, 'LB')", Day, Day.AddDays(1));
 
-            List<string> text = ReportCenterRun.Export(_fx, 7251, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7251, uc =>
             {
-                Find<DateTimePicker>(uc, "dtStartDate").Value = Day;
-                Find<DateTimePicker>(uc, "dtEndDate").Value = Day.AddDays(1);
-                Find<RadioButton>(uc, "radDetail").Checked = true;
-                Find<TxInterface.ComboBox>(uc, "cmbWeightUnits").SelectedValue = "TN";
+                uc.Find<DateTimePicker>("dtStartDate").Value = Day;
+                uc.Find<DateTimePicker>("dtEndDate").Value = Day.AddDays(1);
+                uc.Find<RadioButton>("radDetail").Checked = true;
+                uc.Find<TxInterface.ComboBox>("cmbWeightUnits").SelectedValue = "TN";
             });
 
             string rows = string.Join("|", text);
@@ -97,11 +92,11 @@ namespace JalreRa.Tests
             ScaleTicket(9002, 7201, Day, 11000, 4000, 0, false);
             ScaleTicket(9003, 7201, Day, 10000, 4000, 500, true);
 
-            List<string> text = ReportCenterRun.Export(_fx, 7252, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7252, uc =>
             {
-                Find<DateTimePicker>(uc, "dtStartDate").Value = Day;
-                Find<DateTimePicker>(uc, "dtEndDate").Value = Day;
-                Find<RadioButton>(uc, "radDetail").Checked = true;
+                uc.Find<DateTimePicker>("dtStartDate").Value = Day;
+                uc.Find<DateTimePicker>("dtEndDate").Value = Day;
+                uc.Find<RadioButton>("radDetail").Checked = true;
             });
 
             Assert.Contains("9001", text);
@@ -117,12 +112,12 @@ namespace JalreRa.Tests
             ScaleTicket(8002, 7301, Day, 15000, 5000, 0, true);
             ScaleTicket(8003, 7301, Day.AddDays(-3), 15000, 5000, 0, false);
 
-            List<string> text = ReportCenterRun.Export(_fx, 7253, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7253, uc =>
             {
-                Find<DateTimePicker>(uc, "dtStartDate").Value = Day;
-                Find<DateTimePicker>(uc, "dtEndDate").Value = Day;
-                Find<TxInterface.TxMaskedTextBox>(uc, "txtTicketFrom").UnMaskedText = "8000";
-                Find<TxInterface.TxMaskedTextBox>(uc, "txtTicketTo").UnMaskedText = "8999";
+                uc.Find<DateTimePicker>("dtStartDate").Value = Day;
+                uc.Find<DateTimePicker>("dtEndDate").Value = Day;
+                uc.Find<TxInterface.TxMaskedTextBox>("txtTicketFrom").UnMaskedText = "8000";
+                uc.Find<TxInterface.TxMaskedTextBox>("txtTicketTo").UnMaskedText = "8999";
             });
 
             Assert.Contains("8001", text);
@@ -136,7 +131,7 @@ namespace JalreRa.Tests
         {
             Comp("INSERT INTO SY0B (SY0B_FNAME, SY0B_FCTY, SY0B_BATCH, SY0B_CONF, SY0B_TCNT) VALUES ('north_41.xml', 'SC1', 41, 0, 12), ('north_42.xml', 'SC1', 42, 1, 9), ('north_40.xml', 'SC1', 40, 2, 30)");
 
-            List<string> text = ReportCenterRun.Export(_fx, 7254, uc => { });
+            List<string> text = ReportCenterRun.Pdf(_fx, 7254, uc => { });
 
             Assert.Contains("north_41.xml", text);
             Assert.Contains("north_42.xml", text);
@@ -154,11 +149,11 @@ namespace JalreRa.Tests
             Comp("INSERT INTO LEEDW_BREAKDOWN (LEEDW_TICKETID, LEEDW_MATLID, LEEDW_PERCENT) SELECT LM02_ID, 31, 75 FROM LM02 WHERE LM02_NUMB = 'L1'");
             Comp("INSERT INTO LEEDW_BREAKDOWN (LEEDW_TICKETID, LEEDW_MATLID, LEEDW_PERCENT) SELECT LM02_ID, 32, 25 FROM LM02 WHERE LM02_NUMB = 'L1'");
 
-            List<string> text = ReportCenterRun.Export(_fx, 7255, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7255, uc =>
             {
-                Find<DateTimePicker>(uc, "dtDateFrom").Value = Day;
-                Find<DateTimePicker>(uc, "dtDateTo").Value = Day;
-                Find<CheckBox>(uc, "chkInactive").Checked = true;
+                uc.Find<DateTimePicker>("dtDateFrom").Value = Day;
+                uc.Find<DateTimePicker>("dtDateTo").Value = Day;
+                uc.Find<CheckBox>("chkInactive").Checked = true;
             });
 
             string rows = string.Join("|", text);
@@ -176,12 +171,12 @@ namespace JalreRa.Tests
             Comp("INSERT INTO LF05O (LF05O_LINK, LF05O_ORIG, LF05O_PERC) SELECT LF05D_ID, 'CTY', 60 FROM LF05D INNER JOIN LF05H ON LF05H_ID = LF05D_LINK WHERE LF05H_NUMB = 7501");
             Comp("INSERT INTO LF05O (LF05O_LINK, LF05O_ORIG, LF05O_PERC) SELECT LF05D_ID, 'SUB', 40 FROM LF05D INNER JOIN LF05H ON LF05H_ID = LF05D_LINK WHERE LF05H_NUMB = 7501");
 
-            List<string> text = ReportCenterRun.Export(_fx, 7256, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7256, uc =>
             {
-                Find<DateTimePicker>(uc, "dtStartDate").Value = Day;
-                Find<DateTimePicker>(uc, "dtEndDate").Value = Day;
-                Find<TxInterface.TxMaskedTextBox>(uc, "txtCustomerFrom").Text = "7500";
-                Find<TxInterface.TxMaskedTextBox>(uc, "txtCustomerTo").Text = "7599";
+                uc.Find<DateTimePicker>("dtStartDate").Value = Day;
+                uc.Find<DateTimePicker>("dtEndDate").Value = Day;
+                uc.Find<TxInterface.TxMaskedTextBox>("txtCustomerFrom").Text = "7500";
+                uc.Find<TxInterface.TxMaskedTextBox>("txtCustomerTo").Text = "7599";
             });
 
             string rows = string.Join("|", text);
@@ -197,11 +192,11 @@ namespace JalreRa.Tests
             // Invoiced 120 and 80 (estimated 100 and 90); one charge not invoiced yet; one void.
             Comp("INSERT INTO MP13 (MP13_CARR, MP13_DATE, MP13_ECHG, MP13_ACHG, MP13_INVC, MP13_VOID) VALUES (610, @p0, 100, 120, 'QF-1', 0), (610, @p0, 90, 80, 'QF-2', 0), (610, @p0, 50, 0, NULL, 0), (610, @p0, 70, 70, 'QF-3', 1)", Day);
 
-            List<string> text = ReportCenterRun.Export(_fx, 7257, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7257, uc =>
             {
-                Find<TxInterface.TxDateTimePicker>(uc, "dtStartDate").Value = Day;
-                Find<TxInterface.TxDateTimePicker>(uc, "dtEndDate").Value = Day;
-                Find<RadioButton>(uc, "radReconciled").Checked = true;
+                uc.Find<TxInterface.TxDateTimePicker>("dtStartDate").Value = Day;
+                uc.Find<TxInterface.TxDateTimePicker>("dtEndDate").Value = Day;
+                uc.Find<RadioButton>("radReconciled").Checked = true;
             });
 
             Assert.Contains("Quick Freight|2|190.00|200.00", string.Join("|", text));
@@ -216,10 +211,10 @@ namespace JalreRa.Tests
             Comp("INSERT INTO MP13 (MP13_CARR, MP13_DATE, MP13_ACHG, MP13_INVC, MP13_PDTE) VALUES (620, @p0, 40, 'SH-1', NULL), (620, @p0, 50, 'SH-2', @p0), (620, @p0, 60, 'SH-3', @p1), (620, @p1, 70, 'SH-4', NULL)",
                 Day.AddDays(-5), Day.AddDays(5));
 
-            List<string> text = ReportCenterRun.Export(_fx, 7258, uc =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7258, uc =>
             {
-                Find<DateTimePicker>(uc, "dtTranDate").Value = Day;
-                Find<RadioButton>(uc, "radDetail").Checked = true;
+                uc.Find<DateTimePicker>("dtTranDate").Value = Day;
+                uc.Find<RadioButton>("radDetail").Checked = true;
             });
 
             Assert.Contains("SH-1", text);

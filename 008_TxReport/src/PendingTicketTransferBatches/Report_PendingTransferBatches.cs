@@ -39,7 +39,7 @@ namespace TxReport.PendingTicketTransferBatches
 			cmd.Parameters.AddWithValue("@failed", (int)TransferConfirmationState.MergeFail);
 			cmd.Parameters.AddWithValue("@merged", (int)TransferConfirmationState.MergeSuccess);
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "PendingTransferBatches");
+			ReportDataSet = _GetDataSet(cmd, "PendingTransferBatches");
 
 			return true;
 		}

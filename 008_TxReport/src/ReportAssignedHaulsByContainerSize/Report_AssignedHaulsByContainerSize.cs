@@ -44,7 +44,7 @@ namespace TxReport.ReportAssignedHaulsByContainerSize
 			cmd.Parameters.AddWithValue("@start", dtStart);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.AddDays(1));
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "AssignedHauls");
+			ReportDataSet = _GetDataSet(cmd, "AssignedHauls");
 
 			return true;
 		}

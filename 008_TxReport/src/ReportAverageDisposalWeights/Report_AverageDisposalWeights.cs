@@ -72,7 +72,7 @@ namespace TxReport.ReportAverageDisposalWeights
 			// a unit to another).
 			string strFrom = "FROM (SELECT SM01_CUST, SM01_SITE, SM01_SERV, COUNT(*) AS HAULS FROM SM01 \r\n" +
 				"  WHERE SM01_DATE >= @start AND SM01_DATE < @dayAfter AND SM01_CUST >= @custFrom AND SM01_CUST <= @custTo \r\n" +
-				(bAllActivities ? "" : "  AND SM01_ACTV IN (" + ReportSqlParameters.AddList(cmd, "@actv", aActivities) + ") \r\n") +
+				(bAllActivities ? "" : "  AND SM01_ACTV IN (" + _AddListParameters(cmd, "@actv", Array.ConvertAll(aActivities.ToArray(), o => o.ToString())) + ") \r\n") +
 				"  GROUP BY SM01_CUST, SM01_SITE, SM01_SERV) H \r\n" +
 				"INNER JOIN CM05 ON CM05_CUST = SM01_CUST AND CM05_SITE = SM01_SITE AND CM05_SERV = SM01_SERV \r\n" +
 				"LEFT OUTER JOIN (SELECT LM02_CUST, LM02_SITE, LM02_SERV, \r\n" +
@@ -81,7 +81,7 @@ namespace TxReport.ReportAverageDisposalWeights
 				"  WHERE LM02_DATE >= @start AND LM02_DATE < @dayAfter \r\n" +
 				"  GROUP BY LM02_CUST, LM02_SITE, LM02_SERV) W ON LM02_CUST = SM01_CUST AND LM02_SITE = SM01_SITE AND LM02_SERV = SM01_SERV \r\n" +
 				"LEFT OUTER JOIN CD05 ON CD05_CODE = CM05_TYPE \r\n";
-			string strWhere = bAllServiceTypes ? "" : "WHERE CM05_TYPE IN (" + ReportSqlParameters.AddList(cmd, "@type", aServiceTypes) + ") \r\n";
+			string strWhere = bAllServiceTypes ? "" : "WHERE CM05_TYPE IN (" + _AddListParameters(cmd, "@type", Array.ConvertAll(aServiceTypes.ToArray(), o => o.ToString())) + ") \r\n";
 			string strAverage = strSortBy == "Weight Ascending" ? "AVERAGE_WEIGHT" : strSortBy == "Weight Descending" ? "AVERAGE_WEIGHT DESC" : "";
 
 			if (bSummary)
@@ -103,7 +103,7 @@ namespace TxReport.ReportAverageDisposalWeights
 					"ORDER BY " + (strAverage == "" ? "CM05_CUST, CM05_SITE, CM05_SERV" : strAverage);
 			}
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "AverageDisposalWeights");
+			ReportDataSet = _GetDataSet(cmd, "AverageDisposalWeights");
 
 			return true;
 		}

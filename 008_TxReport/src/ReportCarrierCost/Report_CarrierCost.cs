@@ -72,7 +72,7 @@ namespace TxReport.ReportCarrierCost
 				"GROUP BY CR01_ID, CR01_NAME \r\n" +
 				"ORDER BY CR01_NAME";
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "CarrierCost");
+			ReportDataSet = _GetDataSet(cmd, "CarrierCost");
 
 			return true;
 		}

@@ -54,8 +54,8 @@ namespace TxReport.ReportContainerAvailability
 			SetDiscreteParameterValue("styles", bStyleFilter ? string.Join(", ", lStyles.ToArray()) : "All Styles");
 
 			SqlCommand cmd = new SqlCommand();
-			string strTypes = ReportSqlParameters.AddList(cmd, "@type", lTypes);
-			string strStyles = ReportSqlParameters.AddList(cmd, "@style", lStyles);
+			string strTypes = _AddListParameters(cmd, "@type", lTypes);
+			string strStyles = _AddListParameters(cmd, "@style", lStyles);
 			cmd.Parameters.AddWithValue("@size", dSize);
 			string strSize = dSize == -1 ? "" : " AND {0} = @size";
 
@@ -85,7 +85,7 @@ namespace TxReport.ReportContainerAvailability
 				"ORDER BY TYPE, UOM, SIZE";
 			cmd.CommandText = strSQL;
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "ContainerAvailability");
+			ReportDataSet = _GetDataSet(cmd, "ContainerAvailability");
 
 			return true;
 		}

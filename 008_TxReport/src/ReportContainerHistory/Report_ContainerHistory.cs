@@ -107,12 +107,12 @@ namespace TxReport.ReportContainerHistory
 			}
 			else
 			{
-				strSQL += " AND " + strColumn + " IN (" + ReportSqlParameters.AddList(cmd, "@item", aSpecific) + ") \r\n";
+				strSQL += " AND " + strColumn + " IN (" + _AddListParameters(cmd, "@item", Array.ConvertAll(aSpecific.ToArray(), o => o.ToString())) + ") \r\n";
 			}
 			strSQL += "ORDER BY " + (bByCustomer ? "CI02_CUST, CI02_SITE, CI02_SERV, CI02_ADATE" : "CI02_UNIT, CI02_ADATE");
 			cmd.CommandText = strSQL;
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "ContainerHistory");
+			ReportDataSet = _GetDataSet(cmd, "ContainerHistory");
 
 			return true;
 		}

@@ -188,7 +188,7 @@ namespace TxReport.ReportDisposalTicket
 					"ORDER BY " + (bGroupByFacility ? "LM02_DSTE, " : "") + strOrder;
 			}
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "DisposalTicket");
+			ReportDataSet = _GetDataSet(cmd, "DisposalTicket");
 
 			return true;
 		}
@@ -211,7 +211,7 @@ namespace TxReport.ReportDisposalTicket
 					lCodes.Add(dr[strCode].ToString());
 				}
 			}
-			return " AND " + strColumn + " IN (" + ReportSqlParameters.AddList(cmd, strPrefix, lCodes) + ") \r\n";
+			return " AND " + strColumn + " IN (" + _AddListParameters(cmd, strPrefix, lCodes) + ") \r\n";
 		}
 	}
 }

@@ -69,7 +69,7 @@ namespace TxReport.ReportFreightPayable
 					"ORDER BY CR01_ID";
 			}
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "FreightPayable");
+			ReportDataSet = _GetDataSet(cmd, "FreightPayable");
 
 			return true;
 		}

@@ -85,7 +85,7 @@ namespace TxReport.ReportHistoricalLEED
 				"GROUP BY LM02_CUST, CM03_NAME, LM02_SITE, CM04_NAME, M.LEEDW_MATLID, M.LEEDW_MATL \r\n" +
 				"ORDER BY LM02_CUST, LM02_SITE, M.LEEDW_MATL";
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "HistoricalLEED");
+			ReportDataSet = _GetDataSet(cmd, "HistoricalLEED");
 
 			return true;
 		}

@@ -56,7 +56,7 @@ namespace TxReport.ReportOriginsByCustomer
 			cmd.Parameters.AddWithValue("@custFrom", iCustomerFrom);
 			cmd.Parameters.AddWithValue("@custTo", iCustomerTo);
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "OriginsByCustomer");
+			ReportDataSet = _GetDataSet(cmd, "OriginsByCustomer");
 
 			return true;
 		}

@@ -70,7 +70,7 @@ namespace TxReport.ReportScaleAdjustments
 					"ORDER BY LF05H_CUST";
 			}
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "ScaleAdjustments");
+			ReportDataSet = _GetDataSet(cmd, "ScaleAdjustments");
 
 			return true;
 		}

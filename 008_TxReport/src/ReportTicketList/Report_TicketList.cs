@@ -71,7 +71,7 @@ namespace TxReport.ReportTicketList
 				"GROUP BY LF05H_NUMB, LF05H_FCTY, LM01_NAME, LF05H_DTEI, LF05H_DTEO, LF05H_CUST, CM03_NAME, LF05H_TRUK, LF05H_VOID \r\n" +
 				"ORDER BY LF05H_FCTY, LF05H_NUMB";
 
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "TicketList");
+			ReportDataSet = _GetDataSet(cmd, "TicketList");
 
 			return true;
 		}
