@@ -389,6 +389,7 @@ namespace TxReport.ReportBase
         public static bool bDefault_ReportSimpleVehicleList = true;
         public static bool bDefault_ReportPreAuthorizedPaymentCustomers = true;
         public static bool bDefault_ReportOriginsByCustomer = true;
+        public static bool bDefault_ReportGridRouting = true;
         public static bool bDefault_ReportBinOnlineOrder = true;
         public static bool bdefault_ReportInventoryMonthEnd = false;
         /// <summary>

@@ -483,15 +483,15 @@ namespace JalreRa.ReportCenter.GridRoutingAnalysis
 
 			dView.AllowNew=false;
 			dView.AllowDelete=false;
-			dgServiceTypes.DataSource = dView;
-
-			// Mapping names are set after binding and must match the column names the query
-			// returns.
+			// Mapping names must match the column names the query returns. They are set before
+			// binding: Mono's grid adds a column for every field to a style that gets its name
+			// after the grid is bound.
 			colService.MappingName = "cd05_desc";
 			colServiceChecked.MappingName = "Selected";
 				
 			tableStylesCollection1.DataGrid = dgServiceTypes;
 			tableStylesCollection1.MappingName = "cd05";
+			dgServiceTypes.DataSource = dView;
 	
 			dgServiceTypes.PercentageSizeColumns(new int[] {10,90});
 			
@@ -520,13 +520,12 @@ namespace JalreRa.ReportCenter.GridRoutingAnalysis
 
 			dView.AllowNew=false;
 			dView.AllowDelete=false;
-			dgMapCodes.DataSource = dView;
-
 			colMapCode.MappingName = "Description";
 			colMapCodeSelected.MappingName = "Selected";
 
 			tableStylesCollection2.DataGrid = dgMapCodes;
 			tableStylesCollection2.MappingName = "rm06";
+			dgMapCodes.DataSource = dView;
 	
 			dgMapCodes.PercentageSizeColumns(new int[] {10,90});
 

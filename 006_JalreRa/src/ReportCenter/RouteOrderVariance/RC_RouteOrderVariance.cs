@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TxReport.ReportRouteOrderVariance;
-using DataAccess;
 using System.Data;
 using MelveZo.MessageDialogs;
 using System.Windows.Forms;
