@@ -72,6 +72,9 @@ namespace SqlServerStandIn
                 }
                 else if (t[i].Is("COLLATE") && i + 1 < t.Count && !(t[i + 1].Is("NOCASE") || t[i + 1].Is("BINARY") || t[i + 1].Is("RTRIM")))
                     t.RemoveRange(i--, 2);
+                // Query hints (OPTION (MAXRECURSION n) ...): SQLite takes none.
+                else if (t[i].Is("OPTION") && i + 1 < t.Count && t[i + 1].Is("("))
+                    t.RemoveRange(i, Match(t, i + 1) - i + 1);
             }
             for (int i = 0; i < t.Count; i++)
             {
@@ -111,8 +114,10 @@ namespace SqlServerStandIn
                     continue;
                 }
                 if (!_vars.TryGetValue(v, out object val)) throw new SqlError(137, "Must declare the scalar variable \"" + v + "\".", 15);
-                if (!ps.Any(x => x.ParameterName.Equals(v, StringComparison.OrdinalIgnoreCase)))
-                    ps.Add(new SqliteParameter(v, ToSqlite(val)));
+                // T-SQL names a variable in any case; SQLite binds a parameter by its exact spelling.
+                SqliteParameter known = ps.FirstOrDefault(x => x.ParameterName.Equals(v, StringComparison.OrdinalIgnoreCase));
+                if (known == null) ps.Add(new SqliteParameter(v, ToSqlite(val)));
+                else t[i] = new Tok('w', known.ParameterName);
             }
             return Tok.Join(t);
         }

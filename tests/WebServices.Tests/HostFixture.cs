@@ -146,7 +146,7 @@ namespace WebServices.Tests
             {
                 var arg = new XElement(t + (string)nameValues[i]);
                 if (nameValues[i + 1] is Array items)
-                    arg.Add(items.Cast<object>().Select(n => new XElement(t + (n is int ? "int" : "string"), n)));
+                    arg.Add(items.Cast<object>().Select(n => n as XElement ?? new XElement(t + (n is int ? "int" : "string"), n)));
                 else if (nameValues[i + 1] is Dictionary<string, string> fields)
                     arg.Add(fields.Select(f => new XElement(t + f.Key, f.Value)));
                 else
