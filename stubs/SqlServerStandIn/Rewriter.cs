@@ -110,8 +110,13 @@ namespace SqlServerStandIn
                     continue;
                 }
                 if (!_vars.TryGetValue(v, out object val)) throw new SqlError(137, "Must declare the scalar variable \"" + v + "\".", 15);
-                if (!ps.Any(x => x.ParameterName.Equals(v, StringComparison.OrdinalIgnoreCase)))
+                // T-SQL names are case-insensitive; SQLite's are not, so a variable written in
+                // another case takes the spelling of its parameter.
+                SqliteParameter same = ps.FirstOrDefault(x => x.ParameterName.Equals(v, StringComparison.OrdinalIgnoreCase));
+                if (same == null)
                     ps.Add(new SqliteParameter(v, ToSqlite(val)));
+                else
+                    t[i] = new Tok('w', same.ParameterName);
             }
             return Tok.Join(t);
         }

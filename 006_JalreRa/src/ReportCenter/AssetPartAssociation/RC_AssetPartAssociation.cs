@@ -1,7 +1,6 @@
 using System.Data;
 using System.Linq;
 using TxReport.ReportAssetPartAssociation;
-using TxObjects.Base;
 using JalreRa.ReportCenter.Common;
 using System.Windows.Forms;
 using MelveZo.MessageDialogs;

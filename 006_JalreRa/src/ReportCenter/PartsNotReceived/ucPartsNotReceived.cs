@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using JalreRa.ReportCenter.Common;
 using TxObjects;
-using TxReport.SearchReport;
 using TxInterface;
 
 namespace JalreRa.ReportCenter.PartsNotReceived

@@ -1,7 +1,6 @@
 using System;
 using TxReport;
 using TxReport.ReportRepairKit;
-using TxReport.ReportUtility;
 using MelveZo.MessageDialogs;
 using JalreRa.ReportCenter.Common;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using JalreRa.GenericControl;
 using JalreRa.ReportCenter.Common;
 using TxReport.ReportSimpleVehicleList;
 using MelveZo.MessageDialogs;

@@ -8,7 +8,6 @@ using TxReport;
 using MelveZo;
 using TxObjects;
 using JalreRa.ReportCenter.Common;
-using JalreRa.ReportCenter.Common.VehiclesTree;
 
 
 

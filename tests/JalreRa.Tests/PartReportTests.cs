@@ -1,0 +1,72 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace JalreRa.Tests
+{
+    /// <summary>
+    /// The Report Center's part reports, from the desktop start's tree to the PDF, on the
+    /// installer's tables with rows the tests insert.
+    /// </summary>
+    public class PartReportTests : IClassFixture<InstalledFixture>
+    {
+        private readonly InstalledFixture _fx;
+
+        public PartReportTests(InstalledFixture fx)
+        {
+            _fx = fx;
+        }
+
+        [Fact]
+        public void PartsNotReceived_OneVendor_ListsItsOrdersStillShort()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO VE01 (VE01_CODE, VE01_NAME, VE01_ACTIVE) VALUES ('NAPA', 'Napa Parts', 1), ('FLT', 'Fleet Supply', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_ACTIVE) VALUES ('BRK-1', 'Brake pad', 1), ('FLT-2', 'Oil filter', 1), ('HOS-3', 'Hydraulic hose', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO VE02 (VE02_VEND, VE02_INVPARTID) VALUES ('NAPA', 'BRK-1'), ('NAPA', 'FLT-2'), ('FLT', 'HOS-3')");
+            // 10 brake pads ordered, 4 received; 6 filters ordered and all received; hoses from another vendor.
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_PO, PT03_VENDPARTID) VALUES " +
+                "('BRK-1', 'O', @p0, 10, 12.50, 'PO-5101', 1), ('FLT-2', 'O', @p0, 6, 8.00, 'PO-5102', 2), ('HOS-3', 'O', @p0, 3, 40.00, 'PO-5103', 3)", new DateTime(2026, 2, 2));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_OID) SELECT PT03_PARTID, 'R', PT03_DATE, CASE PT03_PO WHEN 'PO-5101' THEN 4 ELSE 6 END, PT03_COST, PT03_ID FROM PT03 WHERE PT03_PO IN ('PO-5101', 'PO-5102')");
+            string text = string.Join("\n", ReportCenterRun.Export(_fx, 7302, uc => ReportOptions.Find<ComboBox>(uc, "cmbVendor").SelectedValue = "NAPA"));
+            Assert.Contains("PO-5101", text);
+            Assert.Contains("Brake pad", text);
+            Assert.Matches(@"OUTSTANDING:\n6(\.00)?(\n|$)", text);
+            Assert.DoesNotContain("PO-5102", text);
+            Assert.DoesNotContain("PO-5103", text);
+        }
+
+        [Fact]
+        public void OutstandingWarrantyCredits_ListsUnprocessedCreditsOfTheTickedVendors()
+        {
+            DateTime day = new DateTime(2026, 4, 6);
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO VE01 (VE01_CODE, VE01_NAME, VE01_ACTIVE) VALUES ('WV1', 'Warranty Vendor', 1), ('WV2', 'Other Vendor', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_ACTIVE) VALUES ('ALT-9', 'Alternator', 1), ('STR-9', 'Starter', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD44 (CD44_CODE, CD44_DESC, CD44_ACTIVE) VALUES ('EL', 'Electrical', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD37 (CD37_CODE, CD37_DESC, CD37_PROD, CD37_ACTIVE) VALUES ('REG', 'Regular', 1, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO EC01 (EC01_NUMB, EC01_EFFD, EC01_CST1) VALUES (31, @p0, 40)", day.AddYears(-1));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO01 (RO01_NUMBER, RO01_TRUK, RO01_SDTE) VALUES (6601, 820, @p0)", day);
+            // A part under warranty not yet credited, one already credited, one of another vendor; a labour line under warranty.
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO03 (RO03_ROID, RO03_PART, RO03_REPID, RO03_TCOST, RO03_VEND, RO03_REFN, RO03_WARR, RO03_WARRPRO) SELECT RO01_ID, 'ALT-9', 'EL', 310.00, 'WV1', 'CLAIM-A', 1, 0 FROM RO01 WHERE RO01_NUMBER = 6601");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO03 (RO03_ROID, RO03_PART, RO03_REPID, RO03_TCOST, RO03_VEND, RO03_REFN, RO03_WARR, RO03_WARRPRO) SELECT RO01_ID, 'STR-9', 'EL', 120.00, 'WV1', 'CLAIM-B', 1, 1 FROM RO01 WHERE RO01_NUMBER = 6601");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO03 (RO03_ROID, RO03_PART, RO03_REPID, RO03_TCOST, RO03_VEND, RO03_REFN, RO03_WARR, RO03_WARRPRO) SELECT RO01_ID, 'STR-9', 'EL', 99.00, 'WV2', 'CLAIM-C', 1, 0 FROM RO01 WHERE RO01_NUMBER = 6601");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO04 (RO04_ROID, RO04_MECH, RO04_RCODE, RO04_VEND, RO04_REFN, RO04_WARR, RO04_WARRPRO) SELECT RO01_ID, 31, 'EL', 'WV1', 'CLAIM-L', 1, 0 FROM RO01 WHERE RO01_NUMBER = 6601");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO06 (RO06_LABORID, RO06_LCODE, RO06_STIM, RO06_ETIM) SELECT RO04_ID, 'REG', @p0, @p1 FROM RO04 WHERE RO04_REFN = 'CLAIM-L'", day.AddHours(8), day.AddHours(9.5));
+            string text = string.Join("\n", ReportCenterRun.Export(_fx, 7301, uc =>
+            {
+                ReportOptions.Find<DateTimePicker>(uc, "dtpStart").Value = day.AddDays(-1);
+                ReportOptions.Find<DateTimePicker>(uc, "dtpEnd").Value = day;
+                DataView vendors = (DataView)ReportOptions.Find<DataGrid>(uc, "dgVendors").DataSource;
+                foreach (DataRowView vendor in vendors)
+                    vendor["USE"] = vendor["VE01_CODE"].ToString() == "WV1";
+            }));
+            Assert.Contains("CLAIM-A", text);
+            Assert.Contains("310.00", text);
+            Assert.Contains("CLAIM-L", text);
+            Assert.Contains("60.00", text);
+            Assert.DoesNotContain("CLAIM-B", text);
+            Assert.DoesNotContain("CLAIM-C", text);
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using JalreRa.ReportCenter.Common;
+using MelveZo;
+
+namespace JalreRa.Tests
+{
+    /// <summary>
+    /// A report as the user runs it: the Report Center opened at the report's tree entry (as the
+    /// company's logged-in user with the right to it), its options set on the options control, the
+    /// report built by its report class and exported to PDF.
+    /// </summary>
+    internal static class ReportCenterRun
+    {
+        /// <summary>Gives the test user (profile 71) the right to the report with the tree id.</summary>
+        public static void Allow(InstalledFixture fx, int id)
+        {
+            fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) SELECT 'jtuser', 'TX', 71 WHERE NOT EXISTS (SELECT * FROM USERCOMP WHERE USERCOMP_USER = 'jtuser')");
+            fx.Run("MELTEREN_DATA", "INSERT INTO PGMACC (PGMACC_PROFILE, PGMACC_MENUID) VALUES (71, @p0)", id + CommonUtility.GetReportIdIncrement());
+        }
+
+        /// <summary>
+        /// Opens the report (tree id) in the Report Center, lets the test set its options on the
+        /// options control, and returns the strings of the exported PDF, or null when the report
+        /// class refuses to build. Messages go to the trace (no window context).
+        /// </summary>
+        public static List<string> Export(InstalledFixture fx, int id, Action<UserControl> setOptions)
+        {
+            Allow(fx, id);
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            SynchronizationContext context = SynchronizationContext.Current;
+            bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                User.bDisplayPricing = true;
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(null);
+                using (frmReportCenter center = new frmReportCenter(id))
+                {
+                    center.Show();
+                    UserControl uc = center.Controls.Find("pnlReport", true).Single().Controls.OfType<UserControl>().Single();
+                    setOptions(uc);
+                    ReportBase report = center.ReportCenterReport;
+                    if (!report.BuildPrintReport())
+                        return null;
+                    string file = Path.Combine(Path.GetTempPath(), "jalrera_report_" + id + ".pdf");
+                    if (!report.CurrentReport.ExportReportToDiskPDF(file))
+                        return null;
+                    string pdf = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(file));
+                    File.Delete(file);
+                    return Regex.Matches(pdf, @"\(((?:\\.|[^\\)])*)\) Tj").Cast<Match>()
+                        .Select(m => Regex.Replace(m.Groups[1].Value, @"\\(.)", "$1")).ToList();
+                }
+            }
+            finally
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
+                SynchronizationContext.SetSynchronizationContext(context);
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
+        }
+    }
+}
