@@ -29,7 +29,7 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_PO, PT03_VENDPARTID) VALUES " +
                 "('BRK-1', 'O', @p0, 10, 12.50, 'PO-5101', 1), ('FLT-2', 'O', @p0, 6, 8.00, 'PO-5102', 2), ('HOS-3', 'O', @p0, 3, 40.00, 'PO-5103', 3)", new DateTime(2026, 2, 2));
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_OID) SELECT PT03_PARTID, 'R', PT03_DATE, CASE PT03_PO WHEN 'PO-5101' THEN 4 ELSE 6 END, PT03_COST, PT03_ID FROM PT03 WHERE PT03_PO IN ('PO-5101', 'PO-5102')");
-            string text = string.Join("\n", ReportCenterRun.Export(_fx, 7302, uc => ReportOptions.Find<ComboBox>(uc, "cmbVendor").SelectedValue = "NAPA"));
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7302, uc => uc.Find<ComboBox>("cmbVendor").SelectedValue = "NAPA"));
             Assert.Contains("PO-5101", text);
             Assert.Contains("Brake pad", text);
             Assert.Matches(@"OUTSTANDING:\n6(\.00)?(\n|$)", text);
@@ -53,11 +53,11 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO03 (RO03_ROID, RO03_PART, RO03_REPID, RO03_TCOST, RO03_VEND, RO03_REFN, RO03_WARR, RO03_WARRPRO) SELECT RO01_ID, 'STR-9', 'EL', 99.00, 'WV2', 'CLAIM-C', 1, 0 FROM RO01 WHERE RO01_NUMBER = 6601");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO04 (RO04_ROID, RO04_MECH, RO04_RCODE, RO04_VEND, RO04_REFN, RO04_WARR, RO04_WARRPRO) SELECT RO01_ID, 31, 'EL', 'WV1', 'CLAIM-L', 1, 0 FROM RO01 WHERE RO01_NUMBER = 6601");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO06 (RO06_LABORID, RO06_LCODE, RO06_STIM, RO06_ETIM) SELECT RO04_ID, 'REG', @p0, @p1 FROM RO04 WHERE RO04_REFN = 'CLAIM-L'", day.AddHours(8), day.AddHours(9.5));
-            string text = string.Join("\n", ReportCenterRun.Export(_fx, 7301, uc =>
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7301, uc =>
             {
-                ReportOptions.Find<DateTimePicker>(uc, "dtpStart").Value = day.AddDays(-1);
-                ReportOptions.Find<DateTimePicker>(uc, "dtpEnd").Value = day;
-                DataView vendors = (DataView)ReportOptions.Find<DataGrid>(uc, "dgVendors").DataSource;
+                uc.Find<DateTimePicker>("dtpStart").Value = day.AddDays(-1);
+                uc.Find<DateTimePicker>("dtpEnd").Value = day;
+                DataView vendors = (DataView)uc.Find<DataGrid>("dgVendors").DataSource;
                 foreach (DataRowView vendor in vendors)
                     vendor["USE"] = vendor["VE01_CODE"].ToString() == "WV1";
             }));

@@ -6,12 +6,6 @@ namespace JalreRa.Tests
     /// <summary>The choices a test makes on a report's options control.</summary>
     internal static class ReportOptions
     {
-        /// <summary>A control of the options control by its name.</summary>
-        public static T Find<T>(Control uc, string name) where T : Control
-        {
-            return (T)uc.Controls.Find(name, true)[0];
-        }
-
         /// <summary>Chooses the combo's item whose column holds the text.</summary>
         public static void Pick(ComboBox combo, string column, string text)
         {

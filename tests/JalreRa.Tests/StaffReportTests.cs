@@ -23,11 +23,11 @@ namespace JalreRa.Tests
             DateTime day = new DateTime(2026, 5, 15);
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RM04 (RM04_NUMB, RM04_FNAM, RM04_LNAM, RM04_LICRDTE, RM04_MECH, RM04_ACTIVE) VALUES " +
                 "(41, 'Mona', 'Mechanic', @p0, 1, 1), (42, 'Dan', 'Driver', @p0, 0, 1), (43, 'Ivan', 'Inactive', @p0, 1, 0), (44, 'Lena', 'Later', @p1, 1, 1)", day, day.AddMonths(3));
-            string text = string.Join("\n", ReportCenterRun.Export(_fx, 7300, uc =>
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7300, uc =>
             {
-                ReportOptions.Find<DateTimePicker>(uc, "dtStartDate").Value = day.AddDays(-10);
-                ReportOptions.Find<DateTimePicker>(uc, "dtEndDate").Value = day.AddDays(10);
-                ReportOptions.Find<CheckBox>(uc, "chkNMStaff").Checked = false;
+                uc.Find<DateTimePicker>("dtStartDate").Value = day.AddDays(-10);
+                uc.Find<DateTimePicker>("dtEndDate").Value = day.AddDays(10);
+                uc.Find<CheckBox>("chkNMStaff").Checked = false;
             }));
             Assert.Contains("Mona Mechanic", text);
             Assert.Contains("Maintain-It Staff", text);
@@ -44,11 +44,11 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_DATA", "INSERT INTO PDEPHIST (PDEPHIST_PDEPH, PDEPHIST_DATE, PDEPHIST_FILE, PDEPHIST_ROWS) SELECT PDEPH_ID, @p0, 'tons_0601.csv', 118 FROM PDEPH WHERE PDEPH_NAME = 'Weekly tons'", day);
             _fx.Run("MELTEREN_DATA", "INSERT INTO PDEPHIST (PDEPHIST_PDEPH, PDEPHIST_DATE, PDEPHIST_FILE, PDEPHIST_ROWS) SELECT PDEPH_ID, @p0, 'tons_0401.csv', 97 FROM PDEPH WHERE PDEPH_NAME = 'Weekly tons'", day.AddMonths(-2));
             _fx.Run("MELTEREN_DATA", "INSERT INTO PDEPHIST (PDEPHIST_PDEPH, PDEPHIST_DATE, PDEPHIST_FILE, PDEPHIST_ROWS) SELECT PDEPH_ID, @p0, 'lifts_0601.csv', 40 FROM PDEPH WHERE PDEPH_NAME = 'Daily lifts'", day);
-            string text = string.Join("\n", ReportCenterRun.Export(_fx, 7303, uc =>
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7303, uc =>
             {
-                ReportOptions.Find<DateTimePicker>(uc, "dtStartDate").Value = day.AddDays(-7);
-                ReportOptions.Find<DateTimePicker>(uc, "dtEndDate").Value = day;
-                ReportOptions.Pick(ReportOptions.Find<ComboBox>(uc, "cmbParameters"), "pdeph_name", "Weekly tons");
+                uc.Find<DateTimePicker>("dtStartDate").Value = day.AddDays(-7);
+                uc.Find<DateTimePicker>("dtEndDate").Value = day;
+                ReportOptions.Pick(uc.Find<ComboBox>("cmbParameters"), "pdeph_name", "Weekly tons");
             }));
             Assert.Contains("tons_0601.csv", text);
             Assert.Contains("Weekly tons", text);
