@@ -1257,7 +1257,7 @@ namespace TxInterface
 		{
 			this.PercentageSizeColumns(0, arraySizes, false);
 		}
-		public void PercentageSizeColumns(int[] arraySizes)
+		public void PercentageSizeColumns(params int[] arraySizes)
 		{
 			this.PercentageSizeColumns(0, arraySizes, false);
 		}

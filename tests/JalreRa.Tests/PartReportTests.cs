@@ -13,6 +13,7 @@ namespace JalreRa.Tests
     public class PartReportTests : IClassFixture<InstalledFixture>
     {
         private readonly InstalledFixture _fx;
+        private static bool _repairOrders;
 
         public PartReportTests(InstalledFixture fx)
         {
@@ -67,6 +68,109 @@ namespace JalreRa.Tests
             Assert.Contains("60.00", text);
             Assert.DoesNotContain("CLAIM-B", text);
             Assert.DoesNotContain("CLAIM-C", text);
+        }
+
+        /// <summary>Vehicles 830 and 831 (Maintain-It), an oil filter (6 months' warranty) and a fan
+        /// belt, and repair orders that put them on: the filter on 830 sixty and ten days ago (6601,
+        /// 6602), the belt on 831 ten days ago (6603).</summary>
+        private DateTime RepairOrders()
+        {
+            DateTime day = new DateTime(2026, 8, 20);
+            if (_repairOrders)
+                return day;
+            _repairOrders = true;
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_MI, TR01_ACTIVE) VALUES (830, 'Packer 830', '1', 1), (831, 'Packer 831', '1', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_ACTIVE, PT01_MONTHS) VALUES ('FLT-7', 'Oil filter', 1, 6), ('BLT-7', 'Fan belt', 1, 0)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO01 (RO01_NUMBER, RO01_TRUK, RO01_SDTE, RO01_ODOM) VALUES (6601, 830, @p0, 41000), (6602, 830, @p1, 43000), (6603, 831, @p1, 22000)", day.AddDays(-60), day.AddDays(-10));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO03 (RO03_ROID, RO03_PART, RO03_QTY, RO03_TCOST) SELECT RO01_ID, CASE WHEN RO01_TRUK = 830 THEN 'FLT-7' ELSE 'BLT-7' END, 1, 9.50 FROM RO01 WHERE RO01_NUMBER IN (6601, 6602, 6603)");
+            return day;
+        }
+
+        [Fact]
+        public void PartEfficiency_ListsEachFittingOfThePartOnTheAssetWithDaysSinceTheLast()
+        {
+            DateTime day = RepairOrders();
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7307, uc =>
+            {
+                uc.Find<DateTimePicker>("dtpStart").Value = day.AddDays(-20);
+                uc.Find<DateTimePicker>("dtpEnd").Value = day;
+                ReportOptions.Tick(uc.Find<DataGrid>("dgAssets"), "INCLUDE", "code", "830", "831");
+                ReportOptions.Tick(uc.Find<DataGrid>("dgParts"), "USE", "CODE", "FLT-7");
+            }));
+            Assert.Contains("6602", text);
+            Assert.Matches(@"DAYSSINCELAST:\n50(\n|$)", text);
+            Assert.DoesNotContain("6601", text);
+            Assert.DoesNotContain("6603", text);
+        }
+
+        [Fact]
+        public void PartUsage_AllPartsOfOneVehicle_ListsThePartsItsRepairOrdersUsed()
+        {
+            DateTime day = RepairOrders();
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7309, uc =>
+            {
+                uc.Find<DateTimePicker>("dtpStart").Value = day.AddDays(-20);
+                uc.Find<DateTimePicker>("dtpEnd").Value = day;
+                uc.Find<RadioButton>("radDetail").Checked = true;
+                uc.Find<RadioButton>("radAllParts").Checked = true;
+                ReportOptions.Tick(uc.Find<DataGrid>("dgAssets"), "INCLUDE", "code", "831");
+                uc.Find<CheckBox>("chkInventory").Checked = true;
+            }));
+            Assert.Contains("6603", text);
+            Assert.Contains("Fan belt", text);
+            Assert.Contains("Inventory", text);
+            Assert.DoesNotContain("6602", text);
+        }
+
+        [Fact]
+        public void PartTrending_SumsEachMonthsUseOfTheTickedParts()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_ACTIVE) VALUES ('WIP-4', 'Wiper blade', 1), ('LMP-4', 'Lamp', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST) VALUES " +
+                "('WIP-4', 'A', '2026-01-05', -2, 7), ('WIP-4', 'A', '2026-01-20', -3, 7), ('WIP-4', 'A', '2026-02-11', -4, 7), ('WIP-4', 'R', '2026-01-02', 20, 7), ('LMP-4', 'A', '2026-01-09', -6, 3)");
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7308, uc =>
+            {
+                uc.Find<DateTimePicker>("dtpStart").Value = new DateTime(2026, 1, 1);
+                uc.Find<DateTimePicker>("dtpEnd").Value = new DateTime(2026, 2, 28);
+                ReportOptions.Tick(uc.Find<DataGrid>("dgParts"), "USE", "CODE", "WIP-4");
+            }));
+            Assert.Contains("Wiper blade", text);
+            Assert.Matches(@"2026\n1\n5(\.00)?\n", text);
+            Assert.Matches(@"2026\n2\n4(\.00)?\n", text);
+            Assert.DoesNotContain("Lamp", text);
+        }
+
+        [Fact]
+        public void PartWarrantyExpiry_ListsThePartsWhoseWarrantyEndsInTheRange()
+        {
+            DateTime day = RepairOrders();
+            // The filter fitted sixty days ago runs out in about four months, the one of ten days ago in six.
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7310, uc =>
+            {
+                uc.Find<DateTimePicker>("dtpStart").Value = day.AddMonths(4).AddDays(-70);
+                uc.Find<DateTimePicker>("dtpEnd").Value = day.AddMonths(4).AddDays(5);
+            }));
+            Assert.Contains("6601", text);
+            Assert.Contains("Oil filter", text);
+            Assert.DoesNotContain("6602", text);
+            Assert.DoesNotContain("Fan belt", text);
+        }
+
+        [Fact]
+        public void RepairKit_ListsTheTickedKitsPartsForEachTickedVehicle()
+        {
+            RepairOrders();
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO KT01 (KT01_CODE, KT01_DESC, KT01_ACTIVE, KT01_ISTRUK) VALUES ('SERV-A', 'A service', 1, 1), ('SERV-B', 'B service', 1, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO KT02 (KT02_KIT, KT02_PART, KT02_QTY) VALUES ('SERV-A', 'FLT-7', 2), ('SERV-B', 'BLT-7', 1)");
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7311, uc =>
+            {
+                ReportOptions.Tick(uc.Find<DataGrid>("dgAssets"), "USE", "code", "830");
+                ReportOptions.Tick(uc.Find<DataGrid>("dgKits"), "USE", "code", "SERV-A");
+            }));
+            Assert.Contains("Packer 830", text);
+            Assert.Contains("Oil filter", text);
+            Assert.DoesNotContain("Packer 831", text);
+            Assert.DoesNotContain("Fan belt", text);
         }
     }
 }

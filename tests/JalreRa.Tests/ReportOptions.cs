@@ -14,5 +14,12 @@ namespace JalreRa.Tests
                 if (items[i][column].ToString() == text)
                     combo.SelectedIndex = i;
         }
+
+        /// <summary>Ticks (the flag column) exactly the grid rows whose code column holds one of the codes.</summary>
+        public static void Tick(DataGrid grid, string flag, string code, params string[] codes)
+        {
+            foreach (DataRowView row in (DataView)grid.DataSource)
+                row[flag] = System.Array.IndexOf(codes, row[code].ToString()) >= 0;
+        }
     }
 }

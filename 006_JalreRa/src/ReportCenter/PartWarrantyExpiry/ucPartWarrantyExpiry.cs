@@ -81,8 +81,9 @@ namespace JalreRa.ReportCenter.PartWarrantyExpiry
             dv_Containers.AllowDelete = false;
 
             dgAssets.PercentageSizeColumns(new int[] { 20, 80 });
-            // Only the style for the current asset type is added here; the rbVehicle handler
-            // clears and re-adds it on each switch.
+            // Only the style for the current asset type is kept; the rbVehicle handler clears and
+            // re-adds it on each switch.
+            dgAssets.TableStyles.Clear();
             dgAssets.TableStyles.Add(rbVehicle.Checked ? tscVehicle : tscContainer);
             dgAssets.DataSource = rbVehicle.Checked ? dv_Vehicles : dv_Containers;
             dgAssets.CurrentCell = new DataGridCell(0, 1);
@@ -445,6 +446,7 @@ namespace JalreRa.ReportCenter.PartWarrantyExpiry
             this.rbVehicle.TabStop = true;
             this.rbVehicle.Text = "Vehicle";
             this.rbVehicle.UseVisualStyleBackColor = true;
+            this.rbVehicle.CheckedChanged += new System.EventHandler(this.rbVehicle_CheckedChanged);
             this.rbVehicle.CheckedChanged += new System.EventHandler(this.rbVehicle_CheckedChanged);
             // 
             // rbContainer
