@@ -37,6 +37,9 @@ namespace JalreRa.Tests
             string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode, cwd = Directory.GetCurrentDirectory();
             SynchronizationContext context = SynchronizationContext.Current;
             bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+            StringWriter messages = new StringWriter();
+            System.Diagnostics.TextWriterTraceListener listener = new System.Diagnostics.TextWriterTraceListener(messages);
+            System.Diagnostics.Trace.Listeners.Add(listener);
             try
             {
                 JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
@@ -48,7 +51,8 @@ namespace JalreRa.Tests
                 using (frmReportCenter center = new frmReportCenter(id))
                 {
                     center.Show();
-                    UserControl uc = center.Controls.Find("pnlReport", true).Single().Controls.OfType<UserControl>().Single();
+                    UserControl uc = center.Controls.Find("pnlReport", true).Single().Controls.OfType<UserControl>().SingleOrDefault();
+                    Xunit.Assert.True(uc != null, "The options did not open: " + messages);
                     setOptions(uc);
                     ReportBase report = center.ReportCenterReport;
                     if (!report.BuildPrintReport())
@@ -64,6 +68,7 @@ namespace JalreRa.Tests
             }
             finally
             {
+                System.Diagnostics.Trace.Listeners.Remove(listener);
                 Directory.SetCurrentDirectory(cwd);
                 WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
                 SynchronizationContext.SetSynchronizationContext(context);

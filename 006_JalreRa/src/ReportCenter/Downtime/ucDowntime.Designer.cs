@@ -287,10 +287,6 @@ namespace JalreRa.ReportCenter.Downtime
             this.dgGroup.SelectEntireRowOnCellClick = true;
             this.dgGroup.Size = new System.Drawing.Size(447, 211);
             this.dgGroup.TabIndex = 9;
-            this.dgGroup.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
-            this.tscDrivers,
-            this.tscVehicles,
-            this.tscRoutes});
             this.dgGroup.VScrollPosition = 0;
             // 
             // tscDrivers
@@ -406,6 +402,12 @@ namespace JalreRa.ReportCenter.Downtime
             this.col_route_desc.MaxLength = 32767;
             this.col_route_desc.NullText = "";
             this.col_route_desc.Width = 389;
+            // The styles go to the grid once their mapping names are set: Mono's grid refuses two
+            // styles of the same (empty) mapping name.
+            this.dgGroup.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
+            this.tscDrivers,
+            this.tscVehicles,
+            this.tscRoutes});
             // 
             // groupBox3
             // 
