@@ -76,9 +76,9 @@ namespace TxReport.ReportDowntime
 				LEFT OUTER JOIN TR01 ON TR01_NUMB = RM07_TRUK
 				LEFT OUTER JOIN RM01 ON RM01_NUMB = RM07_ROUT
 				WHERE RM07_RDTE >= @start AND RM07_RDTE < @dayAfter
-				AND " + strGroup + " IN (" + ReportSqlParameters.AddList(cmd, "@code", strCodes) + ")";
+				AND " + strGroup + " IN (" + _AddListParameters(cmd, "@code", strCodes) + ")";
 			if (!bAllReasons)
-				strFrom += " AND RM07_REASON IN (" + ReportSqlParameters.AddList(cmd, "@reason", strReasons) + ")";
+				strFrom += " AND RM07_REASON IN (" + _AddListParameters(cmd, "@reason", strReasons) + ")";
 			if (bSummary)
 				cmd.CommandText = "SELECT " + strGroup + " AS GROUPCODE, " + strGroupName + " AS GROUPNAME, CD22_DESC, COUNT(*) AS ENTRIES, SUM(RM07_TIME) AS MINUTES" + strFrom +
 					" GROUP BY " + strGroup + ", " + strGroupName + ", CD22_DESC ORDER BY GROUPCODE, CD22_DESC";
@@ -87,7 +87,7 @@ namespace TxReport.ReportDowntime
 					strFrom + " ORDER BY GROUPCODE, RM07_RDTE, RM07_STIME";
 			cmd.Parameters.AddWithValue("@start", dtStart.Date);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.Date.AddDays(1));
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "RM07");
+			ReportDataSet = _GetDataSet(cmd, "RM07");
 
 			return true;
 		}

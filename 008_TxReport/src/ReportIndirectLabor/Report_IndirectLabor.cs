@@ -57,12 +57,12 @@ namespace TxReport.ReportIndirectLabor
 				LEFT OUTER JOIN RM04 ON RM04_NUMB = RO07_MECH
 				LEFT OUTER JOIN CD37 ON CD37_CODE = RO07_LCODE
 				WHERE RO07_STIM >= @start AND RO07_STIM < @dayAfter
-				AND RO07_MECH IN (" + ReportSqlParameters.AddList(cmd, "@mech", strMechanics) + @")
-				AND RO07_LCODE IN (" + ReportSqlParameters.AddList(cmd, "@ltype", strLaborTypes) + @")
+				AND RO07_MECH IN (" + _AddListParameters(cmd, "@mech", strMechanics) + @")
+				AND RO07_LCODE IN (" + _AddListParameters(cmd, "@ltype", strLaborTypes) + @")
 				ORDER BY GROUPNAME, RO07_STIM";
 			cmd.Parameters.AddWithValue("@start", dtStart.Date);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.Date.AddDays(1));
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "RO07");
+			ReportDataSet = _GetDataSet(cmd, "RO07");
 
 			return true;
 		}

@@ -54,12 +54,12 @@ namespace TxReport.ReportPartEfficiency
 				INNER JOIN RO01 R ON R.RO01_ID = P.RO03_ROID
 				LEFT OUTER JOIN PT01 ON PT01_NUMBER = P.RO03_PART
 				WHERE R.RO01_VDATE IS NULL AND R.RO01_SDTE >= @start AND R.RO01_SDTE < @dayAfter
-				AND R." + strAsset + " IN (" + ReportSqlParameters.AddList(cmd, "@asset", strAssets) + @")
-				AND P.RO03_PART IN (" + ReportSqlParameters.AddList(cmd, "@part", strParts) + @")
+				AND R." + strAsset + " IN (" + _AddListParameters(cmd, "@asset", strAssets) + @")
+				AND P.RO03_PART IN (" + _AddListParameters(cmd, "@part", strParts) + @")
 				ORDER BY P.RO03_PART, ASSET, R.RO01_SDTE";
 			cmd.Parameters.AddWithValue("@start", dtStart.Date);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.Date.AddDays(1));
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "RO03");
+			ReportDataSet = _GetDataSet(cmd, "RO03");
 
 			return true;
 		}

@@ -45,12 +45,12 @@ namespace TxReport.ReportPartTrending
 				-SUM(PT03_QTY) AS QTYUSED, -SUM(PT03_QTY * PT03_COST) AS COSTUSED
 				FROM PT03 LEFT OUTER JOIN PT01 ON PT01_NUMBER = PT03_PARTID
 				WHERE PT03_TYPE = 'A' AND PT03_QTY < 0 AND PT03_DATE >= @start AND PT03_DATE < @dayAfter
-				AND PT03_PARTID IN (" + ReportSqlParameters.AddList(cmd, "@part", string.Join(",", lstParts.ToArray())) + @")
+				AND PT03_PARTID IN (" + _AddListParameters(cmd, "@part", string.Join(",", lstParts.ToArray())) + @")
 				GROUP BY PT03_PARTID, PT01_DESC, YEAR(PT03_DATE), MONTH(PT03_DATE)
 				ORDER BY PT03_PARTID, [YEAR], [MONTH]";
 			cmd.Parameters.AddWithValue("@start", dtStart.Date);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.Date.AddDays(1));
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "PT03");
+			ReportDataSet = _GetDataSet(cmd, "PT03");
 
 			return true;
 		}

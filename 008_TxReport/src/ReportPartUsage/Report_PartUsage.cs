@@ -74,12 +74,12 @@ namespace TxReport.ReportPartUsage
 			SqlCommand cmd = new SqlCommand();
 			string strWhere = " WHERE RO01_VDATE IS NULL AND " + strAsset + " IS NOT NULL AND RO01_SDTE >= @start AND RO01_SDTE < @dayAfter";
 			if (strSubsystems != null)
-				strWhere += " AND RO03_REPID IN (" + ReportSqlParameters.AddList(cmd, "@sub", strSubsystems) + ")";
+				strWhere += " AND RO03_REPID IN (" + _AddListParameters(cmd, "@sub", strSubsystems) + ")";
 			else
 			{
-				strWhere += " AND " + strAsset + " IN (" + ReportSqlParameters.AddList(cmd, "@asset", strAssets) + ")";
+				strWhere += " AND " + strAsset + " IN (" + _AddListParameters(cmd, "@asset", strAssets) + ")";
 				if (strParts != "")
-					strWhere += " AND RO03_PART IN (" + ReportSqlParameters.AddList(cmd, "@part", strParts) + ")";
+					strWhere += " AND RO03_PART IN (" + _AddListParameters(cmd, "@part", strParts) + ")";
 			}
 			string strStatuses = (bDirect ? "'Direct'," : "") + (bInventory ? "'Inventory'," : "") + (bNonInventory ? "'Non Inventory'," : "");
 			strWhere += " AND " + strStatus + " IN (" + strStatuses.TrimEnd(',') + ")";
@@ -97,7 +97,7 @@ namespace TxReport.ReportPartUsage
 					strFrom + strWhere + " ORDER BY ASSET, RO01_SDTE, RO03_PART";
 			cmd.Parameters.AddWithValue("@start", dtStart.Date);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.Date.AddDays(1));
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "RO03");
+			ReportDataSet = _GetDataSet(cmd, "RO03");
 
 			return true;
 		}

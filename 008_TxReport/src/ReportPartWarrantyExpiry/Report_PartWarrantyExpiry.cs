@@ -53,12 +53,12 @@ namespace TxReport.ReportPartWarrantyExpiry
 				LEFT OUTER JOIN VE01 ON VE01_CODE = RO03_VEND
 				WHERE RO01_VDATE IS NULL AND ISNULL(PT01_MONTHS, 0) > 0
 				AND DATEADD(month, PT01_MONTHS, RO01_SDTE) >= @start AND DATEADD(month, PT01_MONTHS, RO01_SDTE) < @dayAfter
-				AND RO03_PART IN (" + ReportSqlParameters.AddList(cmd, "@part", strParts) + @")
-				AND " + strAsset + " IN (" + ReportSqlParameters.AddList(cmd, "@asset", strAssets) + @")
+				AND RO03_PART IN (" + _AddListParameters(cmd, "@part", strParts) + @")
+				AND " + strAsset + " IN (" + _AddListParameters(cmd, "@asset", strAssets) + @")
 				ORDER BY EXPIRES, ASSET, RO03_PART";
 			cmd.Parameters.AddWithValue("@start", dtStart.Date);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.Date.AddDays(1));
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "RO03");
+			ReportDataSet = _GetDataSet(cmd, "RO03");
 
 			return true;
 		}

@@ -60,7 +60,7 @@ namespace TxReport.ReportPartsNotReceived
 			else
 				strSQL += " ORDER BY O.PT03_DATE, O.PT03_PARTID";
 			cmd.CommandText = strSQL;
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "PT03");
+			ReportDataSet = _GetDataSet(cmd, "PT03");
 
 			return true;
 		}

@@ -46,7 +46,9 @@ namespace TxReport.ReportProductionExportHistory
 			cmd.Parameters.AddWithValue("@start", dtStart.Date);
 			cmd.Parameters.AddWithValue("@dayAfter", dtEnd.Date.AddDays(1));
 			cmd.Parameters.AddWithValue("@paramId", iParamId);
-			ReportDataSet = ReportSqlParameters.Fill(dbDATA, cmd, "pdephist");
+			DataSet ds = new DataSet();
+			dbDATA.GetTableIntoDataSet(ds, "pdephist", cmd);
+			ReportDataSet = ds;
 
 			return true;
 		}

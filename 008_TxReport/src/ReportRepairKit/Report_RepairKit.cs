@@ -41,16 +41,16 @@ namespace TxReport.ReportRepairKit
 
 			SqlCommand cmd = new SqlCommand();
 			string strAssets = bVehicle
-				? "SELECT CAST(TR01_NUMB AS varchar(20)) AS ASSET, TR01_DESC AS ASSETDESC FROM TR01 WHERE TR01_NUMB IN (" + ReportSqlParameters.AddList(cmd, "@asset", string.Join(",", lstAssets.ToArray())) + ")"
-				: "SELECT CI01_UNIT AS ASSET, CI01_TYPE AS ASSETDESC FROM CI01 WHERE CI01_UNIT IN (" + ReportSqlParameters.AddList(cmd, "@asset", string.Join(",", lstAssets.ToArray())) + ")";
+				? "SELECT CAST(TR01_NUMB AS varchar(20)) AS ASSET, TR01_DESC AS ASSETDESC FROM TR01 WHERE TR01_NUMB IN (" + _AddListParameters(cmd, "@asset", string.Join(",", lstAssets.ToArray())) + ")"
+				: "SELECT CI01_UNIT AS ASSET, CI01_TYPE AS ASSETDESC FROM CI01 WHERE CI01_UNIT IN (" + _AddListParameters(cmd, "@asset", string.Join(",", lstAssets.ToArray())) + ")";
 			cmd.CommandText = @"SELECT A.ASSET, A.ASSETDESC, KT01_CODE, KT01_DESC, KT02_PART, PT01_DESC, KT02_QTY
 				FROM (" + strAssets + @") A
 				CROSS JOIN KT01
 				INNER JOIN KT02 ON KT02_KIT = KT01_CODE
 				LEFT OUTER JOIN PT01 ON PT01_NUMBER = KT02_PART
-				WHERE KT01_CODE IN (" + ReportSqlParameters.AddList(cmd, "@kit", string.Join(",", lstKits.ToArray())) + @")
+				WHERE KT01_CODE IN (" + _AddListParameters(cmd, "@kit", string.Join(",", lstKits.ToArray())) + @")
 				ORDER BY A.ASSET, KT01_CODE, KT02_PART";
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "KT02");
+			ReportDataSet = _GetDataSet(cmd, "KT02");
 
 			return true;
 		}

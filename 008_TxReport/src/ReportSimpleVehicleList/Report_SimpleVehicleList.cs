@@ -36,9 +36,9 @@ namespace TxReport.ReportSimpleVehicleList
 			SqlCommand cmd = new SqlCommand();
 			cmd.CommandText = @"SELECT TR01_NUMB, TR01_DESC, CD13_DESC, TR01_LICN, TR01_MAKE, TR01_MODL, TR01_YEAR, TR01_VIN, TR01_ACTIVE
 				FROM TR01 LEFT OUTER JOIN CD13 ON CD13_CODE = TR01_TYPE
-				WHERE TR01_NUMB IN (" + ReportSqlParameters.AddList(cmd, "@v", lstVehicles) + @")
+				WHERE TR01_NUMB IN (" + _AddListParameters(cmd, "@v", lstVehicles.ConvertAll(v => v.ToString())) + @")
 				ORDER BY TR01_NUMB";
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "TR01");
+			ReportDataSet = _GetDataSet(cmd, "TR01");
 
 			return true;
 		}

@@ -81,7 +81,7 @@ namespace TxReport.ReportVehicleList
 				cmd.Parameters.AddWithValue("@active", iActiveStatus == 1);
 			}
 			cmd.CommandText = strSQL + " ORDER BY TR01LF_NUMB";
-			ReportDataSet = ReportSqlParameters.Fill(dbCompany, cmd, "TR01LF");
+			ReportDataSet = _GetDataSet(cmd, "TR01LF");
 
 			return true;
 		}
