@@ -172,5 +172,23 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("Packer 831", text);
             Assert.DoesNotContain("Fan belt", text);
         }
+
+        [Fact]
+        public void PMHistory_ListsThePMRepairOrdersOfTheTickedVehicles()
+        {
+            DateTime day = RepairOrders();
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PM01 (PM01_CODE, PM01_NAME) VALUES ('A', 'A service 250 h')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO01 (RO01_NUMBER, RO01_TRUK, RO01_SDTE, RO01_PM) SELECT 6611, 830, @p0, PM01_ID FROM PM01 WHERE PM01_CODE = 'A' UNION ALL SELECT 6612, 831, @p0, PM01_ID FROM PM01 WHERE PM01_CODE = 'A'", day.AddDays(-3));
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7314, uc =>
+            {
+                uc.Find<TxInterface.TxDateTimePicker>("dtpStart").Value = day.AddDays(-20);
+                uc.Find<TxInterface.TxDateTimePicker>("dtpEnd").Value = day;
+                ReportOptions.Tick(uc.Find<DataGrid>("dgAssets"), "USE", "code", "830");
+            }));
+            Assert.Contains("6611", text);
+            Assert.Contains("A service 250 h", text);
+            Assert.DoesNotContain("6612", text);
+            Assert.DoesNotContain("6602", text);
+        }
     }
 }
