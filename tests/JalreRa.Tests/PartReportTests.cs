@@ -190,5 +190,19 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("6612", text);
             Assert.DoesNotContain("6602", text);
         }
+
+        [Fact]
+        public void AssetPartAssociation_OnePart_ListsTheVehiclesItWasFittedTo()
+        {
+            RepairOrders();
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7315, uc =>
+            {
+                uc.Find<RadioButton>("rbPart").Checked = true;
+                ReportOptions.Tick(uc.Find<DataGrid>("dgAssets"), "use", "CODE", "FLT-7");
+            }));
+            Assert.Matches(@"830\n(RO03_PART:\n)?FLT-7\n(PT01_DESC:\n)?Oil filter\n(TIMESFITTED:\n)?2\n", text);
+            Assert.DoesNotContain("Fan belt", text);
+            Assert.DoesNotContain("831", text);
+        }
     }
 }

@@ -131,10 +131,6 @@ namespace JalreRa.ReportCenter.AssetPartAssociation
             this.dgAssets.SelectEntireRowOnCellClick = false;
             this.dgAssets.Size = new System.Drawing.Size(292, 350);
             this.dgAssets.TabIndex = 11;
-            this.dgAssets.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
-            this.tscVehicle,
-            this.tscPart,
-            this.tscContainer});
             this.dgAssets.VScrollPosition = 0;
             // 
             // tscVehicle
@@ -244,6 +240,12 @@ namespace JalreRa.ReportCenter.AssetPartAssociation
             this.colContainerDesc.NullText = "";
             this.colContainerDesc.ReadOnly = true;
             this.colContainerDesc.Width = 75;
+            // The styles go to the grid once their mapping names are set: Mono's grid refuses two
+            // styles of the same (empty) mapping name.
+            this.dgAssets.TableStyles.AddRange(new System.Windows.Forms.DataGridTableStyle[] {
+            this.tscVehicle,
+            this.tscPart,
+            this.tscContainer});
             // 
             // gbAssetType
             // 

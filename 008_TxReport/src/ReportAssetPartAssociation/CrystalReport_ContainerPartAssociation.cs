@@ -1,0 +1,51 @@
+namespace TxReport.ReportAssetPartAssociation
+{
+    using CrystalDecisions.CrystalReports.Engine;
+
+    /// <summary>
+    /// Layout class of CrystalReport_ContainerPartAssociation.rpt. The layout file is not in the tree, so the report is drawn from
+    /// its bound data and parameters.
+    /// </summary>
+    public class CrystalReport_ContainerPartAssociation : ReportClass
+    {
+        public CrystalReport_ContainerPartAssociation()
+        {
+        }
+
+        public override string ResourceName
+        {
+            get
+            {
+                return "CrystalReport_ContainerPartAssociation.rpt";
+            }
+            set
+            {
+                // Cannot set the ResourceName for a typed report.
+            }
+        }
+
+        public override bool NewGenerator
+        {
+            get
+            {
+                return true;
+            }
+            set
+            {
+                // Cannot set the NewGenerator for a typed report.
+            }
+        }
+
+        public override string FullResourceName
+        {
+            get
+            {
+                return "TxReport.ReportAssetPartAssociation.CrystalReport_ContainerPartAssociation.rpt";
+            }
+            set
+            {
+                // Cannot set the FullResourceName for a typed report.
+            }
+        }
+    }
+}
