@@ -204,5 +204,28 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("Fan belt", text);
             Assert.DoesNotContain("831", text);
         }
+
+        [Fact]
+        public void Orders_Outstanding_ListsTheOrdersNothingWasReceivedFor()
+        {
+            DateTime day = new DateTime(2026, 9, 14);
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO VE01 (VE01_CODE, VE01_NAME, VE01_ACTIVE) VALUES ('ORDV', 'Order Vendor', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_ACTIVE) VALUES ('ORD-P1', 'Air filter', 1), ('ORD-P2', 'Fuel filter', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO VE02 (VE02_VEND, VE02_INVPARTID) VALUES ('ORDV', 'ORD-P1'), ('ORDV', 'ORD-P2')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_PO, PT03_VENDPARTID) " +
+                "SELECT VE02_INVPARTID, 'O', @p0, 5, 11, CASE VE02_INVPARTID WHEN 'ORD-P1' THEN 'PO-7701' ELSE 'PO-7702' END, VE02_ID FROM VE02 WHERE VE02_VEND = 'ORDV'", day);
+            // The air filters came in full; nothing of the fuel filters has.
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_OID) SELECT PT03_PARTID, 'R', @p0, 5, 11, PT03_ID FROM PT03 WHERE PT03_PO = 'PO-7701'", day.AddDays(2));
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7316, uc =>
+            {
+                uc.Find<DateTimePicker>("dtpStart").Value = day.AddDays(-1);
+                uc.Find<DateTimePicker>("dtpEnd").Value = day.AddDays(3);
+                uc.Find<CheckBox>("chkOutstanding").Checked = true;
+                ReportOptions.Tick(uc.Find<DataGrid>("dgParts"), "USE", "pt01_number", "ORD-P1", "ORD-P2");
+            }));
+            Assert.Contains("PO-7702", text);
+            Assert.Contains("Outstanding", text);
+            Assert.DoesNotContain("PO-7701", text);
+        }
     }
 }
