@@ -27,8 +27,9 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_ACTIVE) VALUES ('BRK-1', 'Brake pad', 1), ('FLT-2', 'Oil filter', 1), ('HOS-3', 'Hydraulic hose', 1)");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO VE02 (VE02_VEND, VE02_INVPARTID) VALUES ('NAPA', 'BRK-1'), ('NAPA', 'FLT-2'), ('FLT', 'HOS-3')");
             // 10 brake pads ordered, 4 received; 6 filters ordered and all received; hoses from another vendor.
-            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_PO, PT03_VENDPARTID) VALUES " +
-                "('BRK-1', 'O', @p0, 10, 12.50, 'PO-5101', 1), ('FLT-2', 'O', @p0, 6, 8.00, 'PO-5102', 2), ('HOS-3', 'O', @p0, 3, 40.00, 'PO-5103', 3)", new DateTime(2026, 2, 2));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_PO, PT03_VENDPARTID) " +
+                "SELECT VE02_INVPARTID, 'O', @p0, CASE VE02_INVPARTID WHEN 'BRK-1' THEN 10 WHEN 'FLT-2' THEN 6 ELSE 3 END, 12.50, " +
+                "CASE VE02_INVPARTID WHEN 'BRK-1' THEN 'PO-5101' WHEN 'FLT-2' THEN 'PO-5102' ELSE 'PO-5103' END, VE02_ID FROM VE02 WHERE VE02_INVPARTID IN ('BRK-1', 'FLT-2', 'HOS-3')", new DateTime(2026, 2, 2));
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_OID) SELECT PT03_PARTID, 'R', PT03_DATE, CASE PT03_PO WHEN 'PO-5101' THEN 4 ELSE 6 END, PT03_COST, PT03_ID FROM PT03 WHERE PT03_PO IN ('PO-5101', 'PO-5102')");
             string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7302, uc => uc.Find<ComboBox>("cmbVendor").SelectedValue = "NAPA"));
             Assert.Contains("PO-5101", text);
