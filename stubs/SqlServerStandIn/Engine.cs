@@ -549,13 +549,18 @@ namespace SqlServerStandIn
                     _cursors.Remove(s[1].Text);
                     return;
                 case "SELECT":
-                    int first = s[1].Is("DISTINCT") ? 2 : 1;
+                case "WITH":
+                    // WITH x AS (...) SELECT @a = ...: the SELECT after the common table expressions.
+                    int select = 0;
+                    for (int d = 0; k == "WITH" && select < s.Count - 2 && !(d == 0 && s[select].Is("SELECT")); select++) d += s[select].Is("(") ? 1 : s[select].Is(")") ? -1 : 0;
+                    int first = s[select + 1].Is("DISTINCT") ? select + 2 : select + 1;
                     if (s[first].Is("TOP")) first = s[first + 1].Is("(") ? Match(s, first + 1) + 1 : first + 2;
                     if (s.Count > first + 1 && s[first].Text.StartsWith("@") && !s[first].Text.StartsWith("@@") && s[first + 1].Is("="))
                     {
                         AssignFromSelect(s);
                         return;
                     }
+                    if (k == "WITH") break;
                     int into = SelectInto(s, out int next);
                     if (into > 0)
                     {
@@ -677,10 +682,12 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text.</summary>
+        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text;
+        /// a variable of type date keeps the date only.</summary>
         object Declared(string name, object v)
         {
-            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d ? DateText(d) : v;
+            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d
+                ? DateText(type.Equals("date", StringComparison.OrdinalIgnoreCase) ? d.Date : d) : v;
         }
 
         /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the last row's values.</summary>
