@@ -992,7 +992,8 @@ namespace SqlServerStandIn
                     case ColKind.Flt4: case ColKind.Flt8:
                         return Convert.ToDouble(v, CultureInfo.InvariantCulture);
                     case ColKind.DateTime:
-                        DateTime? t = ToDate(v);
+                        // SQL Server converts '' (as from ISNULL(datecol, '')) to 1900-01-01.
+                        DateTime? t = v is string ed && ed.Trim().Length == 0 ? new DateTime(1900, 1, 1) : ToDate(v);
                         if (t == null) throw new FormatException();
                         return t.Value;
                     case ColKind.Guid:

@@ -187,6 +187,7 @@ namespace SqlServerStandIn
             F(c, "datalength", a => IsNull(a[0]) ? null : (object)(long)(a[0] is byte[] b ? b.Length : Str(a[0]).Length));
             F(c, "_len", a => IsNull(a[0]) ? null : (object)(long)Str(a[0]).TrimEnd(' ').Length);
             F(c, "_left", a => IsNull(a[0]) || IsNull(a[1]) ? null : new string(Str(a[0]).Take((int)Convert.ToInt64(a[1], Inv)).ToArray()));
+            F(c, "reverse", a => IsNull(a[0]) ? null : new string(Str(a[0]).Reverse().ToArray()));
             F(c, "_right", a => { if (IsNull(a[0]) || IsNull(a[1])) return null; string s = Str(a[0]); int n = (int)Math.Min(s.Length, Convert.ToInt64(a[1], Inv)); return s.Substring(s.Length - n); });
             F(c, "charindex", a =>
             {

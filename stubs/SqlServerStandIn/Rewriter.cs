@@ -15,7 +15,7 @@ namespace SqlServerStandIn
             @"^(\d{1,2}/\d{1,2}/\d{4}|\d{4}-\d{2}-\d{2})( \d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?( ?[AaPp][Mm])?)?$");
         static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
         static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
-            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME" };
+            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME", "REVERSE" };
         static readonly HashSet<string> NumericTypes = new HashSet<string> { "int", "integer", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric",
             "money", "smallmoney", "float", "real" };
         static readonly HashSet<string> NumericFuncs = new HashSet<string> { "_LEN", "CHARINDEX", "COUNT", "SUM", "AVG", "_DATEDIFF", "_DATEPART", "ABS", "ROUND",
@@ -418,6 +418,14 @@ namespace SqlServerStandIn
                     parts.Add(t[j + 1].Text);
                     j += 2;
                 }
+                if (parts.Count == 4) // db.dbo.table.column: a column of a table named with its database
+                {
+                    string db4 = parts[0].Equals(Database, StringComparison.OrdinalIgnoreCase) ? "main" : parts[0];
+                    t.RemoveRange(i, j - i);
+                    t.InsertRange(i, new[] { new Tok('q', db4), new Tok('p', "."), new Tok('q', parts[2]), new Tok('p', "."), new Tok('q', parts[3]) });
+                    i += 4;
+                    continue;
+                }
                 string obj = parts[parts.Count - 1], mid = parts.Count > 1 ? parts[parts.Count - 2] : "dbo", schema = "main";
                 if (parts.Count == 2 && !(mid.Equals("dbo", StringComparison.OrdinalIgnoreCase) || mid.Equals("sys", StringComparison.OrdinalIgnoreCase)
                     || mid.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase))) continue;
@@ -713,11 +721,21 @@ namespace SqlServerStandIn
             int close = Match(t, open);
             string idCol = null;
             var items = new List<List<Tok>>();
-            foreach (List<Tok> it in SplitTop(t, open + 1, close))
+            List<Tok> key = null;
+            foreach (List<Tok> item in SplitTop(t, open + 1, close))
             {
+                List<Tok> it = item;
+                // T-SQL takes a table's PRIMARY KEY (cols) after the last column without a comma.
+                int tpk = it.FindIndex(x => x.Is("PRIMARY"));
+                if (tpk > 1 && tpk + 2 < it.Count && it[tpk + 2].Is("(") && !it[0].Is("CONSTRAINT"))
+                {
+                    key = it.GetRange(tpk, it.Count - tpk);
+                    it = it.GetRange(0, tpk);
+                }
                 items.Add(ColumnDef(it, out string id));
                 if (id != null) idCol = id;
             }
+            if (key != null) items.Add(key);
             var body = new List<Tok>();
             foreach (List<Tok> it in items)
             {
@@ -773,7 +791,8 @@ namespace SqlServerStandIn
             "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "LIMIT", ";" };
 
         /// <summary>T-SQL resolves an unqualified column of an ON clause against the tables joined
-        /// so far only: such a name a table before it has gets that table's name.</summary>
+        /// so far only: such a name a table (or an aliased derived table) before it has gets that
+        /// table's name.</summary>
         void OnScope(List<Tok> t)
         {
             var cols = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
@@ -784,6 +803,26 @@ namespace SqlServerStandIn
                 int depth = 0;
                 for (int i = f + 1; i < t.Count; i++)
                 {
+                    if (depth == 0 && t[i].Is("(") && i + 1 < t.Count && t[i + 1].Is("SELECT") && (t[i - 1].Is("FROM") || t[i - 1].Is("JOIN") || t[i - 1].Is(",")))
+                    {
+                        int close = Match(t, i), a = close + 1 < t.Count && t[close + 1].Is("AS") ? close + 2 : close + 1, sel = i + 2;
+                        for (int d = 0; sel < close && !(d == 0 && t[sel].Is("FROM")); sel++) d += t[sel].Is("(") ? 1 : t[sel].Is(")") ? -1 : 0;
+                        var items = SplitTop(t, i + 2, sel);
+                        if (a < t.Count && t[a].IsName && !NotAlias.Contains(t[a].Up) && !JoinWords.Contains(t[a].Up))
+                        {
+                            bool schema = t[sel + 2].Is(".");
+                            if (items.Count == 1 && items[0].Count == 1 && items[0][0].Is("*") && t[sel + 1].IsName) // SELECT * FROM one table: its columns
+                                tables.Add(Tuple.Create(schema ? t[sel + 1].Text : null, t[sel + (schema ? 3 : 1)].Text, t[a]));
+                            else
+                            {
+                                string key = "(" + cols.Count + ")";
+                                cols[key] = new HashSet<string>(items.Select(it => it.Last().Text), StringComparer.OrdinalIgnoreCase);
+                                tables.Add(Tuple.Create((string)null, key, t[a]));
+                            }
+                        }
+                        i = close;
+                        continue;
+                    }
                     if (t[i].Is("(")) { depth++; continue; }
                     if (t[i].Is(")") && --depth < 0) break;
                     if (depth > 0) continue;
@@ -810,7 +849,7 @@ namespace SqlServerStandIn
                         if (!t[k].IsName || t[k - 1].Is(".") || (k + 1 < t.Count && (t[k + 1].Is(".") || t[k + 1].Is("(")))) continue;
                         foreach (var tb in tables)
                         {
-                            string key = tb.Item1 + "." + tb.Item2;
+                            string key = tb.Item1 == null && tb.Item2.StartsWith("(") ? tb.Item2 : tb.Item1 + "." + tb.Item2;
                             if (!cols.TryGetValue(key, out HashSet<string> have))
                             {
                                 have = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
