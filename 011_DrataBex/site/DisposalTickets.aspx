@@ -29,7 +29,6 @@
                         <asp:BoundField DataField="Qty" HeaderText="Qty" />
                         <asp:BoundField DataField="Rate" HeaderText="Rate" />
                         <asp:BoundField DataField="Amount" HeaderText="Amount" DataFormatString="{0:C2}" />
-                        <asp:TemplateField HeaderText="Attachments"><ItemTemplate><a runat="server" visible='<%# Convert.ToBoolean(Eval("hasAttachments")) %>' href='<%# "Handlers/TicketAttachments.ashx?ticketId=" + Eval("LM02_ID") + "&ticketNumber=" + HttpUtility.UrlEncode(Eval("Ticket Number").ToString()) + "&disposalFacility=" + HttpUtility.UrlEncode(Eval("disposalFacility").ToString()) %>' target="_blank">Attachments</a></ItemTemplate></asp:TemplateField>
                     </Columns>
                 </asp:GridView>
             </ContentTemplate>

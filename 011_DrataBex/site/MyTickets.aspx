@@ -31,8 +31,9 @@
                         <asp:BoundField DataField="miscSubtotal" HeaderText="Misc." DataFormatString="{0:C2}" />
                         <asp:BoundField DataField="miscTaxtotal" HeaderText="Misc. Tax" DataFormatString="{0:C2}" />
                         <asp:BoundField DataField="ticketTotal" HeaderText="Total" DataFormatString="{0:C2}" />
-                        <asp:CheckBoxField DataField="unbilled" HeaderText="Unbilled" />
+                        <asp:TemplateField HeaderText="Unbilled"><ItemTemplate><asp:CheckBox ID="chkUnbilled" runat="server" Enabled="false" Checked='<%# Convert.ToBoolean(Eval("unbilled")) %>' /></ItemTemplate></asp:TemplateField>
                         <asp:TemplateField HeaderText="PDF"><ItemTemplate><asp:Image ID="imgTicket" runat="server" ImageUrl="~/_images/pdf.png" AlternateText="PDF" /></ItemTemplate></asp:TemplateField>
+                        <asp:TemplateField HeaderText="Attachments"><ItemTemplate><a runat="server" visible='<%# Convert.ToBoolean(Eval("hasAttachments")) %>' href='<%# "Handlers/TicketAttachments.ashx?ticketId=" + Eval("ticketID") + "&ticketNumber=" + HttpUtility.UrlEncode(Eval("ticketNumber").ToString()) + "&disposalFacility=" + HttpUtility.UrlEncode(Eval("facility").ToString()) %>' target="_blank">Attachments</a></ItemTemplate></asp:TemplateField>
                     </Columns>
                 </asp:GridView>
             </ContentTemplate>

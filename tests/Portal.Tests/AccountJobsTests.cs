@@ -37,7 +37,7 @@ namespace Portal.Tests
 
         private void AddInvoice(int customer, string invoice, decimal amount)
         {
-            _host.Execute(Company, "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT) VALUES (@p0, 0, @p1, @p2, @p3)", customer, invoice, DateTime.Today.AddDays(-5), amount);
+            _host.Execute(Company, "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT, DM01_PBLE) VALUES (@p0, 0, @p1, @p2, @p3, ' ')", customer, invoice, DateTime.Today.AddDays(-5), amount);
             _host.Execute(Company, "INSERT INTO DM05A (DM05A_LINK, DM05A_DESC, DM05A_AMNT) SELECT DM01_ID, 'Front load 6 yd', DM01_AMOUNT FROM DM01 WHERE DM01_INVC = @p0", invoice);
         }
 
@@ -87,6 +87,88 @@ namespace Portal.Tests
             Assert.Contains("declined: amount over limit", browser.Html);
             Assert.Null(_host.Execute(Company, "SELECT DM01P_AMNT FROM DM01P JOIN DM01 ON DM01_ID = DM01P_LINK WHERE DM01_INVC = '0000005202'"));
             Assert.Equal(2, Convert.ToInt32(_host.Execute(Company, "SELECT COUNT(*) FROM CCLOG WHERE CCLOG_CUST = 1302")));
+        }
+
+        /// <summary>A closed weigh ticket of facility LF2 (in this company) for the customer, 2.5 t of concrete, with its disposal ticket LM02 not yet invoiced.</summary>
+        private int AddWeighTicket(int customer, int number)
+        {
+            _host.Execute(Company, "INSERT INTO LF05H (LF05H_NUMB, LF05H_FCTY, LF05H_CUST, LF05H_INBOUND, LF05H_DTEI, LF05H_CLOSED) VALUES (@p0, 'LF2', @p1, 1, @p2, 1)", number, customer, DateTime.Today.AddDays(-2));
+            int ticket = Convert.ToInt32(_host.Execute(Company, "SELECT LF05H_ID FROM LF05H WHERE LF05H_NUMB = @p0", number));
+            _host.Execute(Company, "INSERT INTO LF05D (LF05D_LINK, LF05D_MATL, LF05D_WEII, LF05D_WEIO, LF05D_BQTY, LF05D_BUOM, LF05D_RATE, LF05D_TOT) VALUES (@p0, 'CND', 14500, 12000, 2.5, 'TN', 38, 95.00)", ticket);
+            _host.Execute(Company, "INSERT INTO LM02 (LM02_NUMB, LM02_DSTE, LM02_DATE, LM02_MATL, LM02_BQTY, LM02_BUOM, LM02_BAMT, LM02_CUST, LM02_SITE, LM02_OWN, LM02_LF05ID) "
+                + "SELECT @p0, 'LF2', @p1, 'CND', 2.5, 'TN', 95.00, @p2, 0, 1, LF05D_ID FROM LF05D WHERE LF05D_LINK = @p3", number.ToString(), DateTime.Today.AddDays(-2), customer, ticket);
+            return ticket;
+        }
+
+        /// <summary>Opens a handler's PDF, which shows each of the texts.</summary>
+        private static void AssertPdf(Browser browser, string url, params string[] texts)
+        {
+            browser.Get(url);
+            Assert.StartsWith("%PDF", browser.Html);
+            foreach (string text in texts)
+                Assert.Contains("(" + text + ")", browser.Html);
+        }
+
+        private void AddFacility()
+        {
+            if (_host.Execute(Company, "SELECT LM01_NAME FROM LM01 WHERE LM01_DSTE = 'LF2'") != null) return;
+            _host.Execute(Company, "INSERT INTO LM01 (LM01_DSTE, LM01_NAME) VALUES ('LF2', 'Ridge Transfer')");
+            _host.Execute(Company, "INSERT INTO LM04 (LM04_CODE, LM04_DESC) VALUES ('CND', 'Concrete')");
+            _host.Execute(Company, "INSERT INTO LM09 (LM09_FACILITY, LM09_WFACILITY, LM09_CODE) VALUES ('LF2', 'LF2', 'WT')");
+        }
+
+        [Fact]
+        public void InvoiceAndWorkOrderPdfsHoldTheAccountsRows()
+        {
+            // The company's invoice print format (its default SY05 row).
+            _host.Execute(Company, "INSERT INTO SY05 (SY05_DEFAULT) SELECT 1 WHERE NOT EXISTS (SELECT 1 FROM SY05 WHERE SY05_DEFAULT = 1)");
+            _host.Execute(Company, "UPDATE SY05 SET SY05_TYPE = 'STD', SY05_MSG1 = 'Thank you for your business' WHERE SY05_DEFAULT = 1");
+            Browser browser = SignIn(1303, "garage@corner.test", "0000005301", 64.00m);
+            AssertPdf(browser, "Handlers/DownloadHandler.ashx?method=generateInvoiceStream&invoiceNumber=0000005301", "0000005301", "Customer 1303", "Thank you for your business");
+
+            // A logged call-in on the yard: the work order PDF of its log id.
+            _host.Execute(Company, "INSERT INTO CM12 (CM12_CODE, CM12_DESC) VALUES ('EXT', 'Extra lift')");
+            _host.Execute(Company, "INSERT INTO RM03U (RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_DATE, RM03U_WONU, RM03U_QTY, RM03U_ACTV, RM03U_REFN, RM03U_LOGID) VALUES (1303, 1, 1, @p0, 5533, 1, 'EXT', 'Behind the shed', 9301)", DateTime.Today.AddDays(1));
+            browser.Get("/WorkOrders.aspx");
+            Assert.Contains("WorkOrder.ashx?logID=9301", browser.Html);
+            AssertPdf(browser, "/Handlers/WorkOrder.ashx?logID=9301", "Behind the shed", "Extra lift");
+        }
+
+        [Fact]
+        public void DisposalTicketPdfIsTheFacilitysWeighTicket()
+        {
+            AddFacility();
+            Browser browser = SignIn(1304, "mason@corner.test", "0000005401", 30.00m);
+            AddWeighTicket(1304, 7301);
+            browser.Get("DisposalTickets.aspx");
+            Assert.Contains("Ridge Transfer", browser.Html);
+            Assert.Contains("Handlers/DisposalTicket.ashx?disposalFacility=LF2&amp;ticketNumber=7301", browser.Html);
+            AssertPdf(browser, "Handlers/DisposalTicket.ashx?disposalFacility=LF2&ticketNumber=7301", "7301", "Ridge Transfer");
+        }
+
+        [Fact]
+        public void WeighItCustomerListsTicketsWithTheirPdfAndAttachments()
+        {
+            AddFacility();
+            // A scale-house (WeighIT) company: its customers see their weigh tickets, not disposal tickets.
+            _host.Execute("MELTEREN_DATA", "UPDATE SY03 SET SY03_HWR = '010' WHERE SY03_CODE = 'WT'");
+            try
+            {
+                Browser browser = SignIn(1305, "quarry@corner.test", "0000005501", 40.00m);
+                int ticket = AddWeighTicket(1305, 7401);
+                _host.Execute(Company, "INSERT INTO IM03LF (IM03LF_TKID, IM03LF_NAME, IM03LF_FILE) VALUES (@p0, 'C:\\Scale\\load7401.txt', @p1)", ticket, System.Text.Encoding.ASCII.GetBytes("load photo 7401"));
+                browser.Get("MyTickets.aspx");
+                Assert.Equal("My Tickets", browser.Title);
+                Assert.Contains(">7401<", browser.Html);
+                Assert.Contains("Handlers/TicketAttachments.ashx?ticketId=" + ticket + "&amp;", browser.Html);
+                AssertPdf(browser, "Handlers/DownloadHandler.ashx?method=generateTicketStream&ticketID=" + ticket, "7401", "Concrete");
+                browser.Get("/Handlers/TicketAttachments.ashx?ticketId=" + ticket + "&ticketNumber=7401&disposalFacility=Ridge+Transfer");
+                Assert.Equal("load photo 7401", browser.Html);
+            }
+            finally
+            {
+                _host.Execute("MELTEREN_DATA", "UPDATE SY03 SET SY03_HWR = '100' WHERE SY03_CODE = 'WT'");
+            }
         }
     }
 }
