@@ -135,6 +135,7 @@ namespace SqlServerStandIn
                 case "int": case "bigint": case "smallint": case "tinyint": case "integer":
                     if (v is long) return v;
                     if (v is double dv) return (long)Math.Truncate(dv);
+                    if (v is byte[] hex) return hex.Aggregate(0L, (n, x) => n << 8 | x);
                     if (double.TryParse(Convert.ToString(v, Inv).Trim(), NumberStyles.Float, Inv, out double pv)) return (long)Math.Truncate(pv);
                     throw new SqlError(245, "Conversion failed when converting the varchar value '" + v + "' to data type int.");
                 case "bit":
@@ -187,7 +188,6 @@ namespace SqlServerStandIn
             F(c, "datalength", a => IsNull(a[0]) ? null : (object)(long)(a[0] is byte[] b ? b.Length : Str(a[0]).Length));
             F(c, "_len", a => IsNull(a[0]) ? null : (object)(long)Str(a[0]).TrimEnd(' ').Length);
             F(c, "_left", a => IsNull(a[0]) || IsNull(a[1]) ? null : new string(Str(a[0]).Take((int)Convert.ToInt64(a[1], Inv)).ToArray()));
-            F(c, "reverse", a => IsNull(a[0]) ? null : new string(Str(a[0]).Reverse().ToArray()));
             F(c, "_right", a => { if (IsNull(a[0]) || IsNull(a[1])) return null; string s = Str(a[0]); int n = (int)Math.Min(s.Length, Convert.ToInt64(a[1], Inv)); return s.Substring(s.Length - n); });
             F(c, "charindex", a =>
             {
@@ -228,6 +228,7 @@ namespace SqlServerStandIn
                 return id.StartsWith(want, StringComparison.Ordinal) ? 1L : 0L;
             });
             F(c, "space", a => IsNull(a[0]) ? null : new string(' ', (int)Convert.ToInt64(a[0], Inv)));
+            F(c, "reverse", a => IsNull(a[0]) ? null : new string(Str(a[0]).Reverse().ToArray()));
             F(c, "replicate", a => IsNull(a[0]) || IsNull(a[1]) ? null : string.Concat(Enumerable.Repeat(Str(a[0]), (int)Convert.ToInt64(a[1], Inv))));
             F(c, "stuff", a =>
             {

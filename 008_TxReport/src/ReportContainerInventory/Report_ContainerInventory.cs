@@ -72,7 +72,7 @@ namespace TxReport.ReportContainerInventory
 				"LEFT OUTER JOIN CD15 ON CD15_CODE = CI01_CODE \r\n" +
 				"LEFT OUTER JOIN CD32 ON CD32_CODE = CI01_STYLE \r\n" +
 				"LEFT OUTER JOIN CD30 ON CD30_CODE = CI01_YARD \r\n" +
-				"WHERE CI01_TYPE IN (" + _AddListParameters(cmd, "@type", (string[])aContainerTypes.ToArray(typeof(string))) + ") \r\n";
+				"WHERE CI01_TYPE IN (" + _AddListParameters(cmd, "@type", Array.ConvertAll(aContainerTypes.ToArray(), o => o.ToString())) + ") \r\n";
 			if (dSize != -1)
 			{
 				strSQL += " AND CI01_SIZE = @size \r\n";
@@ -102,9 +102,7 @@ namespace TxReport.ReportContainerInventory
 			strSQL += "ORDER BY " + (bGroupByStyle ? "CD32_DESC, " : "") + (bSortByContainer ? "CI01_UNIT" : "CI02_CUST, CI02_SITE, CI02_SERV, CI01_UNIT");
 			cmd.CommandText = strSQL;
 
-			DataSet ds = new DataSet("ContainerInventory");
-			dbCompany.GetTableIntoDataSet(ds, "ContainerInventory", cmd);
-			ReportDataSet = ds;
+			ReportDataSet = _GetDataSet(cmd, "ContainerInventory");
 
 			return true;
 		}
