@@ -16,6 +16,7 @@ namespace TxInterface
 		private bool _singleClickCheckBoxChange;
 		private bool _paintRed;
 		private int _editRow = -1;
+		private object _editValue;
 
 		public event BoolValueChangedEventHandler BoolValueChanged;
 
@@ -97,12 +98,14 @@ namespace TxInterface
 				return;
 			}
 			_editRow=rowNum;
+			_editValue=GetColumnValueAtRow(source,rowNum);
 			base.Edit(source,rowNum,bounds,readOnly,instantText,cellIsVisible);
 		}
 
 		/// <summary>
-		/// Only a cell that was put in edit is written back: Mono's column takes row 0 as being
-		/// edited before any edit began and would write an unticked value there.
+		/// Only a cell that was put in edit, and whose value the program has not set since, is
+		/// written back: Mono's column takes row 0 as being edited before any edit began, and
+		/// writes the state it read when the edit began, so either would put back a stale value.
 		/// </summary>
 		protected override bool Commit(CurrencyManager dataSource, int rowNum)
 		{
@@ -111,6 +114,10 @@ namespace TxInterface
 				return true;
 			}
 			_editRow=-1;
+			if(!Equals(GetColumnValueAtRow(dataSource,rowNum),_editValue))
+			{
+				return true;
+			}
 			return base.Commit(dataSource,rowNum);
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Windows.Forms;
 using Xunit;
 
 namespace JalreRa.Tests
@@ -48,24 +49,19 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CONTPROSPECT (CONTPROSPECT_PROSPECT, CONTPROSPECT_NAME) VALUES (601, 'Cedar Dental')");
             Comp("INSERT INTO CN03P (CN03_PROSPECT, CN03_DATE, CN03_USER, CN03_TYPE, CN03_SUBJ, CN03_FWUP) VALUES (601, @p0, 'jtuser', 81, 'Call about quote', @p0)", today);
 
-            var reports = new List<Tuple<int, Action<System.Windows.Forms.Control>, string[]>>
+            var reports = new List<Tuple<int, Action<Control>, string[]>>
             {
-                Tuple.Create(7102, (Action<System.Windows.Forms.Control>)(o => { }), new[] { "Alder tipping contract", "MSW" }),
-                Tuple.Create(7103, (Action<System.Windows.Forms.Control>)(o => { }), new[] { "Alder Back Lot", "Downtown Commercial", "Downtown" }),
-                Tuple.Create(7105, (Action<System.Windows.Forms.Control>)(o => { }), new[] { "6101 - Alder Bakery", "AG-6101" }),
-                Tuple.Create(7106, (Action<System.Windows.Forms.Control>)(o => { }), new[] { "alder@bakery.test", "Invoices" }),
-                Tuple.Create(7108, (Action<System.Windows.Forms.Control>)(o =>
+                Tuple.Create(7102, (Action<Control>)(o => { }), new[] { "Alder tipping contract", "MSW" }),
+                Tuple.Create(7103, (Action<Control>)(o => { }), new[] { "Alder Back Lot", "Downtown Commercial", "Downtown" }),
+                Tuple.Create(7105, (Action<Control>)(o => { }), new[] { "6101 - Alder Bakery", "AG-6101" }),
+                Tuple.Create(7106, (Action<Control>)(o => { }), new[] { "alder@bakery.test", "Invoices" }),
+                Tuple.Create(7108, (Action<Control>)(o =>
                 {
                     foreach (DataRow type in ((JalreRa.ReportCenter.ProspectNoteFollowUpListing.ucProspectNoteFollowUpListing)o).dtNoteType.Rows)
                         type["Used"] = true;
                 }), new[] { "Cedar Dental", "Call about quote" }),
             };
-            foreach (var report in reports)
-            {
-                List<string> text = ReportCenterRun.Pdf(_fx, report.Item1, report.Item2);
-                foreach (string expected in report.Item3)
-                    Assert.True(text.Contains(expected), report.Item1 + " lacks " + expected);
-            }
+            Assert.Empty(ReportCenterDesk.Missing(_fx, reports));
         }
     }
 }

@@ -134,6 +134,23 @@ namespace JalreRa.Tests
             return part.Success ? PdfText(Convert.FromBase64String(part.Groups["b64"].Value)) : null;
         }
 
+        /// <summary>
+        /// Exports each report (tree id, its options, the strings its PDF must hold) as the Report
+        /// Center runs it; gives the strings not found, each with the report's PDF text.
+        /// </summary>
+        public static List<string> Missing(InstalledFixture fx, IEnumerable<Tuple<int, Action<Control>, string[]>> reports)
+        {
+            List<string> missing = new List<string>();
+            foreach (var report in reports)
+            {
+                List<string> text = ReportCenterRun.Export(fx, report.Item1, report.Item2);
+                foreach (string expected in report.Item3)
+                    if (text == null || !text.Contains(expected))
+                        missing.Add(report.Item1 + ": " + expected + " in " + (text == null ? "(none)" : string.Join("|", text)));
+            }
+            return missing;
+        }
+
         public static List<string> PdfText(byte[] pdf)
         {
             string text = Encoding.GetEncoding(28591).GetString(pdf);

@@ -41,6 +41,9 @@ namespace JalreRaHost
 				return 1;
 			}
 
+			// As Windows Forms does on Windows, an error in a window's event handler is shown and the
+			// program goes on; Mono's default would end the program.
+			Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, "Melteren", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			Application.Run(new frmMain());
 			return 0;
 		}

@@ -55,6 +55,27 @@ namespace JalreRa.ReportCenter.Common {
 
         }
         /// <summary>
+        /// Load comes when the control is first shown, as Windows raises it: the Report Center
+        /// creates the options control in its hidden panel, where Mono would raise Load already
+        /// while the control's constructor is still running.
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            if (Visible)
+                base.OnCreateControl();
+            else
+                VisibleChanged += LoadWhenShown;
+        }
+
+        private void LoadWhenShown(object sender, EventArgs e)
+        {
+            if (!Visible)
+                return;
+            VisibleChanged -= LoadWhenShown;
+            base.OnCreateControl();
+        }
+
+        /// <summary>
         /// Resets the picker to now when the chosen date is later than the licensed expiration
         /// date. Returns false so the caller can stop building the report.
         /// </summary>
