@@ -30,6 +30,7 @@ namespace SqlServerStandIn
         string _tranName;
         Dictionary<string, object> _vars;
         Dictionary<string, string> _colTypes, _aliasTypes;
+        readonly Dictionary<string, string> _fnReturns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         List<string> _forced;
         object _returnValue;
 
@@ -548,14 +549,32 @@ namespace SqlServerStandIn
                 case "DEALLOCATE":
                     _cursors.Remove(s[1].Text);
                     return;
+                case "WITH":
+                    // WITH x AS (...) SELECT [TOP n] @v = ... FROM x: an assignment like the plain SELECT's.
+                    int main = 1;
+                    for (int d = 0; main < s.Count && !(d == 0 && s[main].Is("SELECT")); main++)
+                        d += s[main].Is("(") ? 1 : s[main].Is(")") ? -1 : 0;
+                    int v = main + 1;
+                    if (v < s.Count && s[v].Is("TOP")) v = s[v + 1].Is("(") ? Match(s, v + 1) + 1 : v + 2;
+                    if (v + 1 < s.Count && s[v].Text.StartsWith("@") && !s[v].Text.StartsWith("@@") && s[v + 1].Is("="))
+                    {
+                        AssignFromSelect(s);
+                        return;
+                    }
+                    break;
                 case "SELECT":
-                    int first = s[1].Is("DISTINCT") ? 2 : 1;
+                case "WITH":
+                    // WITH x AS (...) SELECT @a = ...: the SELECT after the common table expressions.
+                    int select = 0;
+                    for (int d = 0; k == "WITH" && select < s.Count - 2 && !(d == 0 && s[select].Is("SELECT")); select++) d += s[select].Is("(") ? 1 : s[select].Is(")") ? -1 : 0;
+                    int first = s[select + 1].Is("DISTINCT") ? select + 2 : select + 1;
                     if (s[first].Is("TOP")) first = s[first + 1].Is("(") ? Match(s, first + 1) + 1 : first + 2;
                     if (s.Count > first + 1 && s[first].Text.StartsWith("@") && !s[first].Text.StartsWith("@@") && s[first + 1].Is("="))
                     {
                         AssignFromSelect(s);
                         return;
                     }
+                    if (k == "WITH") break;
                     int into = SelectInto(s, out int next);
                     if (into > 0)
                     {
@@ -677,10 +696,12 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text.</summary>
+        /// <summary>Text given a date variable (as '20240115' or '2024-01-15T10:00:00') holds as our datetime text;
+        /// a variable of type date keeps the date only.</summary>
         object Declared(string name, object v)
         {
-            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d ? DateText(d) : v;
+            return v is string text && _varTypes.TryGetValue(name, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(text) is DateTime d
+                ? DateText(type.Equals("date", StringComparison.OrdinalIgnoreCase) ? d.Date : d) : v;
         }
 
         /// <summary>SELECT @a = x, @b = y FROM ...: the variables take the last row's values.</summary>
@@ -815,6 +836,8 @@ namespace SqlServerStandIn
             {
                 List<Tok> fn = Lexer.Tokens(f[1]);
                 F(_conn, f[0], a => CallFunction(fn, a));
+                int returns = fn.FindIndex(x => x.Is("RETURNS"));
+                if (returns > 0) _fnReturns[f[0]] = Tok.Join(fn, returns + 1, fn.FindIndex(returns, x => x.Is("AS")));
             }
         }
 
@@ -876,6 +899,8 @@ namespace SqlServerStandIn
                     var cols = new List<Col>();
                     for (int i = 0; i < r.FieldCount; i++)
                     {
+                        // No row read: the declared type still types the column (an empty result keeps its types).
+                        if (raw.Count == 0) try { decl[i] = r.GetDataTypeName(i); } catch (InvalidOperationException) { }
                         bool forced = _forced != null && _forced.Count == r.FieldCount && _forced[i] != null;
                         cols.Add(Type(r.GetName(i), forced ? _forced[i] : decl[i], raw, i, forced));
                     }
@@ -994,6 +1019,8 @@ namespace SqlServerStandIn
                     case ColKind.Flt4: case ColKind.Flt8:
                         return Convert.ToDouble(v, CultureInfo.InvariantCulture);
                     case ColKind.DateTime:
+                        // SQL Server converts '' (as from a UNION branch's '' AS date) to 1900-01-01.
+                        if (v is string ed && ed.Trim().Length == 0) return new DateTime(1900, 1, 1);
                         DateTime? t = ToDate(v);
                         if (t == null) throw new FormatException();
                         return t.Value;

@@ -15,7 +15,7 @@ namespace SqlServerStandIn
             @"^(\d{1,2}/\d{1,2}/\d{4}|\d{4}-\d{2}-\d{2})( \d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?( ?[AaPp][Mm])?)?$");
         static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
         static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
-            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME" };
+            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME", "REVERSE" };
         static readonly HashSet<string> NumericTypes = new HashSet<string> { "int", "integer", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric",
             "money", "smallmoney", "float", "real" };
         static readonly HashSet<string> NumericFuncs = new HashSet<string> { "_LEN", "CHARINDEX", "COUNT", "SUM", "AVG", "_DATEDIFF", "_DATEPART", "ABS", "ROUND",
@@ -72,6 +72,9 @@ namespace SqlServerStandIn
                 }
                 else if (t[i].Is("COLLATE") && i + 1 < t.Count && !(t[i + 1].Is("NOCASE") || t[i + 1].Is("BINARY") || t[i + 1].Is("RTRIM")))
                     t.RemoveRange(i--, 2);
+                // Query hints (OPTION (MAXRECURSION n) ...): SQLite takes none.
+                else if (t[i].Is("OPTION") && i + 1 < t.Count && t[i + 1].Is("("))
+                    t.RemoveRange(i, Match(t, i + 1) - i + 1);
             }
             for (int i = 0; i < t.Count; i++)
             {
@@ -219,6 +222,9 @@ namespace SqlServerStandIn
             if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && ((_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out string ty))
                 || ColTypes().TryGetValue(e[0].Text, out ty)) ? ty : null;
             if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
+            // A call of a user function ([dbo.]fn_X(...)) has the type its RETURNS names.
+            int call = e.FindIndex(x => x.Is("("));
+            if (call > 0 && Match(e, call) == e.Count - 1 && _fnReturns.TryGetValue(e[call - 1].Text, out string returns) && e.Take(call - 1).All(x => x.IsName || x.Is("."))) return returns;
             int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
             if (close == e.Count - 1)
             {
@@ -1026,7 +1032,17 @@ namespace SqlServerStandIn
             if (a.Is("CASE") && t[e].Is("END")) return Enumerable.Range(s, e - s).Any(k => (t[k].Is("THEN") || t[k].Is("ELSE")) && t[k + 1].Kind == 's');
             if (t[e].Is(")") && (a.Is("(") || StringFuncs.Contains(a.Up))) return a.Is("(") ? Enumerable.Range(s, e - s).Any(k => t[k].Is("||")) : true;
             if (t[e].Is(")") && a.Is("_convert")) return TextTypes.Contains(BaseType(t[s + 2].Text));
-            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce"))) return Enumerable.Range(s + 2, e - s - 2).Any(k => t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)));
+            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce")))
+            {
+                // Only the arguments' own tokens count, not those nested in a subquery or call.
+                for (int k = s + 2, depth = 0; k < e; k++)
+                {
+                    if (t[k].Is("(")) depth++;
+                    else if (t[k].Is(")")) depth--;
+                    else if (depth == 0 && (t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)))) return true;
+                }
+                return false;
+            }
             if (t[e].IsName && s + 2 == e) return Stringy(t, e, e);
             return false;
         }
