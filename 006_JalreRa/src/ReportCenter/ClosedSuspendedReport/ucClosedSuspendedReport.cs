@@ -961,14 +961,14 @@ order by RM01_ACTIVE desc, RM01_NUMB", "RM01");
             dvRoutes.AllowDelete = false;
 
             dgRoutes.AllowSorting = false;
-            dgRoutes.DataSource = dvRoutes;
 
-            // The designer leaves these mapping names empty, so they are bound here. They must
-            // match the RM01 table name and the column aliases in the query above, or the grid
-            // shows no columns.
+            // The designer leaves these mapping names empty, so they are bound here, before the
+            // grid is bound. They must match the RM01 table name and the column aliases in the
+            // query above, or the grid shows its own columns.
             tscRoutes.MappingName = "RM01";
             col_USE_Route.MappingName = "RM01_USE";
             col_Route.MappingName = "RM01_DESC";
+            dgRoutes.DataSource = dvRoutes;
             col_Route.CellFormatHandler += ColourRouteCells;
 
             dgRoutes.PercentageSizeColumns(15, 85);
