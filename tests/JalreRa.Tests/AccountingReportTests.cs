@@ -74,44 +74,32 @@ namespace JalreRa.Tests
                 type["INCLUDE"] = type["CD02_CODE"].ToString() == code;
         }
 
-        [Fact]
-        public void CashListing_OnePaymentType_ListsItsPaymentsInTheDates()
+        /// <summary>
+        /// The cash listing (payments, type P) and the adjustment listing (type A) print the
+        /// postings of one ticked code in the dates: a posting of the other code, one after the
+        /// dates and one of the other kind are left out.
+        /// </summary>
+        [Theory]
+        [InlineData(7281, 8201, "P", "CK", "Cheque", "VI", "A")]
+        [InlineData(7282, 8202, "A", "BD", "Bad Debt", "DS", "P")]
+        public void Listing_OneCode_ListsItsPostingsInTheDates(int report, int cust, string kind, string code, string desc, string otherCode, string otherKind)
         {
-            Comp("INSERT INTO CD02 (CD02_TYPE, CD02_CODE, CD02_DESC, CD02_ACTIVE) VALUES ('P', 'CK', 'Cheque', 1), ('P', 'VI', 'Visa', 1)");
-            Postings(8201, "0000082011", new object[] { "P", "CK", new DateTime(2026, 6, 10), 50m }, new object[] { "P", "VI", new DateTime(2026, 6, 11), 30m },
-                new object[] { "P", "CK", new DateTime(2026, 7, 2), 99m });
+            Comp("INSERT INTO CD02 (CD02_TYPE, CD02_CODE, CD02_DESC, CD02_ACTIVE) VALUES (@p0, @p1, @p2, 1), (@p0, @p3, 'Other', 1)", kind, code, desc, otherCode);
+            Postings(cust, "00000" + cust + "1", new object[] { kind, code, new DateTime(2026, 6, 10), 50m }, new object[] { kind, otherCode, new DateTime(2026, 6, 11), 30m },
+                new object[] { kind, code, new DateTime(2026, 7, 2), 99m }, new object[] { otherKind, code, new DateTime(2026, 6, 12), 44m });
 
-            List<string> text = ReportCenterRun.Export(_fx, 7281, uc =>
+            List<string> text = ReportCenterRun.Export(_fx, report, uc =>
             {
-                TickOnly(uc, "CK");
+                TickOnly(uc, code);
                 ((JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc).dtStartDate.Value = new DateTime(2026, 6, 1);
                 ((JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc).dtEndDate.Value = new DateTime(2026, 6, 30);
             });
 
-            Assert.Contains("Posting Plant 8201", text);
+            Assert.Contains("Posting Plant " + cust, text);
+            Assert.Contains(desc, text);
             Assert.Contains("50.00", text);
-            Assert.DoesNotContain("30.00", text);
-            Assert.DoesNotContain("99.00", text);
-        }
-
-        [Fact]
-        public void AdjustmentListing_OneAdjustmentType_ListsItsAdjustmentsInTheDates()
-        {
-            Comp("INSERT INTO CD02 (CD02_TYPE, CD02_CODE, CD02_DESC, CD02_ACTIVE) VALUES ('A', 'BD', 'Bad Debt', 1), ('A', 'DS', 'Discount', 1)");
-            Postings(8202, "0000082021", new object[] { "A", "BD", new DateTime(2026, 6, 12), -20m }, new object[] { "A", "DS", new DateTime(2026, 6, 13), -5m },
-                new object[] { "P", "BD", new DateTime(2026, 6, 14), 44m });
-
-            List<string> text = ReportCenterRun.Export(_fx, 7282, uc =>
-            {
-                TickOnly(uc, "BD");
-                ((JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc).dtStartDate.Value = new DateTime(2026, 6, 1);
-                ((JalreRa.ReportCenter.CashDisbursementsListing.ucCashDisburseListing)uc).dtEndDate.Value = new DateTime(2026, 6, 30);
-            });
-
-            Assert.Contains("Bad Debt", text);
-            Assert.Contains("-20.00", text);
-            Assert.DoesNotContain("-5.00", text);
-            Assert.DoesNotContain("44.00", text);
+            foreach (string other in new[] { "30.00", "99.00", "44.00" })
+                Assert.DoesNotContain(other, text);
         }
 
         [Fact]

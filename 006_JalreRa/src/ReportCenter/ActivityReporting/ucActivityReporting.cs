@@ -34,8 +34,8 @@ namespace JalreRa.ReportCenter.ActivityReporting
         public string CompGroups { get { return MelveZo.User.strLoggedInCompanyName; } }
         public DateTime DateFrom { get { return dtFrom.Value; } }
         public DateTime DateTo { get { return dtTo.Value; } }
-        public string Facility { get { return _Ticked(dgvFacility, "CODE", true); } }
-        public string FacilityDesc { get { return _Ticked(dgvFacility, "DESCRIPTION", false); } }
+        public string Facility { get { return _TickedValues(dgvFacility, "INCLUDE", "CODE", true); } }
+        public string FacilityDesc { get { return _TickedValues(dgvFacility, "INCLUDE", "DESCRIPTION", false); } }
         public string TicketType { get { return cmbTicketType.Text; } }
         public string TicketTypeDesc { get { return cmbTicketType.Text + " Tickets"; } }
         public string Bound { get { return cmbBound.Text; } }
@@ -49,7 +49,7 @@ namespace JalreRa.ReportCenter.ActivityReporting
         public string SpecificSelected { get { return "'" + string.Join("','", Array.ConvertAll(txtSpecific.Text.Split(','), s => s.Trim().Replace("'", "''"))) + "'"; } }
         public string RangeFrom { get { return txtRangeFrom.Text.Trim(); } }
         public string RangeTo { get { return txtRangeTo.Text.Trim(); } }
-        public string GroupsSelected { get { return _Ticked(dgvGroups, "CODE", false); } }
+        public string GroupsSelected { get { return _TickedValues(dgvGroups, "INCLUDE", "CODE", false); } }
 
         public Report_Activity.ReportType type
         {
@@ -79,17 +79,6 @@ namespace JalreRa.ReportCenter.ActivityReporting
                 return false;
             }
             return true;
-        }
-
-        /// <summary>The ticked rows' values joined with commas; codes quoted for an IN list.</summary>
-        private static string _Ticked(DataGridView grid, string strColumn, bool bQuoted)
-        {
-            grid.EndEdit();
-            string strList = "";
-            foreach (DataRowView row in (DataView)grid.DataSource)
-                if (Convert.ToBoolean(row["INCLUDE"]))
-                    strList += (strList == "" ? "" : ",") + (bQuoted ? "'" + row[strColumn].ToString().Replace("'", "''") + "'" : row[strColumn].ToString());
-            return strList;
         }
     }
 }

@@ -69,5 +69,19 @@ namespace JalreRa.ReportCenter.Common {
             return true;
         }
 
+        /// <summary>
+        /// The values of the grid's rows whose tick column is set, joined with commas; quoted (for
+        /// an IN list) when asked.
+        /// </summary>
+        protected static string _TickedValues(DataGridView grid, string strTick, string strColumn, bool bQuoted)
+        {
+            grid.EndEdit();
+            string strList = "";
+            foreach (System.Data.DataRowView row in (System.Data.DataView)grid.DataSource)
+                if (Convert.ToBoolean(row[strTick]))
+                    strList += (strList == "" ? "" : ",") + (bQuoted ? "'" + row[strColumn].ToString().Replace("'", "''") + "'" : row[strColumn].ToString());
+            return strList;
+        }
+
     }
 }

@@ -67,26 +67,15 @@ namespace JalreRa.ReportCenter.SalesPersonPerformance
             return alPeriods;
         }
 
-        public string GetSalesPeople() { return _Ticked(dgvSalesPeople, "DESCRIPTION", false); }
-        public string GetSalesPeopleCodes() { return _Ticked(dgvSalesPeople, "CODE", true); }
-        public string GetCommTypes() { return _Ticked(dgvCommTypes, "DESCRIPTION", false); }
-        public string GetCommTypesCodes() { return _Ticked(dgvCommTypes, "CODE", true); }
-        public string GetCStatuses() { return _Ticked(dgvCStatuses, "DESCRIPTION", false); }
-        public string GetCStatusesCodes() { return _Ticked(dgvCStatuses, "CODE", true); }
+        public string GetSalesPeople() { return _TickedValues(dgvSalesPeople, "SELECTED", "DESCRIPTION", false); }
+        public string GetSalesPeopleCodes() { return _TickedValues(dgvSalesPeople, "SELECTED", "CODE", true); }
+        public string GetCommTypes() { return _TickedValues(dgvCommTypes, "SELECTED", "DESCRIPTION", false); }
+        public string GetCommTypesCodes() { return _TickedValues(dgvCommTypes, "SELECTED", "CODE", true); }
+        public string GetCStatuses() { return _TickedValues(dgvCStatuses, "SELECTED", "DESCRIPTION", false); }
+        public string GetCStatusesCodes() { return _TickedValues(dgvCStatuses, "SELECTED", "CODE", true); }
         public bool GetAllSalesPeopleSelected() { return _AllTicked(dgvSalesPeople); }
         public bool GetAllCommissionTypesSelected() { return _AllTicked(dgvCommTypes); }
         public bool GetAllContractStatusesSelected() { return _AllTicked(dgvCStatuses); }
-
-        /// <summary>The ticked rows' values joined with commas; codes quoted for an IN list.</summary>
-        private static string _Ticked(DataGridView grid, string strColumn, bool bQuoted)
-        {
-            grid.EndEdit();
-            string strList = "";
-            foreach (DataRowView row in (DataView)grid.DataSource)
-                if (Convert.ToBoolean(row["SELECTED"]))
-                    strList += (strList == "" ? "" : ", ") + (bQuoted ? "'" + row[strColumn].ToString().Replace("'", "''") + "'" : row[strColumn].ToString());
-            return strList;
-        }
 
         private static bool _AllTicked(DataGridView grid)
         {
