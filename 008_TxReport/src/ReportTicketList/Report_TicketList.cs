@@ -57,7 +57,7 @@ namespace TxReport.ReportTicketList
 				"LEFT OUTER JOIN LF05D ON LF05D_LINK = LF05H_ID \r\n" +
 				"LEFT OUTER JOIN LM01 ON LM01_DSTE = LF05H_FCTY \r\n" +
 				"LEFT OUTER JOIN CM03 ON CM03_CUST = LF05H_CUST \r\n" +
-				"WHERE LF05H_DTEI >= @start AND LF05H_DTEI < @dayAfter AND LF05H_NUMB >= @ticketFrom AND LF05H_NUMB <= @ticketTo \r\n";
+				"WHERE LF05H_DTEI >= @start AND LF05H_DTEI < @dayAfter AND CAST(LF05H_NUMB AS bigint) >= @ticketFrom AND CAST(LF05H_NUMB AS bigint) <= @ticketTo \r\n";
 			if (strFacility != "")
 			{
 				strSQL += " AND LF05H_FCTY = @facility \r\n";
