@@ -30,6 +30,7 @@ namespace SqlServerStandIn
         string _tranName;
         Dictionary<string, object> _vars;
         Dictionary<string, string> _colTypes, _aliasTypes;
+        readonly Dictionary<string, string> _fnReturns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         List<string> _forced;
         object _returnValue;
 
@@ -822,6 +823,8 @@ namespace SqlServerStandIn
             {
                 List<Tok> fn = Lexer.Tokens(f[1]);
                 F(_conn, f[0], a => CallFunction(fn, a));
+                int returns = fn.FindIndex(x => x.Is("RETURNS"));
+                if (returns > 0) _fnReturns[f[0]] = Tok.Join(fn, returns + 1, fn.FindIndex(returns, x => x.Is("AS")));
             }
         }
 
@@ -883,6 +886,8 @@ namespace SqlServerStandIn
                     var cols = new List<Col>();
                     for (int i = 0; i < r.FieldCount; i++)
                     {
+                        // No row read: the declared type still types the column (an empty result keeps its types).
+                        if (raw.Count == 0) try { decl[i] = r.GetDataTypeName(i); } catch (InvalidOperationException) { }
                         bool forced = _forced != null && _forced.Count == r.FieldCount && _forced[i] != null;
                         cols.Add(Type(r.GetName(i), forced ? _forced[i] : decl[i], raw, i, forced));
                     }
@@ -1001,6 +1006,8 @@ namespace SqlServerStandIn
                     case ColKind.Flt4: case ColKind.Flt8:
                         return Convert.ToDouble(v, CultureInfo.InvariantCulture);
                     case ColKind.DateTime:
+                        // SQL Server converts '' (as from a UNION branch's '' AS date) to 1900-01-01.
+                        if (v is string ed && ed.Trim().Length == 0) return new DateTime(1900, 1, 1);
                         DateTime? t = ToDate(v);
                         if (t == null) throw new FormatException();
                         return t.Value;

@@ -15,7 +15,7 @@ namespace SqlServerStandIn
             @"^(\d{1,2}/\d{1,2}/\d{4}|\d{4}-\d{2}-\d{2})( \d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?( ?[AaPp][Mm])?)?$");
         static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
         static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
-            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME" };
+            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME", "REVERSE" };
         static readonly HashSet<string> NumericTypes = new HashSet<string> { "int", "integer", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric",
             "money", "smallmoney", "float", "real" };
         static readonly HashSet<string> NumericFuncs = new HashSet<string> { "_LEN", "CHARINDEX", "COUNT", "SUM", "AVG", "_DATEDIFF", "_DATEPART", "ABS", "ROUND",
@@ -222,6 +222,9 @@ namespace SqlServerStandIn
             if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && ((_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out string ty))
                 || ColTypes().TryGetValue(e[0].Text, out ty)) ? ty : null;
             if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
+            // A call of a user function ([dbo.]fn_X(...)) has the type its RETURNS names.
+            int call = e.FindIndex(x => x.Is("("));
+            if (call > 0 && Match(e, call) == e.Count - 1 && _fnReturns.TryGetValue(e[call - 1].Text, out string returns) && e.Take(call - 1).All(x => x.IsName || x.Is("."))) return returns;
             int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
             if (close == e.Count - 1)
             {
@@ -273,9 +276,9 @@ namespace SqlServerStandIn
             return dec && !flt ? "decimal" : txt && !flt ? "varchar" : null;
         }
 
-        /// <summary>OUTER/CROSS APPLY (SELECT expr AS name FROM ...) alias of one aggregate row (no GROUP BY):
-        /// SQLite has no lateral join, so each use of the name (or alias.name) takes the correlated
-        /// subquery itself.</summary>
+        /// <summary>OUTER/CROSS APPLY (SELECT [TOP n] expr AS name, ... FROM ...) alias of one row (an aggregate
+        /// row with no GROUP BY, or the top row): SQLite has no lateral join, so each use of a name (or
+        /// alias.name) takes the correlated subquery of its expression.</summary>
         static void Apply(List<Tok> t)
         {
             for (int i = 0; i + 2 < t.Count; i++)
@@ -291,26 +294,37 @@ namespace SqlServerStandIn
                     if (depth == 0 && sub[k].Is("FROM") && from < 0) from = k;
                 }
                 if (from < 0 || !sub[0].Is("SELECT")) continue;
-                List<List<Tok>> items = SplitTop(sub, 1, from);
-                List<Tok> item = items[0];
-                if (items.Count != 1 || item.Count < 3 || !item[item.Count - 2].Is("AS")) continue;
-                string name = item[item.Count - 1].Text, alias = null;
-                var scalar = new List<Tok> { new Tok('p', "("), new Tok('w', "SELECT") };
-                scalar.AddRange(item.GetRange(0, item.Count - 2));
-                scalar.AddRange(sub.Skip(from));
-                scalar.Add(new Tok('p', ")"));
+                int head = sub[1].Is("TOP") ? 3 : 1;
+                List<List<Tok>> items = SplitTop(sub, head, from);
+                if (items.Any(it => it.Count < 3 || !it[it.Count - 2].Is("AS"))) continue;
+                var names = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
+                foreach (List<Tok> item in items)
+                {
+                    var scalar = new List<Tok> { new Tok('p', "(") };
+                    scalar.AddRange(sub.GetRange(0, head));
+                    scalar.AddRange(item.GetRange(0, item.Count - 2));
+                    scalar.AddRange(sub.Skip(from));
+                    scalar.Add(new Tok('p', ")"));
+                    names[item[item.Count - 1].Text] = scalar;
+                }
+                string alias = null;
                 int end = close + 1;
                 if (end < t.Count && t[end].Is("AS")) end++;
                 if (end < t.Count && t[end].IsName && !new[] { "WHERE", "GROUP", "ORDER", "JOIN", "LEFT", "INNER", "CROSS", "OUTER", "UNION", "HAVING" }.Contains(t[end].Up)) alias = t[end++].Text;
                 t.RemoveRange(i, end - i);
                 for (int j = 0; j < t.Count; j++)
                 {
-                    int n = alias != null && j + 2 < t.Count && t[j].Text.Equals(alias, StringComparison.OrdinalIgnoreCase) && t[j + 1].Is(".") && t[j + 2].Text.Equals(name, StringComparison.OrdinalIgnoreCase) ? 3
-                        : t[j].IsName && t[j].Text.Equals(name, StringComparison.OrdinalIgnoreCase) && !(j > 0 && t[j - 1].Is(".")) ? 1 : 0;
+                    List<Tok> scalar = null;
+                    int n = alias != null && j + 2 < t.Count && t[j].Text.Equals(alias, StringComparison.OrdinalIgnoreCase) && t[j + 1].Is(".") && names.TryGetValue(t[j + 2].Text, out scalar) ? 3
+                        : t[j].IsName && names.TryGetValue(t[j].Text, out scalar) && !(j > 0 && t[j - 1].Is(".")) ? 1 : 0;
                     if (n == 0) continue;
+                    string itemName = t[j + n - 1].Text;
+                    bool wholeItem = j > 0 && (t[j - 1].Is("SELECT") || t[j - 1].Is("DISTINCT") || t[j - 1].Is(","))
+                        && (j + n == t.Count || t[j + n].Is(",") || t[j + n].Is("FROM") || t[j + n].Is("INTO"));
                     t.RemoveRange(j, n);
+                    if (wholeItem) t.InsertRange(j, new[] { new Tok('w', "AS"), new Tok('q', itemName) }); // the column keeps its name
                     t.InsertRange(j, scalar);
-                    j += scalar.Count - 1;
+                    j += scalar.Count - 1 + (wholeItem ? 2 : 0);
                 }
                 i--;
             }
@@ -423,6 +437,15 @@ namespace SqlServerStandIn
                     parts.Add(t[j + 1].Text);
                     j += 2;
                 }
+                if (parts.Count == 4)
+                {
+                    // db.dbo.table.column: a column of a table named with its database
+                    string db4 = parts[0] == "" || parts[0].Equals(Database, StringComparison.OrdinalIgnoreCase) ? "main" : parts[0];
+                    t.RemoveRange(i, j - i);
+                    t.InsertRange(i, new[] { new Tok('q', db4), new Tok('p', "."), new Tok('q', parts[2]), new Tok('p', "."), new Tok('q', parts[3]) });
+                    i += 4;
+                    continue;
+                }
                 string obj = parts[parts.Count - 1], mid = parts.Count > 1 ? parts[parts.Count - 2] : "dbo", schema = "main";
                 if (parts.Count == 2 && !(mid.Equals("dbo", StringComparison.OrdinalIgnoreCase) || mid.Equals("sys", StringComparison.OrdinalIgnoreCase)
                     || mid.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase))) continue;
@@ -534,7 +557,9 @@ namespace SqlServerStandIn
                 t.RemoveRange(order > 0 ? order : f, end - (order > 0 ? order : f));
                 if (from < 0) from = order > 0 ? order : f;
                 var agg = new List<Tok> { new Tok('w', "group_concat"), new Tok('p', "(") };
-                agg.AddRange(t.GetRange(sel + 1, from - sel - 1));
+                var x = t.GetRange(sel + 1, from - sel - 1);
+                if (x.Count > 2 && x[x.Count - 2].Is("AS")) x.RemoveRange(x.Count - 2, 2); // x AS [text()]
+                agg.AddRange(x);
                 agg.Add(new Tok('p', ","));
                 agg.Add(new Tok('s', ""));
                 agg.AddRange(orderBy);
@@ -1005,7 +1030,17 @@ namespace SqlServerStandIn
             if (a.Is("CASE") && t[e].Is("END")) return Enumerable.Range(s, e - s).Any(k => (t[k].Is("THEN") || t[k].Is("ELSE")) && t[k + 1].Kind == 's');
             if (t[e].Is(")") && (a.Is("(") || StringFuncs.Contains(a.Up))) return a.Is("(") ? Enumerable.Range(s, e - s).Any(k => t[k].Is("||")) : true;
             if (t[e].Is(")") && a.Is("_convert")) return TextTypes.Contains(BaseType(t[s + 2].Text));
-            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce"))) return Enumerable.Range(s + 2, e - s - 2).Any(k => t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)));
+            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce")))
+            {
+                // Only the arguments' own tokens count, not those nested in a subquery or call.
+                for (int k = s + 2, depth = 0; k < e; k++)
+                {
+                    if (t[k].Is("(")) depth++;
+                    else if (t[k].Is(")")) depth--;
+                    else if (depth == 0 && (t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)))) return true;
+                }
+                return false;
+            }
             if (t[e].IsName && s + 2 == e) return Stringy(t, e, e);
             return false;
         }
