@@ -81,5 +81,28 @@ namespace JalreRa.Tests
             Assert.Contains("RM03_CUST:|8303", rows);
             Assert.Contains("PLANNED_ORDER:|3|FINISHED_ORDER:|1|VARIANCE:|-2", rows);
         }
+        [Fact]
+        public void RouteAudit_Summary_TotalsTheRoutesDay()
+        {
+            Comp("INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('TS', 'Tons', 1, 1), ('ML', 'Miles', 4, 1), ('GL', 'Gallons', 2, 1), ('CY', 'Yards', 3, 1)");
+            Comp("INSERT INTO RM01 (RM01_NUMB, RM01_DESC, RM01_ACTIVE) VALUES (44, 'East', 1)");
+            Comp("INSERT INTO CM12 (CM12_CODE, CM12_DESC, CM12_UNIT, CM12_FACT, CM12_STAGED) VALUES ('EP', 'Empty', 'P', 1, 0)");
+            Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_QTY, CM05_SIZE, CM05_UOM, CM05_COMP) VALUES (8401, 1, 1, 'RL', 1, 20, 'CY', 0), (8402, 1, 1, 'RL', 1, 20, 'CY', 0), (8402, 1, 2, 'RL', 1, 20, 'CY', 0)");
+            // The route's day: three containers emptied at two stops (the last two at one site), one run of the truck from 8 to 12.
+            Comp("INSERT INTO SM01 (SM01_CUST, SM01_SITE, SM01_SERV, SM01_DATE, SM01_ROUT, SM01_SEQU, SM01_QTY, SM01_ACTV) VALUES (8401, 1, 1, @p0, 44, 1, 1, 'EP'), (8402, 1, 1, @p0, 44, 2, 1, 'EP'), (8402, 1, 2, @p0, 44, 3, 1, 'EP')", Day);
+            Comp("INSERT INTO RM05 (RM05_DATE, RM05_ROUT, RM05_SEQ1, RM05_SEQ2, RM05_TRUK, RM05_DRIV, RM05_TIM1, RM05_TIM2) VALUES (@p0, 44, 1, 3, 0, 0, @p1, @p2)", Day, Day.AddHours(8), Day.AddHours(12));
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7270, uc =>
+            {
+                uc.Find<DateTimePicker>("dateTimePicker1").Value = Day;
+                uc.Find<DateTimePicker>("dateTimePicker2").Value = Day;
+                uc.Find<RadioButton>("radRptSummary").Checked = true;
+            });
+
+            string rows = string.Join("|", text);
+            Assert.Contains("rm01_desc:|East", rows);
+            Assert.Contains("Lifts:|3|TotalStops:|2", rows);
+            Assert.Contains("productiveTime:|240", rows);
+        }
     }
 }
