@@ -423,6 +423,18 @@ namespace SqlServerStandIn
                     parts.Add(t[j + 1].Text);
                     j += 2;
                 }
+                if (parts.Count == 4)
+                {
+                    // db.dbo.table.column: the column of a table of that database (SQLite: schema.table.column).
+                    string db4 = parts[0];
+                    string schema4 = db4 == "" || db4.Equals(Database, StringComparison.OrdinalIgnoreCase) ? "main"
+                        : db4.Equals("tempdb", StringComparison.OrdinalIgnoreCase) ? "temp" : db4;
+                    var col = new List<Tok> { new Tok('q', schema4), new Tok('p', "."), new Tok('q', parts[2]), new Tok('p', "."), new Tok('q', parts[3]) };
+                    t.RemoveRange(i, j - i);
+                    t.InsertRange(i, col);
+                    i += col.Count - 1;
+                    continue;
+                }
                 string obj = parts[parts.Count - 1], mid = parts.Count > 1 ? parts[parts.Count - 2] : "dbo", schema = "main";
                 if (parts.Count == 2 && !(mid.Equals("dbo", StringComparison.OrdinalIgnoreCase) || mid.Equals("sys", StringComparison.OrdinalIgnoreCase)
                     || mid.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase))) continue;
@@ -633,7 +645,11 @@ namespace SqlServerStandIn
             int endN = t[i + 1].Is("(") ? Match(t, i + 1) : i + 1;
             var n = t.GetRange(i + 1, endN - i);
             int removed = endN - i + 1;
-            if (endN + 1 < t.Count && t[endN + 1].Is("PERCENT")) throw new SqlError(156, "TOP ... PERCENT is not supported by this server.", 15);
+            if (endN + 1 < t.Count && t[endN + 1].Is("PERCENT"))
+            {
+                TopPercent(t, i, n, removed + 1);
+                return;
+            }
             t.RemoveRange(i, removed);
             int depth = 0, end = i;
             for (; end < t.Count; end++)
@@ -644,6 +660,49 @@ namespace SqlServerStandIn
             }
             t.Insert(end, new Tok('w', "LIMIT"));
             t.InsertRange(end + 1, n);
+        }
+
+        /// <summary>
+        /// SELECT TOP n PERCENT cols FROM ... ORDER BY o: the rows numbered by o up to n percent of
+        /// them (rounded up), through ROW_NUMBER and COUNT over the select. Its columns must be
+        /// names or aliased.
+        /// </summary>
+        static void TopPercent(List<Tok> t, int i, List<Tok> n, int removed)
+        {
+            t.RemoveRange(i, removed);
+            int depth = 0, end = i, from = -1, order = -1;
+            for (; end < t.Count; end++)
+            {
+                if (t[end].Is("(")) depth++;
+                if (t[end].Is(")") && --depth < 0) break;
+                if (depth != 0) continue;
+                if (t[end].Is(";")) break;
+                if (from < 0 && t[end].Is("FROM")) from = end;
+                if (end + 1 < t.Count && t[end].Is("ORDER") && t[end + 1].Is("BY")) order = end;
+            }
+            if (from < 0) throw new SqlError(156, "TOP ... PERCENT needs a FROM here.", 15);
+            var names = new List<Tok>();
+            foreach (List<Tok> item in SplitTop(t, i, from))
+            {
+                Tok last = item[item.Count - 1];
+                if (!last.IsName || (item.Count > 1 && !item[item.Count - 2].Is("AS")) || (item.Count > 1 && item.Count < 3))
+                    throw new SqlError(156, "TOP ... PERCENT of an unnamed column is not supported by this server.", 15);
+                if (names.Count > 0) names.Add(new Tok('p', ","));
+                names.Add(last);
+            }
+            List<Tok> orderBy = order >= 0 ? t.GetRange(order + 2, end - order - 2) : Lexer.Tokens("(SELECT NULL)");
+            var repl = new List<Tok>(names);
+            repl.AddRange(Lexer.Tokens("FROM ( SELECT"));
+            repl.AddRange(t.GetRange(i, from - i));
+            repl.AddRange(Lexer.Tokens(", ROW_NUMBER() OVER (ORDER BY"));
+            repl.AddRange(orderBy);
+            repl.AddRange(Lexer.Tokens(") AS _toprn, COUNT(*) OVER () AS _topcnt"));
+            repl.AddRange(t.GetRange(from, (order >= 0 ? order : end) - from));
+            repl.AddRange(Lexer.Tokens(") WHERE _toprn <= (_topcnt * ("));
+            repl.AddRange(n);
+            repl.AddRange(Lexer.Tokens(") + 99) / 100 ORDER BY _toprn"));
+            t.RemoveRange(i, end - i);
+            t.InsertRange(i, repl);
         }
         #endregion
 
@@ -789,11 +848,31 @@ namespace SqlServerStandIn
                 int depth = 0;
                 for (int i = f + 1; i < t.Count; i++)
                 {
+                    bool source = t[i - 1].Is("FROM") || t[i - 1].Is("JOIN") || t[i - 1].Is(",");
+                    if (depth == 0 && source && t[i].Is("(") && i + 1 < t.Count && t[i + 1].Is("SELECT"))
+                    {
+                        // A derived table: its columns are the names of its select list.
+                        int close = Match(t, i), a = close + 1 < t.Count && t[close + 1].Is("AS") ? close + 2 : close + 1;
+                        if (a < t.Count && t[a].IsName && !NotAlias.Contains(t[a].Up) && !JoinWords.Contains(t[a].Up))
+                        {
+                            var names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                            int sel = i + 2, selEnd = sel;
+                            for (int d = 0; selEnd < close && !(d == 0 && t[selEnd].Is("FROM")); selEnd++)
+                                if (t[selEnd].Is("(")) d++; else if (t[selEnd].Is(")")) d--;
+                            foreach (List<Tok> item in SplitTop(t, sel, selEnd))
+                                if (item.Count > 0 && item[item.Count - 1].IsName) names.Add(item[item.Count - 1].Text);
+                            cols["(derived)." + t[a].Text] = names;
+                            tables.Add(Tuple.Create("(derived)", t[a].Text, t[a]));
+                            i = a;
+                        }
+                        else
+                            i = close;
+                        continue;
+                    }
                     if (t[i].Is("(")) { depth++; continue; }
                     if (t[i].Is(")") && --depth < 0) break;
                     if (depth > 0) continue;
                     if (JoinWords.Contains(t[i].Up) && !(t[i].Is("JOIN") || t[i].Is("INNER") || t[i].Is("LEFT") || t[i].Is("RIGHT") || t[i].Is("FULL") || t[i].Is("CROSS") || t[i].Is("OUTER"))) break;
-                    bool source = t[i - 1].Is("FROM") || t[i - 1].Is("JOIN") || t[i - 1].Is(",");
                     if (source && t[i].IsName)
                     {
                         int j = i;

@@ -228,5 +228,25 @@ namespace JalreRa.Tests
             Assert.Contains("Outstanding", text);
             Assert.DoesNotContain("PO-7701", text);
         }
+
+        [Fact]
+        public void AssetMaintenanceHistory_OneVehicle_ListsItsRepairOrdersWithTheirPartCost()
+        {
+            DateTime day = RepairOrders();
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD44 (CD44_CODE, CD44_DESC) VALUES ('EN', 'Engine')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO02 (RO02_ROID, RO02_CODE) SELECT RO01_ID, 'EN' FROM RO01 WHERE RO01_NUMBER IN (6602, 6603)");
+            _fx.Run("MELTEREN_TX_COMP", "UPDATE RO03 SET RO03_REPID = 'EN' WHERE RO03_ROID IN (SELECT RO01_ID FROM RO01 WHERE RO01_NUMBER IN (6602, 6603))");
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7317, uc =>
+            {
+                uc.Find<DateTimePicker>("dtpStart").Value = day.AddDays(-20);
+                uc.Find<DateTimePicker>("dtpEnd").Value = day;
+                ReportOptions.Tick(uc.Find<DataGrid>("dgAssets"), "USE", "code", "830");
+            }));
+            Assert.Contains("6602", text);
+            Assert.Contains("Engine", text);
+            Assert.Matches(@"partTotal:\n9\.5", text);
+            Assert.DoesNotContain("6601", text);
+            Assert.DoesNotContain("6603", text);
+        }
     }
 }
