@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Data;
 using System.IO;
-using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using JalreRa.ReportCenter.Common;
 using MelveZo;
 using Xunit;
 
@@ -42,7 +40,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM, CM05_QTY, CM05_COWN) VALUES (5001, 1, 1, 'RAS', 20, 'YD', 2, 0), (5001, 1, 2, 'RAS', 30, 'YD', 1, 0), (5002, 1, 1, 'RAS', 20, 'YD', 3, 1)");
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT) VALUES (5001, 1, 2, 'RA30A')");
 
-            List<string> text = ReportCenterRun.Pdf(_fx, 7210, center => { });
+            List<string> text = ReportCenterRun.Pdf(_fx, 7210, uc => { });
 
             string rows = string.Join("|", text);
             Assert.Contains("RA|Roll Off|20.00|YD|6.00|2|4", rows);
@@ -58,10 +56,10 @@ namespace JalreRa.Tests
             Comp("INSERT INTO RM03 (RM03_CUST, RM03_SITE, RM03_SERV, RM03_DATE, RM03_ROUT, RM03_QTY) VALUES (5101, 1, 1, @p0, 1, 1), (5101, 1, 1, @p1, 2, 1), (5101, 1, 2, @p1, 2, 1), (5101, 1, 1, @p2, 1, 1)",
                 day, day.AddDays(1), day.AddDays(2));
 
-            List<string> text = ReportCenterRun.Pdf(_fx, 7211, center =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7211, uc =>
             {
-                center.Find<TxInterface.TxDateTimePicker>("dtpStart").Value = day;
-                center.Find<TxInterface.TxDateTimePicker>("dtpEnd").Value = day.AddDays(1);
+                uc.Find<TxInterface.TxDateTimePicker>("dtpStart").Value = day;
+                uc.Find<TxInterface.TxDateTimePicker>("dtpEnd").Value = day.AddDays(1);
             });
 
             string rows = string.Join("|", text);
@@ -79,7 +77,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5201, 1, 1, 'IN01', @p0, NULL), (5201, 1, 2, 'IN02', @p0, @p1)",
                 new DateTime(2026, 1, 5), new DateTime(2026, 2, 5));
 
-            List<string> text = ReportCenterRun.Pdf(_fx, 7213, center => center.Find<RadioButton>("radAssigned").Checked = true);
+            List<string> text = ReportCenterRun.Pdf(_fx, 7213, uc => uc.Find<RadioButton>("radAssigned").Checked = true);
 
             Assert.Contains("IN01", text);
             Assert.Contains("Pine Bakery", text);
@@ -98,12 +96,12 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5301, 1, 1, 'HI01', @p0, @p1), (5302, 1, 1, 'HI01', @p2, NULL), (5301, 1, 2, 'HI02', @p0, @p1), (5302, 1, 2, 'HI03', @p2, NULL)",
                 day.AddDays(-40), day.AddDays(-20), day.AddDays(-10));
 
-            List<string> text = ReportCenterRun.Pdf(_fx, 7212, center =>
+            List<string> text = ReportCenterRun.Pdf(_fx, 7212, uc =>
             {
-                center.Find<DateTimePicker>("dtStartDate").Value = day.AddDays(-15);
-                center.Find<DateTimePicker>("dtEndDate").Value = day;
-                center.Find<TextBox>("txtRangeFrom").Text = "HI01";
-                center.Find<TextBox>("txtRangeTo").Text = "HI02";
+                uc.Find<DateTimePicker>("dtStartDate").Value = day.AddDays(-15);
+                uc.Find<DateTimePicker>("dtEndDate").Value = day;
+                uc.Find<TextBox>("txtRangeFrom").Text = "HI01";
+                uc.Find<TextBox>("txtRangeTo").Text = "HI02";
             });
 
             Assert.Contains("HI01", text);
@@ -111,6 +109,37 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("Oak Diner", text);
             Assert.DoesNotContain("HI02", text);
             Assert.DoesNotContain("HI03", text);
+        }
+        [Fact]
+        public void ContainerAvailability_AsTheCalendarPrintsIt_ListsItsTickedTypes()
+        {
+            Comp("INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_UOM, CD16_ACTIVE) VALUES ('CA', 'Cart', 'GA', 1), ('CB', 'Compactor', 'YD', 1)");
+            Comp("INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM) VALUES ('CA01', 'CA', 96, 'GA'), ('CB01', 'CB', 30, 'YD')");
+            // The calendar's arguments: its ticked types in a table "Containers", an empty styles set, all sizes and styles.
+            DataSet types = new DataSet(), styles = new DataSet();
+            DataTable containers = types.Tables.Add("Containers");
+            containers.Columns.Add("cd16_used", typeof(bool));
+            containers.Columns.Add("cd16_code");
+            containers.Columns.Add("cd16_desc");
+            containers.Rows.Add(true, "CA", "CA - Cart");
+            styles.Tables.Add("Styles");
+            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
+            string file = Path.Combine(Path.GetTempPath(), "calendar_availability.pdf");
+            try
+            {
+                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+                Assert.True(new TxReport.ReportContainerAvailability.Report_ContainerAvailability(types, -1, styles, true).ExportReportToDiskPDF(file));
+                string pdf = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(file));
+                Assert.Contains("(Cart) Tj", pdf);
+                Assert.DoesNotContain("(Compactor) Tj", pdf);
+            }
+            finally
+            {
+                File.Delete(file);
+                User.strServer = server;
+                User.strDataBase_COMP = comp;
+                User.strLoggedInCompanyCode = code;
+            }
         }
     }
 }
