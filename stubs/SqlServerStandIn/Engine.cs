@@ -549,19 +549,6 @@ namespace SqlServerStandIn
                 case "DEALLOCATE":
                     _cursors.Remove(s[1].Text);
                     return;
-                case "WITH":
-                    // WITH x AS (...) SELECT [TOP n] @v = ... FROM x: an assignment like the plain SELECT's.
-                    int main = 1;
-                    for (int d = 0; main < s.Count && !(d == 0 && s[main].Is("SELECT")); main++)
-                        d += s[main].Is("(") ? 1 : s[main].Is(")") ? -1 : 0;
-                    int v = main + 1;
-                    if (v < s.Count && s[v].Is("TOP")) v = s[v + 1].Is("(") ? Match(s, v + 1) + 1 : v + 2;
-                    if (v + 1 < s.Count && s[v].Text.StartsWith("@") && !s[v].Text.StartsWith("@@") && s[v + 1].Is("="))
-                    {
-                        AssignFromSelect(s);
-                        return;
-                    }
-                    break;
                 case "SELECT":
                 case "WITH":
                     // WITH x AS (...) SELECT @a = ...: the SELECT after the common table expressions.
