@@ -391,10 +391,16 @@ namespace SqlServerStandIn
                         _tds.StatementDone(-1);
                         return;
                     }
-                    if (k2 == "PROC" || k2 == "PROCEDURE" || k2 == "FUNCTION" || k2 == "TRIGGER")
+                    if (k2 == "TRIGGER")
+                    {
+                        CreateTrigger(s);
+                        _tds.StatementDone(-1);
+                        return;
+                    }
+                    if (k2 == "PROC" || k2 == "PROCEDURE" || k2 == "FUNCTION")
                     {
                         // Procedures keep their text and run on EXEC, scalar functions when a statement
-                        // calls them; triggers keep only their name, so sysobjects look-ups find them.
+                        // calls them.
                         string obj = s[2].Text;
                         for (int i = 3; i + 1 < s.Count && s[i].Is("."); i += 2) obj = s[i + 1].Text;
                         string parent = null;
@@ -429,6 +435,7 @@ namespace SqlServerStandIn
                             cmd.Parameters.AddWithValue("@n", s[s.Count - 1].Text);
                             cmd.ExecuteNonQuery();
                         }
+                        if (k2 == "TRIGGER") foreach (string ev in new[] { "", "$INSERT", "$UPDATE", "$DELETE" }) Run("DROP TRIGGER IF EXISTS " + new Tok('q', s[s.Count - 1].Text + ev));
                         _tds.StatementDone(-1);
                         return;
                     }
@@ -571,6 +578,54 @@ namespace SqlServerStandIn
             foreach (string sql in RewriteStatement(s, out List<SqliteParameter> ps))
                 Query(sql, ps, k == "INSERT" || k == "UPDATE" || k == "DELETE" || k == "MERGE");
             if (k == "CREATE" || k == "ALTER" || k == "DROP") _colTypes = null;
+        }
+
+        /// <summary>CREATE TRIGGER name ON table FOR|AFTER INSERT[, UPDATE][, DELETE] AS [BEGIN] statements [END]
+        /// becomes a SQLite row trigger for each event (the second and third named name$EVENT); inserted and
+        /// deleted are the row's NEW and OLD values (no rows where the event has none).</summary>
+        void CreateTrigger(List<Tok> s)
+        {
+            int on = s.FindIndex(x => x.Is("ON")), forAt = s.FindIndex(on, x => x.Is("FOR") || x.Is("AFTER")), asAt = s.FindIndex(forAt, x => x.Is("AS"));
+            if (on < 0 || forAt < 0 || asAt < 0) throw new SqlError(102, "Incorrect syntax in CREATE TRIGGER: only FOR/AFTER triggers are supported by this server.", 15);
+            string name = s[on - 1].Text, table = s[forAt - 1].Text;
+            var events = s.GetRange(forAt + 1, asAt - forAt - 1).Where(x => !x.Is(",")).Select(x => x.Up).ToList();
+            var body = s.Skip(asAt + 1).ToList();
+            if (body.Count > 1 && body[0].Is("BEGIN") && body[body.Count - 1].Is("END")) body = body.GetRange(1, body.Count - 2);
+            var cols = new List<string>();
+            using (var cmd = new SqliteCommand("SELECT name FROM pragma_table_info(@t) ORDER BY cid", _conn))
+            {
+                cmd.Parameters.AddWithValue("@t", table);
+                using (var r = cmd.ExecuteReader()) while (r.Read()) cols.Add(r.GetString(0));
+            }
+            foreach (string ev in events)
+            {
+                var sql = new List<string>();
+                for (int p = 0; p < body.Count;)
+                {
+                    if (body[p].Is(";")) { p++; continue; }
+                    int e = StatementEnd(body, p + 1, false, body[p].Up, p + 1 < body.Count ? body[p + 1].Up : "");
+                    var stmt = body.GetRange(p, e - p);
+                    p = e;
+                    if (stmt[0].Is("SET")) continue;
+                    for (int i = stmt.Count - 1; i > 0; i--)
+                    {
+                        if (!(stmt[i].Is("INSERTED") || stmt[i].Is("DELETED")) || !(stmt[i - 1].Is("FROM") || stmt[i - 1].Is("JOIN"))) continue;
+                        string row = stmt[i].Is("INSERTED") ? (ev == "DELETE" ? null : "NEW") : (ev == "INSERT" ? null : "OLD");
+                        string sub = "(SELECT " + string.Join(", ", cols.Select(c => (row == null ? "NULL" : row + "." + new Tok('q', c)) + " AS " + new Tok('q', c)))
+                            + (row == null ? " LIMIT 0)" : ")");
+                        bool alias = i + 1 < stmt.Count && stmt[i + 1].IsName && !NotAlias.Contains(stmt[i + 1].Up);
+                        var repl = Lexer.Tokens(sub);
+                        if (!alias) repl.Add(new Tok('q', stmt[i].Text));
+                        stmt.RemoveAt(i);
+                        stmt.InsertRange(i, repl);
+                    }
+                    // A trigger names its own database's tables unqualified.
+                    sql.Add(System.Text.RegularExpressions.Regex.Replace(Rewrite(stmt, out _), @"\bmain \. ", ""));
+                }
+                var native = new Tok('q', ev == events[0] ? name : name + "$" + ev);
+                Run("DROP TRIGGER IF EXISTS " + native);
+                Run("CREATE TRIGGER " + native + " AFTER " + ev + " ON " + new Tok('q', table) + " FOR EACH ROW BEGIN " + string.Join("; ", sql) + "; END");
+            }
         }
 
         /// <summary>SELECT ... INTO target: the table gets the declared types of the selected columns.</summary>

@@ -469,6 +469,8 @@ namespace SqlServerStandIn
         {
             string sys = "SELECT name, CASE type WHEN 'table' THEN 'U' WHEN 'view' THEN 'V' WHEN 'trigger' THEN 'TR' ELSE 'K' END AS xtype, "
                 + "CASE type WHEN 'trigger' THEN tbl_name END AS parent FROM \"" + s + "\".sqlite_master WHERE type <> 'index' AND name NOT LIKE 'sqlite%' AND name <> '_standin_objects'";
+            // Foreign keys (as SQLite declares them) are objects of type F named FK_<table>_<n>.
+            sys += " UNION ALL SELECT DISTINCT 'FK_' || m.name || '_' || f.id, 'F', m.name FROM \"" + s + "\".sqlite_master m JOIN pragma_foreign_key_list(m.name, '" + s + "') f WHERE m.type = 'table'";
             return s == "temp" ? sys : sys + " UNION ALL SELECT name, xtype, parent FROM \"" + s + "\"._standin_objects";
         }
 
@@ -484,8 +486,19 @@ namespace SqlServerStandIn
                 return "SELECT CASE name WHEN 'main' THEN '" + Database + "' ELSE name END COLLATE NOCASE AS name, seq AS dbid, seq AS database_id, file AS filename "
                     + "FROM pragma_database_list WHERE name <> 'temp'";
             if (o == "syscolumns" || (m == "sys" && o == "columns"))
-                return "SELECT p.name COLLATE NOCASE AS name, 'U:' || m.name AS id, 'U:' || m.name AS object_id, p.cid + 1 AS colid, p.cid + 1 AS column_id, p.type AS type, _typelen(p.type) AS length "
+                return "SELECT p.name COLLATE NOCASE AS name, 'U:' || m.name AS id, 'U:' || m.name AS object_id, p.cid + 1 AS colid, p.cid + 1 AS column_id, p.type AS type, _typelen(p.type) AS length, 0 AS status "
                     + "FROM \"" + s + "\".sqlite_master m JOIN pragma_table_info(m.name, '" + s + "') p WHERE m.type = 'table'";
+            if (o == "sysforeignkeys")
+                return "SELECT 'F:FK_' || m.name || '_' || f.id AS constid, 'U:' || m.name AS fkeyid, 'U:' || f.\"table\" AS rkeyid, f.seq + 1 AS keyno, "
+                    + "(SELECT cid + 1 FROM pragma_table_info(m.name, '" + s + "') WHERE name = f.\"from\" COLLATE NOCASE) AS fkey, "
+                    + "(SELECT cid + 1 FROM pragma_table_info(f.\"table\", '" + s + "') WHERE name = f.\"to\" COLLATE NOCASE OR (f.\"to\" IS NULL AND pk = f.seq + 1)) AS rkey "
+                    + "FROM \"" + s + "\".sqlite_master m JOIN pragma_foreign_key_list(m.name, '" + s + "') f WHERE m.type = 'table'";
+            if (m == "information_schema" && (o == "table_constraints" || o == "key_column_usage"))
+                return "SELECT '" + cat + "' AS CONSTRAINT_CATALOG, 'dbo' AS CONSTRAINT_SCHEMA, 'PK_' || m.name COLLATE NOCASE AS CONSTRAINT_NAME, '" + cat + "' AS TABLE_CATALOG, "
+                    + "'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME, "
+                    + (o == "table_constraints" ? "'PRIMARY KEY' AS CONSTRAINT_TYPE " : "p.name COLLATE NOCASE AS COLUMN_NAME, p.pk AS ORDINAL_POSITION ")
+                    + "FROM \"" + s + "\".sqlite_master m JOIN pragma_table_info(m.name, '" + s + "') p WHERE m.type = 'table' AND p.pk > 0"
+                    + (o == "table_constraints" ? " AND p.pk = 1" : "");
             if (m == "information_schema" && o == "tables")
                 return "SELECT '" + cat + "' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name COLLATE NOCASE AS TABLE_NAME, "
                     + "CASE type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END COLLATE NOCASE AS TABLE_TYPE FROM \"" + s + "\".sqlite_master "
@@ -611,6 +624,20 @@ namespace SqlServerStandIn
                             string s = p.Length >= 3 ? (p[0].Equals("tempdb", StringComparison.OrdinalIgnoreCase) ? "temp" : p[0].Equals(Database, StringComparison.OrdinalIgnoreCase) ? "main" : p[0]) : "main";
                             t.RemoveRange(i, close - i + 1);
                             t.InsertRange(i, Lexer.Tokens("(SELECT xtype || ':' || name FROM (" + Objects(s) + ") WHERE name = " + new Tok('s', p.Last()) + " COLLATE NOCASE)"));
+                            break;
+                        }
+                    case "COLUMNPROPERTY":
+                        {
+                            // Only IsIdentity: an INTEGER PRIMARY KEY of an AUTOINCREMENT table (IDENTITY columns become those).
+                            List<List<Tok>> a = SplitTop(t, i + 2, close);
+                            var sub = Lexer.Tokens("(SELECT COUNT(*) FROM sqlite_master _m JOIN pragma_table_info(_m.name) _p WHERE _m.type = 'table' AND _m.sql LIKE '%AUTOINCREMENT%' AND _p.pk > 0 AND 'U:' || _m.name = (");
+                            sub.AddRange(a[0]);
+                            sub.AddRange(Lexer.Tokens(") AND _p.name = ("));
+                            sub.AddRange(a[1]);
+                            sub.AddRange(Lexer.Tokens(") COLLATE NOCASE)"));
+                            if (!(a.Count == 3 && a[2].Count == 1 && a[2][0].Text.Equals("IsIdentity", StringComparison.OrdinalIgnoreCase))) sub = Lexer.Tokens("NULL");
+                            t.RemoveRange(i, close - i + 1);
+                            t.InsertRange(i, sub);
                             break;
                         }
                     case "ERROR_MESSAGE": t.RemoveRange(i, close - i + 1); t.Insert(i, new Tok('s', _lastError?.Message ?? "")); break;

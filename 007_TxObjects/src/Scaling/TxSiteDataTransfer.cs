@@ -70,6 +70,8 @@ namespace TxObjects.Scaling
                 if (dsDataTypes.Tables.Count < 2)
                     return false;
 
+                _sFileName = (bBillingSite ? "M" : "S") + _sCompCode.ToUpper() + DateTime.Now.ToString("yyyyMMddHHmmss") + ".DAT";
+
                 foreach (object oGroup in alGroups)
                 {
                     DataRow[] drTables = dsDataTypes.Tables[1].Select("groupId ='" + oGroup.ToString().Replace("'", "''") + "'");
@@ -86,7 +88,9 @@ namespace TxObjects.Scaling
                     }
                 }
 
-                _sFileName = (bBillingSite ? "M" : "S") + _sCompCode.ToUpper() + DateTime.Now.ToString("yyyyMMddHHmmss") + ".DAT";
+                // The scale site's merge also takes in the billing site's cards on file.
+                if (bBillingSite)
+                    _GetTable(_dbComp, ref _dsComp, "CC02", sFacilities, bOnline);
                 _AddControlRow(bBillingSite, sFacilities);
 
                 _txTransfer = new TxTransferFile();
@@ -109,10 +113,13 @@ namespace TxObjects.Scaling
             if (ds.Tables.Contains(sTable))
                 return;
 
-            string sSql = "SELECT * FROM [" + sTable + "]";
+            string sSql = "SELECT * FROM " + (sTable.StartsWith("[") ? sTable : "[" + sTable + "]");
             if (sTable.ToUpper() == "SY03" && !string.IsNullOrEmpty(sCompList))
                 sSql += " WHERE SY03_CODE IN (" + sCompList + ")";
             db.GetTableIntoDataSet(ref ds, sTable, sSql);
+            TxMergeHelper merge = new TxMergeHelper(db);
+            merge.SetPrimaryKey(ds.Tables[sTable]);
+            merge.SetAutoIncrementProperty(ds.Tables[sTable]);
         }
 
         private void _GetTable(Database db, ref DataSet ds, string sTable, string sFacilities, bool bOnline)
@@ -120,12 +127,24 @@ namespace TxObjects.Scaling
             if (ds.Tables.Contains(sTable) || TxMergeHelper.IsExcludeTable(sTable, db))
                 return;
 
+            string sLoaded = TxMergeHelper.GetTableNameIfTriggerUsed(sTable);
             if (TxMergeHelper.IsTriggerTable(sTable))
-                TxMergeHelper.GetTriggerTableIntoDataSet(ref ds, TxMergeHelper.GetTableNameIfTriggerUsed(sTable), "", db, bOnline, sFacilities);
+                TxMergeHelper.GetTriggerTableIntoDataSet(ref ds, sLoaded, _sFileName, db, bOnline, sFacilities);
             else if (TxMergeHelper.IsSpecialTable(sTable))
                 TxMergeHelper.GetSpecialTableIntoDataSet(ref ds, sTable, db);
             else
                 db.GetTableIntoDataSet(ref ds, sTable, "SELECT * FROM [" + sTable + "]");
+
+            TxMergeHelper merge = new TxMergeHelper(db);
+            merge.SetPrimaryKey(ds.Tables[sLoaded]);
+            if (TxMergeHelper.IsTriggerTable(sTable))
+            {
+                // The changes now go with this file: marked as sent, they travel as the customers' rows
+                // with their action (I, U, D) under the table's own name.
+                TxMergeHelper.UpdateCM03TR(db, ds.Tables[sLoaded], _sFileName, bOnline, sFacilities);
+                ds.Tables[sLoaded].TableName = sTable;
+            }
+            merge.SetAutoIncrementProperty(ds.Tables[sTable]);
         }
 
         private void _AddControlRow(bool bBillingSite, string sFacilities)
