@@ -390,6 +390,13 @@ namespace SqlServerStandIn
             int at = 3;
             for (; at + 1 < t.Count && t[at].Is("."); at += t[at + 1].Is(".") ? 1 : 2)
                 parts.Add(t[at + 1].Is(".") ? "" : t[at + 1].Text);
+            if (at < t.Count && t[at].Is("("))
+            {
+                // INSERT t (a.col, ...): SQL Server takes a column named with a prefix and ignores it.
+                for (int k = Match(t, at) - 1; k > at + 1; k--)
+                    if (t[k].Is(".") && t[k - 1].IsName && t[k + 1].IsName) t.RemoveRange(k - 1, 2);
+                return;
+            }
             if (at >= t.Count || !(t[at].Is("VALUES") || t[at].Is("SELECT"))) return;
             string table = parts[parts.Count - 1], schema = table.StartsWith("#") ? "temp"
                 : parts.Count >= 3 && !parts[0].Equals(Database, StringComparison.OrdinalIgnoreCase) ? parts[0] : "main";
@@ -489,7 +496,10 @@ namespace SqlServerStandIn
             if (p == "EXISTS" && i > 2 && t[i - 3].Is("TABLE")) return true;
             if (p != ",") return false;
             for (int k = 2; k <= 4 && i - k >= 0; k++)
+            {
+                if (t[i - k + 1].Is("SELECT")) return false; // INSERT INTO t SELECT a, b: b is a column
                 if (tables.Contains(t[i - k])) return true;
+            }
             return false;
         }
 
@@ -945,6 +955,8 @@ namespace SqlServerStandIn
                         if (t[k].Is(")") && --d < 0) break;
                         if (d == 0 && JoinWords.Contains(t[k].Up)) break;
                         if (!t[k].IsName || t[k - 1].Is(".") || (k + 1 < t.Count && (t[k + 1].Is(".") || t[k + 1].Is("(")))) continue;
+                        Tok star = null; // the one derived table so far whose columns include a *: the name is one of those
+                        int stars = 0, at = k;
                         foreach (var tb in tables)
                         {
                             string key = tb.Item1 == null && tb.Item2.StartsWith("(") ? tb.Item2 : tb.Item1 + "." + tb.Item2;
@@ -959,10 +971,16 @@ namespace SqlServerStandIn
                                 }
                                 cols[key] = have;
                             }
+                            if (have.Contains("*")) { star = tb.Item3; stars++; }
                             if (!have.Contains(t[k].Text)) continue;
                             t.InsertRange(k, new[] { new Tok('q', tb.Item3.Text), new Tok('p', ".") });
                             k += 2;
                             break;
+                        }
+                        if (k == at && stars == 1 && (t[k].Kind == 'q' || t[k].Text.Contains("_")))
+                        {
+                            t.InsertRange(k, new[] { new Tok('q', star.Text), new Tok('p', ".") });
+                            k += 2;
                         }
                     }
                 }
@@ -1159,16 +1177,30 @@ namespace SqlServerStandIn
         {
             for (int i = 1; i + 1 < t.Count; i++)
             {
-                if (!(t[i].Is("=") || t[i].Is("<>") || t[i].Is("!=") || t[i].Is("<") || t[i].Is(">") || t[i].Is("<=") || t[i].Is(">="))) continue;
+                if (!(t[i].Is("=") || t[i].Is("IN") || t[i].Is("<>") || t[i].Is("!=") || t[i].Is("<") || t[i].Is(">") || t[i].Is("<=") || t[i].Is(">="))) continue;
                 int s = -1, e = -1;
                 if (t[i + 1].Kind == 'n') { s = OperandStart(t, i - 1); e = i - 1; }
                 else if (t[i - 1].Kind == 'n') { s = i + 1; e = OperandEnd(t, i + 1); }
+                else if (t[i].Is("IN") && NumberList(t, i + 1)) { e = t[i - 1].Is("NOT") ? i - 2 : i - 1; s = OperandStart(t, e); }
                 if (s < 0 || e < 0 || (t[e].IsName && (s + 2 == e || (s == e && ColTypes().ContainsKey(t[e].Text)))) || !Stringy(t, s, e)) continue;
                 t.Insert(e + 1, new Tok('p', ")"));
                 t.InsertRange(e + 1, new[] { new Tok('w', "AS"), new Tok('w', "NUMERIC") });
                 t.InsertRange(s, new[] { new Tok('w', "CAST"), new Tok('p', "(") });
                 i += 5;
             }
+        }
+
+        /// <summary>( n , n , ... ): a list of number literals only.</summary>
+        static bool NumberList(List<Tok> t, int i)
+        {
+            if (!t[i].Is("(")) return false;
+            for (int k = i + 1; k < t.Count; k += 2)
+            {
+                if (t[k].Kind != 'n') return false;
+                if (k + 1 < t.Count && t[k + 1].Is(")")) return true;
+                if (k + 1 >= t.Count || !t[k + 1].Is(",")) return false;
+            }
+            return false;
         }
 
         static string BaseType(string ty)

@@ -151,6 +151,19 @@ namespace JalreRa.Tests
             return missing;
         }
 
+        /// <summary>As the user ticks every row of the options' lists: the column's boxes of each grid.</summary>
+        public static void TickAll(Control options, string column)
+        {
+            foreach (Control c in All(options))
+            {
+                object source = c is DataGrid ? ((DataGrid)c).DataSource : c is DataGridView ? ((DataGridView)c).DataSource : null;
+                DataTable table = source is DataView ? ((DataView)source).Table : source as DataTable;
+                if (table != null && table.Columns.Contains(column))
+                    foreach (DataRow row in table.Rows)
+                        row[column] = true;
+            }
+        }
+
         public static List<string> PdfText(byte[] pdf)
         {
             string text = Encoding.GetEncoding(28591).GetString(pdf);
