@@ -925,6 +925,7 @@ namespace SqlServerStandIn
                     if (t[i].Is(")") && --depth < 0) break;
                     if (depth > 0) continue;
                     if (JoinWords.Contains(t[i].Up) && !(t[i].Is("JOIN") || t[i].Is("INNER") || t[i].Is("LEFT") || t[i].Is("RIGHT") || t[i].Is("FULL") || t[i].Is("CROSS") || t[i].Is("OUTER"))) break;
+                    bool source = t[i - 1].Is("FROM") || t[i - 1].Is("JOIN") || t[i - 1].Is(",");
                     if (source && t[i].IsName)
                     {
                         int j = i;

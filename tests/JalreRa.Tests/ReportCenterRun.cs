@@ -23,7 +23,8 @@ namespace JalreRa.Tests
         public static void Allow(InstalledFixture fx, int id)
         {
             fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) SELECT 'jtuser', 'TX', 71 WHERE NOT EXISTS (SELECT * FROM USERCOMP WHERE USERCOMP_USER = 'jtuser')");
-            fx.Run("MELTEREN_DATA", "INSERT INTO PGMACC (PGMACC_PROFILE, PGMACC_MENUID) VALUES (71, @p0)", id + CommonUtility.GetReportIdIncrement());
+            fx.Run("MELTEREN_DATA", "INSERT INTO PGMACC (PGMACC_PROFILE, PGMACC_MENUID) SELECT 71, @p0 WHERE NOT EXISTS (SELECT * FROM PGMACC WHERE PGMACC_PROFILE = 71 AND PGMACC_MENUID = @p0)",
+                id + CommonUtility.GetReportIdIncrement());
         }
 
         /// <summary>
