@@ -27,7 +27,8 @@ namespace Portal.Tests
         private readonly string _root;
         private readonly string _sqlServer;
         private readonly SmtpStandIn.SmtpServer _smtp;
-        private readonly CardGatewayStandIn.CardGateway _gateway;
+        private readonly Process _gateway;
+        private readonly string _gatewayUrl;
         public const decimal GatewayLimit = 1000m;
         private readonly Process _xvfb;
 
@@ -42,8 +43,11 @@ namespace Portal.Tests
             _work = Path.Combine(privateFolder, "ws");
             _smtp = new SmtpStandIn.SmtpServer(0, Path.Combine(_work, "mail"), null, null);
             _smtp.Start();
-            _gateway = new CardGatewayStandIn.CardGateway(FreePort(), GatewayLimit);
-            _gateway.Start();
+            // The gateway runs as its own process, as the services' other outside servers do (its listener's
+            // connections then end with it, not with the test domain).
+            _gateway = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CardGatewayStandIn.exe")
+                + "\" --port " + FreePort() + " --limit " + GatewayLimit.ToString(System.Globalization.CultureInfo.InvariantCulture)) { UseShellExecute = false, RedirectStandardOutput = true });
+            _gatewayUrl = _gateway.StandardOutput.ReadLine().Split(' ').Last();
 
             // The services' reports open a status window (Windows Forms) while they build: the host gets a display.
             string display = Environment.GetEnvironmentVariable("DISPLAY");
@@ -82,7 +86,7 @@ namespace Portal.Tests
             TestSupport.InstallerScripts.Lay(_root, "WT", (database, sql) => Execute(database, sql));
             string current = "master";
             foreach (string batch in TestSupport.InstallerScripts.Batches(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PortalTables.sql"))
-                .Replace("@SMTP_PORT@", _smtp.Port.ToString()).Replace("@GATEWAY_URL@", _gateway.Url)))
+                .Replace("@SMTP_PORT@", _smtp.Port.ToString()).Replace("@GATEWAY_URL@", _gatewayUrl)))
             {
                 Match use = Regex.Match(batch, @"^\s*USE\s+(\w+)\s*$", RegexOptions.Multiline);
                 if (use.Success) current = use.Groups[1].Value;
@@ -119,6 +123,7 @@ namespace Portal.Tests
             using (Process stop = Process.Start(psi))
                 stop.WaitForExit();
             _smtp.Dispose();
+            _gateway.Kill();
             _gateway.Dispose();
             if (_xvfb != null)
             {
