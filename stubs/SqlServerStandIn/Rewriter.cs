@@ -90,6 +90,7 @@ namespace SqlServerStandIn
             InsertColumns(t);
             Names(t);
             OnScope(t);
+            NestedJoins(t);
             Functions(t);
             Statements(t);
             Concat(t);
@@ -984,6 +985,35 @@ namespace SqlServerStandIn
                         }
                     }
                 }
+            }
+        }
+
+        /// <summary>T-SQL nests a join in another without parentheses (A JOIN B JOIN C ON x ON y: B's ON
+        /// follows C's); SQLite takes the nested join in parentheses: A JOIN (B JOIN C ON x) ON y.</summary>
+        static void NestedJoins(List<Tok> t)
+        {
+            for (int i = 0; i + 1 < t.Count; i++)
+            {
+                if (!t[i].Is("JOIN")) continue;
+                int s = i + 1, j = s;
+                if (t[j].Is("(")) j = Match(t, j) + 1;
+                else { while (j + 2 < t.Count && t[j + 1].Is(".")) j += 2; j++; }
+                if (j < t.Count && t[j].Is("AS")) j++;
+                if (j < t.Count && t[j].IsName && !NotAlias.Contains(t[j].Up) && !JoinWords.Contains(t[j].Up)) j++;
+                if (j >= t.Count || !(t[j].Is("JOIN") || t[j].Is("INNER") || t[j].Is("LEFT") || t[j].Is("RIGHT") || t[j].Is("FULL"))) continue;
+                int pending = 1, depth = 0, k = j;
+                for (; k < t.Count; k++)
+                {
+                    if (t[k].Is("(")) { depth++; continue; }
+                    if (t[k].Is(")") && --depth < 0) break;
+                    if (depth > 0) continue;
+                    if (t[k].Is("JOIN")) { if (!t[k - 1].Is("CROSS")) pending++; }
+                    else if (t[k].Is("ON")) { if (--pending == 0) break; }
+                    else if (JoinWords.Contains(t[k].Up) && !(t[k].Is("INNER") || t[k].Is("LEFT") || t[k].Is("RIGHT") || t[k].Is("FULL") || t[k].Is("CROSS") || t[k].Is("OUTER"))) break;
+                }
+                if (k >= t.Count || !t[k].Is("ON") || pending != 0) continue;
+                t.Insert(k, new Tok('p', ")"));
+                t.Insert(s, new Tok('p', "("));
             }
         }
 

@@ -64,8 +64,14 @@ namespace JalreRa.Tests
                 Tuple.Create(7139, (Action<Control>)(o => { }), new[] { "412.75" }),
                 Tuple.Create(7141, (Action<Control>)(o => { }), new[] { "0000007001", "Alder Bakery" }),
                 Tuple.Create(7146, (Action<Control>)(o => { }), new[] { "First Valley Bank", "Birch Patio" }),
+                // The revenue reports sum the same invoices.
+                Tuple.Create(7118, (Action<Control>)(o => { }), new[] { "Billings", "130" }),
+                Tuple.Create(7119, (Action<Control>)(o => { }), new[] { "100.00", "30.00" }),
+                Tuple.Create(7120, (Action<Control>)(o => { }), new[] { "Alder Bakery", "130" }),
+                Tuple.Create(7151, (Action<Control>)(o => { }), new[] { "0000007001", "Extra pickup" }),
             };
-            Assert.Empty(ReportCenterDesk.Missing(_fx, reports));
+            List<string> missing = ReportCenterDesk.Missing(_fx, reports);
+            Assert.True(missing.Count == 0, string.Join(Environment.NewLine, missing));
         }
     }
 }

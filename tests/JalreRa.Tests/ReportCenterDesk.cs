@@ -143,10 +143,15 @@ namespace JalreRa.Tests
             List<string> missing = new List<string>();
             foreach (var report in reports)
             {
-                List<string> text = ReportCenterRun.Export(fx, report.Item1, report.Item2);
+                TraceCollector trace = new TraceCollector();
+                Trace.Listeners.Add(trace);
+                List<string> text = null;
+                try { text = ReportCenterRun.Export(fx, report.Item1, report.Item2); }
+                catch (Exception e) { trace.Lines.Add(e.ToString()); }
+                finally { Trace.Listeners.Remove(trace); }
                 foreach (string expected in report.Item3)
                     if (text == null || !text.Contains(expected))
-                        missing.Add(report.Item1 + ": " + expected + " in " + (text == null ? "(none)" : string.Join("|", text)));
+                        missing.Add(report.Item1 + ": " + expected + " in " + (text == null ? "(none) " + string.Join(" / ", trace.Lines.Where(l => l.Contains(": "))) : string.Join("|", text)));
             }
             return missing;
         }
