@@ -65,13 +65,37 @@ namespace JalreRa.Tests
                 Tuple.Create(7141, (Action<Control>)(o => { }), new[] { "0000007001", "Alder Bakery" }),
                 Tuple.Create(7146, (Action<Control>)(o => { }), new[] { "First Valley Bank", "Birch Patio" }),
                 // The revenue reports sum the same invoices.
-                Tuple.Create(7118, (Action<Control>)(o => { }), new[] { "Billings", "130" }),
+                Tuple.Create(7118, (Action<Control>)(o => { }), new[] { "Billings", "130.00" }),
                 Tuple.Create(7119, (Action<Control>)(o => { }), new[] { "100.00", "30.00" }),
                 Tuple.Create(7120, (Action<Control>)(o => { }), new[] { "Alder Bakery", "130" }),
                 Tuple.Create(7151, (Action<Control>)(o => { }), new[] { "0000007001", "Extra pickup" }),
             };
             List<string> missing = ReportCenterDesk.Missing(_fx, reports);
             Assert.True(missing.Count == 0, string.Join(Environment.NewLine, missing));
+        }
+
+        /// <summary>
+        /// A/R Ranking's options set their aged date to the date key's expiry when they load, and a
+        /// fresh install has no date key (the licence check stays), so the test begins behind it:
+        /// the report its report class builds for all customers of type C and those with no collection
+        /// agent (the list always holds that row), as of today.
+        /// </summary>
+        [Fact]
+        public void ArRanking_BehindTheDateKey_RanksTheCustomersByBalance()
+        {
+            DateTime today = DateTime.Today;
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE, CM03_CURR) VALUES (7103, 'Cherry Diner', 'C', 1)");
+            Comp("INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT) VALUES (7103, 0, '0000007003', @p0, 240.00)", today.AddDays(-40));
+            ReportCenterRun.Allow(_fx, 7110);
+            using (new ReportCenterDesk(_fx, 7110))
+            {
+                var report = new TxReport.ReportCollectionRanking.Report_CollectionRanking(today, 1, 0, "('C' )", "('' )", 0, "- All Reps (Unsorted) -", 999999, true, true, false, 0, 0m, 0m);
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "jalrera_arranking.pdf");
+                Assert.True(report.ExportReportToDiskPDF(file));
+                List<string> text = ReportCenterDesk.PdfText(System.IO.File.ReadAllBytes(file));
+                System.IO.File.Delete(file);
+                Assert.True(text.Contains("Cherry Diner") && text.Contains("240.00"), string.Join("|", text));
+            }
         }
     }
 }
