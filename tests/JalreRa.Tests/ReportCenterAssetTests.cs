@@ -56,6 +56,10 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_UOM, CD16_ACTIVE) VALUES ('RO', 'Roll Off', 'YD', 1)");
             Comp("INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM, CI01_YARD) VALUES ('RO20-81', 'RO', 20, 'YD', 'Y1')");
             Comp("INSERT INTO LF01 (LF01_DESC, LF01_DEVICE, LF01_SUOM) VALUES ('Inbound scale', 1, 'TON')");
+            // Truck 812 went to this company ten days ago, and Al Ames drove it on route 1085 today.
+            _fx.Run("MELTEREN_DATA", "INSERT INTO AT01 (AT01_VID, AT01_COMP, AT01_STARTDATE) VALUES (812, 'TX', @p0)", today.AddDays(-10));
+            Comp("INSERT INTO RM01 (RM01_NUMB, RM01_DESC, RM01_ACTIVE) VALUES (1085, 'Ames Route', 1)");
+            Comp("INSERT INTO RM05 (RM05_DATE, RM05_ROUT, RM05_TRUK, RM05_DRIV, RM05_SEQ1, RM05_SEQ2) VALUES (@p0, 1085, 812, 85, 1, 99)", today);
 
             var reports = new List<Tuple<int, Action<Control>, string[]>>
             {
@@ -71,9 +75,12 @@ namespace JalreRa.Tests
                 Tuple.Create(7156, (Action<Control>)(o => { ReportCenterDesk.TickAll(o, "use"); ReportCenterDesk.TickAll(o, "REP"); }), new[] { "812 - Packer 812" }),
                 Tuple.Create(7157, (Action<Control>)(o => { }), new[] { "812", "Packer 812", "Front Loader" }),
                 Tuple.Create(7130, (Action<Control>)(o => ReportCenterDesk.TickAll(o, "USE")), new[] { "RO20-81" }),
+                Tuple.Create(7129, (Action<Control>)(o => ReportCenterDesk.TickAll(o, "INCLUDE")), new[] { "812 - Packer 812", "TX - Melteren default company" }),
+                Tuple.Create(7135, (Action<Control>)(o => { }), new[] { "Ames Route" }),
                 Tuple.Create(7132, (Action<Control>)(o => o.Find<CheckBox>("chkScales").Checked = true), new[] { "Inbound scale" }),
             };
-            Assert.Empty(ReportCenterDesk.Missing(_fx, reports));
+            List<string> missing = ReportCenterDesk.Missing(_fx, reports);
+            Assert.True(missing.Count == 0, string.Join(Environment.NewLine, missing));
         }
     }
 }

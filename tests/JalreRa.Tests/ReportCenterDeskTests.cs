@@ -83,5 +83,28 @@ namespace JalreRa.Tests
             Directory.Delete(mailFolder, true);
             _fx.Run("MELTEREN_DATA", "DELETE FROM MAILSERVER");
         }
+
+        /// <summary>
+        /// The tick lists of Customers by Price Class and Zone, Vehicle Driving History and Vehicle
+        /// Master List keep their two columns: the options open without the column-size message.
+        /// </summary>
+        [Fact]
+        public void TickLists_OpenWithTheirOwnColumns()
+        {
+            _fx.Run("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_PRICING) VALUES ('jtuser', 1)");
+            Comp("INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_ACTIVE) VALUES (4201, 'Packer 4201', 1)");
+            Comp("INSERT INTO CD15 (CD15_CODE, CD15_DESC, CD15_ACTIVE, CD15_TUCK) VALUES ('SH', 'In Shop', 1, 1)");
+            foreach (int id in new[] { 7103, 7135, 7157 })
+            {
+                ReportCenterRun.Allow(_fx, id);
+                using (ReportCenterDesk desk = new ReportCenterDesk(_fx, id))
+                {
+                    Assert.NotNull(desk.Options);
+                    Assert.DoesNotContain(desk.Messages, m => m.Contains("array sizes"));
+                    foreach (TxInterface.TxDataGrid grid in desk.Options.Controls.Find("dgVehicles", true).Concat(desk.Options.Controls.Find("dgUnusableReasons", true)).Concat(desk.Options.Controls.Find("dgZones", true)))
+                        Assert.Equal(2, grid.TableStyles[0].GridColumnStyles.Count);
+                }
+            }
+        }
     }
 }

@@ -67,11 +67,10 @@ namespace JalreRa.ReportCenter.CustomersByPriceClassAndZone
 			_dvPriceClasses.AllowNew = false;
 			_dvPriceClasses.AllowDelete = false;
 
-			dgPriceClasses.DataSource = _dvPriceClasses;
-
 			tscPriceClasses.MappingName = "PC01";
 			colPriceClass.MappingName = "PC01_NAME";
 			colIncludePriceClass.MappingName = "INCLUDE";
+			dgPriceClasses.DataSource = _dvPriceClasses;
 
 			// Both columns use the same handler, so the row highlight and red text cover the whole
 			// row.
@@ -87,11 +86,10 @@ namespace JalreRa.ReportCenter.CustomersByPriceClassAndZone
 			_dvZones.AllowNew = false;
 			_dvZones.AllowDelete = false;
 
-			dgZones.DataSource = _dvZones;
-
 			tscZones.MappingName = "ZONEH";
 			colZone.MappingName = "ZONEH_NAME";
 			colIncludeZone.MappingName = "INCLUDE";
+			dgZones.DataSource = _dvZones;
 
 			colZone.CellFormatHandler += ColourZone;
 			colIncludeZone.CellFormatHandler += ColourZone;
@@ -104,11 +102,10 @@ namespace JalreRa.ReportCenter.CustomersByPriceClassAndZone
 			_dvCustTypes.AllowNew = false;
 			_dvCustTypes.AllowDelete = false;
 
-			dgCustTypes.DataSource = _dvCustTypes;
-
 			tscCustTypes.MappingName = "CD11";
 			colCustType.MappingName = "CD11_DESC";
 			colIncludeCustType.MappingName = "INCLUDE";
+			dgCustTypes.DataSource = _dvCustTypes;
 
 			colCustType.CellFormatHandler += ColourCustType;
 			colIncludeCustType.CellFormatHandler += ColourCustType;
@@ -121,11 +118,10 @@ namespace JalreRa.ReportCenter.CustomersByPriceClassAndZone
 			_dvServTypes.AllowNew = false;
 			_dvServTypes.AllowDelete = false;
 
-			dgServTypes.DataSource = _dvServTypes;
-
 			tscServTypes.MappingName = "CD05";
 			colIncludeServType.MappingName = "INCLUDE";
 			colServType.MappingName = "CD05_DESC";
+			dgServTypes.DataSource = _dvServTypes;
 
 			colServType.CellFormatHandler += ColourServType;
 			colIncludeServType.CellFormatHandler += ColourServType;

@@ -62,10 +62,10 @@ namespace JalreRa.ReportCenter.VehicleDrivingHistory
             // Rows must not be added from the grid, since each row is expected to be a real
             // vehicle.
             _dvTrucks.AllowNew = false;
-            dgVehicles.DataSource = _dvTrucks;
             tscVehicles.MappingName = "TR01";
             colIncludeVehicle.MappingName = "TR01_INCLUDE";
             colVehicleDesc.MappingName = "TR01_DESC";
+            dgVehicles.DataSource = _dvTrucks;
             // Inactive vehicles are drawn in red by this handler.
             colVehicleDesc.CellFormatHandler += ColourVehicle;
 

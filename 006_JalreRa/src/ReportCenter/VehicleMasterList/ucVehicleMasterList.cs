@@ -87,11 +87,11 @@ namespace JalreRa.ReportCenter.VehicleMasterList
             _dvUnusReas = _m_dbCompany.GetDataView("select cast(0 as bit) as INCLUDE, CD15_CODE, CD15_DESC, CD15_ACTIVE from CD15 where CD15_TUCK = 1", "CD15");
             _dvUnusReas.AllowDelete = false;    // Don't allow deletes 
             _dvUnusReas.AllowNew = false;       // Don't allow new rows
-            dgUnusableReasons.DataSource = _dvUnusReas;
 
             tscUnusableReasons.MappingName = "CD15";
 			col_Include.MappingName = "INCLUDE";
 			col_Desc.MappingName = "CD15_DESC";
+			dgUnusableReasons.DataSource = _dvUnusReas;
 
 			// Code to Handle the Unusuable Color Coding
 			col_Include.CellFormatHandler += new CellFormatEventHandler(ColourInactiveReasons);
