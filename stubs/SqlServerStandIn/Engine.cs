@@ -31,6 +31,7 @@ namespace SqlServerStandIn
         Dictionary<string, object> _vars;
         Dictionary<string, string> _colTypes, _aliasTypes;
         readonly Dictionary<string, string> _fnReturns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, List<Tok>> _tableFns = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
         List<string> _forced;
         object _returnValue;
 
@@ -862,7 +863,8 @@ namespace SqlServerStandIn
 
         /// <summary>Each scalar function kept by CREATE FUNCTION (here or in an attached database, this
         /// one's winning) becomes a SQLite function of its name: a call binds the arguments to its
-        /// parameters by position and runs its body here.</summary>
+        /// parameters by position and runs its body here. An inline table-valued one is kept for
+        /// the rewriter.</summary>
         void RegisterUserFunctions()
         {
             var schemas = new List<string>();
@@ -877,8 +879,11 @@ namespace SqlServerStandIn
             foreach (string[] f in fns)
             {
                 List<Tok> fn = Lexer.Tokens(f[1]);
-                F(_conn, f[0], a => CallFunction(fn, a));
                 int returns = fn.FindIndex(x => x.Is("RETURNS"));
+                // An inline table-valued function (RETURNS TABLE AS RETURN (SELECT ...)) is read in
+                // place of its call in a FROM clause.
+                if (returns > 0 && fn[returns + 1].Is("TABLE")) { _tableFns[f[0]] = fn; continue; }
+                F(_conn, f[0], a => CallFunction(fn, a));
                 if (returns > 0) _fnReturns[f[0]] = Tok.Join(fn, returns + 1, fn.FindIndex(returns, x => x.Is("AS")));
             }
         }

@@ -84,6 +84,7 @@ namespace SqlServerStandIn
             if (t.Count > 1 && t[0].Is("TRUNCATE")) { t[0] = new Tok('w', "DELETE"); t[1] = new Tok('w', "FROM"); }
             else if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok('w', "INTO"));
             else if (t.Count > 1 && t[0].Is("DELETE") && !t[1].Is("FROM")) t.Insert(1, new Tok('w', "FROM"));
+            TableFunctions(t);
             Pivot(t);
             Apply(t);
             JoinedUpdate(t);
@@ -985,6 +986,41 @@ namespace SqlServerStandIn
                         }
                     }
                 }
+            }
+        }
+
+        /// <summary>FROM [dbo.]fn(args) [alias], an inline table-valued function: its RETURN's SELECT as a
+        /// derived table (named as the function unless aliased), each parameter replaced by its
+        /// argument.</summary>
+        void TableFunctions(List<Tok> t)
+        {
+            for (int i = 1; i + 1 < t.Count; i++)
+            {
+                if (!t[i].IsName || !t[i + 1].Is("(") || !_tableFns.TryGetValue(t[i].Text, out List<Tok> fn)) continue;
+                int start = i;
+                while (start > 1 && t[start - 1].Is(".") && t[start - 2].IsName) start -= 2;
+                if (start > 0 && t[start - 1].Is(".")) start--;
+                if (start == 0 || !(t[start - 1].Is("FROM") || t[start - 1].Is("JOIN") || t[start - 1].Is(","))) continue;
+                int close = Match(t, i + 1), open = fn.FindIndex(x => x.Is("(")), ret = fn.FindIndex(x => x.Is("RETURN"));
+                List<List<Tok>> args = SplitTop(t, i + 2, close);
+                var names = SplitTop(fn, open + 1, Match(fn, open)).Where(d => d.Count > 0).Select(d => d[0].Text).ToList();
+                int bodyFrom = ret + 1, bodyTo = fn.Count;
+                if (fn[bodyFrom].Is("(")) { bodyTo = Match(fn, bodyFrom); bodyFrom++; }
+                var body = new List<Tok> { new Tok('p', "(") };
+                for (int k = bodyFrom; k < bodyTo; k++)
+                {
+                    int n = fn[k].Kind == 'w' ? names.FindIndex(x => x.Equals(fn[k].Text, StringComparison.OrdinalIgnoreCase)) : -1;
+                    if (n < 0) { body.Add(fn[k]); continue; }
+                    body.Add(new Tok('p', "("));
+                    body.AddRange(n < args.Count ? args[n] : new List<Tok> { new Tok('w', "NULL") });
+                    body.Add(new Tok('p', ")"));
+                }
+                body.Add(new Tok('p', ")"));
+                bool aliased = close + 1 < t.Count && (t[close + 1].Is("AS") || (t[close + 1].IsName && !NotAlias.Contains(t[close + 1].Up) && !JoinWords.Contains(t[close + 1].Up)));
+                if (!aliased) body.Add(new Tok('q', t[i].Text));
+                t.RemoveRange(start, close - start + 1);
+                t.InsertRange(start, body);
+                i = start + body.Count - 1;
             }
         }
 

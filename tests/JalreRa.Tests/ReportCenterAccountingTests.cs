@@ -35,7 +35,7 @@ namespace JalreRa.Tests
             // This month's open period; Alder's invoice of today (service and activity lines), half paid;
             // Birch's invoice paid twice over; Birch's open account balance.
             Comp("INSERT INTO PETT (PETT_SDATE, PETT_EDATE) VALUES (@p0, @p1)", first, first.AddMonths(1).AddDays(-1));
-            Comp("INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT, DM01_SSIT) VALUES (7101, 0, '0000007001', @p0, 130.00, 1), (7102, 0, '0000007002', @p0, 50.00, 1), (7102, 0, ' O A  ', @p0, 75.00, 0)", today);
+            Comp("INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT, DM01_SSIT, DM01_PBLE) VALUES (7101, 0, '0000007001', @p0, 130.00, 1, ' '), (7102, 0, '0000007002', @p0, 50.00, 1, ' '), (7102, 0, ' O A  ', @p0, 75.00, 0, ' ')", today);
             Comp("INSERT INTO DM05B (DM05B_LINK, DM05B_DESC, DM05B_AMNT, DM05B_CODE, DM05B_QTY, DM05B_RTYPE, DM05B_TDTE, DM05B_RDATE, DM05B_PERIODCLOSEID, DM05B_SERV, DM05B_SSIT) SELECT DM01_ID, 'Front load service', 100.00, 'FL', 1, 'C', @p0, @p0, 1, 1, 1 FROM DM01 WHERE DM01_INVC = '0000007001'", today);
             Comp("INSERT INTO DM05A (DM05A_LINK, DM05A_DESC, DM05A_AMNT, DM05A_CODE, DM05A_QTY, DM05A_RTYPE, DM05A_TDTE, DM05A_RDATE, DM05A_PERIODCLOSEID, DM05A_SERV, DM05A_SSIT) SELECT DM01_ID, 'Extra pickup', 30.00, 'PU', 1, 'C', @p0, @p0, 1, 1, 1 FROM DM01 WHERE DM01_INVC = '0000007001'", today);
             Comp("INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_AMNT, DM01P_DATE, DM01P_REFN, DM01P_BATCH) SELECT DM01_ID, 'P', 65.00, @p0, 'CHK-7101', 42 FROM DM01 WHERE DM01_INVC = '0000007001'", today);
@@ -45,6 +45,8 @@ namespace JalreRa.Tests
             Comp("INSERT INTO BPRM (BPRM_TERMID, BPRM_REC, BPRM_CODE, BPRM_CUST, BPRM_ALL, BPRM_FROM, BPRM_TO) VALUES ('D_jtuser', 2, 'H', 0, 2, 7101, 7102)");
             Comp("INSERT INTO APPLY_CREDIT (APPLY_CUST, APPLY_SITE, APPLY_INVC, APPLY_ACCDATE, APPLY_ACCTOTAL, APPLY_APPLIED, APPLY_RDATE) VALUES (7102, 0, '0000007002', @p0, 50.00, 25.00, @p0)", today);
             Comp("INSERT INTO MP12 (MP12_AMNT) VALUES (412.75)");
+            // The company's standard invoice, the one Print Invoices prints.
+            Comp("INSERT INTO SY05 (SY05_TYPE, SY05_DEFAULT) VALUES ('STANDARD', 1)");
             Comp("INSERT INTO CC02 (CC02_CUST, CC02_SITE, CC02_ACCTYPE, CC02_NUMBER, CC02_TYPE, CC02_ACTIVE, CC02_CHRGTYPE, CC02_BANKN) VALUES (7102, 1, '0', '****6789', 'PP', 1, 'V', 'First Valley Bank')");
             _fx.Run("MELTEREN_DATA", "INSERT INTO OPACCOUNT (OPACCOUNT_EMAIL, OPACCOUNT_REGISDTE) VALUES ('owner@alder.test', @p0)", today);
             _fx.Run("MELTEREN_DATA", "INSERT INTO OPACCESS (OPACCESS_LINK, OPACCESS_COMP, OPACCESS_CUST, OPACCESS_SITE) SELECT OPACCOUNT_ID, 'TX', 7101, 0 FROM OPACCOUNT WHERE OPACCOUNT_EMAIL = 'owner@alder.test'");
@@ -64,6 +66,7 @@ namespace JalreRa.Tests
                 Tuple.Create(7139, (Action<Control>)(o => { }), new[] { "412.75" }),
                 Tuple.Create(7141, (Action<Control>)(o => { }), new[] { "0000007001", "Alder Bakery" }),
                 Tuple.Create(7146, (Action<Control>)(o => { }), new[] { "First Valley Bank", "Birch Patio" }),
+                Tuple.Create(7147, (Action<Control>)(o => { o.Find<NumericUpDown>("udFirstInvoice").Value = 7001; o.Find<NumericUpDown>("udLastInvoice").Value = 7002; }), new[] { "0000007001", "Alder Bakery" }),
                 // The revenue reports sum the same invoices.
                 Tuple.Create(7118, (Action<Control>)(o => { }), new[] { "Billings", "130.00" }),
                 Tuple.Create(7119, (Action<Control>)(o => { }), new[] { "100.00", "30.00" }),
