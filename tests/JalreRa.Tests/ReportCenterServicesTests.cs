@@ -30,8 +30,6 @@ namespace JalreRa.Tests
         {
             DateTime today = DateTime.Today;
             Comp("INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('TON', 'Tons', 1, 1), ('CY', 'Cubic Yards', 2, 1), ('YD', 'Yards', 3, 1), ('MI', 'Miles', 4, 1)");
-            // The company weighs in tons and measures volume in cubic yards.
-            _fx.Run("MELTEREN_DATA", "UPDATE SY03 SET SY03_DEF3 = 'TON', SY03_VUOM = 'CY' WHERE SY03_CODE = 'TX'");
             Comp("INSERT INTO CD05 (CD05_CODE, CD05_DESC, CD05_ACTIVE) VALUES ('FL', 'Front Load', 1)");
             Comp("INSERT INTO CM12 (CM12_CODE, CM12_DESC, CM12_ACTIVE, CM12_UNIT, CM12_STAGED) VALUES ('PU', 'Pickup', 1, 'S', 0)");
             _fx.Run("MELTEREN_DATA", "INSERT INTO WEEKCODE (WEEKCODE_CODE, WEEKCODE_DESC) VALUES ('1', 'Every week')");
@@ -54,7 +52,8 @@ namespace JalreRa.Tests
             {
                 Tuple.Create(7122, (Action<Control>)(o => o.Find<ComboBox>("cmbCallStatus").SelectedIndex = 0), new[] { "Aspen Deli", "Lid broken" }),
                 Tuple.Create(7123, (Action<Control>)(o => ReportCenterDesk.TickAll(o, "cd05_used")), new[] { "Aspen Deli Dock", "Pickup", "Every week" }),
-                Tuple.Create(7148, (Action<Control>)(o => { o.Find<CheckBox>("chkAllRoutes").Checked = true; ReportCenterDesk.TickAll(o, "rm01_used"); o.Find<DateTimePicker>("dtStartDate").Value = today.AddDays(-7); }), new[] { "Aspen Route" }),
+                Tuple.Create(7148, (Action<Control>)(o => { o.Find<CheckBox>("chkAllRoutes").Checked = true; ReportCenterDesk.TickAll(o, "rm01_used"); o.Find<DateTimePicker>("dtStartDate").Value = today.AddDays(-7);
+                    o.Find<ComboBox>("cmbWeightUnits").SelectedValue = "TON"; o.Find<ComboBox>("cmbVolumeUnits").SelectedValue = "CY"; }), new[] { "Aspen Route" }),
                 Tuple.Create(7152, (Action<Control>)(o => o.Find<DateTimePicker>("dtStartDate").Value = today.AddDays(-7)), new[] { "Aspen Deli Dock", "Pickup" }),
                 Tuple.Create(7153, (Action<Control>)(o => { }), new[] { "Aspen Deli Dock", "Front Load" }),
                 Tuple.Create(7154, (Action<Control>)(o => { }), new[] { "Aspen Deli Dock" }),
