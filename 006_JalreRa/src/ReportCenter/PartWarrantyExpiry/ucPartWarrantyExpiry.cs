@@ -447,7 +447,6 @@ namespace JalreRa.ReportCenter.PartWarrantyExpiry
             this.rbVehicle.Text = "Vehicle";
             this.rbVehicle.UseVisualStyleBackColor = true;
             this.rbVehicle.CheckedChanged += new System.EventHandler(this.rbVehicle_CheckedChanged);
-            this.rbVehicle.CheckedChanged += new System.EventHandler(this.rbVehicle_CheckedChanged);
             // 
             // rbContainer
             // 
