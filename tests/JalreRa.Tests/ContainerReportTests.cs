@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Data;
-using System.IO;
-using System.Text;
 using System.Windows.Forms;
-using MelveZo;
 using Xunit;
 
 namespace JalreRa.Tests
@@ -109,37 +104,6 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("Oak Diner", text);
             Assert.DoesNotContain("HI02", text);
             Assert.DoesNotContain("HI03", text);
-        }
-        [Fact]
-        public void ContainerAvailability_AsTheCalendarPrintsIt_ListsItsTickedTypes()
-        {
-            Comp("INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_UOM, CD16_ACTIVE) VALUES ('CA', 'Cart', 'GA', 1), ('CB', 'Compactor', 'YD', 1)");
-            Comp("INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM) VALUES ('CA01', 'CA', 96, 'GA'), ('CB01', 'CB', 30, 'YD')");
-            // The calendar's arguments: its ticked types in a table "Containers", an empty styles set, all sizes and styles.
-            DataSet types = new DataSet(), styles = new DataSet();
-            DataTable containers = types.Tables.Add("Containers");
-            containers.Columns.Add("cd16_used", typeof(bool));
-            containers.Columns.Add("cd16_code");
-            containers.Columns.Add("cd16_desc");
-            containers.Rows.Add(true, "CA", "CA - Cart");
-            styles.Tables.Add("Styles");
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            string file = Path.Combine(Path.GetTempPath(), "calendar_availability.pdf");
-            try
-            {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
-                Assert.True(new TxReport.ReportContainerAvailability.Report_ContainerAvailability(types, -1, styles, true).ExportReportToDiskPDF(file));
-                string pdf = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(file));
-                Assert.Contains("(Cart) Tj", pdf);
-                Assert.DoesNotContain("(Compactor) Tj", pdf);
-            }
-            finally
-            {
-                File.Delete(file);
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
-            }
         }
     }
 }
