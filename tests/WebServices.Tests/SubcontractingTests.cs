@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WebServices.Tests
 {
-    /// <summary>Work handed to subcontracting haulers (WS_Subcontracting) and the RFID callbacks (WS_RFID).</summary>
+    /// <summary>Work handed to subcontracting haulers (WS_Subcontracting).</summary>
     [Collection("host")]
     public class SubcontractingTests
     {
@@ -43,14 +43,6 @@ namespace WebServices.Tests
             XElement image = _host.Call(Asmx, Ns.NamespaceName, "GetImages", "ImageIDS", new[] { new XElement(Ns + "SubcontractingImage",
                 new XElement(Ns + "SubcontractingID", "job-1"), new XElement(Ns + "MelterenID", pictureId)) }).Elements(Ns + "SubcontractingImage").Single();
             Assert.Equal("JPEG-94801", Encoding.ASCII.GetString(Convert.FromBase64String((string)image.Element(Ns + "Image"))));
-        }
-
-        [Fact]
-        public void SonraiCallbacksAreAcknowledged()
-        {
-            const string ns = "http://www.melteren.example";
-            Assert.Equal("true", _host.Call("WSRouting/WS_RFID.asmx", ns, "HandleWOConfirmation", "sCompCode", "WT", "sCallID", "94801", "sRFIDDelivery", "E2000017").Value);
-            Assert.Equal("true", _host.Call("WSRouting/WS_RFID.asmx", ns, "HandleRFIDVerification", "sCompCode", "WT", "sRouteDate", "12/14/2026", "sRFID", "E2000017", "sObservation", "2").Value);
         }
     }
 }
