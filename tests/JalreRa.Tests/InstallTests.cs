@@ -40,8 +40,11 @@ namespace JalreRa.Tests
             using (Process install = Process.Start(psi))
             {
                 install.StandardOutput.ReadToEndAsync();
-                errors = install.StandardError.ReadToEnd();
+                var errorText = install.StandardError.ReadToEndAsync();
+                if (!install.WaitForExit(120000))
+                    install.Kill();   // a start that hangs fails the test instead of holding the run
                 install.WaitForExit();
+                errors = errorText.Result;
                 exitCode = install.ExitCode;
             }
             Directory.Delete(start, true);
