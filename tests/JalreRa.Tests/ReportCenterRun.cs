@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using JalreRa.ReportCenter.Common;
@@ -61,10 +59,9 @@ namespace JalreRa.Tests
                     string file = Path.Combine(Path.GetTempPath(), "jalrera_report_" + id + ".pdf");
                     if (!report.CurrentReport.ExportReportToDiskPDF(file))
                         return null;
-                    string pdf = Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(file));
+                    List<string> text = ReportCenterDesk.PdfText(File.ReadAllBytes(file));
                     File.Delete(file);
-                    return Regex.Matches(pdf, @"\(((?:\\.|[^\\)])*)\) Tj").Cast<Match>()
-                        .Select(m => Regex.Replace(m.Groups[1].Value, @"\\(.)", "$1")).ToList();
+                    return text;
                 }
             }
             finally
