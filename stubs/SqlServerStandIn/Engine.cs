@@ -581,8 +581,15 @@ namespace SqlServerStandIn
             catch (SqlError) { _forced = null; }
             catch (ArgumentException) { _forced = null; }
             foreach (string sql in RewriteStatement(s, out List<SqliteParameter> ps))
-                Query(sql, ps, k == "INSERT" || k == "UPDATE" || k == "DELETE" || k == "MERGE");
+                Query(k == "CREATE" && k2 == "VIEW" ? Unqualified(sql) : sql, ps, k == "INSERT" || k == "UPDATE" || k == "DELETE" || k == "MERGE");
             if (k == "CREATE" || k == "ALTER" || k == "DROP") _colTypes = null;
+        }
+
+        /// <summary>A view or trigger names its own database's tables unqualified: its database is main only
+        /// where it was opened, and attached under its name elsewhere.</summary>
+        static string Unqualified(string sql)
+        {
+            return System.Text.RegularExpressions.Regex.Replace(sql, @"\bmain \. ", "");
         }
 
         /// <summary>CREATE TRIGGER name ON table FOR|AFTER INSERT[, UPDATE][, DELETE] AS [BEGIN] statements [END]
@@ -624,8 +631,7 @@ namespace SqlServerStandIn
                         stmt.RemoveAt(i);
                         stmt.InsertRange(i, repl);
                     }
-                    // A trigger names its own database's tables unqualified.
-                    sql.Add(System.Text.RegularExpressions.Regex.Replace(Rewrite(stmt, out _), @"\bmain \. ", ""));
+                    sql.Add(Unqualified(Rewrite(stmt, out _)));
                 }
                 var native = new Tok('q', ev == events[0] ? name : name + "$" + ev);
                 Run("DROP TRIGGER IF EXISTS " + native);

@@ -355,7 +355,7 @@ namespace SqlServerStandIn
                 if (fromClause[i].Text.Equals(x, StringComparison.OrdinalIgnoreCase) && fromClause[i].IsName && !fromClause[i - 1].Is("."))
                 {
                     int e = fromClause[i - 1].Is("AS") ? i - 2 : i - 1;
-                    if (!fromClause[e].IsName || fromClause[e].Is("JOIN") || fromClause[e].Is("FROM")) continue;
+                    if (!fromClause[e].IsName || fromClause[e].Is("JOIN") || fromClause[e].Is("FROM") || (i + 1 < fromClause.Count && fromClause[i + 1].Is("."))) continue;
                     int st = e;
                     while (st >= 2 && fromClause[st - 1].Is(".")) st -= 2;
                     table = fromClause.GetRange(st, e - st + 1);
@@ -483,7 +483,7 @@ namespace SqlServerStandIn
             if (p == "FROM" || p == "JOIN" || p == "UPDATE" || p == "INTO" || (p == "TABLE" && !t[i].Is("IF"))) return true;
             if (p == "EXISTS" && i > 2 && t[i - 3].Is("TABLE")) return true;
             if (p != ",") return false;
-            for (int k = 2; k <= 4 && i - k >= 0; k++)
+            for (int k = 2; k <= 4 && i - k >= 0 && !t[i - k].Is("SELECT"); k++) // INSERT INTO x SELECT a, b names columns
                 if (tables.Contains(t[i - k])) return true;
             return false;
         }
@@ -512,10 +512,16 @@ namespace SqlServerStandIn
                 return "SELECT p.name COLLATE NOCASE AS name, 'U:' || m.name AS id, 'U:' || m.name AS object_id, p.cid + 1 AS colid, p.cid + 1 AS column_id, p.type AS type, _typelen(p.type) AS length, 0 AS status "
                     + "FROM \"" + s + "\".sqlite_master m JOIN pragma_table_info(m.name, '" + s + "') p WHERE m.type = 'table'";
             if (o == "sysforeignkeys")
+            {
+                // Without a foreign key the subquery is empty to the planner, which then skips the other catalog joins.
+                bool any;
+                using (var cmd = new SqliteCommand("SELECT 1 FROM \"" + s + "\".sqlite_master m JOIN pragma_foreign_key_list(m.name, '" + s + "') WHERE m.type = 'table' LIMIT 1", _conn))
+                    any = cmd.ExecuteScalar() != null;
                 return "SELECT 'F:FK_' || m.name || '_' || f.id AS constid, 'U:' || m.name AS fkeyid, 'U:' || f.\"table\" AS rkeyid, f.seq + 1 AS keyno, "
                     + "(SELECT cid + 1 FROM pragma_table_info(m.name, '" + s + "') WHERE name = f.\"from\" COLLATE NOCASE) AS fkey, "
                     + "(SELECT cid + 1 FROM pragma_table_info(f.\"table\", '" + s + "') WHERE name = f.\"to\" COLLATE NOCASE OR (f.\"to\" IS NULL AND pk = f.seq + 1)) AS rkey "
-                    + "FROM \"" + s + "\".sqlite_master m JOIN pragma_foreign_key_list(m.name, '" + s + "') f WHERE m.type = 'table'";
+                    + "FROM \"" + s + "\".sqlite_master m JOIN pragma_foreign_key_list(m.name, '" + s + "') f WHERE m.type = 'table'" + (any ? "" : " AND 0");
+            }
             if (m == "information_schema" && (o == "table_constraints" || o == "key_column_usage"))
                 return "SELECT '" + cat + "' AS CONSTRAINT_CATALOG, 'dbo' AS CONSTRAINT_SCHEMA, 'PK_' || m.name COLLATE NOCASE AS CONSTRAINT_NAME, '" + cat + "' AS TABLE_CATALOG, "
                     + "'dbo' AS TABLE_SCHEMA, m.name COLLATE NOCASE AS TABLE_NAME, "
