@@ -137,7 +137,9 @@ namespace WebServices.Tests
             var file = (TxTransferFile)new XmlSerializer(typeof(TxTransferFile), new XmlRootAttribute("CreateMasterFileResult") { Namespace = Ns })
                 .Deserialize(result.CreateReader());
             Assert.True(_scale.Merge(file), string.Join("\n", _scale.Query("MELTEREN_LOGGING", "SELECT LOG_NOTES FROM SB_LOG").Rows.Cast<DataRow>().Select(r => r[0])));
-            Assert.Equal("true", _host.Call(Asmx, Ns, "UpdateControlTable", "CompCode", "SB", "FacilityList", "F1", "CurrentUser", "sa", "Success", "true").Value);
+            // The merge reported back to the customer change table (which only a site that sends its customers has).
+            if (dataTypes.Contains("1"))
+                Assert.Equal("true", _host.Call(Asmx, Ns, "UpdateControlTable", "CompCode", "SB", "FacilityList", "F1", "CurrentUser", "sa", "Success", "true").Value);
         }
 
         private string[] Rows(string database, string sql)
@@ -167,6 +169,53 @@ namespace WebServices.Tests
             Assert.Equal(new[] { "9101|1|Acme Main Yard", "9104|1|Dune Motel Lot" }, Rows("MELTEREN_SB_COMP", "SELECT CM04_CUST, CM04_SITE, CM04_NAME FROM CM04 WHERE CM04_CUST > 9100 ORDER BY CM04_CUST"));
             // merged at the site's facility, the changes are done with
             Assert.Equal(0, _host.Query(Billing, "SELECT * FROM CM03TR").Rows.Count);
+        }
+
+        [Fact]
+        public void MaterialsContainersAndFacilitiesOfTheBillingSiteReplaceTheScaleSites()
+        {
+            _host.Execute(Billing, "INSERT INTO LM04 (LM04_CODE, LM04_DESC) VALUES ('CONC', 'Concrete'), ('ASPH', 'Asphalt')");
+            _host.Execute(Billing, "INSERT INTO CD04 (CD04_CODE, CD04_DESC) VALUES ('R30', '30 yard roll-off')");
+            _host.Execute(Billing, "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('F2', 'South transfer station', 1, '2')");
+            _scale.Execute("MELTEREN_SB_COMP", "INSERT INTO LM04 (LM04_CODE, LM04_DESC) VALUES ('CONC', 'Concrete, clean'), ('TIRE', 'Tires')");
+            _scale.Execute("MELTEREN_SB_COMP", "INSERT INTO CD04 (CD04_CODE, CD04_DESC) VALUES ('R30', '30 yd'), ('R10', '10 yd')");
+            _scale.Execute("MELTEREN_SB_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('F2', 'South', 1, '2'), ('F9', 'Closed pit', 0, '2')");
+            Transfer("2,3");
+            Assert.Equal(new[] { "ASPH|Asphalt", "CONC|Concrete" }, Rows("MELTEREN_SB_COMP", "SELECT LM04_CODE, LM04_DESC FROM LM04 ORDER BY LM04_CODE"));
+            Assert.Equal(new[] { "R30|30 yard roll-off" }, Rows("MELTEREN_SB_COMP", "SELECT CD04_CODE, CD04_DESC FROM CD04 WHERE CD04_CODE LIKE 'R%'"));
+            Assert.Equal(new[] { "F1|North scale house", "F2|South transfer station" }, Rows("MELTEREN_SB_COMP", "SELECT LM01_DSTE, LM01_NAME FROM LM01 ORDER BY LM01_DSTE"));
+        }
+
+        [Fact]
+        public void UsersAndTheirSecurityProfilesOfTheBillingSiteReachTheScaleSite()
+        {
+            _host.Execute("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_NAME) VALUES ('SCALE1', 'Pat Weigh')");
+            _host.Execute("MELTEREN_DATA", "SET IDENTITY_INSERT [PROFILE] ON INSERT INTO [PROFILE] (PROFILE_ID, PROFILE_NAME) VALUES (501, 'Scale clerks')");
+            _host.Execute("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) VALUES ('SCALE1', 'SB', 501)");
+            _host.Execute("MELTEREN_DATA", "INSERT INTO PGMACC (PGMACC_PROFILE, PGMACC_MENUID, PGMACC_LEVEL) VALUES (501, 3001, 1)");
+            _scale.Execute("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_NAME) VALUES ('SCALE1', 'P. Weigh'), ('GONE1', 'Left in May')");
+            _scale.Execute("MELTEREN_DATA", "SET IDENTITY_INSERT [PROFILE] ON INSERT INTO [PROFILE] (PROFILE_ID, PROFILE_NAME) VALUES (502, 'Old profile')");
+            _scale.Execute("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) VALUES ('GONE1', 'SB', 502)");
+            _scale.Execute("MELTEREN_DATA", "INSERT INTO PGMACC (PGMACC_PROFILE, PGMACC_MENUID, PGMACC_LEVEL) VALUES (502, 3002, 1)");
+            Transfer("4");
+            Assert.Equal(new[] { "SCALE1|Pat Weigh" }, Rows("MELTEREN_DATA", "SELECT USER_CODE, USER_NAME FROM [USER] WHERE USER_CODE IN ('SCALE1', 'GONE1')"));
+            Assert.Equal(new[] { "501|Scale clerks" }, Rows("MELTEREN_DATA", "SELECT PROFILE_ID, PROFILE_NAME FROM [PROFILE] WHERE PROFILE_ID > 500"));
+            Assert.Equal(new[] { "SCALE1|SB|501" }, Rows("MELTEREN_DATA", "SELECT USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE FROM USERCOMP"));
+            Assert.Equal(new[] { "501|3001" }, Rows("MELTEREN_DATA", "SELECT PGMACC_PROFILE, PGMACC_MENUID FROM PGMACC WHERE PGMACC_PROFILE > 500"));
+        }
+
+        [Fact]
+        public void ScaleDownloadOfTheCustomersTableHoldsTheBillingSitesCustomers()
+        {
+            // W10: a scale site downloads the table of data type 1 (customers) from its billing site.
+            lock (_companyLock)
+                MakeBillingSite("SW");
+            _host.Execute("MELTEREN_SW_COMP", "INSERT INTO DT01 (DT01_TYPE, DT01_CONFIGID) VALUES ('B', '1')");
+            _host.Execute("MELTEREN_SW_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (9201, 'Elm Street Grocers'), (9202, 'Fir Lumber')");
+
+            DataTable customers = HostFixture.Table(_host.Call(Asmx, Ns, "GetDataTable", "CompCode", "SW", "tableName", "CM03"));
+            Assert.Equal(new[] { "9201|Elm Street Grocers|I", "9202|Fir Lumber|I" },
+                customers.Rows.Cast<DataRow>().Select(r => r["CM03_CUST"] + "|" + r["CM03_NAME"] + "|" + r["dbAction"]).OrderBy(r => r).ToArray());
         }
     }
 }
