@@ -15,7 +15,7 @@ namespace SqlServerStandIn
             @"^(\d{1,2}/\d{1,2}/\d{4}|\d{4}-\d{2}-\d{2})( \d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?( ?[AaPp][Mm])?)?$");
         static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
         static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
-            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME" };
+            "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME", "REVERSE" };
         static readonly HashSet<string> NumericTypes = new HashSet<string> { "int", "integer", "bigint", "smallint", "tinyint", "bit", "decimal", "numeric",
             "money", "smallmoney", "float", "real" };
         static readonly HashSet<string> NumericFuncs = new HashSet<string> { "_LEN", "CHARINDEX", "COUNT", "SUM", "AVG", "_DATEDIFF", "_DATEPART", "ABS", "ROUND",
@@ -222,6 +222,9 @@ namespace SqlServerStandIn
             if (e.Count == 1) return u == "@@IDENTITY" ? "numeric(38,0)" : e[0].IsName && ((_aliasTypes != null && _aliasTypes.TryGetValue(e[0].Text, out string ty))
                 || ColTypes().TryGetValue(e[0].Text, out ty)) ? ty : null;
             if (e.Count == 3 && e[1].Is(".")) return Infer(e.GetRange(2, 1));
+            // A call of a user function ([dbo.]fn_X(...)) has the type its RETURNS names.
+            int call = e.FindIndex(x => x.Is("("));
+            if (call > 0 && Match(e, call) == e.Count - 1 && _fnReturns.TryGetValue(e[call - 1].Text, out string returns) && e.Take(call - 1).All(x => x.IsName || x.Is("."))) return returns;
             int close = e[0].Is("(") ? Match(e, 0) : e.Count > 1 && e[1].Is("(") ? Match(e, 1) : -1;
             if (close == e.Count - 1)
             {
@@ -413,10 +416,12 @@ namespace SqlServerStandIn
             for (int i = 1; i + 2 < t.Count; i++)
                 if ((t[i - 1].Is("WITH") || t[i - 1].Is(",")) && t[i].IsName && t[i + 1].Is("AS") && t[i + 2].Is("(")) ctes.Add(t[i].Text);
             var tables = new HashSet<Tok>();
+            // A view's tables stay unqualified: SQLite refuses a view naming "main" in a database attached elsewhere.
+            bool view = t.Count > 1 && t[0].Is("CREATE") && t[1].Is("VIEW");
             for (int i = 0; i < t.Count; i++)
             {
                 if (!t[i].IsName || (i > 0 && t[i - 1].Is("."))) continue;
-                if (TablePosition(t, i, tables) && !(i + 1 < t.Count && (t[i + 1].Is(".") || t[i + 1].Is("("))) && !t[i].Text.StartsWith("#")
+                if (!view && TablePosition(t, i, tables) && !(i + 1 < t.Count && (t[i + 1].Is(".") || t[i + 1].Is("("))) && !t[i].Text.StartsWith("#")
                     && !ctes.Contains(t[i].Text) && Catalog("dbo", t[i].Text, "main") == null)
                 {
                     // An unqualified table is the current database's, never an attached one's.
@@ -688,7 +693,11 @@ namespace SqlServerStandIn
             int endN = t[i + 1].Is("(") ? Match(t, i + 1) : i + 1;
             var n = t.GetRange(i + 1, endN - i);
             int removed = endN - i + 1;
-            if (endN + 1 < t.Count && t[endN + 1].Is("PERCENT")) throw new SqlError(156, "TOP ... PERCENT is not supported by this server.", 15);
+            if (endN + 1 < t.Count && t[endN + 1].Is("PERCENT"))
+            {
+                TopPercent(t, i, n, removed + 1);
+                return;
+            }
             t.RemoveRange(i, removed);
             int depth = 0, end = i;
             for (; end < t.Count; end++)
@@ -699,6 +708,49 @@ namespace SqlServerStandIn
             }
             t.Insert(end, new Tok('w', "LIMIT"));
             t.InsertRange(end + 1, n);
+        }
+
+        /// <summary>
+        /// SELECT TOP n PERCENT cols FROM ... ORDER BY o: the rows numbered by o up to n percent of
+        /// them (rounded up), through ROW_NUMBER and COUNT over the select. Its columns must be
+        /// names or aliased.
+        /// </summary>
+        static void TopPercent(List<Tok> t, int i, List<Tok> n, int removed)
+        {
+            t.RemoveRange(i, removed);
+            int depth = 0, end = i, from = -1, order = -1;
+            for (; end < t.Count; end++)
+            {
+                if (t[end].Is("(")) depth++;
+                if (t[end].Is(")") && --depth < 0) break;
+                if (depth != 0) continue;
+                if (t[end].Is(";")) break;
+                if (from < 0 && t[end].Is("FROM")) from = end;
+                if (end + 1 < t.Count && t[end].Is("ORDER") && t[end + 1].Is("BY")) order = end;
+            }
+            if (from < 0) throw new SqlError(156, "TOP ... PERCENT needs a FROM here.", 15);
+            var names = new List<Tok>();
+            foreach (List<Tok> item in SplitTop(t, i, from))
+            {
+                Tok last = item[item.Count - 1];
+                if (!last.IsName || (item.Count > 1 && !item[item.Count - 2].Is("AS")) || (item.Count > 1 && item.Count < 3))
+                    throw new SqlError(156, "TOP ... PERCENT of an unnamed column is not supported by this server.", 15);
+                if (names.Count > 0) names.Add(new Tok('p', ","));
+                names.Add(last);
+            }
+            List<Tok> orderBy = order >= 0 ? t.GetRange(order + 2, end - order - 2) : Lexer.Tokens("(SELECT NULL)");
+            var repl = new List<Tok>(names);
+            repl.AddRange(Lexer.Tokens("FROM ( SELECT"));
+            repl.AddRange(t.GetRange(i, from - i));
+            repl.AddRange(Lexer.Tokens(", ROW_NUMBER() OVER (ORDER BY"));
+            repl.AddRange(orderBy);
+            repl.AddRange(Lexer.Tokens(") AS _toprn, COUNT(*) OVER () AS _topcnt"));
+            repl.AddRange(t.GetRange(from, (order >= 0 ? order : end) - from));
+            repl.AddRange(Lexer.Tokens(") WHERE _toprn <= (_topcnt * ("));
+            repl.AddRange(n);
+            repl.AddRange(Lexer.Tokens(") + 99) / 100 ORDER BY _toprn"));
+            t.RemoveRange(i, end - i);
+            t.InsertRange(i, repl);
         }
         #endregion
 
@@ -773,11 +825,21 @@ namespace SqlServerStandIn
             int close = Match(t, open);
             string idCol = null;
             var items = new List<List<Tok>>();
-            foreach (List<Tok> it in SplitTop(t, open + 1, close))
+            List<Tok> key = null;
+            foreach (List<Tok> item in SplitTop(t, open + 1, close))
             {
+                List<Tok> it = item;
+                // T-SQL takes a table's PRIMARY KEY (cols) after the last column without a comma.
+                int tpk = it.FindIndex(x => x.Is("PRIMARY"));
+                if (tpk > 1 && tpk + 2 < it.Count && it[tpk + 2].Is("(") && !it[0].Is("CONSTRAINT"))
+                {
+                    key = it.GetRange(tpk, it.Count - tpk);
+                    it = it.GetRange(0, tpk);
+                }
                 items.Add(ColumnDef(it, out string id));
                 if (id != null) idCol = id;
             }
+            if (key != null) items.Add(key);
             var body = new List<Tok>();
             foreach (List<Tok> it in items)
             {
@@ -833,7 +895,8 @@ namespace SqlServerStandIn
             "WHERE", "GROUP", "ORDER", "HAVING", "UNION", "EXCEPT", "INTERSECT", "LIMIT", ";" };
 
         /// <summary>T-SQL resolves an unqualified column of an ON clause against the tables joined
-        /// so far only: such a name a table before it has gets that table's name.</summary>
+        /// so far only: such a name a table (or an aliased derived table) before it has gets that
+        /// table's name.</summary>
         void OnScope(List<Tok> t)
         {
             var cols = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
@@ -844,6 +907,26 @@ namespace SqlServerStandIn
                 int depth = 0;
                 for (int i = f + 1; i < t.Count; i++)
                 {
+                    if (depth == 0 && t[i].Is("(") && i + 1 < t.Count && t[i + 1].Is("SELECT") && (t[i - 1].Is("FROM") || t[i - 1].Is("JOIN") || t[i - 1].Is(",")))
+                    {
+                        int close = Match(t, i), a = close + 1 < t.Count && t[close + 1].Is("AS") ? close + 2 : close + 1, sel = i + 2;
+                        for (int d = 0; sel < close && !(d == 0 && t[sel].Is("FROM")); sel++) d += t[sel].Is("(") ? 1 : t[sel].Is(")") ? -1 : 0;
+                        var items = SplitTop(t, i + 2, sel);
+                        if (a < t.Count && t[a].IsName && !NotAlias.Contains(t[a].Up) && !JoinWords.Contains(t[a].Up))
+                        {
+                            bool schema = t[sel + 2].Is(".");
+                            if (items.Count == 1 && items[0].Count == 1 && items[0][0].Is("*") && t[sel + 1].IsName) // SELECT * FROM one table: its columns
+                                tables.Add(Tuple.Create(schema ? t[sel + 1].Text : null, t[sel + (schema ? 3 : 1)].Text, t[a]));
+                            else
+                            {
+                                string key = "(" + cols.Count + ")";
+                                cols[key] = new HashSet<string>(items.Select(it => it.Last().Text), StringComparer.OrdinalIgnoreCase);
+                                tables.Add(Tuple.Create((string)null, key, t[a]));
+                            }
+                        }
+                        i = close;
+                        continue;
+                    }
                     if (t[i].Is("(")) { depth++; continue; }
                     if (t[i].Is(")") && --depth < 0) break;
                     if (depth > 0) continue;
@@ -870,7 +953,7 @@ namespace SqlServerStandIn
                         if (!t[k].IsName || t[k - 1].Is(".") || (k + 1 < t.Count && (t[k + 1].Is(".") || t[k + 1].Is("(")))) continue;
                         foreach (var tb in tables)
                         {
-                            string key = tb.Item1 + "." + tb.Item2;
+                            string key = tb.Item1 == null && tb.Item2.StartsWith("(") ? tb.Item2 : tb.Item1 + "." + tb.Item2;
                             if (!cols.TryGetValue(key, out HashSet<string> have))
                             {
                                 have = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -1060,7 +1143,17 @@ namespace SqlServerStandIn
             if (a.Is("CASE") && t[e].Is("END")) return Enumerable.Range(s, e - s).Any(k => (t[k].Is("THEN") || t[k].Is("ELSE")) && t[k + 1].Kind == 's');
             if (t[e].Is(")") && (a.Is("(") || StringFuncs.Contains(a.Up))) return a.Is("(") ? Enumerable.Range(s, e - s).Any(k => t[k].Is("||")) : true;
             if (t[e].Is(")") && a.Is("_convert")) return TextTypes.Contains(BaseType(t[s + 2].Text));
-            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce"))) return Enumerable.Range(s + 2, e - s - 2).Any(k => t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)));
+            if (t[e].Is(")") && (a.Is("ifnull") || a.Is("coalesce")))
+            {
+                // Only the arguments' own tokens count, not those nested in a subquery or call.
+                for (int k = s + 2, depth = 0; k < e; k++)
+                {
+                    if (t[k].Is("(")) depth++;
+                    else if (t[k].Is(")")) depth--;
+                    else if (depth == 0 && (t[k].Kind == 's' || (t[k].IsName && Stringy(t, k, k)))) return true;
+                }
+                return false;
+            }
             if (t[e].IsName && s + 2 == e) return Stringy(t, e, e);
             return false;
         }

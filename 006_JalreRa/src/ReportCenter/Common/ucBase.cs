@@ -55,6 +55,27 @@ namespace JalreRa.ReportCenter.Common {
 
         }
         /// <summary>
+        /// Load comes when the control is first shown, as Windows raises it: the Report Center
+        /// creates the options control in its hidden panel, where Mono would raise Load already
+        /// while the control's constructor is still running.
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            if (Visible)
+                base.OnCreateControl();
+            else
+                VisibleChanged += LoadWhenShown;
+        }
+
+        private void LoadWhenShown(object sender, EventArgs e)
+        {
+            if (!Visible)
+                return;
+            VisibleChanged -= LoadWhenShown;
+            base.OnCreateControl();
+        }
+
+        /// <summary>
         /// Resets the picker to now when the chosen date is later than the licensed expiration
         /// date. Returns false so the caller can stop building the report.
         /// </summary>
@@ -67,6 +88,20 @@ namespace JalreRa.ReportCenter.Common {
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// The values of the grid's rows whose tick column is set, joined with commas; quoted (for
+        /// an IN list) when asked.
+        /// </summary>
+        protected static string _TickedValues(DataGridView grid, string strTick, string strColumn, bool bQuoted)
+        {
+            grid.EndEdit();
+            string strList = "";
+            foreach (System.Data.DataRowView row in (System.Data.DataView)grid.DataSource)
+                if (Convert.ToBoolean(row[strTick]))
+                    strList += (strList == "" ? "" : ",") + (bQuoted ? "'" + row[strColumn].ToString().Replace("'", "''") + "'" : row[strColumn].ToString());
+            return strList;
         }
 
     }
