@@ -914,7 +914,7 @@ namespace SqlServerStandIn
                         var items = SplitTop(t, i + 2, sel);
                         if (a < t.Count && t[a].IsName && !NotAlias.Contains(t[a].Up) && !JoinWords.Contains(t[a].Up))
                         {
-                            bool schema = t[sel + 2].Is(".");
+                            bool schema = sel + 2 < t.Count && t[sel + 2].Is("."); // (a derived table without FROM has sel at its end)
                             if (items.Count == 1 && items[0].Count == 1 && items[0][0].Is("*") && t[sel + 1].IsName) // SELECT * FROM one table: its columns
                                 tables.Add(Tuple.Create(schema ? t[sel + 1].Text : null, t[sel + (schema ? 3 : 1)].Text, t[a]));
                             else
