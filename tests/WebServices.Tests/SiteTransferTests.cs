@@ -153,7 +153,9 @@ namespace WebServices.Tests
             _host.Execute(Billing, "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (9101, 'Acme Disposal'), (9102, 'Birch Bakery'), (9103, 'Cedar Cafe')");
             _host.Execute(Billing, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (9101, 1, 'Acme Yard'), (9102, 1, 'Birch Back Door')");
             _host.Execute(Billing, "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_AMOUNT) VALUES (9101, 0, '0000091001', 250)");
+            _host.Execute(Billing, "INSERT INTO CC02 (CC02_CUST, CC02_SITE, CC02_TYPE, CC02_NUMBER) VALUES (9101, 0, 'V', 'card-9101')");
             Transfer("1");
+            Assert.Equal(new[] { "9101|card-9101" }, Rows("MELTEREN_SB_COMP", "SELECT CC02_CUST, CC02_NUMBER FROM CC02 WHERE CC02_CUST > 9100"));
             Assert.Equal(new[] { "9101|Acme Disposal", "9102|Birch Bakery", "9103|Cedar Cafe" }, Rows("MELTEREN_SB_COMP", "SELECT CM03_CUST, CM03_NAME FROM CM03 WHERE CM03_CUST > 9100 ORDER BY CM03_CUST"));
             Assert.Equal(new[] { "9101|0|250.00" }, Rows("MELTEREN_SB_COMP", "SELECT ACCTOTALS_CUST, ACCTOTALS_SITE, ACCTOTALS_CREDIT FROM ACCTOTALS WHERE ACCTOTALS_CUST > 9100"));
 
