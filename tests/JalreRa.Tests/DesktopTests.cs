@@ -1,4 +1,3 @@
-using System.Collections.Specialized;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -31,10 +30,8 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_ANUM, CM04_ROAD, CM04_CITY) VALUES (1001, 1, 'Acme Yard', 40, 'Elm Rd', 'Springfield')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE, CM05_UOM) VALUES (1001, 1, 1, 1, 20, 'YD')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (1002, 'Other Hauler')");
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            try
+            using (_fx.Login())
             {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
                 using (Form form = new Form())
                 {
                     ucSearchControl search = new ucSearchControl();
@@ -52,12 +49,6 @@ namespace JalreRa.Tests
                     Assert.Equal(2, search.dgSearchResults.CurrentRowIndex);
                 }
             }
-            finally
-            {
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
-            }
         }
 
         [Fact]
@@ -74,10 +65,8 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE) VALUES (2001, 1, 'INV-2001', @p0)", System.DateTime.Today.AddDays(-10));
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM05B (DM05B_LINK, DM05B_AMNT) SELECT DM01_ID, 120 FROM DM01 WHERE DM01_INVC = 'INV-2001'");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_AMNT) SELECT DM01_ID, 'P', 20 FROM DM01 WHERE DM01_INVC = 'INV-2001'");
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            try
+            using (_fx.Login())
             {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
                 using (JalreRa.Service.Snapshot.dlgServiceSnapshot snapshot = new JalreRa.Service.Snapshot.dlgServiceSnapshot(2001, 1, 1))
                 {
                     DataGridView grid = (DataGridView)snapshot.Controls.Find("dgvActivities", true).Single();
@@ -96,22 +85,14 @@ namespace JalreRa.Tests
                     Assert.Equal("Flat Lid", container["LID"]);
                 }
             }
-            finally
-            {
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
-            }
         }
 
         [Fact]
         public void CodeSearch_ListsTheTablesCodesActiveFirst()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_ACTIVE) VALUES ('AA', 'Retired bin', 0), ('FL', 'Front load', 1), ('CT', 'Cart', 1)");
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            try
+            using (_fx.Login())
             {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
                 using (JalreRa.CodeSearch.frmCodeSearch search = new JalreRa.CodeSearch.frmCodeSearch("CD16", "Container Types"))
                 {
                     search.Show();
@@ -120,12 +101,6 @@ namespace JalreRa.Tests
                     Assert.Equal("Container Types", search.Controls.Find("label4", true).Single().Text);
                 }
             }
-            finally
-            {
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
-            }
         }
 
         [Fact]
@@ -133,10 +108,8 @@ namespace JalreRa.Tests
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD13 (CD13_CODE, CD13_DESC) VALUES ('FL', 'Front Loader')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_TYPE, TR01_MI, TR01_ACTIVE) VALUES (12, 'Packer 12', 'FL', 1, 1), (14, 'Pickup 14', 'FL', 1, 1), (16, 'Packer 16', 'FL', 0, 1)");
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            try
+            using (_fx.Login())
             {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
                 using (JalreRa.SearchDialog.frmSearchVehicle search = new JalreRa.SearchDialog.frmSearchVehicle())
                 {
                     search.Show();
@@ -148,12 +121,6 @@ namespace JalreRa.Tests
                     Assert.Equal("Front Loader", vehicle["CD13_DESC"].ToString().Trim());
                     Assert.Equal("1 Result(s) Found ( Generic ) On 'Packer' ", search.Controls.Find("lblResults", true).Single().Text);
                 }
-            }
-            finally
-            {
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
             }
         }
 
@@ -169,10 +136,8 @@ namespace JalreRa.Tests
             // Due today and of the user's note type; due in five days; due today but of a type the user's profile lacks.
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CN04 (CN04_CUST, CN04_SITE, CN04_DATE, CN04_USER, CN04_TYPE, CN04_SUBJ, CN04_FWUP, CN04_PURG) VALUES (3001, 1, @p0, 'jtuser', 71, 'Due today', @p1, 0)", System.DateTime.Today.AddDays(-2), System.DateTime.Today);
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CN03 (CN03_CUST, CN03_DATE, CN03_USER, CN03_TYPE, CN03_SUBJ, CN03_FWUP, CN03_PURG) VALUES (3001, @p0, 'jtuser', 71, 'Due later', @p1, 0), (3001, @p0, 'jtuser', 72, 'Other type', @p2, 0)", System.DateTime.Today.AddDays(-2), System.DateTime.Today.AddDays(5), System.DateTime.Today);
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            try
+            using (_fx.Login())
             {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
                 using (JalreRa.CustomerNotes.frmCustNoteFollowUp followUp = new JalreRa.CustomerNotes.frmCustNoteFollowUp())
                 {
                     followUp.Show();
@@ -183,22 +148,14 @@ namespace JalreRa.Tests
                     Assert.Equal("Note Yard", note["note_sitename"].ToString().Trim());
                 }
             }
-            finally
-            {
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
-            }
         }
 
         [Fact]
         public void DisposalTicketEntry_OffersOnlyTheCompanysOwnActiveFacilities()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('OWN1', 'Own Landfill', 1, '1'), ('OTH1', 'Other Transfer', 1, '0'), ('OLD1', 'Closed Pit', 0, '1')");
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            try
+            using (_fx.Login())
             {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
                 using (JalreRa.DisposalTickets.dlgAddModifyDisposalTicket ticket = new JalreRa.DisposalTickets.dlgAddModifyDisposalTicket())
                 {
                     // No key is stored, so the load's date check answers "Not in current date range...";
@@ -213,12 +170,6 @@ namespace JalreRa.Tests
                     Assert.DoesNotContain("OTH1", codes);
                     Assert.DoesNotContain("OLD1", codes);
                 }
-            }
-            finally
-            {
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
             }
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Specialized;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -29,18 +28,8 @@ namespace JalreRa.Tests
 
         private void AsUser(Action job)
         {
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode;
-            try
-            {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", _fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+            using (_fx.Login())
                 job();
-            }
-            finally
-            {
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
-            }
         }
 
         private static void Click(Control form, string button)

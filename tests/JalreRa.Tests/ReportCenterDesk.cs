@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -23,7 +22,8 @@ namespace JalreRa.Tests
     /// </summary>
     internal sealed class ReportCenterDesk : IDisposable
     {
-        private readonly string _server, _comp, _code, _cwd;
+        private readonly string _cwd;
+        private readonly IDisposable _login;
         private readonly SynchronizationContext _context;
         private readonly bool _autoInstall;
         private readonly JalreRaHost.frmMain _host;
@@ -32,12 +32,11 @@ namespace JalreRa.Tests
 
         public ReportCenterDesk(InstalledFixture fx, int id)
         {
-            _server = User.strServer; _comp = User.strDataBase_COMP; _code = User.strLoggedInCompanyCode;
             _cwd = Directory.GetCurrentDirectory();
             _context = SynchronizationContext.Current;
             _autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
             Trace.Listeners.Add(_trace);
-            JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
+            _login = fx.Login();
             // The Report Center loads JalreRa.dll from the working folder, as the start runs it.
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             WindowsFormsSynchronizationContext.AutoInstall = false;
@@ -204,9 +203,7 @@ namespace JalreRa.Tests
             Directory.SetCurrentDirectory(_cwd);
             WindowsFormsSynchronizationContext.AutoInstall = _autoInstall;
             SynchronizationContext.SetSynchronizationContext(_context);
-            User.strServer = _server;
-            User.strDataBase_COMP = _comp;
-            User.strLoggedInCompanyCode = _code;
+            _login.Dispose();
         }
 
         private sealed class TraceCollector : TraceListener

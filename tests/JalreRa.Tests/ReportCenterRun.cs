@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -33,7 +32,7 @@ namespace JalreRa.Tests
         public static List<string> Export(InstalledFixture fx, int id, Action<UserControl> setOptions)
         {
             Allow(fx, id);
-            string server = User.strServer, comp = User.strDataBase_COMP, code = User.strLoggedInCompanyCode, cwd = Directory.GetCurrentDirectory();
+            string cwd = Directory.GetCurrentDirectory();
             SynchronizationContext context = SynchronizationContext.Current;
             bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
             StringWriter messages = new StringWriter();
@@ -41,27 +40,29 @@ namespace JalreRa.Tests
             System.Diagnostics.Trace.Listeners.Add(listener);
             try
             {
-                JalreRaHost.Program.Login(new NameValueCollection { { "SqlServer", fx.Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } });
-                User.bDisplayPricing = true;
-                // The Report Center loads JalreRa.dll from the working folder, as the start runs it.
-                Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-                WindowsFormsSynchronizationContext.AutoInstall = false;
-                SynchronizationContext.SetSynchronizationContext(null);
-                using (frmReportCenter center = new frmReportCenter(id))
+                using (fx.Login())
                 {
-                    center.Show();
-                    UserControl uc = center.Controls.Find("pnlReport", true).Single().Controls.OfType<UserControl>().SingleOrDefault();
-                    Xunit.Assert.True(uc != null, "The options did not open: " + messages);
-                    setOptions(uc);
-                    ReportBase report = center.ReportCenterReport;
-                    if (!report.BuildPrintReport())
-                        return null;
-                    string file = Path.Combine(Path.GetTempPath(), "jalrera_report_" + id + ".pdf");
-                    if (!report.CurrentReport.ExportReportToDiskPDF(file))
-                        return null;
-                    List<string> text = ReportCenterDesk.PdfText(File.ReadAllBytes(file));
-                    File.Delete(file);
-                    return text;
+                    User.bDisplayPricing = true;
+                    // The Report Center loads JalreRa.dll from the working folder, as the start runs it.
+                    Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+                    WindowsFormsSynchronizationContext.AutoInstall = false;
+                    SynchronizationContext.SetSynchronizationContext(null);
+                    using (frmReportCenter center = new frmReportCenter(id))
+                    {
+                        center.Show();
+                        UserControl uc = center.Controls.Find("pnlReport", true).Single().Controls.OfType<UserControl>().SingleOrDefault();
+                        Xunit.Assert.True(uc != null, "The options did not open: " + messages);
+                        setOptions(uc);
+                        ReportBase report = center.ReportCenterReport;
+                        if (!report.BuildPrintReport())
+                            return null;
+                        string file = Path.Combine(Path.GetTempPath(), "jalrera_report_" + id + ".pdf");
+                        if (!report.CurrentReport.ExportReportToDiskPDF(file))
+                            return null;
+                        List<string> text = ReportCenterDesk.PdfText(File.ReadAllBytes(file));
+                        File.Delete(file);
+                        return text;
+                    }
                 }
             }
             finally
@@ -70,9 +71,6 @@ namespace JalreRa.Tests
                 Directory.SetCurrentDirectory(cwd);
                 WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
                 SynchronizationContext.SetSynchronizationContext(context);
-                User.strServer = server;
-                User.strDataBase_COMP = comp;
-                User.strLoggedInCompanyCode = code;
             }
         }
 

@@ -97,5 +97,29 @@ namespace JalreRa.Tests
         {
             JalreRaHost.Program.InstallDatabases(new System.Collections.Specialized.NameValueCollection { { "SqlServer", Server }, { "UserId", "jtuser" }, { "Password", "jtpass" } });
         }
+
+        /// <summary>
+        /// Logs user jtuser in to company TX as the start does; disposing it gives MelveZo.User back
+        /// its server, company database and company code.
+        /// </summary>
+        public IDisposable Login()
+        {
+            LoggedIn session = new LoggedIn();
+            try { JalreRaHost.Program.Login(new System.Collections.Specialized.NameValueCollection { { "SqlServer", Server }, { "UserId", "jtuser" }, { "Password", "jtpass" }, { "CompanyCode", "TX" } }); }
+            catch { session.Dispose(); throw; }
+            return session;
+        }
+
+        private sealed class LoggedIn : IDisposable
+        {
+            private readonly string _server = User.strServer, _comp = User.strDataBase_COMP, _code = User.strLoggedInCompanyCode;
+
+            public void Dispose()
+            {
+                User.strServer = _server;
+                User.strDataBase_COMP = _comp;
+                User.strLoggedInCompanyCode = _code;
+            }
+        }
     }
 }
