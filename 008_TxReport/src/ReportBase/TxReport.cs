@@ -787,6 +787,15 @@ namespace TxReport.ReportBase {
             return _AddListParameters(cmd, prefix, values);
         }
 
+        /// <summary>The values in the code column of the table's rows whose flag (a tick of the options) is set.</summary>
+        protected static List<string> _Ticked(DataTable table, string strFlag, string strCode) {
+            List<string> lCodes = new List<string>();
+            foreach (DataRow row in table.Rows)
+                if (row[strFlag] != DBNull.Value && Convert.ToBoolean(row[strFlag]))
+                    lCodes.Add(row[strCode].ToString());
+            return lCodes;
+        }
+
         /// <summary>Runs the command on the company database; its rows are the one table of a new set.</summary>
         protected DataSet _GetDataSet(System.Data.SqlClient.SqlCommand cmd, string strTable) {
             DataSet ds = new DataSet();

@@ -43,8 +43,8 @@ namespace TxReport.ReportContainerAvailability
 
 		public override bool CustomizeReport()
 		{
-			List<string> lTypes = _Ticked(dsContainerTypes, "cd16_used", "cd16_code");
-			List<string> lStyles = bAllStyles ? new List<string>() : _Ticked(dsContainerStyles, "cd32_used", "cd32_code");
+			List<string> lTypes = _Ticked(dsContainerTypes.Tables[0], "cd16_used", "cd16_code");
+			List<string> lStyles = bAllStyles ? new List<string>() : _Ticked(dsContainerStyles.Tables[0], "cd32_used", "cd32_code");
 			// A company without styles has none to tick: its containers are not narrowed by style.
 			bool bStyleFilter = lStyles.Count > 0;
 
@@ -88,20 +88,6 @@ namespace TxReport.ReportContainerAvailability
 			ReportDataSet = _GetDataSet(cmd, "ContainerAvailability");
 
 			return true;
-		}
-
-		/// <summary>The codes of the first table's rows whose flag is set.</summary>
-		private static List<string> _Ticked(DataSet ds, string strFlag, string strCode)
-		{
-			List<string> lCodes = new List<string>();
-			foreach (DataRow dr in ds.Tables[0].Rows)
-			{
-				if (dr[strFlag] != DBNull.Value && (bool)dr[strFlag])
-				{
-					lCodes.Add(dr[strCode].ToString());
-				}
-			}
-			return lCodes;
 		}
 	}
 }

@@ -203,15 +203,7 @@ namespace TxReport.ReportDisposalTicket
 			{
 				return "";
 			}
-			List<string> lCodes = new List<string>();
-			foreach (DataRow dr in dtSelection.Rows)
-			{
-				if (dr["INCLUDE"] != DBNull.Value && Convert.ToBoolean(dr["INCLUDE"]))
-				{
-					lCodes.Add(dr[strCode].ToString());
-				}
-			}
-			return " AND " + strColumn + " IN (" + _AddListParameters(cmd, strPrefix, lCodes) + ") \r\n";
+			return " AND " + strColumn + " IN (" + _AddListParameters(cmd, strPrefix, _Ticked(dtSelection, "INCLUDE", strCode)) + ") \r\n";
 		}
 	}
 }

@@ -79,7 +79,7 @@ namespace TxReport.ReportRevenueByPeriod
 				"LEFT OUTER JOIN CD07 ON CM04_SREP = CD07_CODE " +
 				"WHERE ((DM01_DATE >= @start1 AND DM01_DATE < @dayAfter1) OR (DM01_DATE >= @start2 AND DM01_DATE < @dayAfter2)) ";
 			if (!_bAllServices)
-				strSQL += "AND CM05_TYPE IN (" + _AddListParameters(cmd, "@type", _Ticked("CD05", "CD05_CODE")) + ") ";
+				strSQL += "AND CM05_TYPE IN (" + _AddListParameters(cmd, "@type", _Ticked(_dsOptions.Tables["CD05"], "INCLUDE", "CD05_CODE")) + ") ";
 			string strGroup = "CM05_CUST, CM03_NAME, CM05_SITE, CM04_NAME, CM05_SERV, CD05_DESC, CD07_DESC";
 			cmd.CommandText = strSQL + "GROUP BY " + strGroup + " ORDER BY " + (_bSortBySalesRep ? "CD07_DESC, " : "") + (_bSortByServiceType ? "CD05_DESC, " : "") + "CM05_CUST, CM05_SITE, CM05_SERV";
 			DataSet ds = _GetDataSet(cmd, "Services");
@@ -101,7 +101,7 @@ namespace TxReport.ReportRevenueByPeriod
 			// Each service's change from the first period to the second.
 			dtServices.Columns.Add("CHANGE", typeof(string));
 			dtServices.Columns.Add("DIFFERENCE", typeof(decimal));
-			List<string> lKinds = _Ticked("CHANGE", "CODE");
+			List<string> lKinds = _Ticked(_dsOptions.Tables["CHANGE"], "INCLUDE", "CODE");
 			foreach (DataRow row in dtServices.Select())
 			{
 				decimal dPeriod1 = Convert.ToDecimal(row["PERIOD1"]), dPeriod2 = Convert.ToDecimal(row["PERIOD2"]);
@@ -119,16 +119,6 @@ namespace TxReport.ReportRevenueByPeriod
 			ReportDataSet = ds;
 
 			return true;
-		}
-
-		/// <summary>The values of the rows ticked (INCLUDE) in one of the options' tables.</summary>
-		private List<string> _Ticked(string strTable, string strColumn)
-		{
-			List<string> list = new List<string>();
-			foreach (DataRow row in _dsOptions.Tables[strTable].Rows)
-				if (row["INCLUDE"] != DBNull.Value && (bool)row["INCLUDE"])
-					list.Add(row[strColumn].ToString());
-			return list;
 		}
 	}
 }
