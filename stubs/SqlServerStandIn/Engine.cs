@@ -405,13 +405,11 @@ namespace SqlServerStandIn
                         // calls them.
                         string obj = s[2].Text;
                         for (int i = 3; i + 1 < s.Count && s[i].Is("."); i += 2) obj = s[i + 1].Text;
-                        string parent = null;
-                        if (k2 == "TRIGGER") { int on = s.FindIndex(x => x.Is("ON")); if (on > 0) parent = s[on + 1].Text; }
                         using (var cmd = new SqliteCommand("INSERT OR REPLACE INTO _standin_objects (name, xtype, parent, body) VALUES (@n, @x, @p, @b)", _conn))
                         {
                             cmd.Parameters.AddWithValue("@n", obj);
-                            cmd.Parameters.AddWithValue("@x", k2 == "FUNCTION" ? "FN" : k2 == "TRIGGER" ? "TR" : "P");
-                            cmd.Parameters.AddWithValue("@p", (object)parent ?? DBNull.Value);
+                            cmd.Parameters.AddWithValue("@x", k2 == "FUNCTION" ? "FN" : "P");
+                            cmd.Parameters.AddWithValue("@p", DBNull.Value);
                             cmd.Parameters.AddWithValue("@b", Tok.Join(s));
                             cmd.ExecuteNonQuery();
                         }
