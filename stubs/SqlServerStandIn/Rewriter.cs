@@ -425,12 +425,10 @@ namespace SqlServerStandIn
             for (int i = 1; i + 2 < t.Count; i++)
                 if ((t[i - 1].Is("WITH") || t[i - 1].Is(",")) && t[i].IsName && t[i + 1].Is("AS") && t[i + 2].Is("(")) ctes.Add(t[i].Text);
             var tables = new HashSet<Tok>();
-            // A view's tables stay unqualified: SQLite refuses a view naming "main" in a database attached elsewhere.
-            bool view = t.Count > 1 && t[0].Is("CREATE") && t[1].Is("VIEW");
             for (int i = 0; i < t.Count; i++)
             {
                 if (!t[i].IsName || (i > 0 && t[i - 1].Is("."))) continue;
-                if (!view && TablePosition(t, i, tables) && !(i + 1 < t.Count && (t[i + 1].Is(".") || t[i + 1].Is("("))) && !t[i].Text.StartsWith("#")
+                if (TablePosition(t, i, tables) && !(i + 1 < t.Count && (t[i + 1].Is(".") || t[i + 1].Is("("))) && !t[i].Text.StartsWith("#")
                     && !ctes.Contains(t[i].Text) && Catalog("dbo", t[i].Text, "main") == null)
                 {
                     // An unqualified table is the current database's, never an attached one's.
