@@ -1053,7 +1053,7 @@ namespace SqlServerStandIn
             return _colTypes = d;
         }
 
-        object ToNet(Col c, object v)
+        public object ToNet(Col c, object v)
         {
             if (v == null) return null;
             try

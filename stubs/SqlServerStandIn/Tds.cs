@@ -1,5 +1,5 @@
 // Stand-in for SQL Server: the TDS side (packets, PRELOGIN, LOGIN7, SQL batch, RPC, transaction
-// manager requests, attention) and the result encoding (COLMETADATA, ROW, DONE, ERROR, ENVCHANGE).
+// manager requests, attention) and the result encoding (COLMETADATA, ROW, DONE, ERROR, ENVCHANGE, RETURNVALUE).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -31,7 +31,7 @@ namespace SqlServerStandIn
     public class TdsSession
     {
         const byte TokColMeta = 0x81, TokRow = 0xD1, TokDone = 0xFD, TokDoneProc = 0xFE, TokDoneInProc = 0xFF,
-            TokError = 0xAA, TokInfo = 0xAB, TokLoginAck = 0xAD, TokEnv = 0xE3, TokReturnStatus = 0x79;
+            TokError = 0xAA, TokInfo = 0xAB, TokLoginAck = 0xAD, TokEnv = 0xE3, TokReturnStatus = 0x79, TokReturnValue = 0xAC;
         static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
         readonly TcpClient _client;
@@ -218,28 +218,33 @@ namespace SqlServerStandIn
             foreach (Col c in cols)
             {
                 U32(0); U16(0x0001 | 0x0008);
-                switch (c.Kind)
-                {
-                    case ColKind.Int1: B(0x26); B(1); break;
-                    case ColKind.Int2: B(0x26); B(2); break;
-                    case ColKind.Int4: B(0x26); B(4); break;
-                    case ColKind.Int8: B(0x26); B(8); break;
-                    case ColKind.Bit: B(0x68); B(1); break;
-                    case ColKind.Dec: B(0x6A); B(17); B(c.Prec); B(c.Scale); break;
-                    case ColKind.Money: B(0x6E); B(8); break;
-                    case ColKind.Flt4: B(0x6D); B(4); break;
-                    case ColKind.Flt8: B(0x6D); B(8); break;
-                    case ColKind.DateTime: B(0x6F); B(8); break;
-                    case ColKind.Guid: B(0x24); B(16); break;
-                    case ColKind.Str: B(0xE7); U16(0xFFFF); Bytes(Collation); break;
-                    case ColKind.Bin: B(0xA5); U16(0xFFFF); break;
-                }
+                TypeInfo(c);
                 BVarChar(c.Name);
             }
             foreach (object[] row in rows)
             {
                 B(TokRow);
                 for (int i = 0; i < cols.Count; i++) Value(cols[i], row[i]);
+            }
+        }
+
+        void TypeInfo(Col c)
+        {
+            switch (c.Kind)
+            {
+                case ColKind.Int1: B(0x26); B(1); break;
+                case ColKind.Int2: B(0x26); B(2); break;
+                case ColKind.Int4: B(0x26); B(4); break;
+                case ColKind.Int8: B(0x26); B(8); break;
+                case ColKind.Bit: B(0x68); B(1); break;
+                case ColKind.Dec: B(0x6A); B(17); B(c.Prec); B(c.Scale); break;
+                case ColKind.Money: B(0x6E); B(8); break;
+                case ColKind.Flt4: B(0x6D); B(4); break;
+                case ColKind.Flt8: B(0x6D); B(8); break;
+                case ColKind.DateTime: B(0x6F); B(8); break;
+                case ColKind.Guid: B(0x24); B(16); break;
+                case ColKind.Str: B(0xE7); U16(0xFFFF); Bytes(Collation); break;
+                case ColKind.Bin: B(0xA5); U16(0xFFFF); break;
             }
         }
 
@@ -353,18 +358,23 @@ namespace SqlServerStandIn
                 string proc = nameLen == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "?") : r.Chars(nameLen);
                 r.U16();
                 var args = new List<KeyValuePair<string, object>>();
+                var outputs = new List<KeyValuePair<int, Col>>();
                 while (r.Pos < msg.Length && msg[r.Pos] != 0xFF && msg[r.Pos] != 0x80)
                 {
                     string name = r.Chars(r.Byte());
-                    r.Byte();
+                    bool output = (r.Byte() & 0x01) != 0;
                     args.Add(new KeyValuePair<string, object>(name, r.Param()));
+                    if (output) outputs.Add(new KeyValuePair<int, Col>(args.Count - 1, r.Type));
                 }
                 _inProc = true;
+                var returned = new List<object>();
                 if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
                 {
                     var vars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                     for (int i = 2; i < args.Count; i++) vars[args[i].Key] = args[i].Value;
                     RunSql((string)args[0].Value, vars);
+                    // The statement's OUTPUT parameters go back with the values the batch left in them.
+                    foreach (var o in outputs) returned.Add(_engine.ToNet(o.Value, vars[args[o.Key].Key]));
                 }
                 else
                 {
@@ -381,6 +391,13 @@ namespace SqlServerStandIn
                 }
                 _inProc = false;
                 B(TokReturnStatus); U32(0);
+                for (int i = 0; i < returned.Count; i++)
+                {
+                    Col type = outputs[i].Value;
+                    B(TokReturnValue); U16(outputs[i].Key); BVarChar(args[outputs[i].Key].Key); B(0x01); U32(0); U16(0x0001);
+                    TypeInfo(type);
+                    Value(type, returned[i]);
+                }
                 Done(TokDoneProc, r.Pos < msg.Length ? 0x01 : 0, 0xE0, 0);
                 if (r.Pos < msg.Length) r.Byte();
             }
@@ -422,6 +439,8 @@ namespace SqlServerStandIn
         {
             readonly byte[] _b;
             public int Pos;
+            /// <summary>The type of the parameter read last, as a result column of that type is sent.</summary>
+            public Col Type;
             public Reader(byte[] b, int pos) { _b = b; Pos = pos; }
             public int Byte() { return _b[Pos++]; }
             public int U16() { int v = BitConverter.ToUInt16(_b, Pos); Pos += 2; return v; }
@@ -456,10 +475,14 @@ namespace SqlServerStandIn
             {
                 int type = Byte();
                 int len;
+                Type = new Col { Kind = type == 0x68 ? ColKind.Bit : type == 0x6E ? ColKind.Money : type == 0x24 ? ColKind.Guid
+                    : type == 0xA5 || type == 0xAD || type == 0x22 ? ColKind.Bin : type >= 0x28 && type <= 0x2B || type == 0x6F ? ColKind.DateTime : ColKind.Str };
                 switch (type)
                 {
                     case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
-                        Byte();
+                        len = Byte();
+                        if (type == 0x26) Type.Kind = len == 1 ? ColKind.Int1 : len == 2 ? ColKind.Int2 : len == 4 ? ColKind.Int4 : ColKind.Int8;
+                        if (type == 0x6D) Type.Kind = len == 4 ? ColKind.Flt4 : ColKind.Flt8;
                         len = Byte();
                         if (len == 0) return null;
                         byte[] v = Take(len);
@@ -472,7 +495,8 @@ namespace SqlServerStandIn
                         return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(v, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(v, 4) / 0.3));
                     case 0x6A: case 0x6C:
                         {
-                            Byte(); Byte(); int scale = Byte();
+                            Byte(); Type.Kind = ColKind.Dec; Type.Prec = (byte)Byte(); Type.Scale = (byte)Byte();
+                            int scale = Type.Scale;
                             len = Byte();
                             if (len == 0) return null;
                             bool pos = Byte() == 1;
