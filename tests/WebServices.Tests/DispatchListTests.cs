@@ -43,6 +43,28 @@ namespace WebServices.Tests
         }
 
         [Fact]
+        public void RoutedCallGoesAfterTheRoutesLastStopWithinTheServicesMaxLifts()
+        {
+            _host.Execute(Db, "INSERT INTO CM12 (CM12_CODE, CM12_DESC, CM12_ACTIVE, CM12_STAGED, CM12_ROUTABLE) VALUES ('X28', 'Extra lift', 1, 0, 1)");
+            _host.Execute(Db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (2801, 'Hill Street Deli')");
+            _host.Execute(Db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (2801, 1, 'Hill Street Deli')");
+            _host.Execute(Db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM, CM05_MAXL) VALUES (2801, 1, 1, 'F28', 4, 'YD', 4)");
+            _host.Execute(Db, "INSERT INTO RM00A (RM00A_ROUT, RM00A_SERV) VALUES ('R28', 'F28')");
+            _host.Execute(Db, "INSERT INTO RM01 (RM01_NUMB, RM01_DESC, RM01_TYPE, RM01_ACTIVE) VALUES (2810, 'Thursday west', 'R28', 1)");
+            _host.Execute(Db, "INSERT INTO RM02 (RM02_NUMB, RM02_SEQU, RM02_CUST, RM02_SITE, RM02_SERV, RM02_QTY, RM02_ACTV) VALUES (2810, 3, 2802, 1, 1, 1, 'EMP')");
+
+            Func<string, string> route = lifts => _host.Call("WSRouting/WS_AssignCallToRoute.asmx", "http://www.melteren.com", "CreateRoutedCallForComp",
+                "sLoginComp", "WT", "sLoginUser", "WEB_USER", "route", "2810", "cust", "2801", "site", "1", "serv", "1", "actv", "X28", "lifts", lifts).Value;
+
+            Assert.Equal("1", route("2"));
+            DataRow stop = _host.Query(Db, "SELECT RM02_NUMB, RM02_SEQU, RM02_CUST, RM02_SITE, RM02_SERV, RM02_QTY, RM02_ACTV FROM RM02 WHERE RM02_CUST = 2801").Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { 2810, 4m, 2801, 1, 1, 2m, "X28" }, stop.ItemArray);
+
+            // The lifts already on routes count against the service's maximum: 2 + 3 is over 4.
+            Assert.Equal("error - 5 exceeds service's max lifts!", route("3"));
+        }
+
+        [Fact]
         public void UnassignedCallsOfACustomerListWithTheirTimeWindowAndSchedule()
         {
             _host.Execute(Db, "INSERT INTO CD11 (CD11_CODE, CD11_DESC) VALUES ('C45', 'Commercial')");
