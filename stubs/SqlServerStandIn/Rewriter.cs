@@ -397,6 +397,13 @@ namespace SqlServerStandIn
                 // INSERT t (a.col, ...): SQL Server takes a column named with a prefix and ignores it.
                 for (int k = Match(t, at) - 1; k > at + 1; k--)
                     if (t[k].Is(".") && t[k - 1].IsName && t[k + 1].IsName) t.RemoveRange(k - 1, 2);
+                // INSERT t (cols) (SELECT ...): SQLite takes the SELECT without its parentheses.
+                int open = Match(t, at) + 1;
+                if (open + 1 < t.Count && t[open].Is("(") && t[open + 1].Is("SELECT") && Match(t, open) == t.Count - 1)
+                {
+                    t.RemoveAt(t.Count - 1);
+                    t.RemoveAt(open);
+                }
                 return;
             }
             if (at >= t.Count || !(t[at].Is("VALUES") || t[at].Is("SELECT"))) return;
