@@ -35,9 +35,9 @@ namespace Portal.Tests
             return browser;
         }
 
-        private void AddInvoice(int customer, string invoice, decimal amount)
+        private void AddInvoice(int customer, string invoice, decimal amount, int site = 0)
         {
-            _host.Execute(Company, "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT, DM01_PBLE) VALUES (@p0, 0, @p1, @p2, @p3, ' ')", customer, invoice, DateTime.Today.AddDays(-5), amount);
+            _host.Execute(Company, "INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT, DM01_PBLE) VALUES (@p0, @p4, @p1, @p2, @p3, ' ')", customer, invoice, DateTime.Today.AddDays(-5), amount, site);
             _host.Execute(Company, "INSERT INTO DM05A (DM05A_LINK, DM05A_DESC, DM05A_AMNT) SELECT DM01_ID, 'Front load 6 yd', DM01_AMOUNT FROM DM01 WHERE DM01_INVC = @p0", invoice);
         }
 
@@ -63,17 +63,18 @@ namespace Portal.Tests
             Assert.DoesNotContain("Announcements (1)", browser.Html);
         }
 
+        /// <summary>The Pay Now form filled with a card the gateway approves.</summary>
+        private static readonly string[] Card = { "ddlCardType", "VI", "txtCardNumber", "4111111111111111", "ddlExpirationMonth", "12", "ddlExpirationYear", (DateTime.Today.Year + 1).ToString().Substring(2), "txtCVV2", "123",
+            "txtFirstName", "Ada", "txtLastName", "Baker", "txtAddress", "7 Mill Road", "txtCity", "Brookfield", "ddlState", "ON", "txtZip", "K1A0B1" };
+
         [Fact]
         public void PayNowChargesTheCardThroughTheGatewayAndRecordsThePayment()
         {
             Browser browser = SignIn(1302, "bakery@corner.test", "0000005201", 120.00m);
-            string year = (DateTime.Today.Year + 1).ToString();
-            string[] card = { "ddlCardType", "VI", "txtCardNumber", "4111111111111111", "ddlExpirationMonth", "12", "ddlExpirationYear", year.Substring(2), "txtCVV2", "123",
-                "txtFirstName", "Ada", "txtLastName", "Baker", "txtAddress", "7 Mill Road", "txtCity", "Brookfield", "ddlState", "ON", "txtZip", "K1A0B1" };
             browser.Get("BillAndPayments.aspx");
             browser.Post("btnPay");
             Assert.Equal("Pay Now", browser.Title);
-            browser.Post("btnPay", card);
+            browser.Post("btnPay", Card);
             Assert.Equal("Payment Receipt", browser.Title);
             Assert.Contains("TRUE - A", browser.Html);
             Assert.Equal(120.00m, _host.Execute(Company, "SELECT DM01P_AMNT FROM DM01P JOIN DM01 ON DM01_ID = DM01P_LINK WHERE DM01_INVC = '0000005201' AND DM01P_TYPE = 'P'"));
@@ -82,11 +83,50 @@ namespace Portal.Tests
             AddInvoice(1302, "0000005202", PortalHost.GatewayLimit + 500m);
             browser.Get("BillAndPayments.aspx");
             browser.Post("btnPay");
-            browser.Post("btnPay", card);
+            browser.Post("btnPay", Card);
             Assert.Equal("Payment Declined", browser.Title);
             Assert.Contains("declined: amount over limit", browser.Html);
             Assert.Null(_host.Execute(Company, "SELECT DM01P_AMNT FROM DM01P JOIN DM01 ON DM01_ID = DM01P_LINK WHERE DM01_INVC = '0000005202'"));
             Assert.Equal(2, Convert.ToInt32(_host.Execute(Company, "SELECT COUNT(*) FROM CCLOG WHERE CCLOG_CUST = 1302")));
+        }
+
+        /// <summary>
+        /// Signs in to a login that holds several accounts and opens one (company-customer-site): its balance, My Invoices
+        /// and invoice PDF show its own invoice, not the other account's.
+        /// </summary>
+        private Browser OpenAccountWithItsInvoice(string email, string account, string balance, string invoice, string otherInvoice)
+        {
+            var browser = new Browser(_host.PortalUrl);
+            browser.Get("Login.aspx");
+            browser.Post("btnLogin", "txtLoginEmailAddress", email, "txtLoginPassword", "Tr4ctor!");
+            Assert.Equal("Select Account", browser.Title);
+            browser.Post("btnGo", "ddlAccounts", account);
+            Assert.Contains("<span id=\"lblBalance\">" + balance + "</span>", browser.Html);
+            browser.Get("BillAndPayments.aspx");
+            Assert.Contains(invoice, browser.Html);
+            Assert.DoesNotContain(otherInvoice, browser.Html);
+            AssertPdf(browser, "Handlers/DownloadHandler.ashx?method=generateInvoiceStream&invoiceNumber=" + invoice, invoice);
+            return browser;
+        }
+
+        [Fact]
+        public void CustomerAccountAndALocationBilledOnItsOwnEachListPayAndPrintTheirOwnInvoices()
+        {
+            // The customer is billed at site 0; its depot (location 2) is billed on its own and added to the same login.
+            Browser browser = SignIn(1306, "deli@corner.test", "0000005601", 75.00m);
+            _host.Execute(Company, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_ADD2, CM04_CITY) VALUES (1306, 2, 'Depot', '88 Dock Road', 'Brookfield')");
+            AddInvoice(1306, "0000005602", 58.20m, 2);
+            browser.Get("MyProfilePage.aspx");
+            browser.Post("btnAddAccount", "txtInvoiceNumb", "WT0000005602", "txtInvoiceTotal", "58.20");
+            Assert.Contains("Your Account has been added.", browser.Html);
+
+            browser = OpenAccountWithItsInvoice("deli@corner.test", "WT-1306-0", "$75.00", "0000005601", "0000005602");
+            browser.Get("/BillAndPayments.aspx");
+            browser.Post("btnPay");
+            browser.Post("btnPay", Card);
+            Assert.Equal("Payment Receipt", browser.Title);
+            Assert.Equal(75.00m, _host.Execute(Company, "SELECT SUM(DM01P_AMNT) FROM DM01P JOIN DM01 ON DM01_ID = DM01P_LINK WHERE DM01_CUST = 1306"));
+            OpenAccountWithItsInvoice("deli@corner.test", "WT-1306-2", "$58.20", "0000005602", "0000005601");
         }
 
         /// <summary>A closed weigh ticket of facility LF2 (in this company) for the customer, 2.5 t of concrete, with its disposal ticket LM02 not yet invoiced.</summary>

@@ -38,7 +38,7 @@ namespace WSAccounting.ARInquiry
 				(SELECT ISNULL(SUM(DM01P_AMNT), 0.00) FROM dm01p WHERE DM01P_LINK = DM01_ID AND DM01P_TYPE = 'P') AS PAYMTS,
 				(SELECT ISNULL(SUM(DM01P_AMNT), 0.00) FROM dm01p WHERE DM01P_LINK = DM01_ID AND DM01P_TYPE = 'A') AS ADJMTS
 				FROM dm01
-				WHERE DM01_CUST = @cust AND (@site = 0 OR DM01_SITE = @site)
+				WHERE DM01_CUST = @cust AND DM01_SITE = @site
 			) AS INVOICES";
 
 		private DataTable Query(string sql, string table, params SqlParameter[] parameters)
@@ -82,7 +82,7 @@ namespace WSAccounting.ARInquiry
 			return 12;
 		}
 
-		[WebMethod(Description = "Invoices of a customer account (site 0 = all sites) with invoice amount (INVAMNT), payments (PAYMTS), adjustments (ADJMTS) and balance (DM01_AMNT).")]
+		[WebMethod(Description = "Invoices of one customer account (the customer's own at site 0, a location's at its site) with invoice amount (INVAMNT), payments (PAYMTS), adjustments (ADJMTS) and balance (DM01_AMNT).")]
 		[SoapHeader("token", Direction = SoapHeaderDirection.In)]
 		public DataTable GetInvoiceList(string sCompCode, string sCust, string sSite)
 		{
@@ -122,7 +122,7 @@ namespace WSAccounting.ARInquiry
 
 			InitalizeCompDB(sCompCode);
 			DataTable dt = Query(@"SELECT TOP 1 DM01P_AMNT FROM dm01p INNER JOIN dm01 ON DM01P_LINK = DM01_ID
-				WHERE DM01P_TYPE = 'P' AND DM01_CUST = @cust AND (@site = 0 OR DM01_SITE = @site)
+				WHERE DM01P_TYPE = 'P' AND DM01_CUST = @cust AND DM01_SITE = @site
 				ORDER BY DM01P_DATE DESC, DM01P_LINK DESC", "LASTPAYMENT",
 				new SqlParameter("@cust", int.Parse(sCust)),
 				new SqlParameter("@site", string.IsNullOrEmpty(sSite) ? 0 : int.Parse(sSite)));
