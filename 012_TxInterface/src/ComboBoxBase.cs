@@ -145,6 +145,17 @@ namespace TxInterface
 			}
 		}
 
+		/// <summary>
+		/// A reset of the bound list (its sort, AllowNew or AllowDelete set) reloads the items; as
+		/// Windows Forms does, the list's current row is then selected again (Mono leaves none).
+		/// </summary>
+		protected override void SetItemsCore(System.Collections.IList value)
+		{
+			base.SetItemsCore(value);
+			if (this.DataManager != null && this.DataManager.Position >= 0 && this.DataManager.Position < this.Items.Count)
+				this.SelectedIndex = this.DataManager.Position;
+		}
+
 		#region Keys and mouse
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{

@@ -97,7 +97,8 @@ namespace CrystalDecisions.Windows.Forms
             foreach (DataTable t in TableRenderer.Tables(rpt))
             {
                 TabPage page = new TabPage(t.TableName);
-                DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, DataSource = t };
+                // Every row of the table, as the report reads it: its DefaultView may keep a filter the report set.
+                DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, DataSource = new DataView(t) };
                 page.Controls.Add(grid);
                 _tabs.TabPages.Add(page);
             }

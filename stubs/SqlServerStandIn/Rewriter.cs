@@ -1241,8 +1241,9 @@ namespace SqlServerStandIn
         }
 
         /// <summary>T-SQL compares a string with a number as numbers: a string expression (not a
-        /// table column, whose affinity SQLite applies itself; a derived table's text column is one)
-        /// next to a number literal is cast to one.</summary>
+        /// table column, whose affinity SQLite applies itself, unless a select list of the statement
+        /// names an item so; a derived table's text column is one) next to a number literal is cast
+        /// to one.</summary>
         void NumberCompare(List<Tok> t)
         {
             for (int i = 1; i + 1 < t.Count; i++)
@@ -1252,7 +1253,7 @@ namespace SqlServerStandIn
                 if (t[i + 1].Kind == 'n') { s = OperandStart(t, i - 1); e = i - 1; }
                 else if (t[i - 1].Kind == 'n') { s = i + 1; e = OperandEnd(t, i + 1); }
                 else if (t[i].Is("IN") && NumberList(t, i + 1)) { e = t[i - 1].Is("NOT") ? i - 2 : i - 1; s = OperandStart(t, e); }
-                if (s < 0 || e < 0 || (t[e].IsName && (s + 2 == e || (s == e && ColTypes().ContainsKey(t[e].Text)))) || !Stringy(t, s, e)) continue;
+                if (s < 0 || e < 0 || (t[e].IsName && (s + 2 == e || (s == e && ColTypes().ContainsKey(t[e].Text) && (_aliasTypes == null || !_aliasTypes.ContainsKey(t[e].Text))))) || !Stringy(t, s, e)) continue;
                 t.Insert(e + 1, new Tok('p', ")"));
                 t.InsertRange(e + 1, new[] { new Tok('w', "AS"), new Tok('w', "NUMERIC") });
                 t.InsertRange(s, new[] { new Tok('w', "CAST"), new Tok('p', "(") });

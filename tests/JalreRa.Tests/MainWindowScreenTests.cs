@@ -201,9 +201,9 @@ namespace JalreRa.Tests
         public void SalesContracts_ListTheUsersAndHisRepsOpenContracts()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD34P (CD34P_CODE, CD34P_DESC) VALUES ('OPEN', 'Open')");
-            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD07 (CD07_CODE, CD07_DESC, CD07_USERID, CD07_MANAGEBY) VALUES ('S1', 'Sam Seller', 'jtuser', NULL), ('S2', 'Pat Junior', NULL, 'S1'), ('S3', 'Other Branch', NULL, NULL)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD07 (CD07_CODE, CD07_DESC, CD07_USERID, CD07_MANAGEBY) VALUES (11, 'Sam Seller', 'jtuser', NULL), (12, 'Pat Junior', NULL, '11'), (13, 'Other Branch', NULL, NULL)");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTPROSPECT (CONTPROSPECT_PROSPECT, CONTPROSPECT_NAME) VALUES (901, 'Bayview Deli')");
-            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTH (CONTH_NUMB, CONTH_PROSPECT, CONTH_SALESREP, CONTH_STATUS, CONTH_TYPE) VALUES ('Q-1', 901, 'S1', 'OPEN', 'N'), ('Q-2', 901, 'S2', 'OPEN', 'N'), ('Q-3', 901, 'S3', 'OPEN', 'N'), ('Q-4', 901, 'S1', 'OPEN', 'N')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTH (CONTH_NUMB, CONTH_PROSPECT, CONTH_SALESREP, CONTH_STATUS, CONTH_TYPE) VALUES ('Q-1', 901, '11', 'OPEN', 'N'), ('Q-2', 901, '12', 'OPEN', 'N'), ('Q-3', 901, '13', 'OPEN', 'N'), ('Q-4', 901, '11', 'OPEN', 'N')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTD (CONTD_LINK, CONTD_SERV, CONTD_FINALIZED) SELECT CONTH_ID, 1, 1 FROM CONTH WHERE CONTH_NUMB = 'Q-4'");
             AsUser(() =>
             {

@@ -78,26 +78,42 @@ namespace JalreRa.Tests
         }
 
         /// <summary>
-        /// A/R Ranking's options set their aged date to the date key's expiry when they load, and a
-        /// fresh install has no date key (the licence check stays), so the test begins behind it:
-        /// the report its report class builds for all customers of type C and those with no collection
-        /// agent (the list always holds that row), as of today.
+        /// A/R Ranking previewed from the Report Center by a user whose date key runs to next year
+        /// (the licence check stays; the test inserts the key): with the sales rep as the options
+        /// open (the first entry, all reps), then with one rep picked.
         /// </summary>
         [Fact]
-        public void ArRanking_BehindTheDateKey_RanksTheCustomersByBalance()
+        public void ArRanking_PreviewsAllRepsAndOneRep()
         {
             DateTime today = DateTime.Today;
-            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE, CM03_CURR) VALUES (7103, 'Cherry Diner', 'C', 1)");
-            Comp("INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT) VALUES (7103, 0, '0000007003', @p0, 240.00)", today.AddDays(-40));
-            ReportCenterRun.Allow(_fx, 7110);
-            using (new ReportCenterDesk(_fx, 7110))
+            _fx.Run("MELTEREN_DATA", "INSERT INTO TRUXSYS (TRUXSYS_KEY, TRUXSYS_VALUE) VALUES ('DATEKEY', @p0)", TxObjects.Cryptography.DateKey.ConvertDateToDateKey(today.AddYears(1).ToString("MMyyyy")));
+            Comp("INSERT INTO CD11 (CD11_CODE, CD11_DESC, CD11_ACTIVE) VALUES ('R', 'Residential', 1)");
+            Comp("INSERT INTO CD07 (CD07_CODE, CD07_DESC, CD07_ACTIVE) VALUES (7, 'Rita Rep', 1), (8, 'Sam Seller', 1)");
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE, CM03_CURR, CM03_SREP) VALUES (7103, 'Cherry Diner', 'R', 1, '7'), (7104, 'Dogwood Deli', 'R', 1, '8')");
+            Comp("INSERT INTO DM01 (DM01_CUST, DM01_SITE, DM01_INVC, DM01_DATE, DM01_AMOUNT) VALUES (7103, 0, '0000007003', @p0, 240.00), (7104, 0, '0000007004', @p0, 90.00)", today.AddDays(-40));
+            _fx.Run("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_PRICING) VALUES ('jtuser', 1)");
+            TxObjects.TxUser._USER = null;
+            ReportCenterRun.Allow(_fx, 7109);
+            try
             {
-                var report = new TxReport.ReportCollectionRanking.Report_CollectionRanking(today, 1, 0, "('C' )", "('' )", 0, "- All Reps (Unsorted) -", 999999, true, true, false, 0, 0m, 0m);
-                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "jalrera_arranking.pdf");
-                Assert.True(report.ExportReportToDiskPDF(file));
-                List<string> text = ReportCenterDesk.PdfText(System.IO.File.ReadAllBytes(file));
-                System.IO.File.Delete(file);
-                Assert.True(text.Contains("Cherry Diner") && text.Contains("240.00"), string.Join("|", text));
+                using (ReportCenterDesk desk = new ReportCenterDesk(_fx, 7109))
+                {
+                    TxInterface.ComboBox reps = desk.Options.Find<TxInterface.ComboBox>("cmbSalesRep");
+                    Assert.StartsWith("- All Reps", reps.Text);
+                    // Residential customers only (the group's other test adds commercial ones).
+                    desk.Options.Find<CheckBox>("chkServicesType").Checked = false;
+                    ((JalreRa.ReportCenter.ARRanking.ucARRanking)desk.Options).dtService.Select("CD11_CODE = 'R'")[0]["cd11_used"] = true;
+                    List<string> all = desk.Preview() ?? desk.Messages;
+                    Assert.True(all.Any(r => r.Contains("Cherry Diner")) && all.Any(r => r.Contains("Dogwood Deli")), string.Join(Environment.NewLine, all));
+
+                    reps.SelectedIndex = reps.FindStringExact("Seller, Sam");
+                    List<string> one = desk.Preview() ?? desk.Messages;
+                    Assert.True(one.Any(r => r.Contains("Dogwood Deli")) && !one.Any(r => r.Contains("Cherry Diner")), string.Join(Environment.NewLine, one));
+                }
+            }
+            finally
+            {
+                _fx.Run("MELTEREN_DATA", "DELETE FROM TRUXSYS WHERE TRUXSYS_KEY = 'DATEKEY'");
             }
         }
     }

@@ -63,7 +63,7 @@ namespace JalreRa.Tests
             get { return _trace.Lines; }
         }
 
-        /// <summary>Preview: the rows of the tables the viewer shows, each row's cells joined by "|".</summary>
+        /// <summary>Preview: the rows the viewer's grids show, each row's cells joined by "|".</summary>
         public List<string> Preview()
         {
             Field<Button>("btnPreview").PerformClick();
@@ -80,8 +80,8 @@ namespace JalreRa.Tests
             viewer.Invoke(new Action(() =>
             {
                 foreach (DataGridView grid in All(viewer).OfType<DataGridView>())
-                    foreach (DataRow row in ((DataTable)grid.DataSource).Rows)
-                        rows.Add(string.Join("|", row.ItemArray.Select(v => Convert.ToString(v).Trim())));
+                    foreach (DataRowView row in (DataView)grid.DataSource)
+                        rows.Add(string.Join("|", row.Row.ItemArray.Select(v => Convert.ToString(v).Trim())));
                 viewer.Close();
             }));
             foreach (Thread t in User.ReportViewerThreads.ToArray())
