@@ -220,8 +220,9 @@ namespace JalreRa.Tests
             });
         }
 
+        /// <summary>Next year's December, to its 31st.</summary>
         [Fact]
-        public void ContainerCalendar_ShowsTheDaysFreeContainersAndTheirDetail()
+        public void ContainerCalendar_ShowsEachDaysFreeContainersAndTheirDetail()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_ACTIVE, CD16_UOM) VALUES ('RO', 'Roll off', 1, 'YD')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('YD', 'Yards', 2, 1)");
@@ -229,19 +230,21 @@ namespace JalreRa.Tests
             // One of the three is out at a customer.
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RM00B (RM00B_CONT, RM00B_SERV) VALUES ('RO', 'RO')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE, CM05_UOM, CM05_TYPE) VALUES (6301, 1, 1, 1, 20, 'YD', 'RO')");
-            DateTime nextMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+            DateTime december = new DateTime(DateTime.Today.Year + 1, 12, 1);
             AsUser(() =>
             {
-                ContainerManagement.dlgContainerAvailabilityCalendar calendar = new ContainerManagement.dlgContainerAvailabilityCalendar(nextMonth, new ArrayList { new ArrayList { "RO", "20.00", "YD" } });
+                ContainerManagement.dlgContainerAvailabilityCalendar calendar = new ContainerManagement.dlgContainerAvailabilityCalendar(december, new ArrayList { new ArrayList { "RO", "20.00", "YD" } });
                 calendar.Show();
                 DataView days = (DataView)typeof(ContainerManagement.dlgContainerAvailabilityCalendar).GetField("_containerAvailability", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(calendar);
-                for (DateTime until = DateTime.Now.AddSeconds(60); (days.Count == 0 || !days.Table.Columns.Contains("30")) && DateTime.Now < until; Thread.Sleep(50))
+                FlowLayoutPanel last = calendar.Controls.Find("December_31_" + december.Year, true).OfType<FlowLayoutPanel>().Single();
+                for (DateTime until = DateTime.Now.AddSeconds(60); last.Controls.Count == 0 && DateTime.Now < until; Thread.Sleep(50))
                     Application.DoEvents();
-                Assert.Equal(nextMonth.ToString("MMMM yyyy"), Find<Label>(calendar, "lblCalendarMonth").Text);
+                Assert.Matches(@"^RO-20(\.00)?YD\(2\)$", Assert.Single(last.Controls.Cast<Control>()).Text);
+                Assert.Equal(december.ToString("MMMM yyyy"), Find<Label>(calendar, "lblCalendarMonth").Text);
                 DataRowView rolloff = Assert.Single(days.Cast<DataRowView>());
                 Assert.Equal(2, Convert.ToInt32(rolloff["1"]));
 
-                using (ContainerManagement.dlgContainerInventoryDetail detail = new ContainerManagement.dlgContainerInventoryDetail(nextMonth.AddDays(2), DateTime.MinValue, new DataView(days.Table)))
+                using (ContainerManagement.dlgContainerInventoryDetail detail = new ContainerManagement.dlgContainerInventoryDetail(december.AddDays(2), DateTime.MinValue, new DataView(days.Table)))
                 {
                     detail.Show();
                     DataGridViewRow row = Assert.Single(Find<DataGridView>(detail, "dgvInventory").Rows.Cast<DataGridViewRow>());

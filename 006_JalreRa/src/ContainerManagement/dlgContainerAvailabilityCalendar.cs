@@ -255,7 +255,7 @@ namespace JalreRa.ContainerManagement
                             // Only days from today onwards are queried. Earlier days of the month
                             // get no content. For a month before the current one, no day is
                             // loaded.
-                            foreach (int number in Enumerable.Range(1, 30).Where(number => startDate.AddDays(number - 1) >= DateTime.Today))
+                            foreach (int number in Enumerable.Range(1, DateTime.DaysInMonth(startDate.Year, startDate.Month)).Where(number => startDate.AddDays(number - 1) >= DateTime.Today))
                             {
                                 // Builds the free count for one day. Column [A{number}] is the
                                 // assigned quantity, and column [{number}] is stock minus that
