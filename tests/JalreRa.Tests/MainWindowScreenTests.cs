@@ -201,9 +201,9 @@ namespace JalreRa.Tests
         public void SalesContracts_ListTheUsersAndHisRepsOpenContracts()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD34P (CD34P_CODE, CD34P_DESC) VALUES ('OPEN', 'Open')");
-            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD07 (CD07_CODE, CD07_DESC, CD07_USERID, CD07_MANAGEBY) VALUES ('S1', 'Sam Seller', 'jtuser', NULL), ('S2', 'Pat Junior', NULL, 'S1'), ('S3', 'Other Branch', NULL, NULL)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD07 (CD07_CODE, CD07_DESC, CD07_USERID, CD07_MANAGEBY) VALUES (11, 'Sam Seller', 'jtuser', NULL), (12, 'Pat Junior', NULL, '11'), (13, 'Other Branch', NULL, NULL)");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTPROSPECT (CONTPROSPECT_PROSPECT, CONTPROSPECT_NAME) VALUES (901, 'Bayview Deli')");
-            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTH (CONTH_NUMB, CONTH_PROSPECT, CONTH_SALESREP, CONTH_STATUS, CONTH_TYPE) VALUES ('Q-1', 901, 'S1', 'OPEN', 'N'), ('Q-2', 901, 'S2', 'OPEN', 'N'), ('Q-3', 901, 'S3', 'OPEN', 'N'), ('Q-4', 901, 'S1', 'OPEN', 'N')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTH (CONTH_NUMB, CONTH_PROSPECT, CONTH_SALESREP, CONTH_STATUS, CONTH_TYPE) VALUES ('Q-1', 901, '11', 'OPEN', 'N'), ('Q-2', 901, '12', 'OPEN', 'N'), ('Q-3', 901, '13', 'OPEN', 'N'), ('Q-4', 901, '11', 'OPEN', 'N')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTD (CONTD_LINK, CONTD_SERV, CONTD_FINALIZED) SELECT CONTH_ID, 1, 1 FROM CONTH WHERE CONTH_NUMB = 'Q-4'");
             AsUser(() =>
             {
@@ -220,8 +220,9 @@ namespace JalreRa.Tests
             });
         }
 
+        /// <summary>Next year's December, to its 31st.</summary>
         [Fact]
-        public void ContainerCalendar_ShowsTheDaysFreeContainersAndTheirDetail()
+        public void ContainerCalendar_ShowsEachDaysFreeContainersAndTheirDetail()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_ACTIVE, CD16_UOM) VALUES ('RO', 'Roll off', 1, 'YD')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('YD', 'Yards', 2, 1)");
@@ -229,19 +230,21 @@ namespace JalreRa.Tests
             // One of the three is out at a customer.
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RM00B (RM00B_CONT, RM00B_SERV) VALUES ('RO', 'RO')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE, CM05_UOM, CM05_TYPE) VALUES (6301, 1, 1, 1, 20, 'YD', 'RO')");
-            DateTime nextMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+            DateTime december = new DateTime(DateTime.Today.Year + 1, 12, 1);
             AsUser(() =>
             {
-                ContainerManagement.dlgContainerAvailabilityCalendar calendar = new ContainerManagement.dlgContainerAvailabilityCalendar(nextMonth, new ArrayList { new ArrayList { "RO", "20.00", "YD" } });
+                ContainerManagement.dlgContainerAvailabilityCalendar calendar = new ContainerManagement.dlgContainerAvailabilityCalendar(december, new ArrayList { new ArrayList { "RO", "20.00", "YD" } });
                 calendar.Show();
                 DataView days = (DataView)typeof(ContainerManagement.dlgContainerAvailabilityCalendar).GetField("_containerAvailability", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(calendar);
-                for (DateTime until = DateTime.Now.AddSeconds(60); (days.Count == 0 || !days.Table.Columns.Contains("30")) && DateTime.Now < until; Thread.Sleep(50))
+                FlowLayoutPanel last = calendar.Controls.Find("December_31_" + december.Year, true).OfType<FlowLayoutPanel>().Single();
+                for (DateTime until = DateTime.Now.AddSeconds(60); last.Controls.Count == 0 && DateTime.Now < until; Thread.Sleep(50))
                     Application.DoEvents();
-                Assert.Equal(nextMonth.ToString("MMMM yyyy"), Find<Label>(calendar, "lblCalendarMonth").Text);
+                Assert.Matches(@"^RO-20(\.00)?YD\(2\)$", Assert.Single(last.Controls.Cast<Control>()).Text);
+                Assert.Equal(december.ToString("MMMM yyyy"), Find<Label>(calendar, "lblCalendarMonth").Text);
                 DataRowView rolloff = Assert.Single(days.Cast<DataRowView>());
                 Assert.Equal(2, Convert.ToInt32(rolloff["1"]));
 
-                using (ContainerManagement.dlgContainerInventoryDetail detail = new ContainerManagement.dlgContainerInventoryDetail(nextMonth.AddDays(2), DateTime.MinValue, new DataView(days.Table)))
+                using (ContainerManagement.dlgContainerInventoryDetail detail = new ContainerManagement.dlgContainerInventoryDetail(december.AddDays(2), DateTime.MinValue, new DataView(days.Table)))
                 {
                     detail.Show();
                     DataGridViewRow row = Assert.Single(Find<DataGridView>(detail, "dgvInventory").Rows.Cast<DataGridViewRow>());
