@@ -287,6 +287,17 @@ namespace TxInterface
 			else
 				obj = System.DBNull.Value;
 
+			// Mono's grid adds the list row behind its new row only when the current cell moves
+			// onto that row, so a choice on an empty grid's first cell had no row (position -1).
+			// It is added here, as .NET's grid adds it when the cell begins editing and drops it
+			// again when nothing was chosen.
+			if(rowNum < 0 || rowNum == source.Count)
+			{
+				if(obj == System.DBNull.Value)
+					return;
+				source.AddNew();
+				rowNum = source.Position;
+			}
 			if(!MakeCellsUnEditable && !isDisabled)
 				base.SetColumnValueAtRow(source, rowNum, obj);
 		}

@@ -49,6 +49,10 @@ namespace TxInterface
 		private bool _contextMenuLaunched;
 		private bool _ignoreMiddleClick;
 		/// <summary>
+		/// Set from Enter to Leave: focus is on the grid or one of its cell editors.
+		/// </summary>
+		private bool _focusInside;
+		/// <summary>
 		/// -1 means there is no floor on where dragged rows may be dropped.
 		/// </summary>
 		private int _nCannotMoveBefore=-1;
@@ -325,6 +329,60 @@ namespace TxInterface
 
 		// New Behaviours developed for the grid.
 		#region Methods 
+		/// <summary>
+		/// Mono's grid raises Enter again each time focus passes from the grid to one of its own
+		/// cell editors, in the middle of moving to another cell, and raises Leave before the cell
+		/// being edited is committed. As in .NET, Enter is raised here only when focus comes from
+		/// outside the grid, and Leave only when it goes outside, once that cell is committed.
+		/// </summary>
+		protected override void OnEnter(EventArgs e)
+		{
+			if(!this._focusInside)
+			{
+				this._focusInside = true;
+				base.OnEnter(e);
+			}
+		}
+
+		protected override void OnLeave(EventArgs e)
+		{
+			IContainerControl container = this.GetContainerControl();
+			if(container == null || (container.ActiveControl != this && !this.Contains(container.ActiveControl)))
+			{
+				DataGridTableStyle style = this.GetCurrentTableStyle();
+				if(this.DataSource != null && style != null && this.CurrentCell.ColumnNumber < style.GridColumnStyles.Count)
+				{
+					this.EndEdit(style.GridColumnStyles[this.CurrentCell.ColumnNumber], this.CurrentRowIndex, false);
+				}
+				this._focusInside = false;
+				base.OnLeave(e);
+			}
+		}
+
+		/// <summary>
+		/// Mono's CurrencyManager tells the grid of a changed item only while it edits that item
+		/// itself, so a row changed by code (the total worked out when the row is left) kept its
+		/// old text on screen; .NET's grid repaints on every item change.
+		/// </summary>
+		protected override void OnDataSourceChanged(EventArgs e)
+		{
+			base.OnDataSourceChanged(e);
+			CurrencyManager source = this.DataSource == null || this.BindingContext == null ? null : this.BindingContext[this.DataSource, this.DataMember] as CurrencyManager;
+			if(source != null)
+			{
+				source.ListChanged -= new ListChangedEventHandler(this.ListManager_ListChanged);
+				source.ListChanged += new ListChangedEventHandler(this.ListManager_ListChanged);
+			}
+		}
+
+		private void ListManager_ListChanged(object sender, ListChangedEventArgs e)
+		{
+			if(e.ListChangedType == ListChangedType.ItemChanged)
+			{
+				this.Invalidate();
+			}
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			if(this._ignoreMiddleClick && e.Button == MouseButtons.Middle){

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -294,12 +296,69 @@ namespace JalreRa.Tests
             Assert.Equal("5550001111", Scalar("MELTEREN_TX_COMP", "SELECT CM04_PHON FROM CM04 WHERE CM04_CUST = 6501"));
             Assert.Equal("5553334444 > 5550001111", Scalar("MELTEREN_LOGGING", "SELECT LOG_BVAL + ' > ' + LOG_AVAL FROM TX_LOG WHERE LOG_CUST = 6501 AND LOG_FNUM = 214"));
         }
+
+        /// <summary>
+        /// The materials as a user enters them in the grid: a material picked in the empty grid's
+        /// first cell, its quantity, a second row whose quantity is changed again and is still in
+        /// its cell when the grid is left for the note.
+        /// </summary>
         [Fact]
-        public void DisposalTicket_SavesItsMaterialLineAsAnLM02Row()
+        public void DisposalTicket_MaterialRowsEnteredInTheGridAreSavedWithTheirAmounts()
         {
-            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('DT1', 'Dump One', 1, '1')");
-            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM04 (LM04_CODE, LM04_DESC, LM04_ACTIVE, LM04_LEED) VALUES ('MSW', 'Municipal solid waste', 1, 0)");
-            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM05 (LM05_ID, LM05_DSTE, LM05_MATL, LM05_EFFD, LM05_ACTIVE, LM05_COST, LM05_CUOM) VALUES (71, 'DT1', 'MSW', @p0, 1, 42.50, 'TN')", DateTime.Today.AddYears(-1));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('DT2', 'Dump Two', 1, '1')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM04 (LM04_CODE, LM04_DESC, LM04_ACTIVE, LM04_LEED) VALUES ('GLS', 'Glass', 1, 0), ('MTL', 'Scrap metal', 1, 0)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM05 (LM05_ID, LM05_DSTE, LM05_MATL, LM05_EFFD, LM05_ACTIVE, LM05_COST, LM05_CUOM) VALUES (72, 'DT2', 'GLS', @p0, 1, 42.50, 'TN'), (73, 'DT2', 'MTL', @p0, 1, 30.00, 'TN')", DateTime.Today.AddYears(-1));
+            SaveTicket("DT2", "T-800", ticket =>
+            {
+                DataGrid grid = Field<DataGrid>(ticket, "dgMaterials");
+                TextBox quantity = ((DataGridTextBoxColumn)typeof(DisposalTickets.dlgAddModifyDisposalTicket).GetField("colDispQty", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ticket)).TextBox;
+                grid.Focus();
+                Pick(ticket, "Glass");
+                grid.CurrentCell = new DataGridCell(0, 1);
+                quantity.Text = "3.5";
+                grid.CurrentCell = new DataGridCell(1, 0);
+                Pick(ticket, "Scrap metal");
+                grid.CurrentCell = new DataGridCell(1, 1);
+                quantity.Text = "2";
+                grid.CurrentCell = new DataGridCell(0, 1);
+                grid.CurrentCell = new DataGridCell(1, 1);
+                quantity.Text = "5";
+                Field<TextBox>(ticket, "txtNote1").Focus();
+            });
+
+            Assert.Equal(new[] { "T-800 GLS TN", "T-800 MTL TN" }, Column("MELTEREN_TX_COMP", "SELECT LM02_NUMB + ' ' + LM02_MATL + ' ' + LM02_DUOM FROM LM02 WHERE LM02_DSTE = 'DT2' ORDER BY LM02_MATL"));
+            foreach (string[] column in new[] { new[] { "LM02_DQTY", "3.50", "5.00" }, new[] { "LM02_DRATE", "42.50", "30.00" }, new[] { "LM02_DAMT", "148.75", "150.00" } })
+                Assert.Equal(new[] { column[1], column[2] }, Column("MELTEREN_TX_COMP", "SELECT " + column[0] + " FROM LM02 WHERE LM02_DSTE = 'DT2' ORDER BY LM02_MATL"));
+        }
+
+        [Fact]
+        public void DisposalTicket_MaterialListClosedWithNoChoiceLeavesNoMaterials()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('DT3', 'Dump Three', 1, '1')");
+            StringWriter messages = new StringWriter();
+            TextWriterTraceListener listener = new TextWriterTraceListener(messages);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                SaveTicket("DT3", "T-900", ticket =>
+                {
+                    Field<DataGrid>(ticket, "dgMaterials").Focus();
+                    typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MaterialList(ticket), new object[] { EventArgs.Empty });
+                    Field<TextBox>(ticket, "txtNote1").Focus();
+                });
+            }
+            finally { Trace.Listeners.Remove(listener); }
+
+            Assert.Contains("No materials defined.", messages.ToString());
+            Assert.Empty(Column("MELTEREN_TX_COMP", "SELECT LM02_MATL FROM LM02 WHERE LM02_DSTE = 'DT3'"));
+        }
+
+        /// <summary>
+        /// Opens disposal ticket entry on a new ticket of the facility, lets the test enter it and
+        /// presses Save &amp; Close.
+        /// </summary>
+        private void SaveTicket(string facility, string number, Action<DisposalTickets.dlgAddModifyDisposalTicket> enter)
+        {
             AsUser(() =>
             {
                 using (DisposalTickets.dlgAddModifyDisposalTicket ticket = new DisposalTickets.dlgAddModifyDisposalTicket())
@@ -312,24 +371,29 @@ namespace JalreRa.Tests
                         ticket.Show();
                         // The window becoming active takes the user's log number (no window manager here to activate it).
                         typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ticket, new object[] { EventArgs.Empty });
-                        ticket.Controls.OfType<ComboBox>().Single(c => c.ValueMember == "DSTE").SelectedValue = "DT1";
-                        Field<TextBox>(ticket, "txtTicketNum_ne").Text = "T-700";
+                        ticket.Controls.OfType<ComboBox>().Single(c => c.ValueMember == "DSTE").SelectedValue = facility;
+                        Field<TextBox>(ticket, "txtTicketNum_ne").Text = number;
                         typeof(DisposalTickets.dlgAddModifyDisposalTicket).GetMethod("txtTicketNum_ne_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ticket, new object[] { null, null });
-                        DataRowView line = ((DataView)Field<DataGrid>(ticket, "dgMaterials").DataSource).AddNew();
-                        foreach (string col in new[] { "DispMaterial", "DispUOM", "DispUOMofRate" })
-                            line[col] = col == "DispMaterial" ? "MSW" : "TN";
-                        foreach (string col in new[] { "DispQty", "DispRate", "DispTotal", "BillingQty", "BillingRate", "BillingTotal" })
-                            line[col] = col == "DispQty" ? 3.5M : col == "DispRate" ? 42.5M : col == "DispTotal" ? 148.75M : 0M;
-                        line.EndEdit();
+                        enter(ticket);
                         Field<Button>(ticket, "btnSaveClose").PerformClick();
                     }
                     finally { SynchronizationContext.SetSynchronizationContext(context); }
                 }
             });
+        }
 
-            Assert.Equal(new[] { "T-700 MSW TN" }, Column("MELTEREN_TX_COMP", "SELECT LM02_NUMB + ' ' + LM02_MATL + ' ' + LM02_DUOM FROM LM02 WHERE LM02_DSTE = 'DT1'"));
-            Assert.Equal("3.50", Scalar("MELTEREN_TX_COMP", "SELECT LM02_DQTY FROM LM02 WHERE LM02_DSTE = 'DT1'"));
-            Assert.Equal("148.75", Scalar("MELTEREN_TX_COMP", "SELECT LM02_DAMT FROM LM02 WHERE LM02_DSTE = 'DT1'"));
+        /// <summary>The list the grid's material cell opens.</summary>
+        private static ComboBox MaterialList(Form ticket)
+        {
+            return ((TxInterface.ComboBoxColumn)typeof(DisposalTickets.dlgAddModifyDisposalTicket).GetField("colMaterial", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ticket)).ColumnComboBox;
+        }
+
+        /// <summary>Chooses a material in the grid's material cell as a user does in its list.</summary>
+        private static void Pick(Form ticket, string description)
+        {
+            ComboBox list = MaterialList(ticket);
+            list.SelectedIndex = list.FindStringExact(description);
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
         }
     }
 }
