@@ -482,6 +482,25 @@ namespace MelveZo
                     break;
 
                 case (int)WIN_WPARAM_TYPE.SEARCH_DIALOG:
+                case (int)WIN_WPARAM_TYPE.USER_SEARCH:
+                case (int)WIN_WPARAM_TYPE.TX_SEARCH:
+                case (int)WIN_WPARAM_TYPE.SEARCH:
+                case (int)WIN_WPARAM_TYPE.SEARCH_DLG:
+                case (int)WIN_WPARAM_TYPE.tcmShowSearchDialog:
+                case (int)WIN_WPARAM_TYPE.ACCESS_SEARCH_CUST_DLG:
+                case (int)WIN_WPARAM_TYPE.CMD_MAIN_SEARCH:
+                case (int)WIN_WPARAM_TYPE.CMD_PERFORM_SEARCH:
+                case (int)WIN_WPARAM_TYPE.CM_CALLINGDESK:
+                case (int)WIN_WPARAM_TYPE.FIND_SCREEN:
+                case (int)WIN_WPARAM_TYPE.ID_SHOWFORM:
+                case (int)WIN_WPARAM_TYPE.OPEN_SEARCH_DIALOG:
+                case (int)WIN_WPARAM_TYPE.PSV_OPENSEARCH:
+                case (int)WIN_WPARAM_TYPE.WIN_WPARAM_ITEMLIST:
+                case (int)WIN_WPARAM_TYPE.WIN_WPARAM_SEARCH_GENERIC:
+                case (int)WIN_WPARAM_TYPE.wParam_2:
+                case (int)WIN_WPARAM_TYPE.SEARCH_PART:
+                case (int)WIN_WPARAM_TYPE.WIN_WPARAM_SEARCH:
+                case (int)WIN_WPARAM_TYPE.WIN_FUNCT_SEARCH:
                     task.strDllName = "JalreRa.dll";
                     task.strClassName = "JalreRa.SearchDialog.frmSearchDlg";
                     task.strFormClassName = task.strClassName;

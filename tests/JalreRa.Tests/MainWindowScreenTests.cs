@@ -51,6 +51,69 @@ namespace JalreRa.Tests
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
+        /// <summary>
+        /// Runs the job with the host's main window up (screens reach it through the user32
+        /// stand-in); answer gets the first dialog of type T the host opens meanwhile.
+        /// </summary>
+        private void OnHost<T>(Action<T> answer, Action job) where T : Form
+        {
+            AsUser(() =>
+            {
+                SynchronizationContext context = SynchronizationContext.Current;
+                bool autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(null);
+                try
+                {
+                    using (JalreRaHost.frmMain host = new JalreRaHost.frmMain())
+                    using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+                    {
+                        IntPtr handle = host.Handle;
+                        timer.Tick += (s, e) =>
+                        {
+                            T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                            if (dialog == null)
+                                return;
+                            timer.Stop();
+                            answer(dialog);
+                        };
+                        timer.Start();
+                        job();
+                    }
+                }
+                finally
+                {
+                    WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
+                    SynchronizationContext.SetSynchronizationContext(context);
+                }
+            });
+        }
+
+        /// <summary>
+        /// As the user searches the text in the host's search dialog (customers or parts) and picks
+        /// the row of the results with Enter.
+        /// </summary>
+        private static void SearchAndPick(SearchDialog.frmSearchDlg dialog, string text, int row)
+        {
+            SearchDialog.ucSearchControl customers = Field<SearchDialog.ucSearchControl>(dialog, "ucSearch");
+            SearchDialog.ucSearchControlPart parts = Field<SearchDialog.ucSearchControlPart>(dialog, "ucSearchPart");
+            if (customers != null)
+                customers.DoSearch(text);
+            else
+                parts.DoSearch(text);
+            DataGrid results = customers != null ? customers.dgSearchResults : parts.dgSearchResults;
+            results.CurrentRowIndex = row;
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(results, new object[] { new KeyEventArgs(Keys.Return) });
+        }
+
+        /// <summary>Customer cust with its site 1 and that site's service 1.</summary>
+        private void Service(int cust, string name)
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (@p0, @p1)", cust, name);
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (@p0, 1, @p1)", cust, name + " Yard");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY, CM05_SIZE, CM05_UOM) VALUES (@p0, 1, 1, 1, 20, 'YD')", cust);
+        }
+
         private object Scalar(string db, string sql)
         {
             return Column(db, sql).FirstOrDefault();
@@ -330,6 +393,70 @@ namespace JalreRa.Tests
             Assert.Equal(new[] { "T-700 MSW TN" }, Column("MELTEREN_TX_COMP", "SELECT LM02_NUMB + ' ' + LM02_MATL + ' ' + LM02_DUOM FROM LM02 WHERE LM02_DSTE = 'DT1'"));
             Assert.Equal("3.50", Scalar("MELTEREN_TX_COMP", "SELECT LM02_DQTY FROM LM02 WHERE LM02_DSTE = 'DT1'"));
             Assert.Equal("148.75", Scalar("MELTEREN_TX_COMP", "SELECT LM02_DAMT FROM LM02 WHERE LM02_DSTE = 'DT1'"));
+        }
+
+        [Fact]
+        public void DisposalTicketEntry_SearchTakesThePickedService()
+        {
+            Service(6601, "Search Hauling");
+            // The results list the customer, its site and its service.
+            OnHost<SearchDialog.frmSearchDlg>(dialog => SearchAndPick(dialog, "6601", 2), () =>
+            {
+                using (DisposalTickets.dlgAddModifyDisposalTicket ticket = new DisposalTickets.dlgAddModifyDisposalTicket())
+                {
+                    ticket.Show();
+                    Field<Button>(ticket, "btnSearch").PerformClick();
+                    Assert.Equal(new[] { "6601", "1", "1" }, new[] { "txtCustomerNum", "txtSiteNum", "txtServiceNum" }.Select(f => Field<TextBox>(ticket, f).Text));
+                    Assert.Equal("Search Hauling", Field<Label>(ticket, "lblCustomer").Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void PartPriceComparison_SearchAddsThePickedPart()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('EA', 'Each', 1, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_UOM) VALUES ('HYD-66', 'Hydraulic hose', 'EA')");
+            OnHost<SearchDialog.frmSearchDlg>(dialog => SearchAndPick(dialog, "hose", 0), () =>
+            {
+                using (Form form = new Form())
+                using (Panel panel = new Panel())
+                {
+                    form.Controls.Add(panel);
+                    ReportCenter.PartPriceComparison.ucPartPriceComparison options = new ReportCenter.PartPriceComparison.ucPartPriceComparison(panel);
+                    form.Show();
+                    Find<RadioButton>(options, "radSelectParts").PerformClick();
+                    Click(options, "btnSearch");
+                    DataRowView part = Assert.Single(options._dv.Cast<DataRowView>());
+                    Assert.Equal("HYD-66 Hydraulic hose", part["PT01_NUMBER"] + " " + part["PT01_DESC"]);
+                }
+            });
+        }
+
+        [Fact]
+        public void ServiceSnapshot_DoubleClickedTicketOpensInTicketEntry()
+        {
+            Service(6701, "Ticket Co");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('DT67', 'Dump 67', 1, '1')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM04 (LM04_CODE, LM04_DESC, LM04_ACTIVE, LM04_LEED) VALUES ('C67', 'Concrete', 1, 0)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM02 (LM02_DSTE, LM02_NUMB, LM02_DATE, LM02_MATL, LM02_CUST, LM02_SITE, LM02_SERV, LM02_DQTY, LM02_DUOM, LM02_DRATE, LM02_DAMT, LM02_BQTY, LM02_BUOM, LM02_BAMT) VALUES ('DT67', 'T-6701', @p0, 'C67', 6701, 1, 1, 2.5, 'TN', 40, 100, 2.5, 'TN', 120)", DateTime.Today.AddDays(-2));
+            string[] opened = null;
+            OnHost<DisposalTickets.dlgAddModifyDisposalTicket>(ticket =>
+            {
+                opened = new[] { Convert.ToString(Field<ComboBox>(ticket, "cmbFacility_ne").SelectedValue), Field<TextBox>(ticket, "txtTicketNum_ne").Text, Field<TextBox>(ticket, "txtCustomerNum").Text };
+                ticket.Close();
+            }, () =>
+            {
+                using (Service.Snapshot.dlgServiceSnapshot snapshot = new Service.Snapshot.dlgServiceSnapshot(6701, 1, 1))
+                {
+                    snapshot.Show();
+                    DataGridView tickets = Find<DataGridView>(snapshot, "dgvDisposalTickets");
+                    tickets.Rows[0].Selected = true;
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tickets, new object[] { new DataGridViewCellEventArgs(1, 0) });
+                }
+            });
+
+            Assert.Equal(new[] { "DT67", "T-6701", "6701" }, opened);
         }
     }
 }

@@ -10,6 +10,7 @@ using JalreRa.CustomerNotes;
 using JalreRa.SiteServiceNotes;
 using MelveZo;
 using Xunit;
+using Command = MelveZo.WMessage.WIN_WPARAM_TYPE;
 
 namespace JalreRa.Tests
 {
@@ -56,7 +57,12 @@ namespace JalreRa.Tests
             TaskInfo task = JalreRaHost.frmMain.GetTask((int)WMessage.WIN_WPARAM_TYPE.REPORT_CENTER);
             Assert.Equal("JalreRa.dll", task.strDllName);
             Assert.NotNull(typeof(JalreRa.MDIChildFormBase.TxUIBaseForm).Assembly.GetType(task.strFormClassName));
-            Assert.Equal("JalreRa.SearchDialog.frmSearchDlg", JalreRaHost.frmMain.GetTask((int)WMessage.WIN_WPARAM_TYPE.SEARCH_DIALOG).strFormClassName);
+            // The screens' and report options' own search commands, customers and parts.
+            Assert.All(new[] { Command.SEARCH_DIALOG, Command.USER_SEARCH, Command.TX_SEARCH, Command.SEARCH, Command.SEARCH_DLG, Command.tcmShowSearchDialog, Command.ACCESS_SEARCH_CUST_DLG,
+                Command.CMD_MAIN_SEARCH, Command.CMD_PERFORM_SEARCH, Command.CM_CALLINGDESK, Command.FIND_SCREEN, Command.ID_SHOWFORM, Command.OPEN_SEARCH_DIALOG, Command.PSV_OPENSEARCH,
+                Command.WIN_WPARAM_ITEMLIST, Command.WIN_WPARAM_SEARCH_GENERIC, Command.wParam_2, Command.SEARCH_PART, Command.WIN_WPARAM_SEARCH, Command.WIN_FUNCT_SEARCH },
+                code => Assert.Equal("JalreRa.SearchDialog.frmSearchDlg", JalreRaHost.frmMain.GetTask((int)code).strFormClassName));
+            Assert.Equal("JalreRa.DisposalTickets.dlgAddModifyDisposalTicket", JalreRaHost.frmMain.GetTask((int)Command.DISPOSALTICKET).strFormClassName);
             Assert.Null(JalreRaHost.frmMain.GetTask((int)WMessage.WIN_WPARAM_TYPE.SIDEBAR_ON));
         }
 

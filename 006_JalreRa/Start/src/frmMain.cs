@@ -29,6 +29,7 @@ namespace JalreRaHost
 			{ (int)WMessage.WIN_WPARAM_TYPE.SEARCH_VEHICLE_DIALOG, new[] { "JalreRa.SearchDialog.frmSearchVehicle", "Vehicle Search" } },
 			{ (int)WMessage.WIN_WPARAM_TYPE.CUST_SITE_NOTES, new[] { "JalreRa.CustomerNotes.frmCustSiteNotes", "Customer/Site Notes" } },
 			{ (int)WMessage.WIN_WPARAM_TYPE.DISPOSAL_TICKET_ENTRY, new[] { "JalreRa.DisposalTickets.dlgAddModifyDisposalTicket", "Disposal Ticket Entry" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.DISPOSALTICKET, new[] { "JalreRa.DisposalTickets.dlgAddModifyDisposalTicket", "Disposal Ticket Entry" } },
 			{ (int)WMessage.WIN_WPARAM_TYPE.TX_SHOW_VIRTUALFORM, new[] { "JalreRa.CustomerNotes.frmCustSiteNotes", "Customer/Site Notes" } },
 			{ (int)WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY, new[] { "JalreRa.SendEmailDialog.dlgSendEmail", "Send E-mail" } },
 		};
@@ -94,7 +95,8 @@ namespace JalreRaHost
 				int code = task.Key;
 				// Opened from other screens with what they are about.
 				if (code == (int)WMessage.WIN_WPARAM_TYPE.CODE_SEARCH_DIALOG || code == (int)WMessage.WIN_WPARAM_TYPE.CUST_SITE_NOTES
-					|| code == (int)WMessage.WIN_WPARAM_TYPE.TX_SHOW_VIRTUALFORM || code == (int)WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY)
+					|| code == (int)WMessage.WIN_WPARAM_TYPE.TX_SHOW_VIRTUALFORM || code == (int)WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY
+					|| code == (int)WMessage.WIN_WPARAM_TYPE.DISPOSALTICKET)
 					continue;
 				screens.MenuItems.Add(task.Value[1], (s, e) => WMessage.SendCommandMessage((WMessage.WIN_WPARAM_TYPE)code));
 			}

@@ -83,8 +83,8 @@ namespace JalreRa.DisposalTickets
 		private DataView _vCalls;
 		private DataRowCollection _loadedRows;
 		private ArrayList _aryNewTickets = new ArrayList();
-		private decimal[] _dMaterialQtys = new decimal[100];
-		private string[] _strMaterials = new string[100];
+		private decimal[] _dMaterialQtys = new decimal[1000];
+		private string[] _strMaterials = new string[1000];
 		private DataGridCell _dgcellPreviousCell;
 		private object[] _oaPreviousItemDetail;
 
@@ -243,6 +243,17 @@ namespace JalreRa.DisposalTickets
 				strTicket = rows[0]["LM02_NUMB"].ToString();
 				loadFromLog = true;
 			}
+		}
+
+		/// <summary>
+		/// The stored ticket of a facility, opened from another screen as a dialog over it.
+		/// </summary>
+		public dlgAddModifyDisposalTicket(string facility, string ticket)
+			: this()
+		{
+			strFacilityCode = facility;
+			strTicket = ticket;
+			DisplayAsDialog = true;
 		}
 
 		/// <summary>

@@ -715,8 +715,9 @@ namespace JalreRa.SearchDialog
 			if (_strSearch.Length>0)
 				DoSearch(_strSearch);
 
-			// Applied even when no search ran or nothing was found.
-			this.dgSearchResults.CurrentRowIndex=0;
+			// (Mono's DataGrid throws when a row is selected in an empty grid.)
+			if (numResults>0)
+				this.dgSearchResults.CurrentRowIndex=0;
 			this.dgSearchResults.TabIndex = 0;
 			SetFocusToSearchText();
 		}
