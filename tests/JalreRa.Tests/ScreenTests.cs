@@ -63,6 +63,9 @@ namespace JalreRa.Tests
                 Command.WIN_WPARAM_ITEMLIST, Command.WIN_WPARAM_SEARCH_GENERIC, Command.wParam_2, Command.SEARCH_PART, Command.WIN_WPARAM_SEARCH, Command.WIN_FUNCT_SEARCH },
                 code => Assert.Equal("JalreRa.SearchDialog.frmSearchDlg", JalreRaHost.frmMain.GetTask((int)code).strFormClassName));
             Assert.Equal("JalreRa.DisposalTickets.dlgAddModifyDisposalTicket", JalreRaHost.frmMain.GetTask((int)Command.DISPOSALTICKET).strFormClassName);
+            // The material searches of the report options: the code search on the table they hand over.
+            Assert.All(new[] { Command.OPEN_MATERIALS, Command.OPEN_CHOOSER_SCREEN },
+                code => Assert.Equal("JalreRa.CodeSearch.frmCodeSearch", JalreRaHost.frmMain.GetTask((int)code).strFormClassName));
             Assert.Null(JalreRaHost.frmMain.GetTask((int)WMessage.WIN_WPARAM_TYPE.SIDEBAR_ON));
         }
 

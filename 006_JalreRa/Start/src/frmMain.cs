@@ -26,6 +26,8 @@ namespace JalreRaHost
 		{
 			{ (int)WMessage.WIN_WPARAM_TYPE.REPORT_CENTER, new[] { "JalreRa.ReportCenter.Common.frmReportCenter", "Report Center" } },
 			{ (int)WMessage.WIN_WPARAM_TYPE.CODE_SEARCH_DIALOG, new[] { "JalreRa.CodeSearch.frmCodeSearch", "Code Search" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.OPEN_MATERIALS, new[] { "JalreRa.CodeSearch.frmCodeSearch", "Code Search" } },
+			{ (int)WMessage.WIN_WPARAM_TYPE.OPEN_CHOOSER_SCREEN, new[] { "JalreRa.CodeSearch.frmCodeSearch", "Code Search" } },
 			{ (int)WMessage.WIN_WPARAM_TYPE.SEARCH_VEHICLE_DIALOG, new[] { "JalreRa.SearchDialog.frmSearchVehicle", "Vehicle Search" } },
 			{ (int)WMessage.WIN_WPARAM_TYPE.CUST_SITE_NOTES, new[] { "JalreRa.CustomerNotes.frmCustSiteNotes", "Customer/Site Notes" } },
 			{ (int)WMessage.WIN_WPARAM_TYPE.DISPOSAL_TICKET_ENTRY, new[] { "JalreRa.DisposalTickets.dlgAddModifyDisposalTicket", "Disposal Ticket Entry" } },
@@ -96,7 +98,8 @@ namespace JalreRaHost
 				// Opened from other screens with what they are about.
 				if (code == (int)WMessage.WIN_WPARAM_TYPE.CODE_SEARCH_DIALOG || code == (int)WMessage.WIN_WPARAM_TYPE.CUST_SITE_NOTES
 					|| code == (int)WMessage.WIN_WPARAM_TYPE.TX_SHOW_VIRTUALFORM || code == (int)WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY
-					|| code == (int)WMessage.WIN_WPARAM_TYPE.DISPOSALTICKET)
+					|| code == (int)WMessage.WIN_WPARAM_TYPE.DISPOSALTICKET || code == (int)WMessage.WIN_WPARAM_TYPE.OPEN_MATERIALS
+					|| code == (int)WMessage.WIN_WPARAM_TYPE.OPEN_CHOOSER_SCREEN)
 					continue;
 				screens.MenuItems.Add(task.Value[1], (s, e) => WMessage.SendCommandMessage((WMessage.WIN_WPARAM_TYPE)code));
 			}
