@@ -377,7 +377,7 @@ namespace JalreRa.Tests
             SaveTicket("DT2", "T-800", ticket =>
             {
                 DataGrid grid = Field<DataGrid>(ticket, "dgMaterials");
-                TextBox quantity = ((DataGridTextBoxColumn)typeof(DisposalTickets.dlgAddModifyDisposalTicket).GetField("colDispQty", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ticket)).TextBox;
+                TextBox quantity = QuantityBox(ticket);
                 grid.Focus();
                 Pick(ticket, "Glass");
                 grid.CurrentCell = new DataGridCell(0, 1);
@@ -454,6 +454,12 @@ namespace JalreRa.Tests
             return ((TxInterface.ComboBoxColumn)typeof(DisposalTickets.dlgAddModifyDisposalTicket).GetField("colMaterial", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ticket)).ColumnComboBox;
         }
 
+        /// <summary>The editor of the grid's disposal quantity cell.</summary>
+        private static TextBox QuantityBox(Form ticket)
+        {
+            return ((DataGridTextBoxColumn)typeof(DisposalTickets.dlgAddModifyDisposalTicket).GetField("colDispQty", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ticket)).TextBox;
+        }
+
         /// <summary>Chooses a material in the grid's material cell as a user does in its list.</summary>
         private static void Pick(Form ticket, string description)
         {
@@ -500,30 +506,63 @@ namespace JalreRa.Tests
             });
         }
 
+        /// <summary>
+        /// The stored ticket opens over the snapshot, and a quantity changed there is saved at the
+        /// facility's rates; the snapshot is usable again after. Behind a date key running to next
+        /// year (the check stays; the test inserts the key).
+        /// </summary>
         [Fact]
         public void ServiceSnapshot_DoubleClickedTicketOpensInTicketEntry()
         {
             Service(6701, "Ticket Co");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO TRUXSYS (TRUXSYS_KEY, TRUXSYS_VALUE) VALUES ('DATEKEY', @p0)", TxObjects.Cryptography.DateKey.ConvertDateToDateKey(DateTime.Today.AddYears(1).ToString("MMyyyy")));
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('DT67', 'Dump 67', 1, '1')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM04 (LM04_CODE, LM04_DESC, LM04_ACTIVE, LM04_LEED) VALUES ('C67', 'Concrete', 1, 0)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM05 (LM05_ID, LM05_DSTE, LM05_MATL, LM05_EFFD, LM05_ACTIVE, LM05_COST, LM05_CUOM, LM05_BILL, LM05_BUOM, LM05_PRICETYPE) VALUES (67, 'DT67', 'C67', @p0, 1, 40, 'TN', 48, 'TN', 'F')", DateTime.Today.AddYears(-1));
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM02 (LM02_DSTE, LM02_NUMB, LM02_DATE, LM02_MATL, LM02_CUST, LM02_SITE, LM02_SERV, LM02_DQTY, LM02_DUOM, LM02_DRATE, LM02_DAMT, LM02_BQTY, LM02_BUOM, LM02_BAMT) VALUES ('DT67', 'T-6701', @p0, 'C67', 6701, 1, 1, 2.5, 'TN', 40, 100, 2.5, 'TN', 120)", DateTime.Today.AddDays(-2));
             string[] opened = null;
-            OnHost<DisposalTickets.dlgAddModifyDisposalTicket>(ticket =>
+            Exception failure = null;
+            bool snapshotEnabled = false;
+            try
             {
-                opened = new[] { Convert.ToString(Field<ComboBox>(ticket, "cmbFacility_ne").SelectedValue), Field<TextBox>(ticket, "txtTicketNum_ne").Text, Field<TextBox>(ticket, "txtCustomerNum").Text };
-                ticket.Close();
-            }, () =>
-            {
-                using (Service.Snapshot.dlgServiceSnapshot snapshot = new Service.Snapshot.dlgServiceSnapshot(6701, 1, 1))
+                OnHost<DisposalTickets.dlgAddModifyDisposalTicket>(ticket =>
                 {
-                    snapshot.Show();
-                    DataGridView tickets = Find<DataGridView>(snapshot, "dgvDisposalTickets");
-                    tickets.Rows[0].Selected = true;
-                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tickets, new object[] { new DataGridViewCellEventArgs(1, 0) });
-                }
-            });
+                    opened = new[] { Convert.ToString(Field<ComboBox>(ticket, "cmbFacility_ne").SelectedValue), Field<TextBox>(ticket, "txtTicketNum_ne").Text, Field<TextBox>(ticket, "txtCustomerNum").Text };
+                    try
+                    {
+                        DataGrid grid = Field<DataGrid>(ticket, "dgMaterials");
+                        grid.Focus();
+                        grid.CurrentCell = new DataGridCell(0, 1);
+                        QuantityBox(ticket).Text = "3";
+                        Field<TextBox>(ticket, "txtNote1").Focus();
+                        Field<Button>(ticket, "btnSaveClose").PerformClick();
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                        ticket.Close();
+                    }
+                }, () =>
+                {
+                    using (Service.Snapshot.dlgServiceSnapshot snapshot = new Service.Snapshot.dlgServiceSnapshot(6701, 1, 1))
+                    {
+                        snapshot.Show();
+                        DataGridView tickets = Find<DataGridView>(snapshot, "dgvDisposalTickets");
+                        tickets.Rows[0].Selected = true;
+                        typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tickets, new object[] { new DataGridViewCellEventArgs(1, 0) });
+                        snapshotEnabled = snapshot.Enabled;
+                    }
+                });
+            }
+            finally
+            {
+                _fx.Run("MELTEREN_DATA", "DELETE FROM TRUXSYS WHERE TRUXSYS_KEY = 'DATEKEY'");
+            }
 
             Assert.Equal(new[] { "DT67", "T-6701", "6701" }, opened);
+            Assert.Null(failure);
+            Assert.True(snapshotEnabled);
+            Assert.Equal(new[] { "3.00", "120.00", "144.00" }, new[] { "LM02_DQTY", "LM02_DAMT", "LM02_BAMT" }.Select(c => Scalar("MELTEREN_TX_COMP", "SELECT " + c + " FROM LM02 WHERE LM02_DSTE = 'DT67'")));
         }
     }
 }

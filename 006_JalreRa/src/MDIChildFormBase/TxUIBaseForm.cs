@@ -82,5 +82,29 @@ namespace JalreRa.MDIChildFormBase
 			return true;
 		}
 		#endregion
+
+		#region Events
+		/// <summary>
+		/// A screen shown modal is active when it shows, as Windows makes it; Mono raises Activated
+		/// only when a window manager reports the window active (none under Xvfb).
+		/// </summary>
+		protected override void OnShown(EventArgs e)
+		{
+			if (Modal && ActiveForm != this)
+				OnActivated(EventArgs.Empty);
+			base.OnShown(e);
+		}
+
+		/// <summary>
+		/// A modal screen that disposes itself closes first: Mono enables the windows its dialog
+		/// disabled when the dialog closes, Windows when its loop ends.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && Modal && Visible)
+				Close();
+			base.Dispose(disposing);
+		}
+		#endregion
 	}
 }
