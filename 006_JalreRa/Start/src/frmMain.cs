@@ -36,6 +36,14 @@ namespace JalreRaHost
 			{ (int)WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY, new[] { "JalreRa.SendEmailDialog.dlgSendEmail", "Send E-mail" } },
 		};
 
+		/// <summary>Codes of _tasks that other screens send with what they are about: not on the Screens menu.</summary>
+		static readonly HashSet<WMessage.WIN_WPARAM_TYPE> _openedFromScreens = new HashSet<WMessage.WIN_WPARAM_TYPE>
+		{
+			WMessage.WIN_WPARAM_TYPE.CODE_SEARCH_DIALOG, WMessage.WIN_WPARAM_TYPE.OPEN_MATERIALS, WMessage.WIN_WPARAM_TYPE.OPEN_CHOOSER_SCREEN,
+			WMessage.WIN_WPARAM_TYPE.CUST_SITE_NOTES, WMessage.WIN_WPARAM_TYPE.TX_SHOW_VIRTUALFORM, WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY,
+			WMessage.WIN_WPARAM_TYPE.DISPOSALTICKET,
+		};
+
 		/// <summary>This part's screens that have no command code; the menu opens them directly.</summary>
 		static readonly string[][] _otherTasks = new[]
 		{
@@ -95,11 +103,7 @@ namespace JalreRaHost
 			foreach (KeyValuePair<int, string[]> task in _tasks)
 			{
 				int code = task.Key;
-				// Opened from other screens with what they are about.
-				if (code == (int)WMessage.WIN_WPARAM_TYPE.CODE_SEARCH_DIALOG || code == (int)WMessage.WIN_WPARAM_TYPE.CUST_SITE_NOTES
-					|| code == (int)WMessage.WIN_WPARAM_TYPE.TX_SHOW_VIRTUALFORM || code == (int)WMessage.WIN_WPARAM_TYPE.EMAIL_MESSAGE_QUERY
-					|| code == (int)WMessage.WIN_WPARAM_TYPE.DISPOSALTICKET || code == (int)WMessage.WIN_WPARAM_TYPE.OPEN_MATERIALS
-					|| code == (int)WMessage.WIN_WPARAM_TYPE.OPEN_CHOOSER_SCREEN)
+				if (_openedFromScreens.Contains((WMessage.WIN_WPARAM_TYPE)code))
 					continue;
 				screens.MenuItems.Add(task.Value[1], (s, e) => WMessage.SendCommandMessage((WMessage.WIN_WPARAM_TYPE)code));
 			}
