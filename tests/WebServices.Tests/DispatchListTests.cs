@@ -26,9 +26,8 @@ namespace WebServices.Tests
             // Service 1 is saved without a PO setting, service 2 asks for a PO.
             _host.Execute(Db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM) VALUES (2701, 1, 1, 'F27', 4, 'YD')");
             _host.Execute(Db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM, CM05_POREQ) VALUES (2701, 1, 2, 'F27', 4, 'YD', 1)");
-            // The call log counter at a number of this test; the work order counter is not there yet and is made from TxCounters.xml.
-            _host.Execute(Db, "DELETE FROM SY00 WHERE SY00_TYPE IN ('LASTWO', 'CALL_LOG')");
-            _host.Execute(Db, "INSERT INTO SY00 (SY00_TYPE, SY00_LAST, SY00_DESC) VALUES ('CALL_LOG', 92700, 'Call Log Number')");
+            // The call log and work order counters as the install gives them (HostFixture).
+            int nLogId = (int)_host.Query(Db, "SELECT SY00_LAST FROM SY00 WHERE SY00_TYPE = 'CALL_LOG'").Rows[0][0];
 
             Func<string, string, string> schedule = (serv, po) => _host.Call("WSRouting/WS_CreateSchedCallIn.asmx", "http://www.melteren.example", "CreateSchedCallForComp",
                 "sLoginComp", "WT", "sLoginUser", "WEB_USER", "date", "2027-01-12", "time", "09:00", "timeto", "11:00", "cust", "2701", "site", "1", "serv", serv,
@@ -36,7 +35,7 @@ namespace WebServices.Tests
 
             Assert.Equal("1", schedule("1", "PO-2701"));
             DataRow call = _host.Query(Db, "SELECT RM03U_LOGID, RM03U_WONU, RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_TIME, RM03U_TIM2, RM03U_ACTV, RM03U_REFN, RM03U_DATA FROM RM03U WHERE RM03U_CUST = 2701").Rows.Cast<DataRow>().Single();
-            Assert.Equal(new object[] { 92700, "1", 2701, 1, 1, new DateTime(2027, 1, 12, 9, 0, 0), new DateTime(2027, 1, 12, 11, 0, 0), "X27", "PO-2701", "Gate code 1234" }, call.ItemArray);
+            Assert.Equal(new object[] { nLogId, "1", 2701, 1, 1, new DateTime(2027, 1, 12, 9, 0, 0), new DateTime(2027, 1, 12, 11, 0, 0), "X27", "PO-2701", "Gate code 1234" }, call.ItemArray);
             Assert.Equal(2, _host.Query(Db, "SELECT SY00_LAST FROM SY00 WHERE SY00_TYPE = 'LASTWO'").Rows[0][0]);
 
             Assert.Equal("error - PO is required!", schedule("2", ""));

@@ -41,7 +41,7 @@ namespace WebServices.Tests
         public void CallerLogsACustomerIssueUnderTheNextCallNumberWithItsFirstNote()
         {
             _host.Execute(Db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (1700, 'Willow Market')");
-            _host.Execute(Db, "INSERT INTO SY00 (SY00_TYPE, SY00_LAST) VALUES ('SERVCALL', 820)");
+            _host.Execute(Db, "UPDATE SY00 SET SY00_LAST = 820 WHERE SY00_TYPE = 'SERVCALL'");
 
             Assert.Equal("820", _host.Call(Asmx, Ns, "CreateCustomerIssue", "sLoginComp", "WT", "customerNumber", "1700", "customerName", "Willow Market",
                 "callerName", "Dana", "callProblem", "Bin left on the curb", "comment", "Missed pickup", "phoneNumber", "6095550000").Value);

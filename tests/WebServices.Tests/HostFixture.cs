@@ -80,6 +80,8 @@ namespace WebServices.Tests
             Execute("MELTEREN_DATA", "INSERT INTO BILLTOTYPES VALUES (0, 'Consolidated', 'Consolidated'), (1, 'AR Customer', 'AR Customer')");
             Execute("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_NAME, USER_EMAIL, USER_WEBSERVUSER) VALUES ('WEB_USER', 'Web services', 'web@hauler.test', 1)");
             Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_DB, SY03_HWR, SY03_COUN) VALUES ('WT', 'Web Test Hauling', 'MELTEREN_WT_COMP', '100', 0)");
+            // WT's system counters as the desktop start's /install gives its company them (SY03_COUN 0: Canadian).
+            TxObjects.TxSystemParameters.AddDefaultParameters(new MelveZo.Database(_sqlServer, "sa", "any", "MELTEREN_WT_COMP"), "Canadian");
         }
 
         /// <summary>A company (SY03 row) and its database made as the installer makes one: DB_Comp.txt, then

@@ -64,6 +64,9 @@ namespace JalreRaHost
 			User.strUserId = settings["UserId"];
 			User.strPassWord = settings["Password"] ?? "";
 			User.strDataBase_DATA = "MELTEREN_DATA";
+			// The company's system counters (SY00) from TxCounters.xml, for its country (SY03_COUN 0 is Canada, TxCompany.CompanyCountry).
+			bool bCanadian = Convert.ToInt32(new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_DATA).ExecuteScalar("select SY03_COUN from SY03 where SY03_CODE = 'TX'")) == 0;
+			TxObjects.TxSystemParameters.AddDefaultParameters(new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_TX_COMP"), bCanadian ? "Canadian" : "American");
 			MelveZo.DBCreation.DBUpdater updater = new MelveZo.DBCreation.DBUpdater();
 			updater.UpdateTRUXDATA();
 			if (updater.UpdateDB("TX"))
