@@ -64,8 +64,8 @@ namespace JalreRaHost
 			User.strUserId = settings["UserId"];
 			User.strPassWord = settings["Password"] ?? "";
 			User.strDataBase_DATA = "MELTEREN_DATA";
-			// The company's system counters (SY00) from TxCounters.xml, for its country (SY03_COUN 0 is Canada, TxCompany.CompanyCountry).
-			bool bCanadian = Convert.ToInt32(new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_DATA).ExecuteScalar("select SY03_COUN from SY03 where SY03_CODE = 'TX'")) == 0;
+			// The company's system counters (SY00) from TxCounters.xml, for its country.
+			bool bCanadian = new TxObjects.TxCompany("TX").CountryEnum == TxObjects.TxCompany.CompanyCountry.Canada;
 			TxObjects.TxSystemParameters.AddDefaultParameters(new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_TX_COMP"), bCanadian ? "Canadian" : "American");
 			MelveZo.DBCreation.DBUpdater updater = new MelveZo.DBCreation.DBUpdater();
 			updater.UpdateTRUXDATA();
