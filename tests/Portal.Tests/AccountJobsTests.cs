@@ -109,6 +109,17 @@ namespace Portal.Tests
             return browser;
         }
 
+        /// <summary>Pays the open account's invoices in full by card; its overview then shows that payment as the last.</summary>
+        private static void PayAllAndSeeLastPayment(Browser browser, string lastPayment)
+        {
+            browser.Get("/BillAndPayments.aspx");
+            browser.Post("btnPay");
+            browser.Post("btnPay", Card);
+            Assert.Equal("Payment Receipt", browser.Title);
+            browser.Get("/AccountOverview.aspx");
+            Assert.Contains("<span id=\"lblLastPayment\">" + lastPayment + "</span>", browser.Html);
+        }
+
         [Fact]
         public void CustomerAccountAndALocationBilledOnItsOwnEachListPayAndPrintTheirOwnInvoices()
         {
@@ -121,12 +132,13 @@ namespace Portal.Tests
             Assert.Contains("Your Account has been added.", browser.Html);
 
             browser = OpenAccountWithItsInvoice("deli@corner.test", "WT-1306-0", "$75.00", "0000005601", "0000005602");
-            browser.Get("/BillAndPayments.aspx");
-            browser.Post("btnPay");
-            browser.Post("btnPay", Card);
-            Assert.Equal("Payment Receipt", browser.Title);
-            Assert.Equal(75.00m, _host.Execute(Company, "SELECT SUM(DM01P_AMNT) FROM DM01P JOIN DM01 ON DM01_ID = DM01P_LINK WHERE DM01_CUST = 1306"));
-            OpenAccountWithItsInvoice("deli@corner.test", "WT-1306-2", "$58.20", "0000005602", "0000005601");
+            PayAllAndSeeLastPayment(browser, "75.00");
+            // The same day one payment spread over two invoices: the last payment is its total, not one invoice's share.
+            AddInvoice(1306, "0000005603", 145.75m);
+            AddInvoice(1306, "0000005604", 60.40m);
+            PayAllAndSeeLastPayment(browser, "206.15");
+            Assert.Equal(281.15m, _host.Execute(Company, "SELECT SUM(DM01P_AMNT) FROM DM01P JOIN DM01 ON DM01_ID = DM01P_LINK WHERE DM01_CUST = 1306"));
+            PayAllAndSeeLastPayment(OpenAccountWithItsInvoice("deli@corner.test", "WT-1306-2", "$58.20", "0000005602", "0000005601"), "58.20");
         }
 
         /// <summary>A closed weigh ticket of facility LF2 (in this company) for the customer, 2.5 t of concrete, with its disposal ticket LM02 not yet invoiced.</summary>

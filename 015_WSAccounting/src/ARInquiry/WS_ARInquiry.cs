@@ -121,9 +121,7 @@ namespace WSAccounting.ARInquiry
 				return null;
 
 			InitalizeCompDB(sCompCode);
-			DataTable dt = Query(@"SELECT TOP 1 DM01P_AMNT FROM dm01p INNER JOIN dm01 ON DM01P_LINK = DM01_ID
-				WHERE DM01P_TYPE = 'P' AND DM01_CUST = @cust AND DM01_SITE = @site
-				ORDER BY DM01P_DATE DESC, DM01P_LINK DESC", "LASTPAYMENT",
+			DataTable dt = Query(@"SELECT CM11_CAMT FROM cm11 WHERE CM11_CUST = @cust AND ISNULL(CM11_SITE,0) = @site", "LASTPAYMENT",
 				new SqlParameter("@cust", int.Parse(sCust)),
 				new SqlParameter("@site", string.IsNullOrEmpty(sSite) ? 0 : int.Parse(sSite)));
 			decimal amount = dt.Rows.Count > 0 ? Convert.ToDecimal(dt.Rows[0][0]) : 0.00M;
