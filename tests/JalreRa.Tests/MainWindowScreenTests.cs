@@ -490,18 +490,53 @@ namespace JalreRa.Tests
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('EA', 'Each', 1, 1)");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_UOM) VALUES ('HYD-66', 'Hydraulic hose', 'EA')");
-            OnHost<SearchDialog.frmSearchDlg>(dialog => SearchAndPick(dialog, "hose", 0), () =>
+            SearchInOptions(panel => new ReportCenter.PartPriceComparison.ucPartPriceComparison(panel), "radSelectParts", "btnSearch", "hose", options =>
+            {
+                DataRowView part = Assert.Single(options._dv.Cast<DataRowView>());
+                Assert.Equal("HYD-66 Hydraulic hose", part["PT01_NUMBER"] + " " + part["PT01_DESC"]);
+            });
+        }
+
+        /// <summary>
+        /// Behind the sales module (nothing in the program sets it; the test does): Prospect Master
+        /// List's prospect search lists only prospects (the customer, first by number, is left out)
+        /// and its customer search still only customers; each adds the pick to its specific list.
+        /// </summary>
+        [Fact]
+        public void ProspectMasterList_SearchesAddThePickedProspectAndCustomer()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CONTPROSPECT (CONTPROSPECT_PROSPECT, CONTPROSPECT_NAME) VALUES (6932, 'Harbor Bakery')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (6931, 'Harbor Hauling')");
+            User.AllowSalesModule = true;
+            try
+            {
+                foreach (string[] search in new[] { new[] { "radProspectSpecific", "btnSearch", "dgSpecificProspects", "6932 Harbor Bakery" }, new[] { "radCustomerSpecific", "btnSearchCustomer", "dgSpecificCustomers", "6931 Harbor Hauling" } })
+                    SearchInOptions(panel => new ReportCenter.ProspectMasterList.ucProspectMasterList(panel), search[0], search[1], "Harbor", options =>
+                    {
+                        DataRowView row = Assert.Single(((DataView)Find<DataGrid>(options, search[2]).DataSource).Cast<DataRowView>());
+                        Assert.Equal(search[3], row[0] + " " + row[1]);
+                    });
+            }
+            finally { User.AllowSalesModule = false; }
+        }
+
+        /// <summary>
+        /// Report options on a shown form, with the host up: the choice, then the Search button,
+        /// whose dialog searches the text and picks the first result; check reads the options after.
+        /// </summary>
+        private void SearchInOptions<T>(Func<Panel, T> make, string choice, string button, string text, Action<T> check) where T : Control
+        {
+            OnHost<SearchDialog.frmSearchDlg>(dialog => SearchAndPick(dialog, text, 0), () =>
             {
                 using (Form form = new Form())
                 using (Panel panel = new Panel())
                 {
                     form.Controls.Add(panel);
-                    ReportCenter.PartPriceComparison.ucPartPriceComparison options = new ReportCenter.PartPriceComparison.ucPartPriceComparison(panel);
+                    T options = make(panel);
                     form.Show();
-                    Find<RadioButton>(options, "radSelectParts").PerformClick();
-                    Click(options, "btnSearch");
-                    DataRowView part = Assert.Single(options._dv.Cast<DataRowView>());
-                    Assert.Equal("HYD-66 Hydraulic hose", part["PT01_NUMBER"] + " " + part["PT01_DESC"]);
+                    Find<RadioButton>(options, choice).PerformClick();
+                    Click(options, button);
+                    check(options);
                 }
             });
         }

@@ -32,8 +32,16 @@ namespace JalreRa.SearchDialog
 		#endregion
 
 		#region Constructor
-		public frmSearchDlg()
+		public frmSearchDlg() : this(SearchType)
 		{
+		}
+
+		/// <summary>
+		/// Opens in the search type that the command sends with it (WMessage.args).
+		/// </summary>
+		public frmSearchDlg(ucSearchControl.SearchForType searchType)
+		{
+			SearchType = searchType;
 			this.DisplayAsDialog = true;
 			this.Text = "Search";
 			this.StartPosition = FormStartPosition.CenterParent;
