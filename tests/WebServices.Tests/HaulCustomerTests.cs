@@ -35,6 +35,9 @@ namespace WebServices.Tests
             DataRow row = _host.Query(Db, "SELECT CM03_NAME, CM03_CITY, CM03_CONT, CM03_TXJU, CP01_ACCTTYPE, CP01_PAYTERMS, CC01_LNAME FROM CM03 JOIN CP01 ON CP01_CUST = CM03_CUST JOIN CC01 ON CC01_NUM = CM03_CONT WHERE CM03_CUST = @p0", cust).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { "Cedar Print Shop", "Trenton", "NJ", 7, 30, "Reyes" }, new[] { row[0], row[1], row[3], row[4], row[5], row[6] });
             Assert.Equal(1, System.Convert.ToInt32(_host.Query(Db, "SELECT COUNT(*) FROM EN01 WHERE EN01_LINK = @p0 AND EN01_TYPE = 1", row["CM03_CONT"]).Rows[0][0]));
+            // The customer loads as the desktop and the services load one (its flags are bits).
+            MelveZo.User.strServer = _host.SqlServer; MelveZo.User.strUserId = "sa"; MelveZo.User.strPassWord = "any"; MelveZo.User.bUseSSPISecurity = false;
+            Assert.Equal(cust, new TxObjects.TxCustomer(cust, "WT").Number);
         }
 
         [Fact]

@@ -32,6 +32,7 @@ namespace WebServices.Tests
         private readonly string _sqlServer;
         private readonly string _root;
         public string Root { get { return _root; } }
+        public string SqlServer { get { return _sqlServer; } }
 
         /// <summary>A vendor's authentication code, sent in the header when set (vendor mode).</summary>
         public string AuthCode;
