@@ -109,7 +109,7 @@ namespace Portal.Tests
             return browser;
         }
 
-        /// <summary>Pays the open account's invoices in full by card; its overview then shows that payment as the last.</summary>
+        /// <summary>Pays the open account's invoices in full by card; its overview then shows that payment, of today, as the last.</summary>
         private static void PayAllAndSeeLastPayment(Browser browser, string lastPayment)
         {
             browser.Get("/BillAndPayments.aspx");
@@ -117,13 +117,15 @@ namespace Portal.Tests
             browser.Post("btnPay", Card);
             Assert.Equal("Payment Receipt", browser.Title);
             browser.Get("/AccountOverview.aspx");
-            Assert.Contains("<span id=\"lblLastPayment\">" + lastPayment + "</span>", browser.Html);
+            Assert.Contains("<span id=\"lblLastPayment\">" + lastPayment + "</span> received <span id=\"lblReceivedDate\">" + DateTime.Today.ToShortDateString() + "</span>", browser.Html);
         }
 
         [Fact]
         public void CustomerAccountAndALocationBilledOnItsOwnEachListPayAndPrintTheirOwnInvoices()
         {
-            // The customer is billed at site 0; its depot (location 2) is billed on its own and added to the same login.
+            // The customer is billed at site 0; its depot (location 2) is billed on its own and added to the same login. Their invoice PDFs print in the company's default format (SY05).
+            _host.Execute(Company, "INSERT INTO SY05 (SY05_DEFAULT) SELECT 1 WHERE NOT EXISTS (SELECT 1 FROM SY05 WHERE SY05_DEFAULT = 1)");
+            _host.Execute(Company, "UPDATE SY05 SET SY05_TYPE = 'STD' WHERE SY05_DEFAULT = 1");
             Browser browser = SignIn(1306, "deli@corner.test", "0000005601", 75.00m);
             _host.Execute(Company, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_ADD2, CM04_CITY) VALUES (1306, 2, 'Depot', '88 Dock Road', 'Brookfield')");
             AddInvoice(1306, "0000005602", 58.20m, 2);

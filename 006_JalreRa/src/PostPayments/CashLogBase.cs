@@ -225,9 +225,11 @@ namespace JalreRa.PostPayments
 		{
 			SqlCommand cmd = new SqlCommand("IF EXISTS (SELECT * FROM CM11 WHERE CM11_CUST = @cust AND ISNULL(CM11_SITE,0) = @site) " +
 				"UPDATE CM11 SET CM11_DATE = @date, CM11_CHEQ = @memo, CM11_CAMT = @amnt WHERE CM11_CUST = @cust AND ISNULL(CM11_SITE,0) = @site " +
-				"ELSE INSERT INTO CM11 (CM11_CUST, CM11_SITE, CM11_DATE, CM11_CHEQ, CM11_CAMT) VALUES (@cust, @site, @date, @memo, @amnt)", conn, trans);
+				"ELSE INSERT INTO CM11 (CM11_CUST, CM11_SITE, CM11_DATE, CM11_CHEQ, CM11_CAMT) VALUES (@cust, @newsite, @date, @memo, @amnt)", conn, trans);
 			cmd.Parameters.AddWithValue("@cust", iCust);
 			cmd.Parameters.AddWithValue("@site", iSite);
+			// The whole customer's row (site 0) has no site, as its readers (GetLastPaymentDate_AR) take it.
+			cmd.Parameters.AddWithValue("@newsite", iSite == 0 ? (object)DBNull.Value : iSite);
 			cmd.Parameters.AddWithValue("@date", dtDate.Date);
 			cmd.Parameters.AddWithValue("@memo", sMemo ?? "");
 			cmd.Parameters.AddWithValue("@amnt", dAmount);
