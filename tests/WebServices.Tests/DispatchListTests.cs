@@ -5,7 +5,7 @@ using Xunit;
 
 namespace WebServices.Tests
 {
-    /// <summary>The dispatch API for integrators: calls put in, unassigned calls and the routes scheduled on a day.</summary>
+    /// <summary>The dispatch API for integrators: calls put in and cancelled, unassigned calls and the routes scheduled on a day.</summary>
     [Collection("host")]
     public class DispatchListTests
     {
@@ -35,7 +35,7 @@ namespace WebServices.Tests
 
             Assert.Equal("1", schedule("1", "PO-2701"));
             DataRow call = _host.Query(Db, "SELECT RM03U_LOGID, RM03U_WONU, RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_TIME, RM03U_TIM2, RM03U_ACTV, RM03U_REFN, RM03U_DATA FROM RM03U WHERE RM03U_CUST = 2701").Rows.Cast<DataRow>().Single();
-            Assert.Equal(new object[] { nLogId, "1", 2701, 1, 1, new DateTime(2027, 1, 12, 9, 0, 0), new DateTime(2027, 1, 12, 11, 0, 0), "X27", "PO-2701", "Gate code 1234" }, call.ItemArray);
+            Assert.Equal(new object[] { nLogId, 1, 2701, 1, 1, new DateTime(2027, 1, 12, 9, 0, 0), new DateTime(2027, 1, 12, 11, 0, 0), "X27", "PO-2701", "Gate code 1234" }, call.ItemArray);
             Assert.Equal(2, _host.Query(Db, "SELECT SY00_LAST FROM SY00 WHERE SY00_TYPE = 'LASTWO'").Rows[0][0]);
 
             Assert.Equal("error - PO is required!", schedule("2", ""));
@@ -85,22 +85,28 @@ namespace WebServices.Tests
         }
 
         [Fact]
-        public void RoutesScheduledOnADayGivenAsYyyyMmDdList()
+        public void RoutesScheduledOnADayGivenAsYyyyMmDdListUntilTheCallPutInIsCancelled()
         {
             _host.Execute(Db, "INSERT INTO CD14 (CD14_CODE, CD14_DESC) VALUES ('C46', 'Commercial')");
             _host.Execute(Db, "INSERT INTO RM04 (RM04_NUMB, RM04_LNAM, RM04_FNAM) VALUES (46, 'Reyes', 'Dana'), (47, 'Cole', 'Sam')");
             _host.Execute(Db, "INSERT INTO TR01 (TR01_NUMB, TR01_ACTIVE) VALUES (46, 1), (47, 1)");
             _host.Execute(Db, "INSERT INTO RM01 (RM01_NUMB, RM01_DESC, RM01_TYPE, RM01_DRIV, RM01_TRUK, RM01_ACTIVE) VALUES (2046, 'Tuesday north', 'C46', 46, 46, 1), (2047, 'Tuesday south', 'C46', 47, 47, 1)");
-            _host.Execute(Db, "INSERT INTO RM03 (RM03_LOGID, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY) VALUES (94601, 2046, '2026-12-15', 1, 1), (94701, 2047, '2026-12-15', 1.5, 1)");
+            _host.Execute(Db, "INSERT INTO RM03 (RM03_LOGID, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY) VALUES (94601, 2046, '2026-12-15', 1, 1)");
+            // The call put in as the program saves it: its call number, charge and container flags.
+            _host.Execute(Db, "INSERT INTO RM03 (RM03_LOGID, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY, RM03_CALLNUMBER, RM03_CHG, RM03_PCHG, RM03_ASSIGNEDCONT, RM03_UNASSIGNEDCONT) VALUES (94701, 2047, '2026-12-15', 1.5, 1, 7, 25, 0, 0, 0)");
             // Route 2046 runs its schedule that day; route 2047 only has a call put in (a sequence between stops) on the truck of the day.
             _host.Execute(Db, "INSERT INTO RM09 (RM09_ROUT, RM09_DATE) VALUES (2046, '2026-12-15')");
             _host.Execute(Db, "INSERT INTO TR03 (TR03_NUMB, TR03_DATE, TR03_DRIV, TR03_TRUK) VALUES (2047, '2026-12-15', 47, 47)");
 
-            DataTable routes = HostFixture.Table(_host.Call("WSRouting/WS_ViewSchedRoutes.asmx", "http://www.routing-service.example", "GetSchedRoutesForComp",
+            Func<DataTable> routes = () => HostFixture.Table(_host.Call("WSRouting/WS_ViewSchedRoutes.asmx", "http://www.routing-service.example", "GetSchedRoutesForComp",
                 "sLoginComp", "WT", "sLoginUser", "WEB_USER", "sRouteDate", "20261215"));
 
             Assert.Equal(new[] { "2046 12/15/2026 Reyes, Dana SCHEDULED", "2047 12/15/2026 Cole, Sam CALL SCHEDULED" },
-                routes.Rows.Cast<DataRow>().Select(r => r["ROUTE No."] + " " + r["DATE"] + " " + r["DRIVER"] + " " + r["STATUS"]));
+                routes().Rows.Cast<DataRow>().Select(r => r["ROUTE No."] + " " + r["DATE"] + " " + r["DRIVER"] + " " + r["STATUS"]));
+
+            Assert.Equal("true", _host.Call("WSRouting/WS_CancelSchedCall.asmx", "http://www.melteren.example", "CancelSchedCallForComp",
+                "sLoginComp", "WT", "sLoginUser", "WEB_USER", "routdate", "2026-12-15", "route", "2047", "seq", "1.5").Value);
+            Assert.Equal(new[] { "2046" }, routes().Rows.Cast<DataRow>().Select(r => r["ROUTE No."].ToString()));
         }
     }
 }
