@@ -92,8 +92,8 @@ namespace WebServices.Tests
             _host.Execute(Db, "INSERT INTO TR01 (TR01_NUMB, TR01_ACTIVE) VALUES (46, 1), (47, 1)");
             _host.Execute(Db, "INSERT INTO RM01 (RM01_NUMB, RM01_DESC, RM01_TYPE, RM01_DRIV, RM01_TRUK, RM01_ACTIVE) VALUES (2046, 'Tuesday north', 'C46', 46, 46, 1), (2047, 'Tuesday south', 'C46', 47, 47, 1)");
             _host.Execute(Db, "INSERT INTO RM03 (RM03_LOGID, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY) VALUES (94601, 2046, '2026-12-15', 1, 1)");
-            // The call put in as the program saves it: its call number, charge and container flags.
-            _host.Execute(Db, "INSERT INTO RM03 (RM03_LOGID, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY, RM03_CALLNUMBER, RM03_CHG, RM03_PCHG, RM03_ASSIGNEDCONT, RM03_UNASSIGNEDCONT) VALUES (94701, 2047, '2026-12-15', 1.5, 1, 7, 25, 0, 0, 0)");
+            // The call put in as the program saves it: its call number, charge, container flags, time window and times taken and dispatched.
+            _host.Execute(Db, "INSERT INTO RM03 (RM03_LOGID, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY, RM03_CALLNUMBER, RM03_CHG, RM03_PCHG, RM03_ASSIGNEDCONT, RM03_UNASSIGNEDCONT, RM03_TIME, RM03_TIM2, RM03_TTKN, RM03_TDIS) VALUES (94701, 2047, '2026-12-15', 1.5, 1, 7, 25, 0, 0, 0, '2026-12-15 09:00', '2026-12-15 11:00', '2026-12-14 16:30', '2026-12-14 16:30')");
             // Route 2046 runs its schedule that day; route 2047 only has a call put in (a sequence between stops) on the truck of the day.
             _host.Execute(Db, "INSERT INTO RM09 (RM09_ROUT, RM09_DATE) VALUES (2046, '2026-12-15')");
             _host.Execute(Db, "INSERT INTO TR03 (TR03_NUMB, TR03_DATE, TR03_DRIV, TR03_TRUK) VALUES (2047, '2026-12-15', 47, 47)");
