@@ -378,6 +378,16 @@ namespace TxObjects
             SaveSetup();
         }
 
+        // The portal pages' parameters (504-511) that are missing, saved at their defaults.
+        public static void AddDefaultPortalParameters()
+        {
+            TxProgramSetup setup = new TxProgramSetup();
+            setup.LoadSettings(Parameter.OnlinePaymentPage_MyAccount, Parameter.OnlinePaymentPage_WorkOrders);
+            for (Parameter p = Parameter.OnlinePaymentPage_MyAccount; p <= Parameter.OnlinePaymentPage_WorkOrders; p++)
+                setup.ChangeParameter(p, setup.GetStringParameter(p));
+            setup.SaveSetup();
+        }
+
         #endregion
 
         private string _GetDefault(Parameter p)

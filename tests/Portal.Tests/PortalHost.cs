@@ -92,6 +92,12 @@ namespace Portal.Tests
                 if (use.Success) current = use.Groups[1].Value;
                 else Execute(current, batch);
             }
+            // The portal pages' parameters (DISPATCH) as the desktop start's /install writes them.
+            MelveZo.User.strServer = _sqlServer;
+            MelveZo.User.strUserId = "sa";
+            MelveZo.User.strPassWord = "any";
+            MelveZo.User.strDataBase_DATA = "MELTEREN_DATA";
+            TxObjects.TxProgramSetup.AddDefaultPortalParameters();
         }
 
         private static int FreePort()

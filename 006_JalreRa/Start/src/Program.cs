@@ -67,6 +67,8 @@ namespace JalreRaHost
 			// The company's system counters (SY00) from TxCounters.xml, for its country.
 			bool bCanadian = new TxObjects.TxCompany("TX").CountryEnum == TxObjects.TxCompany.CompanyCountry.Canada;
 			TxObjects.TxSystemParameters.AddDefaultParameters(new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_TX_COMP"), bCanadian ? "Canadian" : "American");
+			// The portal pages' parameters (DISPATCH 504-511), which the portal's login reads.
+			TxObjects.TxProgramSetup.AddDefaultPortalParameters();
 			MelveZo.DBCreation.DBUpdater updater = new MelveZo.DBCreation.DBUpdater();
 			updater.UpdateTRUXDATA();
 			if (updater.UpdateDB("TX"))
