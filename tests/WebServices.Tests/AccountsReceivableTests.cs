@@ -36,7 +36,7 @@ namespace WebServices.Tests
             Invoice(1699, "0000008003", DateTime.Today.AddDays(-10), 999.00m);
             _host.Execute(db, "INSERT INTO CD02 (CD02_CODE, CD02_TYPE, CD02_DESC) VALUES ('CHK', 'P', 'Cheque')");
             _host.Execute(db, "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_REFN, DM01P_AMNT, DM01P_ADJR) VALUES (@p0, 'P', @p1, 'CHQ 311', 100.00, 'CHK')", recent, DateTime.Today.AddDays(-2));
-            _host.Execute(db, "INSERT INTO CM11 (CM11_CUST, CM11_SITE, CM11_DATE, CM11_CHEQ, CM11_CAMT) VALUES (1600, 0, @p0, 'CHQ 311', 100.00)", DateTime.Today.AddDays(-2));
+            _host.Execute(db, "INSERT INTO CM11 (CM11_CUST, CM11_SITE, CM11_DATE, CM11_CHEQ, CM11_CAMT) VALUES (1600, NULL, @p0, 'CHQ 311', 100.00)", DateTime.Today.AddDays(-2));
             _host.Execute(db, "INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_REFN, DM01P_AMNT) VALUES (@p0, 'A', @p1, 'late fee', 5.00)", old, DateTime.Today.AddDays(-30));
 
             DataTable invoices = HostFixture.Table(_host.Call(Asmx, Ns, "GetInvoiceList", "sCompCode", "WT", "sCust", "1600", "sSite", "0"));
