@@ -56,7 +56,9 @@ namespace WebServices.Tests
             _host.Execute(db, "INSERT INTO RM04 (RM04_NUMB, RM04_FNAM, RM04_LNAM) VALUES (31, 'Dana', 'Reyes')");
             _host.Execute(db, "INSERT INTO CM12 (CM12_CODE, CM12_DESC) VALUES ('EMP', 'Empty')");
             _host.Execute(db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_QTY) VALUES (1800, 1, 1, 2)");
-            _host.Execute(db, "INSERT INTO RM03 (RM03_LOGID, RM03_CUST, RM03_SITE, RM03_SERV, RM03_ROUT, RM03_QTY, RM03_ACTV, RM03_SEQU) VALUES (90017, 1800, 1, 1, 7, 2, 'EMP', 12)");
+            _host.Execute(db, "INSERT INTO RM03 (RM03_LOGID, RM03_CUST, RM03_SITE, RM03_SERV, RM03_ROUT, RM03_QTY, RM03_ACTV, RM03_SEQU, RM03_TIME, RM03_WONU) VALUES (90017, 1800, 1, 1, 7, 2, 'EMP', 12, '2026-12-14 08:00', 4410)");
+            // The driver activity leaves a follow-up call unassigned (FL06_UNASS 1), made from the call loaded by its log id.
+            _host.Execute(db, "INSERT INTO FL06 (FL06_INTERFACE, FL06_CODE, FL06_UNASS) VALUES ('AN', 'EMP', 1)");
             string token = _host.AndroidToken();
 
             string finished = _host.CallAs(token, Asmx, Ns, "WS_FINISHCALL", "logid", "90017", "route", "7", "truck", "12", "startOdom", "1500", "endOdom", "1504",
@@ -71,6 +73,8 @@ namespace WebServices.Tests
             Assert.Equal(new DateTime(2026, 12, 14, 8, 20, 0), Convert.ToDateTime(call["RM03_TFIN"]));
             DataRow odometer = _host.Query(db, "SELECT RM03A_SODO, RM03A_EODO FROM RM03A WHERE RM03A_LOGID = 90017").Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { 1500, 1504 }, odometer.ItemArray.Select(v => (object)Convert.ToInt32(v)).ToArray());
+            DataRow followUp = _host.Query(db, "SELECT RM03U_ACTV, RM03U_QTY FROM RM03U WHERE RM03U_CUST = 1800").Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "EMP", 3m }, followUp.ItemArray);
         }
 
         [Fact]
