@@ -87,7 +87,6 @@ namespace WebServices.Tests
                 "RM02B (RM02B_LOGID int, RM02B_CUST int, RM02B_SITE int, RM02B_SERV int, RM02B_NUMB int, RM02B_CALLID int)",
                 "IM09 (IM09_CUST int, IM09_SITE int, IM09_TABLET bit)", "AN06 (AN06_CSTYPE varchar(10), AN06_REDO bit)", "AN01 (AN01_KEY varchar(50), AN01_VALUE varchar(50))" })
                 _host.Execute(db, "IF OBJECT_ID('" + table.Split(' ')[0] + "') IS NULL CREATE TABLE " + table);
-            try { _host.Execute(db, "ALTER TABLE RM03U ADD RM03U_TIME datetime NULL"); } catch (System.Data.SqlClient.SqlException) { } // asked of DB_Comp.txt
             _host.Execute("MELTEREN_DATA", "IF OBJECT_ID('ROUTESHEETS') IS NULL CREATE TABLE ROUTESHEETS (ROUTESHEETS_ID int, ROUTESHEETS_RPTFILENAME varchar(100))");
 
             _host.Execute(db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_ADD2, CM04_CITY, CM04_LEED) VALUES (2100, 1, 'Harbor Bakery Dock', '12 Pier Rd', 'Easton', 0)");
