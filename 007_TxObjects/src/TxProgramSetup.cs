@@ -384,7 +384,8 @@ namespace TxObjects
             TxProgramSetup setup = new TxProgramSetup();
             setup.LoadSettings(Parameter.OnlinePaymentPage_MyAccount, Parameter.OnlinePaymentPage_WorkOrders);
             for (Parameter p = Parameter.OnlinePaymentPage_MyAccount; p <= Parameter.OnlinePaymentPage_WorkOrders; p++)
-                setup.ChangeParameter(p, setup.GetStringParameter(p));
+                if (setup.dv.Find(p) < 0)
+                    setup.ChangeParameter(p, setup._GetDefault(p));
             setup.SaveSetup();
         }
 
