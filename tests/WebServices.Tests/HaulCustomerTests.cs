@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace WebServices.Tests
@@ -52,6 +53,23 @@ namespace WebServices.Tests
             Assert.Equal("1700 Missed pickup", _host.Query(Db, "SELECT SC01_CUST, SC01_CMNT FROM SC01 WHERE SC01_CALL = 820").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).Single());
             Assert.Equal("WEB_USER The customer issue was created.", _host.Query(Db, "SELECT SC02_USER, SC02_TEXT FROM SC02 WHERE SC02_CALL = 820").Rows.Cast<DataRow>().Select(r => r[0] + " " + r[1]).Single());
             Assert.Equal(821, System.Convert.ToInt32(_host.Query(Db, "SELECT SY00_LAST FROM SY00 WHERE SY00_TYPE = 'SERVCALL'").Rows[0][0]));
+        }
+
+        [Fact]
+        public void DeviceSavesAnIssueWithAnImageAndGetsTheImageBackUnderItsNewId()
+        {
+            XNamespace t = Ns;
+            _host.Execute(Db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (1701, 'Aspen Diner')");
+            _host.Execute("MELTEREN_DATA", "UPDATE SY03 SET SY03_ATTACHINDB = 1 WHERE SY03_CODE = 'WT'");
+            XElement saved = _host.Call(Asmx, Ns, "SaveNewIssue", "companyCode", "WT", "issue", new[] { new XElement(t + "customerNumber", 1701), new XElement(t + "issueCreateDate", "2026-03-02 09:00"),
+                new XElement(t + "userCreated", "WEB_USER"), new XElement(t + "issueType", "MISS"), new XElement(t + "urgency", "H"),
+                new XElement(t + "images", new XElement(t + "CSIssueImage", new XElement(t + "id", 7), new XElement(t + "image", "/9j/4AAQSkZJRgAB"), new XElement(t + "note", "Lid photo"))) });
+            string issue = (string)saved.Element(t + "issueNumber"), id = (string)saved.Descendants(t + "updatedID").Single();
+
+            // A device that holds none of the issue's images gets the new one; one that holds it gets nothing to add or delete.
+            XElement image = _host.Call(Asmx, Ns, "GetIssue", "issueNumber", issue, "includeImages", "true", "includeNotes", "false", "imageIDs", new string[0], "companyCode", "WT").Element(t + "images").Elements().Single();
+            Assert.Equal(new[] { id, "A", "/9j/4AAQSkZJRgAB" }, new[] { "id", "action", "image" }.Select(n => (string)image.Element(t + n)));
+            Assert.Empty(_host.Call(Asmx, Ns, "GetIssue", "issueNumber", issue, "includeImages", "true", "includeNotes", "false", "imageIDs", new[] { id }, "companyCode", "WT").Element(t + "images").Elements());
         }
     }
 }
