@@ -82,6 +82,20 @@ namespace JalreRa.Tests
             Assert.Contains("PLANNED_ORDER:|3|FINISHED_ORDER:|1|VARIANCE:|-2", rows);
         }
         [Fact]
+        public void RouteCarryOver_CountsTheUnassignedCallOfItsActivity()
+        {
+            Comp("INSERT INTO CM12 (CM12_CODE, CM12_DESC, CM12_UNIT, CM12_STAGED) VALUES ('CX', 'Carry pickup', 'S', 0)");
+            Comp("INSERT INTO CD05 (CD05_CODE, CD05_DESC, CD05_ACTIVE) VALUES ('CR', 'Carry roll-off', 1)");
+            Comp("INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (8501, 1, 'Birch Cafe')");
+            // An unassigned call as the program saves it, its RM03U_ID left to the database.
+            Comp("INSERT INTO RM03U (RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_DATE, RM03U_QTY, RM03U_ACTV) VALUES (8501, 1, 1, @p0, 1, 'CX')", Day);
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7152, uc => uc.Find<DateTimePicker>("dtStartDate").Value = uc.Find<DateTimePicker>("dtEndDate").Value = Day);
+
+            Assert.Contains("Service|COUNT|Carry pickup|1", string.Join("|", text));
+        }
+
+        [Fact]
         public void RouteAudit_Summary_TotalsTheRoutesDay()
         {
             Comp("INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('TS', 'Tons', 1, 1), ('ML', 'Miles', 4, 1), ('GL', 'Gallons', 2, 1), ('CY', 'Yards', 3, 1)");

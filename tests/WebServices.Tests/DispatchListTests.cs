@@ -37,6 +37,9 @@ namespace WebServices.Tests
             DataRow call = _host.Query(Db, "SELECT RM03U_LOGID, RM03U_WONU, RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_TIME, RM03U_TIM2, RM03U_ACTV, RM03U_REFN, RM03U_DATA FROM RM03U WHERE RM03U_CUST = 2701").Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { nLogId, 1, 2701, 1, 1, new DateTime(2027, 1, 12, 9, 0, 0), new DateTime(2027, 1, 12, 11, 0, 0), "X27", "PO-2701", "Gate code 1234" }, call.ItemArray);
             Assert.Equal(2, _host.Query(Db, "SELECT SY00_LAST FROM SY00 WHERE SY00_TYPE = 'LASTWO'").Rows[0][0]);
+            // The program finds the call by the id the database gave it.
+            MelveZo.User.strServer = _host.SqlServer; MelveZo.User.strUserId = "sa"; MelveZo.User.strPassWord = "any"; MelveZo.User.bUseSSPISecurity = false; MelveZo.User.strDataBase_COMP = Db;
+            Assert.Equal(2701, new TxObjects.TxUnassignedCall((int)_host.Query(Db, "SELECT RM03U_ID FROM RM03U WHERE RM03U_CUST = 2701").Rows[0][0], false).Cust);
 
             Assert.Equal("error - PO is required!", schedule("2", ""));
         }
@@ -73,7 +76,7 @@ namespace WebServices.Tests
             _host.Execute(Db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (4501, 1, 'Harbor Bakery Dock')");
             _host.Execute(Db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE, CM05_UOM) VALUES (4501, 1, 1, 'F45', 4, 'YD')");
             _host.Execute(Db, "INSERT INTO RM02 (RM02_NUMB, RM02_SEQU, RM02_CUST, RM02_SITE, RM02_SERV, RM02_QTY) VALUES (1045, 1, 4501, 1, 1, 1), (4045, 1, 4501, 1, 1, 1)");
-            _host.Execute(Db, "INSERT INTO RM03U (RM03U_LOGID, RM03U_ID, RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_DATE, RM03U_QTY, RM03U_ACTV, RM03U_REFN, RM03U_TIME, RM03U_TIM2) VALUES (94501, 1, 4501, 1, 1, '2026-12-16', 1, 'E45', 'PO-45', '2026-12-16 09:00', '2026-12-16 11:00')");
+            _host.Execute(Db, "INSERT INTO RM03U (RM03U_LOGID, RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_DATE, RM03U_QTY, RM03U_ACTV, RM03U_REFN, RM03U_TIME, RM03U_TIM2) VALUES (94501, 4501, 1, 1, '2026-12-16', 1, 'E45', 'PO-45', '2026-12-16 09:00', '2026-12-16 11:00')");
             _host.Execute(Db, "INSERT INTO RM19 (RM19_LOGID, RM19_FLAG) VALUES (94501, 2)");
 
             DataTable calls = HostFixture.Table(_host.Call("WSRouting/WS_UnassignCalls.asmx", "http://www.melteren.example", "GetAllUnassignedCallByCustForComp",

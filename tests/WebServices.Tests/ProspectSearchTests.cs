@@ -38,5 +38,14 @@ namespace WebServices.Tests
             Assert.Equal(new[] { "SITE 1850 Quill Stationers - Store 31  Wharf St " }, Search("31 Wharf"));
             Assert.Equal(new[] { "PSITE 2850 Quill Printing - Plant 44  Wharf St " }, Search("44 Wharf"));
         }
+
+        [Fact]
+        public void ProspectMadeThroughTheContractServiceTakesASite()
+        {
+            string prospect = _host.Call("WSCustomer/WS_Contract.asmx", "http://www.contracts.example", "CreateProspect", "sLoginComp", "WT",
+                "name", "Bayview Deli", "add1", "12 Pier Rd", "city", "Springfield", "state", "IL", "pzip", "62701", "phone", "", "fax", "", "contact", "Dana", "email", "").Value;
+            Assert.Equal("1", _host.Call("WSCustomer/WS_Contract.asmx", "http://www.contracts.example", "CreateProspectSiteWithoutParsedAddress", "sLoginComp", "WT", "prospectId", prospect, "customerId", "0",
+                "name", "Bayview Deli dock", "add1", "12 Pier Rd", "city", "Springfield", "state", "IL", "pzip", "62701", "phone", "", "fax", "", "contact", "Dana", "email", "").Value);
+        }
     }
 }
