@@ -336,6 +336,13 @@ namespace TxWebService.TxWebBase
                 // sy03 row.
                 MelveZo.User.iHaulIt = hw > 0 ? 1 : 2;
 
+                // The company type is SY03_HWR itself (HaulIt, WeighIt and MaintainIt digits), as the desktop start sets it.
+                System.Data.SqlClient.SqlCommand cmdType = new System.Data.SqlClient.SqlCommand("select SY03_HWR from sy03 where sy03_code = @code");
+                cmdType.Parameters.AddWithValue("@code", _companyCode);
+                DataSet dsType = new DataSet();
+                db_Data.GetTableIntoDataSet(dsType, "SY03", cmdType);
+                MelveZo.User.sCompanyType = dsType.Tables["SY03"].Rows[0]["SY03_HWR"].ToString();
+
                 query = "select COUNT(*) from sy03 where SY03_TEST = 1 and SY03_CODE = '" + (MelveZo.User.strLoggedInCompanyCode ?? "").Replace("'", "''") + "'";
                 MelveZo.User.IsTestCompany = Convert.ToInt32(db_Data.ExecuteScalar(query)) > 0;
                 Convert.ToInt32(db_Data.ExecuteScalar(query));

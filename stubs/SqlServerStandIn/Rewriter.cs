@@ -278,9 +278,9 @@ namespace SqlServerStandIn
             return dec && !flt ? "decimal" : txt && !flt ? "varchar" : null;
         }
 
-        /// <summary>OUTER/CROSS APPLY (SELECT [TOP n] expr AS name, ... FROM ...) alias of one row (an aggregate
-        /// row with no GROUP BY, or the top row): SQLite has no lateral join, so each use of a name (or
-        /// alias.name) takes the correlated subquery of its expression.</summary>
+        /// <summary>OUTER/CROSS APPLY (SELECT [TOP n] expr AS name or column, ... FROM ...) alias of one row (an
+        /// aggregate row with no GROUP BY, or the top row): SQLite has no lateral join, so each use of a name (or
+        /// alias.name) in the query the APPLY belongs to takes the correlated subquery of its expression.</summary>
         static void Apply(List<Tok> t)
         {
             for (int i = 0; i + 2 < t.Count; i++)
@@ -298,13 +298,13 @@ namespace SqlServerStandIn
                 if (from < 0 || !sub[0].Is("SELECT")) continue;
                 int head = sub[1].Is("TOP") ? 3 : 1;
                 List<List<Tok>> items = SplitTop(sub, head, from);
-                if (items.Any(it => it.Count < 3 || !it[it.Count - 2].Is("AS"))) continue;
+                if (items.Any(it => !(it.Count >= 3 && it[it.Count - 2].Is("AS")) && !(it[it.Count - 1].IsName && (it.Count == 1 || it.Count == 3 && it[1].Is("."))))) continue;
                 var names = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
                 foreach (List<Tok> item in items)
                 {
                     var scalar = new List<Tok> { new Tok('p', "(") };
                     scalar.AddRange(sub.GetRange(0, head));
-                    scalar.AddRange(item.GetRange(0, item.Count - 2));
+                    scalar.AddRange(item.Count >= 3 && item[item.Count - 2].Is("AS") ? item.GetRange(0, item.Count - 2) : item);
                     scalar.AddRange(sub.Skip(from));
                     scalar.Add(new Tok('p', ")"));
                     names[item[item.Count - 1].Text] = scalar;
@@ -314,7 +314,10 @@ namespace SqlServerStandIn
                 if (end < t.Count && t[end].Is("AS")) end++;
                 if (end < t.Count && t[end].IsName && !new[] { "WHERE", "GROUP", "ORDER", "JOIN", "LEFT", "INNER", "CROSS", "OUTER", "UNION", "HAVING" }.Contains(t[end].Up)) alias = t[end++].Text;
                 t.RemoveRange(i, end - i);
-                for (int j = 0; j < t.Count; j++)
+                int open = i - 1;
+                for (int d = 0; open >= 0; open--) if (t[open].Is(")")) d++; else if (t[open].Is("(") && d-- == 0) break;
+                int stop = open < 0 ? t.Count : Match(t, open);
+                for (int j = open + 1; j < stop; j++)
                 {
                     List<Tok> scalar = null;
                     int n = alias != null && j + 2 < t.Count && t[j].Text.Equals(alias, StringComparison.OrdinalIgnoreCase) && t[j + 1].Is(".") && names.TryGetValue(t[j + 2].Text, out scalar) ? 3
@@ -327,6 +330,7 @@ namespace SqlServerStandIn
                     if (wholeItem) t.InsertRange(j, new[] { new Tok('w', "AS"), new Tok('q', itemName) }); // the column keeps its name
                     t.InsertRange(j, scalar);
                     j += scalar.Count - 1 + (wholeItem ? 2 : 0);
+                    stop += scalar.Count - n + (wholeItem ? 2 : 0);
                 }
                 i--;
             }

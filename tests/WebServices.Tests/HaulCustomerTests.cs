@@ -30,7 +30,8 @@ namespace WebServices.Tests
 
             int cust = int.Parse(_host.Call(Asmx, Ns, "CreateHaulCustomer", "sLoginComp", "WT", "customerName", "Cedar Print Shop", "customerType", "CO",
                 "customerAddress1", "40 Elm Ave", "customerCity", "Trenton", "customerState", "NJ", "customerPostalZipCode", "08608", "customerContact", contact,
-                "customerBillTo", "1", "currency", "5", "customerTaxJurisdiction", "NJ", "accountType", "7", "paymentTerms", "30", "company", "WT", "changeReason", "NC").Value);
+                "customerBillTo", "1", "currency", "5", "customerTaxJurisdiction", "NJ", "accountType", "7", "paymentTerms", "30", "company", "WT", "changeReason", "NC",
+                "customerCreditWarning", "300", "customerCreditLimit", "500").Value);
 
             DataRow row = _host.Query(Db, "SELECT CM03_NAME, CM03_CITY, CM03_CONT, CM03_TXJU, CP01_ACCTTYPE, CP01_PAYTERMS, CC01_LNAME FROM CM03 JOIN CP01 ON CP01_CUST = CM03_CUST JOIN CC01 ON CC01_NUM = CM03_CONT WHERE CM03_CUST = @p0", cust).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { "Cedar Print Shop", "Trenton", "NJ", 7, 30, "Reyes" }, new[] { row[0], row[1], row[3], row[4], row[5], row[6] });
@@ -38,6 +39,16 @@ namespace WebServices.Tests
             // The customer loads as the desktop and the services load one (its flags are bits).
             MelveZo.User.strServer = _host.SqlServer; MelveZo.User.strUserId = "sa"; MelveZo.User.strPassWord = "any"; MelveZo.User.bUseSSPISecurity = false;
             Assert.Equal(cust, new TxObjects.TxCustomer(cust, "WT").Number);
+
+            // The credit check (type, warning, limit, owing): a warning at 400 owed in posted invoices; over the limit once
+            // a scheduled call of 2 at the rate in effect on its day (125) is added.
+            _host.Execute("MELTEREN_DATA", "UPDATE SY03 SET SY03_CREDITLIMIT = 1 WHERE SY03_CODE = 'WT'");
+            _host.Execute(Db, "INSERT INTO DM01 (DM01_CUST, DM01_INVC, DM01_DATE, DM01_AMOUNT) VALUES (@p0, '0000009001', @p1, 400)", cust, System.DateTime.Today.AddDays(-20));
+            System.Func<string> credit = () => string.Join(" ", _host.Call(Asmx, Ns, "CheckCredit", "companyCode", "WT", "userCode", "CSR", "cust", cust, "site", 0).Elements().Select(e => e.Value));
+            Assert.Equal("0 300 500 400", credit());
+            _host.Execute(Db, "INSERT INTO CM19 (CM19_CUST, CM19_SITE, CM19_SERV, CM19_ACTV, CM19_EFFD, CM19_RATE) VALUES (@p0, 1, 1, 'EX', @p1, 125), (@p0, 1, 1, 'EX', @p2, 999)", cust, System.DateTime.Today.AddDays(-30), System.DateTime.Today.AddDays(30));
+            _host.Execute(Db, "INSERT INTO RM03 (RM03_CUST, RM03_SITE, RM03_SERV, RM03_ACTV, RM03_DATE, RM03_QTY) VALUES (@p0, 1, 1, 'EX', @p1, 2)", cust, System.DateTime.Today.AddDays(7));
+            Assert.Equal("1 300 500 650", credit());
         }
 
         [Fact]
