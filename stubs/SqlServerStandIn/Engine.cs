@@ -826,10 +826,7 @@ namespace SqlServerStandIn
                 body = cmd.ExecuteScalar() as string;
             }
             if (body == null) throw new SqlError(2812, "Could not find stored procedure '" + proc + "'.");
-            _returnValue = 0L;
             RunProcedure(Lexer.Tokens(body), s, i + 1);
-            // EXEC @status = proc ...: the variable takes the procedure's RETURN value (0 without one).
-            if (s[1].Text.StartsWith("@") && s[2].Is("=")) _vars[s[1].Text] = _returnValue;
         }
 
         /// <summary>EXEC of a procedure kept by CREATE PROCEDURE: its parameters take the arguments

@@ -21,6 +21,7 @@ namespace WebServices.Tests
         {
             const string db = "MELTEREN_RS_COMP";
             _host.CreateCompany("RS");
+            _host.Execute("MELTEREN_DATA", "UPDATE SY03 SET SY03_HWR = '101' WHERE SY03_CODE = 'RS'");   // the flags the portal passes
             _host.Execute(db, "INSERT INTO CD11 (CD11_CODE) VALUES ('C')");
             _host.Execute(db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE) VALUES (401, 'Willow Florist', 'C'), (402, 'Oak Garage', 'C')");
             _host.Execute(db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (401, 1, 'Willow Florist')");
@@ -46,6 +47,7 @@ namespace WebServices.Tests
         {
             const string db = "MELTEREN_RN_COMP";
             _host.CreateCompany("RN");
+            _host.Execute("MELTEREN_DATA", "UPDATE SY03 SET SY03_HWR = '101' WHERE SY03_CODE = 'RN'");   // the flags the portal passes
             _host.Execute(db, "INSERT INTO CD11 (CD11_CODE) VALUES ('C')");
             _host.Execute(db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CUSTTYPE) VALUES (405, 'Birch Bakery', 'C')");
             _host.Execute(db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (405, 1, 'Birch Bakery')");

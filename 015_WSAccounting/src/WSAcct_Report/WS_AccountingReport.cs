@@ -207,8 +207,8 @@ namespace WSAccounting.WSAcct_Report
             if (!IsAuthorized("~~"))
                 return null;
 
-            InitalizeCompDB(sLoginComp);
             MelveZo.User.sCompanyType = companyType;
+            InitalizeCompDB(sLoginComp);
 
             DataView custTypeTable = db_Company.GetDataView("select cd11_code from cd11", "customers");
 
