@@ -91,7 +91,7 @@ namespace WebServices.Tests
         {
             string db = "MELTEREN_" + code + "_COMP", scripts = Path.Combine(_root, "013_MelveZo/src/DBCreation/");
             Execute("master", "CREATE DATABASE " + db);
-            Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME) VALUES (@p0, @p1)", code, code + " Test Hauling");
+            Execute("MELTEREN_DATA", "INSERT INTO SY03 (SY03_CODE, SY03_NAME, SY03_DB) VALUES (@p0, @p1, @p2)", code, code + " Test Hauling", db);
             foreach (string batch in TestSupport.InstallerScripts.Batches(File.ReadAllText(scripts + "DB_Comp.txt") + "\nGO\n" + File.ReadAllText(scripts + "DB_Comp_Fn.txt")))
                 if (!Regex.IsMatch(batch, @"^\s*CREATE TABLE (" + skipTables + @")\b", RegexOptions.Multiline))
                     try { Execute(db, batch); } catch (SqlException) { }
