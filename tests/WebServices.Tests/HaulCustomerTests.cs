@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
@@ -81,6 +83,46 @@ namespace WebServices.Tests
             XElement image = _host.Call(Asmx, Ns, "GetIssue", "issueNumber", issue, "includeImages", "true", "includeNotes", "false", "imageIDs", new string[0], "companyCode", "WT").Element(t + "images").Elements().Single();
             Assert.Equal(new[] { id, "A", "/9j/4AAQSkZJRgAB" }, new[] { "id", "action", "image" }.Select(n => (string)image.Element(t + n)));
             Assert.Empty(_host.Call(Asmx, Ns, "GetIssue", "issueNumber", issue, "includeImages", "true", "includeNotes", "false", "imageIDs", new[] { id }, "companyCode", "WT").Element(t + "images").Elements());
+        }
+
+        [Fact]
+        public void IssueImagesKeptInTheAttachmentFolderComeBackUnderTheirIds()
+        {
+            XNamespace t = Ns;
+            string folder = Path.Combine(Path.GetTempPath(), "ws_attach_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            _host.Execute(Db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (1702, 'Birch Bakery')");
+            _host.Execute("MELTEREN_DATA", "UPDATE SY03 SET SY03_ATTACHINDB = 0, SY03_DEFAULTATTACHFOLDER = @p0 WHERE SY03_CODE = 'WT'", folder);
+            System.Func<int, int, int, int, XElement> image = (id, width, height, issueNumber) =>
+            {
+                string data = "bm90IGFuIGltYWdl";   // bytes that are no image
+                if (width > 0)
+                    using (var bitmap = new Bitmap(width, height))
+                    using (var stream = new MemoryStream())
+                    {
+                        bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        data = System.Convert.ToBase64String(stream.ToArray());
+                    }
+                return new XElement(t + "CSIssueImage", new XElement(t + "id", id), new XElement(t + "issueNumber", issueNumber), new XElement(t + "image", data), new XElement(t + "note", "Photo"));
+            };
+            XElement saved = _host.Call(Asmx, Ns, "SaveNewIssue", "companyCode", "WT", "issue", new[] { new XElement(t + "customerNumber", 1702), new XElement(t + "issueCreateDate", "2026-03-02 09:00"),
+                new XElement(t + "userCreated", "WEB_USER"), new XElement(t + "issueType", "MISS"), new XElement(t + "urgency", "H"), new XElement(t + "images", image(1, 3, 2, 0), image(2, 0, 0, 0)) });
+            string issue = (string)saved.Element(t + "issueNumber");
+            string[] ids = saved.Descendants(t + "updatedID").Select(e => e.Value).ToArray();
+            Assert.Equal("-1", ids[1]);
+            XElement updated = _host.Call(Asmx, Ns, "UpdateIssue", "issue", new[] { new XElement(t + "issueNumber", issue), new XElement(t + "images", image(3, 5, 4, int.Parse(issue))) }, "companyCode", "WT");
+            ids[1] = updated.Descendants(t + "updatedID").Single().Value;
+
+            // Each image comes back under its id as a JPEG of its size; a device that holds both gets nothing to add or delete.
+            string[] images = _host.Call(Asmx, Ns, "GetIssue", "issueNumber", issue, "includeImages", "true", "includeNotes", "false", "imageIDs", new string[0], "companyCode", "WT").Element(t + "images").Elements().Select(e =>
+            {
+                using (var bitmap = new Bitmap(new MemoryStream(System.Convert.FromBase64String((string)e.Element(t + "image")))))
+                    return e.Element(t + "id").Value + " " + e.Element(t + "action").Value + " " + bitmap.Width + "x" + bitmap.Height + " " + bitmap.RawFormat.Equals(System.Drawing.Imaging.ImageFormat.Jpeg);
+            }).ToArray();
+            Assert.Equal(new[] { ids[0] + " A 3x2 True", ids[1] + " A 5x4 True" }, images);
+            Assert.Empty(_host.Call(Asmx, Ns, "GetIssue", "issueNumber", issue, "includeImages", "true", "includeNotes", "false", "imageIDs", ids, "companyCode", "WT").Element(t + "images").Elements());
+            Assert.Equal(2, Directory.GetFiles(folder).Length);   // the bytes that are no image leave no file
+            Directory.Delete(folder, true);
         }
     }
 }

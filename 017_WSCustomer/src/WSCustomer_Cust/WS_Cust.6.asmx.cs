@@ -396,11 +396,13 @@ namespace WSCustomer.WSCustomer_Cust
 
                         path += Guid.NewGuid().ToString() + ".jpg";
 
-                        // The image is decoded and re-saved from a Bitmap, so bytes that are not
-                        // an image fail here. Save(path) picks the format from the file name, not
-                        // the original encoding.
+                        // The image is decoded and re-saved from a Bitmap as JPEG, so bytes that
+                        // are not an image fail here. The file is written through the same file
+                        // API that GetIssue reads it back with.
                         Bitmap tmpImgSendout = new Bitmap(new MemoryStream(img));
-                        tmpImgSendout.Save(path);
+                        MemoryStream msImage = new MemoryStream();
+                        tmpImgSendout.Save(msImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        File.WriteAllBytes(path, msImage.ToArray());
 
                         param.Value = DBNull.Value;
                         param2.Value = path;
