@@ -93,25 +93,26 @@ namespace WebServices.Tests
             Directory.CreateDirectory(folder);
             _host.Execute(Db, "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (1702, 'Birch Bakery')");
             _host.Execute("MELTEREN_DATA", "UPDATE SY03 SET SY03_ATTACHINDB = 0, SY03_DEFAULTATTACHFOLDER = @p0 WHERE SY03_CODE = 'WT'", folder);
-            System.Func<int, int, int, int, XElement> image = (id, width, height, issueNumber) =>
+            System.Func<int, int, string> jpeg = (width, height) =>
             {
-                string data = "bm90IGFuIGltYWdl";   // bytes that are no image
-                if (width > 0)
-                    using (var bitmap = new Bitmap(width, height))
-                    using (var stream = new MemoryStream())
-                    {
-                        bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
-                        data = System.Convert.ToBase64String(stream.ToArray());
-                    }
-                return new XElement(t + "CSIssueImage", new XElement(t + "id", id), new XElement(t + "issueNumber", issueNumber), new XElement(t + "image", data), new XElement(t + "note", "Photo"));
+                using (var bitmap = new Bitmap(width, height))
+                using (var stream = new MemoryStream())
+                {
+                    bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    return System.Convert.ToBase64String(stream.ToArray());
+                }
             };
+            System.Func<int, string, int, XElement> image = (id, data, issueNumber) =>
+                new XElement(t + "CSIssueImage", new XElement(t + "id", id), new XElement(t + "issueNumber", issueNumber), new XElement(t + "image", data), new XElement(t + "note", "Photo"));
             XElement saved = _host.Call(Asmx, Ns, "SaveNewIssue", "companyCode", "WT", "issue", new[] { new XElement(t + "customerNumber", 1702), new XElement(t + "issueCreateDate", "2026-03-02 09:00"),
-                new XElement(t + "userCreated", "WEB_USER"), new XElement(t + "issueType", "MISS"), new XElement(t + "urgency", "H"), new XElement(t + "images", image(1, 3, 2, 0), image(2, 0, 0, 0)) });
+                new XElement(t + "userCreated", "WEB_USER"), new XElement(t + "issueType", "MISS"), new XElement(t + "urgency", "H"),
+                new XElement(t + "images", image(1, jpeg(3, 2), 0), image(2, "bm90IGFuIGltYWdl", 0)) });   // the second: bytes that are no image
             string issue = (string)saved.Element(t + "issueNumber");
-            string[] ids = saved.Descendants(t + "updatedID").Select(e => e.Value).ToArray();
-            Assert.Equal("-1", ids[1]);
-            XElement updated = _host.Call(Asmx, Ns, "UpdateIssue", "issue", new[] { new XElement(t + "issueNumber", issue), new XElement(t + "images", image(3, 5, 4, int.Parse(issue))) }, "companyCode", "WT");
-            ids[1] = updated.Descendants(t + "updatedID").Single().Value;
+            string[] savedIds = saved.Descendants(t + "updatedID").Select(e => e.Value).ToArray();
+            Assert.Equal("-1", savedIds[1]);
+            string addedId = _host.Call(Asmx, Ns, "UpdateIssue", "issue", new[] { new XElement(t + "issueNumber", issue), new XElement(t + "images", image(3, jpeg(5, 4), int.Parse(issue))) }, "companyCode", "WT")
+                .Descendants(t + "updatedID").Single().Value;
+            string[] ids = { savedIds[0], addedId };
 
             // Each image comes back under its id as a JPEG of its size; a device that holds both gets nothing to add or delete.
             string[] images = _host.Call(Asmx, Ns, "GetIssue", "issueNumber", issue, "includeImages", "true", "includeNotes", "false", "imageIDs", new string[0], "companyCode", "WT").Element(t + "images").Elements().Select(e =>
