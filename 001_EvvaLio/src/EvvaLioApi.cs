@@ -316,7 +316,7 @@ namespace EvvaLio
 
                 // Only customers written as S or F followed by digits count as stops, for example
                 // "S123". Any other row in the sheet is skipped.
-                if (string.IsNullOrWhiteSpace(row.Cells[customerId].ToString()) || !Regex.IsMatch(row.Cells[customerId].ToString(), "^(S|F){1}[0-9]+$", RegexOptions.IgnoreCase))
+                if (string.IsNullOrWhiteSpace(row.GetCell(customerId)?.ToString()) || !Regex.IsMatch(row.GetCell(customerId).ToString(), "^(S|F){1}[0-9]+$", RegexOptions.IgnoreCase))
                 {
                     continue;
                 }
@@ -326,11 +326,11 @@ namespace EvvaLio
                 // that int.Parse or TimeSpan.Parse rejects.
                 stops.Add(new Route()
                 {
-                    RouteNumber = int.Parse(row.Cells[routeNumber].StringCellValue),
-                    DayID = (int)row.Cells[dayId].NumericCellValue,
-                    TsStopPosition = (int)row.Cells[position].NumericCellValue,
-                    TsStopStartTime = TimeSpan.Parse(row.Cells[startTime].StringCellValue),
-                    StopID = row.Cells[customerId].StringCellValue.Replace("S", "").Replace("F", "")
+                    RouteNumber = int.Parse(row.GetCell(routeNumber).StringCellValue),
+                    DayID = (int)row.GetCell(dayId).NumericCellValue,
+                    TsStopPosition = (int)row.GetCell(position).NumericCellValue,
+                    TsStopStartTime = TimeSpan.Parse(row.GetCell(startTime).StringCellValue),
+                    StopID = row.GetCell(customerId).StringCellValue.Replace("S", "").Replace("F", "")
                 });
             }
 
