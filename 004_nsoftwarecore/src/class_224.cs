@@ -12,8 +12,8 @@ namespace nsoftware.core {
         private ibp31ca inputValues = new ibp31ca();
 
         /// <summary>
-        /// Text collection starts on here, but each new parse switches it off again until a script
-        /// block closes.
+        /// Text collection starts on here, and each new parse switches it on again; it pauses inside
+        /// script blocks.
         /// </summary>
         internal ibp31ey(object owner)
             : base(null, owner) {
@@ -28,7 +28,7 @@ namespace nsoftware.core {
             this.inputNames.a(0);
             this.inputValues.a(0);
             this.text.b(0);
-            this.collectText = false;
+            this.collectText = true;
             try {
                 this.o();
             }
@@ -72,16 +72,19 @@ namespace nsoftware.core {
             }
             else {
                 // A value is stored only when a name attribute is present. An input with a name
-                // but no value adds a name without a value, so the two lists can drift apart and
-                // indexes stop pairing.
+                // but no value gets an empty value, so the two lists keep pairing by index.
                 if (localName.e("input")) {
                     for (int nameIndex = 1; nameIndex <= this.r(); nameIndex++) {
                         if (this.d(nameIndex).e("name")) {
                             this.inputNames.a(this.c(nameIndex));
+                            int valueCount = this.inputValues.a();
                             for (int valueIndex = 1; valueIndex <= this.r(); valueIndex++) {
                                 if (this.d(valueIndex).e("value")) {
                                     this.inputValues.a(this.c(valueIndex));
                                 }
+                            }
+                            if (this.inputValues.a() == valueCount) {
+                                this.inputValues.a(ibp31d.a(""));
                             }
                         }
                     }
