@@ -309,7 +309,13 @@ internal class CreditCardValidator : ibp31ff {
     cardType = DetectCardType(GetNumber());
 
     // check the expiration date
-    month = int.Parse(ibp31d.a(GetExpMonth()));
+    if (GetExpMonth().b() > 2) {
+      for (month = 1; month <= MonthNames.Length && !GetExpMonth().c(ibp31d.a(MonthNames[month - 1])); month++) {
+      }
+    }
+    else {
+      month = int.Parse(ibp31d.a(GetExpMonth()));
+    }
     year = int.Parse(ibp31d.a(GetExpYear()));
     // Two-digit years are read as 20xx, so "25" becomes 2025. This matches the 00–99 range
     // accepted by SetExpYear.
