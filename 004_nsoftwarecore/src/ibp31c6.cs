@@ -564,9 +564,15 @@ namespace nsoftware.core
      j(A_1);
      d(1);
      base.g(0);
-     g();
-     ac();
-     d(0);
+     try
+     {
+      g();
+      ac();
+     }
+     finally
+     {
+      d(0);
+     }
      break;
     case 50:
      // Gateway 50 sends to a separate URL with A_0 in field 22. c(50) then restores the gateway's
@@ -581,8 +587,14 @@ namespace nsoftware.core
      i(A_0);
      j(A_1);
      d(1);
-     g();
-     d(0);
+     try
+     {
+      g();
+     }
+     finally
+     {
+      d(0);
+     }
      break;
    }
   }
