@@ -312,7 +312,7 @@ internal class ibp31cv : ibp31ff {
                 }
             }
 
-            partFields[index][6] = hasHighChars ? encodings[1] : encodings[2];
+            partFields[index][6] = hasHighChars ? encodings[1] : encodings[0];
             partFields[index][1] = ibp31d.a("text/plain");
         }
     }
