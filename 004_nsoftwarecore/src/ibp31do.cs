@@ -1,9 +1,11 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace nsoftware.core {
   internal class ibp31do {
     private ibp31e2 blob;
     private byte[] buffer;
+    private GCHandle handle;
 
     internal ibp31do() {
       blob.b = IntPtr.Zero;
@@ -12,11 +14,13 @@ namespace nsoftware.core {
     }
 
     /// <summary>
-    /// The blob pointer is set inside the fixed block, so after it ends the managed buffer may move
-    /// and blob.b is not kept pinned; a size of 0 throws at buffer[0].
+    /// The blob pointer is set inside the fixed block, and the managed buffer is kept pinned by a handle
+    /// so blob.b stays valid after it ends; a size of 0 throws at buffer[0].
     /// </summary>
     internal unsafe void a(int size) {
       buffer = new byte[checked((uint) size)];
+      if (handle.IsAllocated) handle.Free();
+      handle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
       fixed (byte* data = &buffer[0]) {
         blob.b = (IntPtr) data;
         blob.a = size;
