@@ -410,7 +410,7 @@ namespace nsoftware.core {
 			if (ak != null) {
 				char[] nameBuffer = new char[1001];
 				fixed(char* name = &nameBuffer[0]) {
-					if (ibp31ef.CertNameToStr((*ak).a, ref (*(*ak).d).g, 536870915, name, 2000) != 0) {
+					if (ibp31ef.CertNameToStr((*ak).a, ref (*(*ak).d).g, 536870915, name, nameBuffer.Length) != 0) {
 						af = new string(name);
 					}
 				}
@@ -996,7 +996,7 @@ namespace nsoftware.core {
 							if (tunnelStatusLine[9] == 50) {
 								CompleteConnection();
 							} else {
-								if (tunnelStatusLine[9] == 52) {
+								if (tunnelStatusLine[9] != 50) {
 									throw new ibp31c3(118, j2cs.ibp31d.a(j2cs.ibp31d.a(j2cs.ibp31d.a("Firewall error. "), ibp31au.e(tunnelStatusLine)), j2cs.ibp31d.a(".")));
 								}
 							}
