@@ -13,14 +13,22 @@ namespace nsoftware.core {
 		public static extern int ics_fadd ( nint handle, string fname, string fvalue);
 
 		[DllImport("ics2api.dll", EntryPoint = "ics_fname", CharSet = CharSet.Ansi)]
-		public static extern string ics_fname ( nint handle, int index);
+		private static extern nint ics_fname_native ( nint handle, int index);
+
+		public static string ics_fname ( nint handle, int index) {
+			return Marshal.PtrToStringAnsi(ics_fname_native(handle, index));
+		}
 
 		/// <summary>
 		/// Reads the value of a reply field by zero-based index; pair it with ics_fname using the
 		/// same index and keep the index below ics_fcount.
 		/// </summary>
+		public static string ics_fget ( nint handle, int index) {
+			return Marshal.PtrToStringAnsi(ics_fget_native(handle, index));
+		}
+
 		[DllImport("ics2api.dll", EntryPoint = "ics_fget", CharSet = CharSet.Ansi)]
-		public static extern string ics_fget ( nint handle, int index);
+		private static extern nint ics_fget_native ( nint handle, int index);
 
 		[DllImport("ics2api.dll", EntryPoint = "ics_fcount", CharSet = CharSet.Ansi)]
 		public static extern int ics_fcount ( nint handle);
