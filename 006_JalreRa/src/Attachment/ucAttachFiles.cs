@@ -292,16 +292,17 @@ namespace JalreRa.Attachment
             if (table.Equals("CONTATTACH", StringComparison.OrdinalIgnoreCase) && !String.IsNullOrWhiteSpace(aid))
             {
                 string fileName = this.dgvAttachments["fileNameDataGridViewTextBoxColumn", e.RowIndex].Value.ToString();
-                file = Path.Combine(Path.GetTempPath(), fileName);
+                file = Path.Combine(Path.GetTempPath(), "CONTATTACH_" + int.Parse(aid), fileName);
 
                 object bytes = _dbCompany.ExecuteScalar("SELECT CONTATTACH_FILE FROM CONTATTACH WHERE CONTATTACH_ID=" + int.Parse(aid));
 
                 if (bytes != null && !bytes.Equals(DBNull.Value))
                 {
-                    // An existing temp file with the same name is opened as is and not rewritten
+                    // An existing temp file for the same attachment is opened as is and not rewritten
                     // from the database.
                     if (!File.Exists(file))
                     {
+                        Directory.CreateDirectory(Path.GetDirectoryName(file));
                         File.WriteAllBytes(file, (byte[])bytes);
                     }
                 }
@@ -362,7 +363,7 @@ namespace JalreRa.Attachment
                 if (table.Equals("CONTATTACH", StringComparison.OrdinalIgnoreCase) && !String.IsNullOrWhiteSpace(aid))
                 {
                     string fileName = row.Cells["fileNameDataGridViewTextBoxColumn"].Value.ToString();
-                    file = Path.Combine(Path.GetTempPath(), fileName);
+                    file = Path.Combine(Path.GetTempPath(), "CONTATTACH_" + int.Parse(aid), fileName);
 
                     object bytes = _dbCompany.ExecuteScalar("SELECT CONTATTACH_FILE FROM CONTATTACH WHERE CONTATTACH_ID=" + int.Parse(aid));
 
@@ -370,6 +371,7 @@ namespace JalreRa.Attachment
                     {
                         // Always rewrites the temp copy from the database, unlike the double-click
                         // handler, which reuses an existing one.
+                        Directory.CreateDirectory(Path.GetDirectoryName(file));
                         File.WriteAllBytes(file, (byte[])bytes);
                     }
                     else
