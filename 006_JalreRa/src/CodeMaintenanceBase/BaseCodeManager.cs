@@ -261,6 +261,7 @@ namespace JalreRa.CodeMaintenanceBase
             catch (Exception e)
             {
                 TxMessageDialog.Show(e.Message);
+                return false;
             }
             finally
             {
@@ -859,6 +860,7 @@ namespace JalreRa.CodeMaintenanceBase
             catch (Exception ex)
             {
                 TxMessageDialog.Show(ex.Message);
+                return false;
             }
 
             return true;
