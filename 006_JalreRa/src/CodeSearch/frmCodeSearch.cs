@@ -245,6 +245,7 @@ namespace JalreRa.CodeSearch
 		{
 			// Returns the code and description of the current row to the caller as a two-element
 			// array.
+			if(dgSearchResults.CurrentRowIndex < 0 || dgSearchResults.CurrentRowIndex >= dvCode.Count) return;
 			LaunchForm.ReturnValues = new object[] { dvCode[dgSearchResults.CurrentRowIndex]["code"].ToString(), dvCode[dgSearchResults.CurrentRowIndex]["descr"].ToString() };
 			this.Close();
 			// A form shown without ShowDialog is disposed here after closing.
