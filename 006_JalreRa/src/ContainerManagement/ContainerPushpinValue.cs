@@ -27,13 +27,18 @@ namespace JalreRa.ContainerManagement
         /// that Reset restores.
         /// </summary>
         [JsonConstructor]
-        public ContainerPushpinValue(int sittingDays, int pushpinId)
+        private ContainerPushpinValue(int? sittingDays, int pushpinId)
         {
             _originalSittingDays = sittingDays;
             _originalPushpinId = pushpinId;
             
             SittingDays = sittingDays;
             PushpinId = pushpinId;
+        }
+
+        public ContainerPushpinValue(int sittingDays, int pushpinId)
+            : this((int?)sittingDays, pushpinId)
+        {
         }
 
         public void Reset()
