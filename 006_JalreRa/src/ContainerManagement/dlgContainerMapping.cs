@@ -135,7 +135,7 @@ namespace JalreRa.ContainerManagement
         {
             // Rows are ordered by yard, then type, size and UOM. Each group becomes one yard
             // marker, and its first row supplies the yard's location and description.
-            var yardContainerGroup = yards.Cast<DataRowView>().GroupBy(yard => yard["CI01_YARD"]);
+            var yardContainerGroup = yards.Cast<DataRowView>().GroupBy(yard => yard["CI01_YARD"] == DBNull.Value ? (object)yard : yard["CI01_YARD"]);
 
             int progress = 0;
 
