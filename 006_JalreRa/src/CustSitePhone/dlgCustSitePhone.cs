@@ -258,7 +258,7 @@ namespace JalreRa.CustSitePhone
                 string strErrLogMess = "";
                 string reason = "";
                 bool flagCustomer = false;
-                if (((bool)dvPhone[0]["cust_log"]) && (txtCustPhone_110.UnMaskedText != _strOriginalCPhone))
+                if (dvPhone.Count > 0 && ((bool)dvPhone[0]["cust_log"]) && (txtCustPhone_110.UnMaskedText != _strOriginalCPhone))
                 {
                     reason = "";
                     // The change reason is asked for only when this field number is also logged
@@ -281,7 +281,7 @@ namespace JalreRa.CustSitePhone
 
                 // Without a site, cm04_phon is '' and the hidden box stays empty. The values are
                 // then equal, so no site entry is written even when site_log is set.
-                if (((bool)dvPhone[0]["site_log"]) && (txtSitePhone_214.UnMaskedText != _strOriginalSPhone))
+                if (dvPhone.Count > 0 && ((bool)dvPhone[0]["site_log"]) && (txtSitePhone_214.UnMaskedText != _strOriginalSPhone))
                 {
                     reason = "";
                     TxLog.CheckIfCustomerFieldIsLogged(214, ref flagCustomer);
@@ -308,7 +308,7 @@ namespace JalreRa.CustSitePhone
         {
             // Whitespace-only input counts as empty. Only the first missing field is reported and
             // focused.
-            if ((bool)dvPhone[0]["cust_req"] && txtCustPhone_110.UnMaskedText.Trim().Length == 0)
+            if (dvPhone.Count > 0 && (bool)dvPhone[0]["cust_req"] && txtCustPhone_110.UnMaskedText.Trim().Length == 0)
             {
                 TxMessageDialog.RequiredFieldMessage("Customer Phone Number");
 
@@ -319,7 +319,7 @@ namespace JalreRa.CustSitePhone
                 _bCloseClick = false;
                 return false;
             }
-            else if (_iSite != -1 && (bool)dvPhone[0]["site_req"] && txtSitePhone_214.UnMaskedText.Trim().Length == 0)
+            else if (_iSite != -1 && dvPhone.Count > 0 && (bool)dvPhone[0]["site_req"] && txtSitePhone_214.UnMaskedText.Trim().Length == 0)
             {
                 TxMessageDialog.RequiredFieldMessage("Site Phone Number");
 
