@@ -177,6 +177,8 @@ namespace JalreRa.CustomFields
 				// A None field returns before the panel is added or counted, so it leaves no gap
 				// in the stack.
 				case (int)FieldType.None:
+					panel.ResumeLayout(false);
+					this.ResumeLayout(false);
 					return;
 				case (int)FieldType.Character:
 					panel.Controls.Add(BuildTextBox(fieldNumber));
@@ -552,9 +554,9 @@ namespace JalreRa.CustomFields
 			
             string sqlStatement = "";
             string tableName = "";
-			// The most specific key set decides the table: a service number wins over a site, a
-			// site over a customer, and a container is used only when all three numbers are -1.
-			if(_currentService != -1)
+			// The table follows this panel's section and needs its key to be set. A container is
+			// used only when no earlier branch matches.
+			if(_currentService != -1 && _customFieldSection == CustomFieldFor.Service)
 			{
                 sqlStatement += " SELECT CM05_FLD1 AS FLD1, CM05_FLD2 AS FLD2, CM05_FLD3 AS FLD3, CM05_FLD4 AS FLD4, ";
                 sqlStatement += " CM05_FLD5 AS FLD5, CM05_FLD6 AS FLD6, CM05_FLD7 AS FLD7, ";
@@ -565,7 +567,7 @@ namespace JalreRa.CustomFields
 				sqlStatement += " AND CM05_SERV = " + _currentService.ToString();
 				tableName = "cm05";
 			}
-			else if(_currentSite != - 1)
+			else if(_currentSite != - 1 && _customFieldSection == CustomFieldFor.Site)
 			{
                 sqlStatement += " SELECT CM04_FLD1 AS FLD1, CM04_FLD2 AS FLD2, CM04_FLD3 AS FLD3, CM04_FLD4 AS FLD4, ";
                 sqlStatement += " CM04_FLD5 AS FLD5, CM04_FLD6 AS FLD6, CM04_FLD7 AS FLD7, ";
@@ -575,7 +577,7 @@ namespace JalreRa.CustomFields
 				sqlStatement += " AND CM04_SITE = " + _currentSite.ToString();
 				tableName = "cm04";
 			}
-			else if(_currentCustomer != -1)
+			else if(_currentCustomer != -1 && _customFieldSection == CustomFieldFor.Customer)
 			{
                 sqlStatement += " SELECT CM03_FLD1 AS FLD1, CM03_FLD2 AS FLD2, CM03_FLD3 AS FLD3, CM03_FLD4 AS FLD4, ";
                 sqlStatement += " CM03_FLD5 AS FLD5, CM03_FLD6 AS FLD6, CM03_FLD7 AS FLD7, ";
@@ -605,8 +607,7 @@ namespace JalreRa.CustomFields
 
 			DataView view = db.GetDataView(sqlStatement, tableName);
 
-			// When no row or more than one row matches, the controls and the baseline are left as
-			// they were from the previous load.
+			// When no row or more than one row matches, the controls and the baseline are emptied.
 			if(view.Count == 1)
 			{
 				valueList.Add(view[0]["FLD1"] == System.DBNull.Value? null : view[0]["FLD1"]);
@@ -621,6 +622,10 @@ namespace JalreRa.CustomFields
 				valueList.Add(view[0]["FLD10"] == System.DBNull.Value? null : view[0]["FLD10"]);
 				LoadCustomFieldValues(valueList);
                 
+			}
+			else
+			{
+				LoadCustomFieldValues(new ArrayList(new object[10]));
 			}
 		}
 
@@ -1095,6 +1100,9 @@ namespace JalreRa.CustomFields
 					break;
 				case CustomFieldFor.Service:
 					sysfields_id = 333;
+					break;
+				case CustomFieldFor.Container:
+					sysfields_id = 343;
 					break;
 			}
 
