@@ -78,13 +78,6 @@ namespace JalreRa.CustomerContacts
 			btnSave.Enabled = !_bIsReadOnlyAccess;
 
 			numberContacts = dataView_cc01.Table.Rows.Count;
-
-			dsContacts.Tables["cc01"].Columns["notificationSetting"].DefaultValue = false;
-			dsContacts.Tables["cc01"].Columns["CC01_SHARED"].DefaultValue = "False";
-			dsContacts.Tables["cc01"].RowDeleted += new System.Data.DataRowChangeEventHandler(this.dsContacts_cc01_RowDeleted);
-			dsContacts.Tables["cc01"].RowDeleting += new System.Data.DataRowChangeEventHandler(this.dsContacts_cc01_RowDeleting);
-
-			dsContacts.Tables["cc01"].RowChanged += new DataRowChangeEventHandler(dsContacts_cc01_RowChanged);
 		}
 
 		private void colCopy_CellFormatHandler(object sender, TxInterface.CellFormatEventArgs e)
@@ -215,13 +208,13 @@ namespace JalreRa.CustomerContacts
 			if (_iSite == -1)
 			{
 				cmTableName = "CM03";
-				cmWhere = "CM03_CONT = " + dsContacts.Tables["cc01"].Rows[this.dgContacts.CurrentRowIndex]["CC01_NUM"].ToString();
+				cmWhere = "CM03_CONT = " + id;
 				cmWhere2 = "CM03_CUST = " + _iCust.ToString();
 			}
 			else
 			{
 				cmTableName = "CM04";
-				cmWhere = "CM04_CONT = " + dsContacts.Tables["cc01"].Rows[this.dgContacts.CurrentRowIndex]["CC01_NUM"].ToString();
+				cmWhere = "CM04_CONT = " + id;
 				cmWhere2 = "CM04_CUST = " + _iCust.ToString() + " AND CM04_SITE = " + _iSite.ToString();
 			}
 
@@ -342,6 +335,13 @@ namespace JalreRa.CustomerContacts
 						columns["CC01_MNAME"],
 						columns["CC01_LNAME"]}, false));
 
+			dsContacts.Tables["cc01"].Columns["notificationSetting"].DefaultValue = false;
+			dsContacts.Tables["cc01"].Columns["CC01_SHARED"].DefaultValue = "False";
+			dsContacts.Tables["cc01"].RowDeleted += new System.Data.DataRowChangeEventHandler(this.dsContacts_cc01_RowDeleted);
+			dsContacts.Tables["cc01"].RowDeleting += new System.Data.DataRowChangeEventHandler(this.dsContacts_cc01_RowDeleting);
+
+			dsContacts.Tables["cc01"].RowChanged += new DataRowChangeEventHandler(dsContacts_cc01_RowChanged);
+
 			this.dataView_cc01 = dsContacts.Tables["cc01"].DefaultView;
 
             /// <summary>
@@ -442,6 +442,7 @@ namespace JalreRa.CustomerContacts
             String strLogNotes = "";
             String sqlString = "";
             bool isContactMissingEmail = false;
+            this.BindingContext[dsContacts.Tables["cc01"]].EndCurrentEdit();
             foreach (DataRow row in dsContacts.Tables["cc01"].Rows)
             {
                 if (row.RowState == DataRowState.Modified || row.RowState == DataRowState.Unchanged)
@@ -494,7 +495,6 @@ namespace JalreRa.CustomerContacts
                         DataRowVersion.Original];
                 }
             }
-            this.BindingContext[dsContacts.Tables["cc01"]].EndCurrentEdit();
 
 			if (dsContacts.Tables["cc01"].Rows.Count == 0)
 			{
@@ -581,8 +581,8 @@ namespace JalreRa.CustomerContacts
                         ErrorLogger errorLogger = new ErrorLogger(ex);
                         errorLogger.Write("Error logging contact");
                     }
+                    dsContacts.AcceptChanges();
                 }
-				dsContacts.AcceptChanges();
 			}
 			else
 			{
@@ -666,7 +666,7 @@ namespace JalreRa.CustomerContacts
                         + "', CC01_SHARED = (CASE WHEN CC01_SITE IS NULL THEN " + Convert.ToInt32(drCC01["CC01_SHARED"]) + " ELSE 0 END)"
 						+ "WHERE " +
 						// use Original version to updateCC01 table with DataSet
-						"(CC01_CUST = " + MelveZo.CommonUtility.CheckSingleQuotation(drCC01["CC01_CUST", DataRowVersion.Original].ToString()) + ")" +
+						"(CC01_NUM = " + drCC01["CC01_NUM", DataRowVersion.Original].ToString() + ")" +
 						" AND " +
 						"(CC01_FNAME = '" + MelveZo.CommonUtility.CheckSingleQuotation(drCC01["CC01_FNAME", DataRowVersion.Original].ToString()) + "' OR (CASE '" + MelveZo.CommonUtility.CheckSingleQuotation(drCC01["CC01_FNAME", DataRowVersion.Original].ToString()) + "' WHEN '' then NULL else '' end IS NULL AND CC01_FNAME IS NULL))" +
 						" AND " +
