@@ -90,9 +90,8 @@ namespace JalreRa.DVIR
             int iCnt = lvDVIRD.Items.Count;
 
             DataRowView drv;
-            // List item positions match view rows only while every row has loaded; a skipped row
-            // shifts later items onto the wrong record.
-            drv = _dvImgsDVIRD[this.lvDVIRD.SelectedItems[0].Index];
+            // Each list item carries its view row index in Tag, so skipped rows do not shift it.
+            drv = _dvImgsDVIRD[(int)this.lvDVIRD.SelectedItems[0].Tag];
             if (drv["DVIRDIMG_IMG"] != System.DBNull.Value)
             {
                 byte[] data = (byte[])drv["DVIRDIMG_IMG"];
@@ -106,6 +105,11 @@ namespace JalreRa.DVIR
                 catch (System.Exception ex)
                 {
                     MelveZo.MessageDialogs.TxMessageDialog.Show(ex.ToString());
+                }
+                if (!TxObjects.Attachments.Extensions.Images.Contains(System.IO.Path.GetExtension(fileName)))
+                {
+                    System.Diagnostics.Process.Start(@"C:\WINDOWS\EXPLORER.EXE", fileName);
+                    return;
                 }
                 // Runs even when the write failed, so the viewer may be asked to open a file that
                 // does not exist.
@@ -219,6 +223,7 @@ namespace JalreRa.DVIR
                     // iCnt is the thumbnail's index in the ImageList, which stays in step with the
                     // list because both grow only on a successful load.
                     ListViewItem item = listView.Items.Add(drv["DVIRDIMG_NAME"].ToString(), iCnt);
+                    item.Tag = iLastIndex;
 
                     iCnt++;
                     // Breaks after indexes 4, 8, 12 and so on, but only when at least one more row
