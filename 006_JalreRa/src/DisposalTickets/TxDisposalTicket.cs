@@ -157,7 +157,7 @@ namespace JalreRa.DisposalTickets
                     }
                               
                     // save into LEEDW_BREAKDOWN table only when LEED = 1
-                    if (dvLEED.Count > 0 && Convert.ToBoolean(dr["CM04_LEED"]) && material.LEED)
+                    if (dvLEED.Count > 0 && dr["CM04_LEED"] != DBNull.Value && Convert.ToBoolean(dr["CM04_LEED"]) && material.LEED)
                     {
                         string insertTicketList = "";
                         dvLEED.RowFilter = "LEEDW_FACILITY='" + facility.Replace("'","''") + "' AND LEEDW_NUMB='" + ticket.Replace("'", "''") + "' and LEEDW_percent <> 0 ";
@@ -546,14 +546,14 @@ namespace JalreRa.DisposalTickets
                 string strLeed = (Convert.ToInt32(dr["LM02_SITE"]) != 0 && (bool)dr["CM04_LEED"] && material.LEED && uom.Type < 3 ? "1" : "0");
                 string strLeedNote = rowMaterial["Note2"].ToString();
                 sqlString += "DECLARE @ID_LEED INT; INSERT INTO LM02 (LM02_DSTE, LM02_NUMB, LM02_INOT, LM02_DATE, LM02_ROUT, LM02_RDATE, LM02_SEQ1, LM02_SEQ2, LM02_MATL, LM02_DQTY, LM02_DUOM, LM02_DRATE, LM02_DRATEUOM, LM02_DAMT, LM02_CUST, LM02_SITE, LM02_SERV, LM02_BQTY, LM02_BUOM, LM02_BAMT, LM02_UCHG,  LM02_UCHGUOM,  LM02_BLAD, LM02_CARR, LM02_PORD, LM02_NOT1, LM02_NOT2, LM02_OWN, LM02_CDATE, LM02_TIN, LM02_TOUT, LM02_CM09ID, LM02_LM05ID, LM02_LEED) VALUES ('"
-                            + facility.Replace("'", "''") + "','" + ticket.Replace("'", "''") + "', 0,'" + ((DateTime)dr["LM02_DATE"]).ToShortDateString() + "'," + strRoute + "," + strDate + "," + strSeq1 + "," + strSeq2 + ",'" + rowMaterial["DispMaterial"].ToString().Replace("'", "''") + "'," + rowMaterial["DispQty"].ToString().Replace("'", "''") + ",'" + rowMaterial["DispUOM"].ToString().Replace("'", "''") + "'," + rowMaterial[dlgAddModifyDisposalTicket.DGColNameDispRate].ToString().Replace("'", "''") + "," + strDispUOMofRateTemp + "," + rowMaterial["DispTotal"].ToString().Replace("'", "''")
+                            + facility.Replace("'", "''") + "','" + ticket.Replace("'", "''") + "', 0,'" + ((DateTime)dr["LM02_DATE"]).ToShortDateString() + "'," + strRoute + "," + strDate + "," + strSeq1 + "," + strSeq2 + ",'" + rowMaterial["DispMaterial"].ToString().Replace("'", "''") + "'," + rowMaterial["DispQty"].ToString().Replace("'", "''") + ",'" + rowMaterial["DispUOM"].ToString().Replace("'", "''") + "'," + (rowMaterial[dlgAddModifyDisposalTicket.DGColNameDispRate].ToString() == "" ? "NULL" : rowMaterial[dlgAddModifyDisposalTicket.DGColNameDispRate].ToString().Replace("'", "''")) + "," + strDispUOMofRateTemp + "," + rowMaterial["DispTotal"].ToString().Replace("'", "''")
                             + "," + strCustTemp + "," + strSiteTemp + "," + strServTemp + "," + strBillQtyTemp + "," + strBillUOMTemp + "," + strBillAMTTemp + "," + strBillRateTemp + "," + strBillUOMofRateTemp + ",'" + dr["LM02_BLAD"].ToString().Replace("'", "''")
                        + "','" + dr["LM02_CARR"].ToString().Replace("'", "''") + "','" + dr["LM02_PORD"].ToString().Replace("'", "''") + "','" + dr["LM02_NOT1"].ToString().Replace("'", "''") + "','" + strLeedNote.Replace("'", "''") + "','1',GETDATE()," + strTicketInTime + "," + strTicketOutTime + "," + strUSrcCode + "," + strFacCode
                             + "," + strLeed
                             + ") SET @ID_LEED = SCOPE_IDENTITY()";
            
                 // save into LEEDW_BREAKDOWN table only when LEED = 1
-                if (dvLeed.Count > 0 && Convert.ToBoolean(dr["CM04_LEED"]) && material.LEED)
+                if (dvLeed.Count > 0 && dr["CM04_LEED"] != DBNull.Value && Convert.ToBoolean(dr["CM04_LEED"]) && material.LEED)
                 {
                     dvLeed.RowFilter = "LEEDW_FACILITY='" + facility.Replace("'", "''") + "' AND LEEDW_NUMB='" + ticket.Replace("'", "''") + "' and LEEDW_percent <> 0 ";
                     string py = "0";
@@ -580,7 +580,7 @@ namespace JalreRa.DisposalTickets
             string imID = "";
             foreach (DataRowView dr1 in images)
             {
-                if (imID != "")
+                if (imID != "" && dr1["ID"].ToString().Length > 0)
                 {
                     imID += ",";
                 }
