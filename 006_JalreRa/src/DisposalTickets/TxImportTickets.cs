@@ -75,6 +75,7 @@ namespace JalreRa.DisposalTickets
                     if (strOldTicket != m_drTemp["XM02_NUMB"].ToString().Trim())
                     {
                         bAllOld = false;
+                        bFleetmind = false;
                     }
                     TicketInfo ti = new TicketInfo();
                     if (m_drTemp["XM02_WONU"] != DBNull.Value)
@@ -271,8 +272,8 @@ namespace JalreRa.DisposalTickets
                                     }
                                     else
                                     {
-                                        // Setting bFleetmind makes every later save in this import
-                                        // an UPDATE, because the flag is never reset.
+                                        // Setting bFleetmind makes the saves of this ticket number
+                                        // an UPDATE, until the ticket number changes.
                                         bFleetmind = true;
                                     }
 
@@ -824,12 +825,12 @@ namespace JalreRa.DisposalTickets
             ti.nLM02_SITE = (int)m_dvTemp[0]["SITE"];
             ti.nLM02_SERV = (int)m_dvTemp[0]["SERV"];
             // The call found supplies the customer, site, service, route, route date and sequence,
-            // and these replace whatever the file had. ROUT, RDATE and SEQU are cast without a
-            // null check.
+            // and these replace whatever the file had. A null ROUT or SEQU becomes 0, and RDATE
+            // is cast without a null check.
             ti.nWorkOrder = m_dvTemp[0]["WONU"] != DBNull.Value ? (int)m_dvTemp[0]["WONU"] : 0;
-            ti.nRoute = (int)m_dvTemp[0]["ROUT"];
+            ti.nRoute = m_dvTemp[0]["ROUT"] != DBNull.Value ? (int)m_dvTemp[0]["ROUT"] : 0;
             ti.dtRouteDate = (DateTime)m_dvTemp[0]["RDATE"];
-            ti.dCALL = (decimal)m_dvTemp[0]["SEQU"];
+            ti.dCALL = m_dvTemp[0]["SEQU"] != DBNull.Value ? (decimal)m_dvTemp[0]["SEQU"] : 0.00M;
             ti.bTicketOK = true;
 
             DetermineBillingAmount(ref ti);
