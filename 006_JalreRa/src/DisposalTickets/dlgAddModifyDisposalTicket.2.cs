@@ -470,7 +470,7 @@ namespace JalreRa.DisposalTickets
                     }
                 }
             }
-            else if (_images.Count > 0)
+            else if (ImageTable.Rows.Count != _images.Count)
                 this.bHasChanges = true;
         }
 
@@ -598,7 +598,7 @@ namespace JalreRa.DisposalTickets
                         "' as sitename, '" + MelveZo.CommonUtility.CheckSingleQuotation(strAddress) +
                         "' as siteadd,'" + MelveZo.CommonUtility.CheckSingleQuotation(strCity) +
                         "' as siteadd2,'' as sm01_wonu, '" + MelveZo.CommonUtility.CheckSingleQuotation(strLeedMaterial) +
-                        "' as leedmat, " + Convert.ToDecimal(lblYardsVal.Text).ToString(System.Globalization.CultureInfo.InvariantCulture) + " as servsize, '" + MelveZo.CommonUtility.CheckSingleQuotation(lblYards.ToString()) + "' as servuom",
+                        "' as leedmat, " + Convert.ToDecimal(lblYardsVal.Text).ToString(System.Globalization.CultureInfo.InvariantCulture) + " as servsize, '" + MelveZo.CommonUtility.CheckSingleQuotation(lblYards.Text) + "' as servuom",
                         "details");
 
                     // This limits _leeds to this facility and ticket and leaves out leedw_matlid 1
