@@ -31,6 +31,7 @@ namespace JalreRa.DisposalTickets
             }
 
             TxService oService = new TxService(iCust, iSite, iServ);
+            iExtraCharge = oService.ContainerCompacted ? 1 : 0;
             strElementsServ[0] = CommonUtility.BuildServiceDescription(oService.Type.Description, oService.ContainerSize, iExtraCharge);
             if (strElementsServ[0].ToString().Trim() == "0.00")
             {
@@ -575,7 +576,7 @@ namespace JalreRa.DisposalTickets
                 for (iMatRow = 0; iMatRow < ((DataView)dgMaterials.DataSource).Count; iMatRow++)
                 {
                     _strMaterials[iMatRow] = ((DataView)dgMaterials.DataSource)[iMatRow]["DispMaterial"].ToString();
-                    _dMaterialQtys[iMatRow] = (decimal)((DataView)dgMaterials.DataSource)[iMatRow]["DispQty"];
+                    _dMaterialQtys[iMatRow] = ((DataView)dgMaterials.DataSource)[iMatRow]["DispQty"] == DBNull.Value ? 0 : (decimal)((DataView)dgMaterials.DataSource)[iMatRow]["DispQty"];
                 }
                 for (; iMatRow < 1000; iMatRow++)
                 {
