@@ -312,13 +312,13 @@ namespace JalreRa.DisposalTickets
             RefreshEmailButton();
             if (txtCustomerNum.Text == "" && txtSiteNum.Text == "")
             {
-                if (int.Parse(txtCustomerNum.Text) == 0 || int.Parse(txtSiteNum.Text) == 0)
+                if (txtCustomerNum.Text == "" || txtSiteNum.Text == "")
                 {
                     return;
                 }
             }
 
-            if (int.Parse(txtCustomerNum.Text) == 0)
+            if (string.IsNullOrWhiteSpace(txtCustomerNum.Text) || int.Parse(txtCustomerNum.Text) == 0)
             {
                 return;
             }
@@ -425,9 +425,9 @@ namespace JalreRa.DisposalTickets
             if (!bLoading && this.btnLEED.Visible && this._leeds != null && this._leeds.Count > 0)
             {
                 this._leeds.RowFilter = "leedw_matlid <> 1 and leedw_facility='" + this.cmbFacility_ne.SelectedValue.ToString() + "' and leedw_numb='" + CommonUtility.CheckSingleQuotation(txtTicketNum_ne.Text) + "'";
-                // The warning is shown when the first row of the table has leedw_py set to false,
+                // The warning is shown when the first filtered row has leedw_py set to false,
                 // which the message calls a breakdown recorded by yardage.
-                if (this._leeds.Count > 0 && !Convert.ToBoolean(this._leeds.Table.Rows[0]["leedw_py"]))
+                if (this._leeds.Count > 0 && !Convert.ToBoolean(this._leeds[0]["leedw_py"]))
                 {
                     TxMessageDialog.Show("LEED Breakdown has previously been recorded by Yardage. Please review the LEED Breakdown to ensure the breakdown is valid.", "Warning",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
