@@ -294,6 +294,8 @@ namespace JalreRa.DisposalTickets
                 bHasChanges = true;
 
                 oldCust = dlgInfo.CustomerID;
+                oldSite = dlgInfo.SiteID;
+                oldServ = dlgInfo.ServiceID;
                 // A SiteID or ServiceID of -1 from the search means that level was not chosen, so
                 // focus goes to the first field still needed.
                 if (dlgInfo.CustomerID > -1 && dlgInfo.SiteID == -1)
@@ -594,7 +596,8 @@ namespace JalreRa.DisposalTickets
                 {
                     txtCustomerNum.Text = "0";
                     txtSiteNum.Text = "0";
-                    txtService.Text = "0";
+                    txtServiceNum.Text = "0";
+                    txtService.Text = "";
                     this.txtCustomerNum.Focus();
                     _alreadyLeft = false;
                     _ToggleBillingColumns(false);
