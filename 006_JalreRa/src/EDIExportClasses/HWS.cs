@@ -47,7 +47,7 @@ namespace JalreRa.EDIExportClasses
             {
                 // The date and broker are put into the SQL text. The broker is parsed as an int
                 // above, so only a number reaches the query.
-                strSQL = "DECLARE @invdate smalldatetime SET @invdate = '" + dtInvoiceDate.ToShortDateString() + "' DECLARE @broker int SET @broker = " + iBroker.ToString() + " ";
+                strSQL = "DECLARE @invdate smalldatetime SET @invdate = '" + dtInvoiceDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' DECLARE @broker int SET @broker = " + iBroker.ToString() + " ";
                 strSQL = strSQL + "SELECT A_TYPE.dm01_invc AS invc, A_TYPE.cust, A_TYPE.site, A_TYPE.serv, ";
                 strSQL = strSQL + "A_TYPE.dm05a_TDTE AS trandate, 'A' AS type, cm05.cm05_type, cm05.cm05_size, cm05.cm05_comp, L_TYPE.lm04_aux1, ";
                 strSQL = strSQL + "cm05.cm05_maxl, cm05.cm05_qty, A_TYPE.sm01_wonu, A_TYPE.dm05a_qty AS svcqty, ";
