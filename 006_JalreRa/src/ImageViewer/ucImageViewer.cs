@@ -546,7 +546,10 @@ namespace JalreRa.ImageViewer
 									}
 									else if (Attachments.Extensions.Images.Contains(Path.GetExtension(drv_img["NAME"].ToString())))
 									{
-										img = Image.FromStream(ms);
+										using (Image streamImg = Image.FromStream(ms))
+										{
+											img = new Bitmap(streamImg);
+										}
 									}
 									else
 									{
