@@ -444,11 +444,12 @@ namespace JalreRa.Mapping
                 {
                     DataTable markers = _vMarkers.Table.Clone();
                     string allMarkers = "";
+                    HashSet<string> idSet = new HashSet<string>(ids.Split(',').Select(id => id.Trim()));
                     foreach (DataRowView row in _vMarkers)
                     {
-                        // ids is matched as a substring of the comma list, not split into separate
-                        // ids.
-                        if (ids.IndexOf(row["ID"].ToString()) >= 0)
+                        // ids is split on commas, and a row is taken only when its id equals one
+                        // of the entries.
+                        if (idSet.Contains(row["ID"].ToString()))
                         {
                             markers.Rows.Add(row.Row.ItemArray);
                             if (allMarkers.Length > 0) allMarkers += ",";
