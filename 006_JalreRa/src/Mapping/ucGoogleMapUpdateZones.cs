@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Threading;
@@ -126,12 +127,12 @@ namespace JalreRa.Mapping
                     {
                         if (results.Count() == 3 && results[2] != "APPROXIMATE")
                         {
-                            latitude = results[0] != "" ? decimal.Parse(results[0]) : 0.00m;
+                            latitude = results[0] != "" ? decimal.Parse(results[0], CultureInfo.InvariantCulture) : 0.00m;
                             // Truncates to six decimal places before saving and zone lookup, e.g.
                             // 51.12345678 becomes 51.123456, and -0.9876549 becomes -0.987654
                             // (toward zero).
                             latitude = Math.Truncate(1000000 * latitude) / 1000000;
-                            longitude = results[1] != "" ? decimal.Parse(results[1]) : 0.00m;
+                            longitude = results[1] != "" ? decimal.Parse(results[1], CultureInfo.InvariantCulture) : 0.00m;
                             longitude = Math.Truncate(1000000 * longitude) / 1000000;
                             // A zero latitude or longitude is treated as missing, so a site
                             // exactly on the equator or prime meridian is never given a zone this
@@ -139,17 +140,16 @@ namespace JalreRa.Mapping
                             if (latitude != 0.00m && longitude != 0.00m)
                             {
                                 zone = GetZoneCode(latitude, longitude);
-                                infoEventArgs args = new infoEventArgs(0, zone);
-                                // Cleared before raising GetZoneDone so a handler can start
-                                // another single lookup. If the result is rejected above, the flag
-                                // stays set and the next geocode result is still read as a
-                                // single-site lookup.
-                                _getZoneForOneSite = false;
-                                if (GetZoneDone != null)
-                                {
-                                    this.GetZoneDone(this, args);
-                                }
                             }
+                        }
+                        infoEventArgs args = new infoEventArgs(0, zone);
+                        // Cleared before raising GetZoneDone so a handler can start
+                        // another single lookup. A rejected result is reported with an
+                        // empty zone.
+                        _getZoneForOneSite = false;
+                        if (GetZoneDone != null)
+                        {
+                            this.GetZoneDone(this, args);
                         }
                     }
                     else
@@ -161,9 +161,9 @@ namespace JalreRa.Mapping
                         {
                             if (results.Count() == 3 && results[2] != "APPROXIMATE")
                             {
-                                latitude = results[0] != "" ? decimal.Parse(results[0]) : 0.00m;
+                                latitude = results[0] != "" ? decimal.Parse(results[0], CultureInfo.InvariantCulture) : 0.00m;
                                 latitude = Math.Truncate(1000000 * latitude) / 1000000;
-                                longitude = results[1] != "" ? decimal.Parse(results[1]) : 0.00m;
+                                longitude = results[1] != "" ? decimal.Parse(results[1], CultureInfo.InvariantCulture) : 0.00m;
                                 longitude = Math.Truncate(1000000 * longitude) / 1000000;
                                 row = _view[_index].Row;
                                 if (latitude != 0.00m && longitude != 0.00m)
@@ -173,8 +173,8 @@ namespace JalreRa.Mapping
                                     // Single quotes are doubled so the zone can sit inside a SQL
                                     // string literal; an empty zone is written as NULL.
                                     zone = zone == "" ? "NULL" : "'" + zone.Replace("'", "''") + "'";
-                                    this._updateCM04 += " UPDATE CM04 SET CM04_ZONE = " + zone + ", CM04_LATT = " + latitude
-                                                        + ", CM04_LONG = " + longitude + " WHERE CM04_CUST = " + row["CM04_CUST"].ToString()
+                                    this._updateCM04 += " UPDATE CM04 SET CM04_ZONE = " + zone + ", CM04_LATT = " + latitude.ToString(CultureInfo.InvariantCulture)
+                                                        + ", CM04_LONG = " + longitude.ToString(CultureInfo.InvariantCulture) + " WHERE CM04_CUST = " + row["CM04_CUST"].ToString()
                                                         + " AND CM04_SITE = " + row["CM04_SITE"].ToString();
                                 }
                             }
@@ -212,9 +212,9 @@ namespace JalreRa.Mapping
                         {
                             if (results.Count() == 3 && results[2] != "APPROXIMATE")
                             {
-                                latitude = results[0] != "" ? decimal.Parse(results[0]) : 0.00m;
+                                latitude = results[0] != "" ? decimal.Parse(results[0], CultureInfo.InvariantCulture) : 0.00m;
                                 latitude = Math.Truncate(1000000 * latitude) / 1000000;
-                                longitude = results[1] != "" ? decimal.Parse(results[1]) : 0.00m;
+                                longitude = results[1] != "" ? decimal.Parse(results[1], CultureInfo.InvariantCulture) : 0.00m;
                                 longitude = Math.Truncate(1000000 * longitude) / 1000000;
                                 row = _view[_index].Row;
                                 if (latitude != 0.00m && longitude != 0.00m)
@@ -222,8 +222,8 @@ namespace JalreRa.Mapping
                                     zone = GetZoneCode(latitude, longitude);
                                     row["NEWZONE"] = zone;
                                     zone = zone == "" ? "NULL" : "'" + zone.Replace("'", "''") + "'";
-                                    this._updateCM04 += " UPDATE CM04 SET CM04_ZONE = " + zone + ", CM04_LATT = " + latitude
-                                                        + ", CM04_LONG = " + longitude + " WHERE CM04_CUST = " + row["CM04_CUST"].ToString()
+                                    this._updateCM04 += " UPDATE CM04 SET CM04_ZONE = " + zone + ", CM04_LATT = " + latitude.ToString(CultureInfo.InvariantCulture)
+                                                        + ", CM04_LONG = " + longitude.ToString(CultureInfo.InvariantCulture) + " WHERE CM04_CUST = " + row["CM04_CUST"].ToString()
                                                         + " AND CM04_SITE = " + row["CM04_SITE"].ToString();
                                 }
                             }
@@ -496,7 +496,7 @@ namespace JalreRa.Mapping
             sortedHeaderView.Sort = "ORD";
             // Counts the drawn polygons, one per zone and part number, so the last CreatePolygon
             // call can be flagged and the page can signal lastMarkerDone.
-            object recordCount = dbComp.GetRecordCount("(SELECT DISTINCT ZONED_LINK, ZONED_PNUM FROM ZONED LEFT OUTER JOIN ZONEH ON ZONEH_CODE = ZONED_LINK WHERE ZONEH_ACTIVE = 1 AND ZONED_PNUM IS NOT NULL)A");
+            object recordCount = dbComp.GetRecordCount("(SELECT DISTINCT ZONED_LINK, ZONED_PNUM FROM ZONED LEFT OUTER JOIN ZONEH ON ZONEH_CODE = ZONED_LINK WHERE ZONEH_ACTIVE = 1 AND ZONEH_TYPE = 1 AND ZONED_PNUM IS NOT NULL)A");
             int linkCount = (recordCount != null && recordCount != DBNull.Value) ? (int)recordCount : 0;
             int linkIndex = 0;
 
@@ -513,9 +513,8 @@ namespace JalreRa.Mapping
                     foreach (DataRowView drow in detailView)
                     {
                         // A change of part number ends the previous polygon. On the first detail
-                        // row pNum is 0, so if part numbers start above 0 the empty coordinate
-                        // string reaches Substring.
-                        if (pNum != (int)drow["ZONED_PNUM"])
+                        // row no coordinates are collected yet, so nothing is drawn there.
+                        if (pNum != (int)drow["ZONED_PNUM"] && coordinates.Length > 0)
                         {
                             linkIndex++;
                             // The trailing semicolon is removed from the "lat,lng;" list before it
