@@ -27,11 +27,11 @@ namespace JalreRa.PostPayments
 			bool bReinstate = false;
 
 			//check if there is a Suspend waiting list
-			if (CompDB.GetRecordCount(" GTMP LEFT OUTER JOIN GLOB ON GLOB_ID = GTMP_LINK WHERE GTMP_CUST = " + txCust.Number.ToString() + " AND GLOB_PTYPE = 'S'") > 0 ||
+			if ((txSite.Number <= 0 && CompDB.GetRecordCount(" GTMP LEFT OUTER JOIN GLOB ON GLOB_ID = GTMP_LINK WHERE GTMP_CUST = " + txCust.Number.ToString() + " AND GLOB_PTYPE = 'S'") > 0) ||
 				CompDB.GetRecordCount(" GTMP LEFT OUTER JOIN GLOB ON GLOB_ID = GTMP_LINK WHERE GTMP_CUST = " + txCust.Number.ToString() + " AND GTMP_SITE = " + txSite.Number + " AND GLOB_PTYPE = 'S'") > 0)
 			{
-				// This is set if the customer has any 'S' entry, or has one for this particular
-				// site.
+				// This is set if the customer has any 'S' entry when no site is given, or has one
+				// for this particular site.
 				bGlobal = true;
 			}
 
@@ -138,9 +138,9 @@ namespace JalreRa.PostPayments
 			if (txSite == null || txSite.Number <= 0)
 			{
 				#region CUSTOMER LEVEL
-				// Logging depends only on a suspend date being present. The CM03 update below
-				// depends on bReinstate.
-				if (txCust.SuspendDate != DateTime.MinValue)
+				// Logging depends on bReinstate and a suspend date being present. The CM03 update
+				// below depends on bReinstate.
+				if (bReinstate && txCust.SuspendDate != DateTime.MinValue)
 				{
 					//action Remove the institution from suspend waiting list - log in logging database
 					//Suspend change date field
@@ -171,7 +171,7 @@ namespace JalreRa.PostPayments
 			else
 			{
 				#region SITE LEVEL
-				if (txSite.SuspendDate != DateTime.MinValue)
+				if (bReinstate && txSite.SuspendDate != DateTime.MinValue)
 				{
 					//action Remove the site from suspend waiting list - log in logging database
 					//Suspend change date field
@@ -266,7 +266,7 @@ namespace JalreRa.PostPayments
 			bool bGlobal = false;
 
 			//check if there is a global close waiting list
-			if (CompDB.GetRecordCount(" GTMP LEFT OUTER JOIN GLOB ON GLOB_ID = GTMP_LINK WHERE GTMP_CUST = " + txCust.Number.ToString() + " AND GLOB_PTYPE = 'C'") > 0 ||
+			if ((txSite.Number <= 0 && CompDB.GetRecordCount(" GTMP LEFT OUTER JOIN GLOB ON GLOB_ID = GTMP_LINK WHERE GTMP_CUST = " + txCust.Number.ToString() + " AND GLOB_PTYPE = 'C'") > 0) ||
 				CompDB.GetRecordCount(" GTMP LEFT OUTER JOIN GLOB ON GLOB_ID = GTMP_LINK WHERE GTMP_CUST = " + txCust.Number.ToString() + " AND GTMP_SITE = " + txSite.Number + " AND GLOB_PTYPE = 'C'") > 0)
 			{
 				bGlobal = true;
