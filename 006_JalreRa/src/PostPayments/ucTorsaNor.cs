@@ -128,9 +128,14 @@ namespace JalreRa.PostPayments
                 }
                 catch (Exception ex)
                 {
-                    // Failures here only reach the console, and the host gets no ReceiptReceived
-                    // for them.
+                    // Failures here are logged to the console and reported to the host as a failed
+                    // receipt.
                     Console.WriteLine(ex);
+                    Receipt = new TxTokenReceipt { Successful = false };
+                    if (InvokeRequired)
+                        BeginInvoke((MethodInvoker)delegate { OnReceiptReceived(EventArgs.Empty); });
+                    else
+                        OnReceiptReceived(EventArgs.Empty);
                 }
             }
 
