@@ -825,6 +825,8 @@ namespace JalreRa.PriceIncrease
                     SetupGrid();
                     break;
                 case 4: // DateVal
+                    SetupTextBox(txtFieldValue);
+                    SetupTextBox(txtFieldValue2);
                     break;
                 case 1: // BitVal
                 default:
@@ -1047,7 +1049,7 @@ namespace JalreRa.PriceIncrease
             }
             else if (dgCustomTable.Visible)
             {
-                object row = ((DataView)dgCustomTable.DataSource).Table.Compute("count(CD99_CODE)", "INCLUDE = 1");
+                object row = ((DataView)dgCustomTable.DataSource).Table.Compute("count(CD99_CODE)", "INCLUDE = true");
                 if (row == null || row == DBNull.Value || (int)row == 0)
                 {
                     TxMessageDialog.Show("At least one value must be selected.", "Custom Field Filter");
