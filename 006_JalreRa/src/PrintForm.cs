@@ -124,6 +124,9 @@ namespace JalreRa
         public void Print(Form frm)
         {
             if (frm == null) return;
+            _frm = frm;
+            pd.BeginPrint -= new PrintEventHandler(this.PrintDocument_BeginPrint);
+            pd.PrintPage -= new PrintPageEventHandler(this.PrintDocument_PrintPage);
             pd.BeginPrint += new PrintEventHandler(this.PrintDocument_BeginPrint);
             pd.PrintPage += new PrintPageEventHandler(this.PrintDocument_PrintPage);
             // With a preview, printing happens only from the dialog's own print button.
@@ -138,6 +141,8 @@ namespace JalreRa
         }
         public void printData(Control containingControl)
         {
+            pd.BeginPrint -= new PrintEventHandler(this.PrintDocument_BeginPrint);
+            pd.PrintPage -= new PrintPageEventHandler(this.PrintDocument_PrintPage);
             pd.BeginPrint += new PrintEventHandler(this.PrintDocument_BeginPrint);
             pd.PrintPage += new PrintPageEventHandler(this.PrintDocument_PrintPage);
             if (_showPreview)
@@ -516,7 +521,9 @@ namespace JalreRa
                 {
                     s = new SolidBrush(Color.Black);
                 }
-                int w = (((TreeView)_dataControl).ImageList.Images[curNode.SelectedImageIndex].Width);
+                ImageList il = ((TreeView)_dataControl).ImageList;
+                Image img = (il != null && curNode.SelectedImageIndex >= 0 && curNode.SelectedImageIndex < il.Images.Count) ? il.Images[curNode.SelectedImageIndex] : null;
+                int w = img != null ? img.Width : 0;
 
                 // The row's bottom edge, margins and header included, is tested against the clip
                 // height. Only the first node that overflows becomes the resume point; later nodes
@@ -533,7 +540,8 @@ namespace JalreRa
 
                 if (_lastNode == null)
                 {
-                    g.DrawImage(((TreeView)_dataControl).ImageList.Images[curNode.SelectedImageIndex], new Point(p.X, p.Y));
+                    if (img != null)
+                        g.DrawImage(img, new Point(p.X, p.Y));
                     g.DrawString(curNode.Text, ((TreeView)_dataControl).Font, s, new PointF(p.X + w + 3, p.Y), new StringFormat(StringFormatFlags.LineLimit));
                     recordNumber++;
                 }
