@@ -52,15 +52,17 @@ namespace JalreRa.QuickBooks {
         /// </summary>
         public Boolean AddCustomer(String CustomerName, CustomerType aCustomerType, Boolean bShowException)
         {
+            QBSessionManager sessionManager = null;
             try
             {
-                QBSessionManager sessionManager = createSessionManager();
+                sessionManager = createSessionManager();
                 IMsgSetRequest requestSet = createRequestSet(sessionManager);
                 BuildCustomer(requestSet, CustomerName, aCustomerType);
                 return DoRequests(sessionManager, requestSet, bShowException);
             }
             catch (Exception ex)
             {
+                closeSession(sessionManager);
                 TxMessageDialog.Show(ex.Message.ToString());
                 return false;
             }
@@ -68,15 +70,17 @@ namespace JalreRa.QuickBooks {
 
         public Boolean AddJournalEntry(DataTable dtgl)
         {
+            QBSessionManager sessionManager = null;
             try
             {
-                QBSessionManager sessionManager = createSessionManager();
+                sessionManager = createSessionManager();
                 IMsgSetRequest requestSet = createRequestSet(sessionManager);
                 BuildJournalEntry(requestSet, dtgl);
                 return DoRequests(sessionManager, requestSet, true);
             }
             catch (Exception ex)
             {
+                closeSession(sessionManager);
                 TxMessageDialog.Show(ex.Message.ToString());
                 return false;
             }
@@ -88,8 +92,23 @@ namespace JalreRa.QuickBooks {
             // The application name given here is the one the accounting package shows when it asks
             // the user to allow access.
             sessionManager.OpenConnection2("", "Melteren7", ENConnectionType.ctLocalQBD);
-            sessionManager.BeginSession(sQBWFile, ENOpenMode.omDontCare);
+            try
+            {
+                sessionManager.BeginSession(sQBWFile, ENOpenMode.omDontCare);
+            }
+            catch (Exception)
+            {
+                sessionManager.CloseConnection();
+                throw;
+            }
             return sessionManager;
+        }
+
+        private void closeSession(QBSessionManager sessionManager)
+        {
+            if (sessionManager == null) return;
+            try { sessionManager.EndSession(); } catch (Exception) { }
+            try { sessionManager.CloseConnection(); } catch (Exception) { }
         }
 
         private IMsgSetRequest createRequestSet(QBSessionManager sessionManager)
@@ -147,9 +166,9 @@ namespace JalreRa.QuickBooks {
                     currencyCode = "CA";
                     strVersion = strVersion.Substring(2, strVersion.Length - 2);
                 }
-                // double.Parse uses the current culture, so a system with a comma decimal
-                // separator could read "2.0" differently.
-                supportedVersion = double.Parse(strVersion);
+                // double.Parse uses the invariant culture, so "2.0" reads the same whatever the
+                // system's decimal separator.
+                supportedVersion = double.Parse(strVersion, System.Globalization.CultureInfo.InvariantCulture);
                 if (supportedVersion > result)
                 {
                     result = supportedVersion;
@@ -171,8 +190,8 @@ namespace JalreRa.QuickBooks {
             IResponseList responseList = responseSet.ResponseList;
             IResponse response = (IResponse)responseList.GetAt(0);
 
-            // The response must be processed before the session ends, and
-            // EndSession/CloseConnection only run when nothing above them throws.
+            // The response must be processed before the session ends. When anything here throws
+            // first, the caller's catch ends the session and closes the connection.
             Boolean bOperationSuccess = processResponse(responseSet, bShowException);
 
             sessionManager.EndSession();
@@ -229,15 +248,17 @@ namespace JalreRa.QuickBooks {
 
         private Boolean QueryCustomer(String CustomerName, CustomerType aCustomerType)
         {
+            QBSessionManager sessionManager = null;
             try
             {
-                QBSessionManager sessionManager = createSessionManager();
+                sessionManager = createSessionManager();
                 IMsgSetRequest requestSet = createRequestSet(sessionManager);
                 BuildCustomerQuery(requestSet, CustomerName);
                 return DoRequests(sessionManager, requestSet, true);
             }
             catch (Exception ex)
             {
+                closeSession(sessionManager);
                 TxMessageDialog.Show(ex.Message.ToString());
                 return false;
             }
