@@ -30,7 +30,7 @@ namespace JalreRa.ReportCenter.ARRanking
             // The day count is read only when neither "all" nor "over credit" is chosen and the
             // text is not blank.
             if ((ucParent.radAllCustomers.Checked == false) && (ucParent.radOverCredit.Checked == false) && (ucParent.txtOverDays.Text.Trim().Equals("") == false))
-                intDays = int.Parse(ucParent.txtOverDays.Text);
+                int.TryParse(ucParent.txtOverDays.Text, out intDays);
 
             int intReportType = 1; //All customers
 
