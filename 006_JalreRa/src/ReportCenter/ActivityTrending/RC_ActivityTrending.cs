@@ -79,7 +79,15 @@ namespace JalreRa.ReportCenter.ActivityTrending
                 case Report_ActivityTrending.FilterType.Range:
                     // Both bounds are parsed as whole numbers here. For example, From 10 and To 5
                     // is rejected, while From 5 and To 5 passes as a one-value range.
-                    if ((Convert.ToInt32(ucParent.RangeTo) < Convert.ToInt32(ucParent.RangeFrom)))
+                    int rangeTo, rangeFrom;
+                    if (!int.TryParse(Convert.ToString(ucParent.RangeTo), out rangeTo) ||
+                        !int.TryParse(Convert.ToString(ucParent.RangeFrom), out rangeFrom))
+                    {
+                        TxMessageDialog.Show("A valid 'Range From' and 'Range To' must be entered.", "Warning");
+                        return false;
+                    }
+
+                    if (rangeTo < rangeFrom)
                     {
                         TxMessageDialog.Show("The 'Range To' cannot precede the 'Range From' value", "Warning");
                         return false;
