@@ -163,7 +163,7 @@ namespace JalreRa.ReportCenter.AssetCostTrending
                         strSql = @_buildContainerString("");
                     }
                     strSql += @"
-                            order by ci01_AVBL desc, CI01_UNIT asc";
+                            order by active desc, code asc";
                 }
                 else if (radAssetType.Checked)
                 {
