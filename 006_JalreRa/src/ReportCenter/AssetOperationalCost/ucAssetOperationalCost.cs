@@ -742,6 +742,7 @@ namespace JalreRa.ReportCenter.AssetOperationalCost
             }
 
             dtSelection = _m_dbCompany.GetDataView(_sSql, "Asset").Table;
+            dtSelection.DefaultView.AllowNew = false;
 
             this.dgAssetSelection.DataSource = dtSelection.DefaultView;
         }
