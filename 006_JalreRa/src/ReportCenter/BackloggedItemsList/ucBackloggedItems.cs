@@ -206,7 +206,8 @@ namespace JalreRa.ReportCenter.BackloggedItemsList
             else
             {
 
-                dgAssets.DataSource = this.GetEnterpriseAssets(ucTransferableCompany1.SelectedCompanies());
+                assetDV = this.GetEnterpriseAssets(ucTransferableCompany1.SelectedCompanies());
+                dgAssets.DataSource = assetDV;
 
                 cmbAssetType.DataSource = this.GetAssetTypes(ucTransferableCompany1.SelectedCompanies());
 
@@ -372,7 +373,7 @@ namespace JalreRa.ReportCenter.BackloggedItemsList
 	                    CI01_TYPE AS [TYPE]
 	                from 
 		                @TRUXDB.dbo.ci01 
-	                left outer join cd16 on ci01_type=cd16_code  ";
+	                left outer join @TRUXDB.dbo.cd16 on ci01_type=cd16_code  ";
 
                 unionSQL = @" )a
                     group by
