@@ -300,9 +300,9 @@ namespace JalreRa.ReportCenter.BillingParameters	{
 				}
 				sBill += (bool)dsTemp.Tables[0].Rows[0]["BPRM_DISPOSAL"] ? "Disposal, " : "";
 				sBill += (bool)dsTemp.Tables[0].Rows[0]["BPRM_MISCTRAN"] ? "Miscellaneous, " : "";
-				// Drops the trailing ", ". If no charge flag is set, sBill is empty and Substring
-				// throws.
-				lblChargeType.Text = sBill.Substring(0, sBill.Length - 2);
+				// Drops the trailing ", ". If no charge flag is set, sBill is empty and the label
+				// is left blank.
+				lblChargeType.Text = sBill.Length >= 2 ? sBill.Substring(0, sBill.Length - 2) : "";
 
 				// Set by the selection-mode row (BPRM_ALL = 4), so the type rows that follow add
 				// their descriptions to the label.
