@@ -219,6 +219,8 @@ namespace JalreRa.ReportCenter.CompanyInfoReport
                            select ROW_NUMBER() over (partition by compcode order by compcode, parameter) as ageindex, 0 AS GRID, Value, Parameter, CompCode 
                            from  (select * from MELTEREN_DATA.dbo.DISPATCH 
                            where ltrim(isnull(usercode,'')) = '' and len(compcode) <> 0 and ISNUMERIC(Value) = 1 and parameter between 304 and 308) V
+                           UPDATE G SET GRID = CAST(P.VALUE AS INT) + 1 FROM #TEMPGRID G
+                           INNER JOIN #TEMPGRID P ON P.COMPCODE = G.COMPCODE AND P.AGEINDEX = G.AGEINDEX - 1
                            ";
 
             // Each isnull supplies the standard value when a company has no row of its own, e.g.
