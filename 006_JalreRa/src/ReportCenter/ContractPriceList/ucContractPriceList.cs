@@ -239,15 +239,15 @@ namespace JalreRa.ReportCenter.ContractPriceList
          //Dont allow the same customer twice.
          for (int i = 0; i < tblSpecificCustomers.DefaultView.Count; i++)
          {
-             if (i != dgSpecificCustomers.CurrentRowIndex)
+             if (tblSpecificCustomers.DefaultView[i].Row != e.Row)
              {
-                 // The current row is compared against every other row in the view; if its
+                 // The changed row is compared against every other row in the view; if its
                  // customer number is already present the newly edited row is the one removed, so
                  // the earlier entry survives.
-                 if (tblSpecificCustomers.DefaultView[dgSpecificCustomers.CurrentRowIndex][0].Equals(
+                 if (e.Row[0].Equals(
                      tblSpecificCustomers.DefaultView[i][0]))
                  {
-                     tblSpecificCustomers.DefaultView.Delete(dgSpecificCustomers.CurrentRowIndex);
+                     e.Row.Delete();
                      TxMessageDialog.Show("You can not enter the same customer multiple times.", "GVRC0001W",
                          MessageBoxButtons.OK, MessageBoxIcon.Warning);
                      return;
@@ -293,9 +293,8 @@ namespace JalreRa.ReportCenter.ContractPriceList
          if (!enabled)
          {
             udNumericFrom.Value = 1;
-            // The To box allows up to 999999 and starts there, but this reset puts it back to
-            // 99999 only.
-            udNumericTo.Value   = 99999;
+            // The To box allows up to 999999 and starts there; this reset puts it back there.
+            udNumericTo.Value   = 999999;
          }
 
          udNumericFrom.Enabled = enabled;
