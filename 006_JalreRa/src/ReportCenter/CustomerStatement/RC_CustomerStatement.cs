@@ -87,9 +87,13 @@ namespace JalreRa.ReportCenter.CustomerStatement
 
             if (!((Control)this.ucParent.txtOverDays).Text.Trim().Equals(""))
             {
-                // int.Parse throws on non-numeric text or a value beyond the int range; only blank
-                // text is guarded here, leaving Over at 0.
-                Over = int.Parse(((Control)this.ucParent.txtOverDays).Text);
+                // Blank text leaves Over at 0; text that is not a whole number within the int range
+                // is rejected with a message.
+                if (!int.TryParse(((Control)this.ucParent.txtOverDays).Text, out Over))
+                {
+                    MelveZo.MessageDialogs.TxMessageDialog.Show("Over days must be a whole number.", "Print Statement");
+                    return false;
+                }
             }
 
             int FirstAccountCustomer = 0;
