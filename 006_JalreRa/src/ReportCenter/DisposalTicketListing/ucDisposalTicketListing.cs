@@ -1348,7 +1348,7 @@ namespace JalreRa.ReportCenter.DisposalTicketListing
             if (!enabled)
             {
                 this.udCustomerFrom.Value = 1;
-                this.udCustomerTo.Value = 99999;
+                this.udCustomerTo.Value = 999999;
             }
             this.udCustomerFrom.Enabled = enabled;
             this.udCustomerTo.Enabled = enabled;
