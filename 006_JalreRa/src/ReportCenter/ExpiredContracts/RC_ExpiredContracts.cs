@@ -58,10 +58,10 @@ namespace JalreRa.ReportCenter.ExpiredContracts
 			contractFrom = this.ucParent.txtContractFrom.Text;
 			contractTo = this.ucParent.txtContractTo.Text;
 			statusIndex = this.ucParent.cmbContractStatus.SelectedIndex;
-			// Both customer bounds are converted even when the range option is off, so a
-			// non-numeric entry throws here before any message is shown.
-			customerFrom = Convert.ToInt64(this.ucParent.txtCustomerFrom.Text);
-			customerTo = Convert.ToInt64(this.ucParent.txtCustomerTo.Text);
+			// Both customer bounds are converted only when the range option is selected;
+			// otherwise they are left at zero.
+			customerFrom = this.ucParent.radCustomerRange.Checked ? Convert.ToInt64(this.ucParent.txtCustomerFrom.Text) : 0;
+			customerTo = this.ucParent.radCustomerRange.Checked ? Convert.ToInt64(this.ucParent.txtCustomerTo.Text) : 0;
 			// Each customer number is added once, and only when a cm03 row exists for it; blank
 			// rows and unknown numbers are skipped.
 			for(int i=0; i<((DataView)this.ucParent.dgReportCustomers.DataSource).Count; i++)
