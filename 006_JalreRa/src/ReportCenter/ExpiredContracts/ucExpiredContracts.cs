@@ -1014,6 +1014,11 @@ namespace JalreRa.ReportCenter.ExpiredContracts
                 _lastRow = 0;
             }
 
+            if (dvReportCustomers.Count == 0)
+            {
+                return;
+            }
+
             // Guards against a DBNull customer number in the row being left (for example a freshly
             // added grid row) so the int cast further down never sees a null; such a row is
             // treated as customer 0.
