@@ -116,9 +116,9 @@ namespace JalreRa.ReportCenter.HistoricalLEEDAudit
                     _lastRow = 0;
                 // Null cells are forced to 0 so the int casts below cannot fail; 0 means "not
                 // entered".
-                if (dt.DefaultView[_lastRow]["CUST"] == System.DBNull.Value)
+                if (dt.DefaultView.Count > 0 && dt.DefaultView[_lastRow]["CUST"] == System.DBNull.Value)
                     dt.DefaultView[_lastRow]["CUST"] = 0;
-                if (dt.DefaultView[_lastRow]["SITE"] == System.DBNull.Value)
+                if (dt.DefaultView.Count > 0 && dt.DefaultView[_lastRow]["SITE"] == System.DBNull.Value)
                     dt.DefaultView[_lastRow]["SITE"] = 0;
                 if (_lastRow >= 0 && dt.DefaultView.Count > 0)
                 {
