@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using TxInterface;
 using JalreRa.ReportCenter.Common;
@@ -82,8 +83,8 @@ namespace JalreRa.ReportCenter.ImportDisposalTickets
             // IT01 has one row per ticket, so DISTINCT leaves one row per batch, and IT01_BATCHNUM
             // keeps separate batches apart even if they share a time and user.
             string sql = "SELECT DISTINCT IT01_BATCHTIME, IT01_USER, IT01_BATCHNUM FROM IT01 WHERE " + 
-                "IT01_BATCHTIME >= '" + dtBatchDateFrom.Value.Date.ToShortDateString() + "' AND " 
-                + " IT01_BATCHTIME < '" + dtBatchDateTo.Value.Date.AddDays(1).ToShortDateString() + "'";
+                "IT01_BATCHTIME >= '" + dtBatchDateFrom.Value.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' AND " 
+                + " IT01_BATCHTIME < '" + dtBatchDateTo.Value.Date.AddDays(1).ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
 
             var dvBatches = _m_dbCompany.GetDataView(sql, "IT01");
             
