@@ -84,7 +84,7 @@ namespace JalreRa.ReportCenter.OrderRecommendation
                 insert #maxpt03(pt03_vendpartid,pt03_partid,pt03.pt03_date,pt03.pt03_id)
                 SELECT pt03.PT03_vendPARTID,pt03.PT03_PARTID,PT03_DATE,pt03_id
                 FROM PT03
-                left outer join(select pt03_vendpartid, pt03_partid, max(pt03_date) as maxDate from pt03 group by pt03_vendpartid,pt03_partid)maxDate on pt03.pt03_date=maxDate.maxDate and maxdate.PT03_PARTID=pt03.PT03_PARTID and maxdate.PT03_VENDPARTID=pt03.PT03_VENDPARTID
+                left outer join(select pt03_vendpartid, pt03_partid, max(pt03_date) as maxDate from pt03 WHERE PT03_TYPE = 'R' and PT03_QTY>0 and PT03_VENDPARTID is not null and PT03_OID is not null group by pt03_vendpartid,pt03_partid)maxDate on pt03.pt03_date=maxDate.maxDate and maxdate.PT03_PARTID=pt03.PT03_PARTID and maxdate.PT03_VENDPARTID=pt03.PT03_VENDPARTID
                 WHERE PT03_TYPE = 'R' and PT03_QTY>0 and pt03.PT03_VENDPARTID is not null and PT03_OID is not null and maxDate=PT03_DATE
 
                 SELECT 
