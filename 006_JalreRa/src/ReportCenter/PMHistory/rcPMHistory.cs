@@ -192,8 +192,8 @@ namespace JalreRa.ReportCenter.PMHistory
             cmbAssetType.DisplayMember = "AssetType_DESC";
             cmbAssetType.ValueMember = "AssetType_CODE";
 
-            // Each call adds another handler, so after several reloads the same formatter runs
-            // more than once per cell.
+            // The handler is removed before it is added, so reloads keep a single copy.
+            col_DESC.CellFormatHandler -= new CellFormatEventHandler(FormatCell);
             col_DESC.CellFormatHandler += new CellFormatEventHandler(FormatCell);
 
             _buildAssetGrid();
@@ -302,6 +302,10 @@ namespace JalreRa.ReportCenter.PMHistory
             foreach (DataRowView dr in assetDV)
             {
                 dr["USE"] = Convert.ToBoolean(dr["Asset_ACTIVE"]);
+            }
+            if (cmbAssetType.SelectedValue != null && cmbAssetType.SelectedValue != DBNull.Value && cmbAssetType.SelectedValue.ToString() != "")
+            {
+                assetDV.RowFilter = "Asset_TYPE='" + cmbAssetType.SelectedValue.ToString().Replace("'", "''") + "'";
             }
             assetDV.AllowNew = false;
             assetDV.AllowDelete = false;
