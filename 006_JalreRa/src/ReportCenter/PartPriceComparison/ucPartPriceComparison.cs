@@ -97,12 +97,12 @@ namespace JalreRa.ReportCenter.PartPriceComparison
                         _lastRow = _dv.Count - 1;
                     }
 
-                    // Find returns -1 when the number is not in PT01, so the description lookup
-                    // depends on the search only returning numbers PT01 holds.
+                    // Find returns -1 when the number is not in PT01; the description is then
+                    // left blank.
                     int rff = _dvPT01.Find(Key);
 
                     _dv[_lastRow]["PT01_NUMBER"] = Key;
-                    _dv[_lastRow]["PT01_DESC"] = _dvPT01[rff]["PT01_DESC"].ToString();
+                    _dv[_lastRow]["PT01_DESC"] = rff >= 0 ? _dvPT01[rff]["PT01_DESC"].ToString() : "";
 
                     dgSelectParts.Refresh();
                     dgSelectParts.CurrentCell = new System.Windows.Forms.DataGridCell( _lastRow, 1 );
