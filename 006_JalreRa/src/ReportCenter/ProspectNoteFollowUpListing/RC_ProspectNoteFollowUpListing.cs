@@ -105,7 +105,7 @@ namespace JalreRa.ReportCenter.ProspectNoteFollowUpListing
                     GetSelectNoteType(),
                     GetSelectNoteTypeName(),
                     ucParent.cmbUser.SelectedValue.ToString(),
-                    ucParent.cmbUser.SelectedText.ToString());
+                    ucParent.cmbUser.Text);
             }
             catch (Exception ex)
             {
