@@ -24,12 +24,13 @@ namespace JalreRa.ReportCenter.ReprintTickets
             else
             {
                 // lm01_2up from the row joined on the ticket's lf05h_fcty decides the layout; the
-                // scalar is cast straight to bool.
+                // scalar is taken as false when no row is joined.
                 String strSQL =
 @" select lm01_2up from lf05h
                                 left outer join lm01 on lm01_dste=lf05h_fcty
                                 where lf05h_id=" + ucParent.ticket;
-                bool b2up= (bool)_m_dbCompany.ExecuteScalar(strSQL);
+                object o2up = _m_dbCompany.ExecuteScalar(strSQL);
+                bool b2up = o2up is bool && (bool)o2up;
                 CurrentReport = new TxReport.ReportPrintTicket.Report_ReprintTicket(ucParent.ticket, true, b2up , 0.00M,false);
                 CurrentReport.showPrinter(false);
                 if (CurrentReport != null)
