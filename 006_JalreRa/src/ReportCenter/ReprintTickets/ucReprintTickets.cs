@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 
 using TxInterface;
 using MelveZo;
@@ -498,14 +499,20 @@ namespace JalreRa.ReportCenter.ReprintTickets
       // customer. They add up to 100, and the hidden ID column gets 0.
       dgTickets.PercentageSizeColumns(new int[]{0,10,18,12,16,19,25});
 
-      // Each reload adds another handler to the same columns, so the handlers pile up with every
-      // refresh.
+      // Each reload removes the handler before adding it, so every column keeps a single copy.
+      colID.CellFormatHandler -= new CellFormatEventHandler(ColourInActiveCells);
       colID.CellFormatHandler += new CellFormatEventHandler(ColourInActiveCells);
+      colTicket.CellFormatHandler -= new CellFormatEventHandler(ColourInActiveCells);
       colTicket.CellFormatHandler += new CellFormatEventHandler(ColourInActiveCells);
+      colDateTime.CellFormatHandler -= new CellFormatEventHandler(ColourInActiveCells);
       colDateTime.CellFormatHandler += new CellFormatEventHandler(ColourInActiveCells);
+      colFacility.CellFormatHandler -= new CellFormatEventHandler(ColourInActiveCells);
       colFacility.CellFormatHandler += new CellFormatEventHandler(ColourInActiveCells);
+      colVehicle.CellFormatHandler -= new CellFormatEventHandler(ColourInActiveCells);
       colVehicle.CellFormatHandler += new CellFormatEventHandler(ColourInActiveCells);
+      colContract.CellFormatHandler -= new CellFormatEventHandler(ColourInActiveCells);
       colContract.CellFormatHandler += new CellFormatEventHandler(ColourInActiveCells);
+      colCustomer.CellFormatHandler -= new CellFormatEventHandler(ColourInActiveCells);
       colCustomer.CellFormatHandler += new CellFormatEventHandler(ColourInActiveCells);
 		}
 
@@ -515,8 +522,8 @@ namespace JalreRa.ReportCenter.ReprintTickets
       // The end bound is pushed forward one day so that tickets timed during the end date still
       // fall inside BETWEEN. A 03/05 end date becomes 03/06 00:00.
       string BaseString = " declare @startdate smalldatetime, @enddate smalldatetime " +
-                          " set @startdate ='" + dtStartDate.Value.ToShortDateString() + "' " +
-                          " set @enddate = dateadd(day,1,'" + dtEndDate.Value.ToShortDateString() + "' ) " +
+                          " set @startdate ='" + dtStartDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' " +
+                          " set @enddate = dateadd(day,1,'" + dtEndDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' ) " +
                           " select * from ( SELECT distinct LF05H_ID, " +
                           " LF05H_NUMB,CASE WHEN LF05H_INBOUND = 1 THEN LF05H_DTEI ELSE LF05H_DTEO END AS TicketDateTime," +
                           "	lm01_name, tr01lf_desc, LF10H_DESC, cm03_name, lf05h_void, lf05h_closed, lf05h_cust, lf05h_fcty" +
@@ -672,6 +679,7 @@ namespace JalreRa.ReportCenter.ReprintTickets
 			InitGridFormat();
       if (dv.Count > 0)
         ticket = (int)dv[0]["LF05H_ID"];
+      bLoading = false;
 		}
 
     /// <summary>Handles the dgTickets Click event.</summary>
@@ -689,8 +697,7 @@ namespace JalreRa.ReportCenter.ReprintTickets
     /// <param name="e">The <see cref="T:System.EventArgs" /> instance containing the event data.</param>
     private void dtEndDate_Validated(object sender, EventArgs e)
     {
-      // While loading, the start-versus-end check and the reload are both skipped, even if the
-      // user edits the end date first.
+      // While loading, the start-versus-end check and the reload are both skipped.
       if (!bLoading)
       {
         if (dtStartDate.Value > dtEndDate.Value)
