@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 namespace JalreRa.ReportCenter.RevenueRankingReport{
 	/// <summary>
 	/// Summary description for RC_RevenueRankingReport.
@@ -18,7 +19,7 @@ namespace JalreRa.ReportCenter.RevenueRankingReport{
             }
 
             string strsql = "declare @startdate smalldatetime, @enddate smalldatetime " +
-                "set @startdate = '" + ucParent.dtFromDate.Value.ToShortDateString() + "' set @enddate = '" + ucParent.dtToDate.Value.ToShortDateString() + "'  ";
+                "set @startdate = '" + ucParent.dtFromDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' set @enddate = '" + ucParent.dtToDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'  ";
             strsql = strsql +
                 "SELECT DM01.*, SERVICE + PERIOD + DISPOSAL + MISC AS REVENUE, CM03_NAME, RTRIM(IsNull(CM03_ADD1, '')) " + 
                 "+ ', ' + RTRIM(IsNull(CM03_CITY, '')) + ', ' + IsNull(CM03_STAT,'') AS ADDRESS, CM03_PHON, CM03_CUSTTYPE, CD11_DESC, CM03_SREP, CD07_DESC " + 
