@@ -1312,12 +1312,17 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
         /// <summary>
         /// Checks for a repeated Customer/Site pair by turning constraint enforcement on for a
         /// moment: the DataSet throws ConstraintException if the unique constraint set up in Load
-        /// is broken. On a duplicate it deletes the last row of the default view, so it assumes the
-        /// offending row is the one just added, shows a message and returns true. Enforcement is
+        /// is broken. On a duplicate it deletes the given row of the default view (the last row,
+        /// the one just added, when no row is given), shows a message and returns true. Enforcement is
         /// always switched back off in the finally block, so ordinary edits in the grid never
         /// throw.
         /// </summary>
         private bool HasDoubles()
+        {
+            return HasDoubles(dtCustSite.DefaultView.Count - 1);
+        }
+
+        private bool HasDoubles(int rowIndex)
         {
             try
             {
@@ -1326,7 +1331,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
             }
             catch (ConstraintException)
             {
-                dtCustSite.DefaultView.Delete(dtCustSite.DefaultView.Count - 1);
+                dtCustSite.DefaultView.Delete(rowIndex);
 
                 TxMessageDialog.Show("You can not enter the same customer/site multiple times.", "Customer/Site Repeated",
                                      MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -1386,7 +1391,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
 
                 // The duplicate check comes before the customer and site lookups, so a repeated
                 // entry is removed without querying either one.
-                if (HasDoubles()) return;
+                if (HasDoubles(currentRowIndex)) return;
 
                 var customer = new TxCustomer((int) dtCustSite.DefaultView[currentRowIndex][0]);
 
