@@ -157,7 +157,7 @@ namespace JalreRa.ReportCenter.ServicesToBeRouted
         #region Private Methods
         /// <summary>
         /// Sets both range fields as a side effect and returns the label text. The range runs
-        /// Sunday to the following Sunday, e.g. on a Wednesday the start is three days back and the
+        /// Sunday to the following Saturday, e.g. on a Wednesday the start is three days back and the
         /// stop is three days ahead.
         /// </summary>
         private string _GetWeek()
@@ -166,7 +166,7 @@ namespace JalreRa.ReportCenter.ServicesToBeRouted
             {
                 case DayOfWeek.Sunday:
                     _dtStartDate = DateTime.Now;
-                    _dtStopDate = DateTime.Now.AddDays(7);
+                    _dtStopDate = DateTime.Now.AddDays(6);
                     break;
                 case DayOfWeek.Monday:
                     _dtStartDate = DateTime.Now.AddDays(-1);
