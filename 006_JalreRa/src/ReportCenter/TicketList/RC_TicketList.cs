@@ -39,7 +39,13 @@ namespace JalreRa.ReportCenter.TicketList
             }
             // Ticket numbers are compared as 64-bit integers, so "9" is less than "10". A text
             // comparison would get this wrong.
-            if (Convert.ToInt64(ucParent.txtTicketFrom.UnMaskedText) > Convert.ToInt64(ucParent.txtTicketTo.UnMaskedText))
+            long ticketFrom, ticketTo;
+            if (!long.TryParse(ucParent.txtTicketFrom.UnMaskedText, out ticketFrom) || !long.TryParse(ucParent.txtTicketTo.UnMaskedText, out ticketTo))
+            {
+                TxMessageDialog.Show("'Ticket From' and 'Ticket To' must be numbers ", "Warning");
+                return false;
+            }
+            if (ticketFrom > ticketTo)
             {
                 TxMessageDialog.Show("'Ticket To' cannot precede the 'Ticket From' value ", "Warning");
                 ucParent.txtTicketTo.Focus();
