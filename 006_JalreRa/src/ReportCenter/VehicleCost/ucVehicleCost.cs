@@ -312,7 +312,9 @@ namespace JalreRa.ReportCenter.VehicleCost
 		                cast(tr01_numb as varchar)+ ' - ' + tr01_desc as Asset_desc,  
 		                @TRUXDB.dbo.fn_AssetRepairable(TR01_NUMB,'') as Asset_active
 	                from 
-		                @TRUXDB.dbo.tr01 ";
+		                @TRUXDB.dbo.tr01 
+	                where 
+		                tr01_mi = 1  ";
                 endingquery = @" )a
                     group by
 	                    ASSET_CODE
