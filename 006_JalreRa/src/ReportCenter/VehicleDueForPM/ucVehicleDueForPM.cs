@@ -183,7 +183,7 @@ namespace JalreRa.ReportCenter.VehicleDueForPM
             // here.
             this.ignoreComboChange = true;
             // filter asset types for specific pm selected
-            if (cmbPM.SelectedIndex > 0)
+            if (cmbPM.SelectedValue != null && cmbPM.SelectedValue != DBNull.Value && cmbPM.SelectedValue.ToString() != "")
             {
                 // Leaves only the PM02 rows for this schedule; each row names a type and
                 // optionally one asset.
@@ -431,7 +431,7 @@ namespace JalreRa.ReportCenter.VehicleDueForPM
             }
             System.Data.DataView dvTypes = this._m_dbCompany.GetDataView(selectTypes, "cd13");
             // Active types are listed before inactive ones.
-            dvTypes.Sort = "cd13_active desc";
+            dvTypes.Sort = "cd13_active desc, cd13_code";
             this.cmbVehicleType.DataSource = dvTypes;
             this.cmbVehicleType.InactiveField = "CD13_ACTIVE";
             this.cmbVehicleType.DisplayMember = "cd13_desc";
