@@ -60,7 +60,7 @@ namespace JalreRa.ReportCenter.VehicleMasterList
 			DataView dv = _m_dbCompany.GetDataView(query, "cd13");
 			// Sorts active types ahead of inactive ones; inactive types stay listed but are drawn
 			// in red.
-			dv.Sort = "cd13_active desc";	
+			dv.Sort = "cd13_active desc, cd13_code";	
 			cmbVehicleType.DataSource = dv;
 			cmbVehicleType.InactiveField = "CD13_ACTIVE";
 			cmbVehicleType.InactiveItemColor = Brushes.Red;
@@ -75,7 +75,7 @@ namespace JalreRa.ReportCenter.VehicleMasterList
                             ";
 
             dv = _m_dbCompany.GetDataView(query, "cd16");
-            dv.Sort = "cd16_active desc";
+            dv.Sort = "cd16_active desc, cd16_code";
             cmbContainerType.DataSource = dv;
             cmbContainerType.InactiveField = "CD16_ACTIVE";
             cmbContainerType.InactiveItemColor = Brushes.Red;
