@@ -212,7 +212,8 @@ namespace JalreRa.Routing.InsertCallsMulti
 			}
 
 			// Need at least 1 dow selected
-			if (System.Convert.ToDouble(lblLifts.Text) <= 0)
+			if (!(chkMonday.Checked || chkTuesday.Checked || chkWednesday.Checked || chkThursday.Checked
+				|| chkFriday.Checked || chkSaturday.Checked || chkSunday.Checked))
 			{
 				TxMessageDialog.Show("At least one route must be selected.","Invalid Input");
 				return false;
