@@ -232,7 +232,7 @@ namespace JalreRa.SalesContract
             if (e.RowIndex >= 0 && e.RowIndex < _dataView_CP01hp.Count)
             {
                 object[] methodParams = {
-                                            Convert.ToInt32(this._dataView_CP01hp[e.RowIndex]["CONTH_ID"]), false
+                                            Convert.ToInt32(this._dataView_CP01hp[e.RowIndex][_filledBy == FilledBy.HomePage ? "CONTH_ID" : "CP01HP_ID"]), false
                                         };
 
                 WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.OPEN_CONTRACT, methodParams);
