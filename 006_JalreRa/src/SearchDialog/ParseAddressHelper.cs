@@ -99,7 +99,7 @@ namespace JalreRa.SearchDialog
             catch
             {
                 // See if the number has a - in there somewhere. like 23-3 6th way SW
-                dash_location = (address.Substring(0, loc)).IndexOf("-");
+                dash_location = loc < 0 ? -1 : (address.Substring(0, loc)).IndexOf("-");
             }
 
             // A numeric first token of -1 is also returned as -1, so the caller can't tell it from
@@ -137,7 +137,7 @@ namespace JalreRa.SearchDialog
             {
                 start = address.IndexOf("Unit:");
                 // If no space follows, the unit runs to the end of the string.
-                end = address.IndexOf(" ", start + 6);
+                end = address.IndexOf(" ", Math.Min(start + 6, address.Length));
                 if (end < 0)
                     end = address.Length;
                 // "Unit:" is tested before "Unit" so the colon is not taken into the unit value.
@@ -149,7 +149,7 @@ namespace JalreRa.SearchDialog
             if (address.IndexOf("Unit") > -1)
             {
                 start = address.IndexOf("Unit");
-                end = address.IndexOf(" ", start + 5);
+                end = address.IndexOf(" ", Math.Min(start + 5, address.Length));
                 if (end < 0)
                     end = address.Length;
 
@@ -165,9 +165,9 @@ namespace JalreRa.SearchDialog
             address = address.Trim();
             int loc = address.IndexOf(" ");
 
-            // Needs a space in the trimmed address. Without one, loc is -1 and Substring throws. A
+            // Needs a space in the trimmed address. Without one, loc is -1 and nothing is parsed. A
             // dash at index 0 is ignored.
-            if (address.Substring(0, loc).IndexOf("-") > 0)
+            if (loc > -1 && address.Substring(0, loc).IndexOf("-") > 0)
             {
                 int dashloc;
                 dashloc = address.IndexOf("-");
@@ -227,7 +227,7 @@ namespace JalreRa.SearchDialog
                 else
                     prefix = "";
             }
-            else if (address.IndexOf(" SOUTH ",0,endLocation) > 0)
+            else if (address.IndexOf(" SOUTH ",0,endLocation) > 0 && address.IndexOf("SOUTH WEST",0,endLocation) < 0 && address.IndexOf("SOUTH EAST",0,endLocation) < 0)
             {
                 if ((endLocation - address.IndexOf("SOUTH ") - 6) > 2)//making sure it's not 118 NE NE Rd
                 {
@@ -353,7 +353,7 @@ namespace JalreRa.SearchDialog
             {
                 suffix = "N";
             }
-            else if (address.IndexOf(" SOUTH ",startLocation) > 0)
+            else if (address.IndexOf(" SOUTH ",startLocation) > 0 && address.IndexOf("SOUTH WEST",startLocation) < 0 && address.IndexOf("SOUTH EAST",startLocation) < 0)
             {
                 suffix = "S";
             }
