@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data.SqlClient;
@@ -24,7 +25,7 @@ namespace JalreRa.SearchDialog
 
             string strSQLLeftJoinBottomHead = "";
 
-            strSQLHead = "declare @dtToday smalldatetime set @dtToday = '" + dt.ToShortDateString() + "' ";
+            strSQLHead = "declare @dtToday smalldatetime set @dtToday = '" + dt.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' ";
 
             string strSQLTop;
             strSQLTop = strSQLHead + @"CREATE TABLE #Result (CUST int, [SITE] int, PRIMARY KEY (CUST, [SITE]))
@@ -180,7 +181,7 @@ namespace JalreRa.SearchDialog
 
             string strSQLLeftJoinBottomHead = "";
 
-            strSQLHead = "declare @dtToday smalldatetime set @dtToday = '" + dt.ToShortDateString() + "' ";
+            strSQLHead = "declare @dtToday smalldatetime set @dtToday = '" + dt.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' ";
             if (bFilterbyFacility)
             {
                 strSQLHead = strSQLHead + " declare @fcty varchar(2) set @fcty = '" + (strFacility ?? "").Replace("'", "''") + "'";
