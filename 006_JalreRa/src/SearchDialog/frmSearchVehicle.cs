@@ -488,6 +488,10 @@ namespace JalreRa.SearchDialog
 		
 		private void dgSearchResults_DoubleClick(object sender, System.EventArgs e)
 		{
+			if (dgSearchResults.CurrentRowIndex < 0)
+			{
+				return;
+			}
 			new Report_VehicleMasterList(int.Parse(dvVehicle[dgSearchResults.CurrentRowIndex]["TR01_NUMB"].ToString())).Preview();
 		
 			this.Close();
