@@ -161,6 +161,7 @@ namespace JalreRa.SearchDialog
 			}
 			else if ( IsSalesRep( search ) )
 			{
+				searchType = "Nothing";
 			}
 			else if ( IsSpecificAddress( search ) )
 			{
