@@ -1037,9 +1037,9 @@ namespace JalreRa.SearchDialog
 		}
 		private void InitializeControlsAndColumnFormatting()
 		{
-			// Load always unchecks the box, so a DisplayClosedCustomers value set before load is
-			// reset to false here.
-			chkShowInactive.Checked = false;
+			// Load sets the box from the current flag, so a DisplayClosedCustomers value set before
+			// load is kept here.
+			chkShowInactive.Checked = flagDisplayInactive;
 			chkShowInactive.Location = new System.Drawing.Point(12, 70);
 			
 		}
