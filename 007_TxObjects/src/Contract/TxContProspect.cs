@@ -223,6 +223,8 @@ namespace TxObjects.Contract
             int _verireturn = Verify();
             if (_verireturn ==0)
             {
+                _add1 = _add1 ?? ""; _city = _city ?? ""; _state = _state ?? ""; _pzip = _pzip ?? "";
+                _phone = _phone ?? ""; _fax = _fax ?? ""; _contact = _contact ?? ""; _email = _email ?? "";
                 if (this._prospect >0)
                 {
                     _strSql = "Update CONTPROSPECT Set CONTPROSPECT_NAME='" + _name.Replace("'", "''") + "',contprospect_add1='" + _add1.Replace("'", "''") + "'," +
