@@ -467,16 +467,16 @@ namespace TxObjects.Contract
                         // When no user is set, the logged-in user id is used. The same fallback
                         // applies to the note user and the note text.
                         comm.Parameters.AddWithValue("CONTH_CREATEUSER", string.IsNullOrEmpty(CreateUser) ? MelveZo.User.strUserId : CreateUser);
-                        comm.Parameters.AddWithValue("CONTH_CREATIONDATE", DateTime.Now);
+                        comm.Parameters.AddWithValue("CONTH_CREATIONDATE", Id > 0 && CreationDate != default(DateTime) ? CreationDate : DateTime.Now);
                         comm.Parameters.AddWithValue("CONTH_SALESREP", SalesRep != null ? (System.Data.SqlTypes.SqlInt32)(SalesRep) : SqlInt32.Null);
                         comm.Parameters.AddWithValue("CONTH_STATUS", string.IsNullOrEmpty(Status) ? (System.Data.SqlTypes.SqlString)SqlString.Null : Status);
                         comm.Parameters.AddWithValue("CONTH_PONUM", string.IsNullOrEmpty(PoNum) ? (System.Data.SqlTypes.SqlString)SqlString.Null : PoNum);
                         comm.Parameters.AddWithValue("CONTH_TYPE", string.IsNullOrEmpty(Type) ? (System.Data.SqlTypes.SqlString)SqlString.Null : Type);
                         comm.Parameters.AddWithValue("CONTH_COMMENTS", string.IsNullOrEmpty(Comments) ? "" : Comments);
-                        comm.Parameters.AddWithValue("CONTH_EFFCDATE", StartDate.ToShortDateString()); //effective date is set to the start date
-                        comm.Parameters.AddWithValue("CONTH_STARTDATE", StartDate.ToShortDateString());
-                        comm.Parameters.AddWithValue("CONTH_EXPIRYDATE", ExpiryDate != null ? (System.Data.SqlTypes.SqlString)(ExpiryDate.Value.ToShortDateString()) : (System.Data.SqlTypes.SqlString)SqlString.Null);
-                        comm.Parameters.AddWithValue("CONTH_GUARANTEEDDATE", GuaranteeDate != null ? (System.Data.SqlTypes.SqlString)(GuaranteeDate.Value.ToShortDateString()) : (System.Data.SqlTypes.SqlString)SqlString.Null);
+                        comm.Parameters.AddWithValue("CONTH_EFFCDATE", StartDate.Date); //effective date is set to the start date
+                        comm.Parameters.AddWithValue("CONTH_STARTDATE", StartDate.Date);
+                        comm.Parameters.AddWithValue("CONTH_EXPIRYDATE", ExpiryDate != null ? (System.Data.SqlTypes.SqlDateTime)(ExpiryDate.Value.Date) : SqlDateTime.Null);
+                        comm.Parameters.AddWithValue("CONTH_GUARANTEEDDATE", GuaranteeDate != null ? (System.Data.SqlTypes.SqlDateTime)(GuaranteeDate.Value.Date) : SqlDateTime.Null);
                         comm.Parameters.AddWithValue("CONTH_CUSTOMERPRINTNAME", string.IsNullOrEmpty(CustomerPrintName) ? (System.Data.SqlTypes.SqlString)SqlString.Null : CustomerPrintName);
                         comm.Parameters.AddWithValue("CONTH_CUSTOMERTITLE", string.IsNullOrEmpty(CustomerTitle) ? (System.Data.SqlTypes.SqlString)SqlString.Null : CustomerTitle);
                         comm.Parameters.AddWithValue("CONTH_CUSTOMERSIGNDATE", CustomerSignDate != null ? (System.Data.SqlTypes.SqlDateTime)(CustomerSignDate) : SqlDateTime.Null);
@@ -485,7 +485,7 @@ namespace TxObjects.Contract
                         comm.Parameters.AddWithValue("CONTH_PRINTCOPIES", PrintCopies <= 0 ? 1 : PrintCopies);
                         comm.Parameters.AddWithValue("CONTH_APPROVEDBY", string.IsNullOrEmpty(ApprovedBy) ? (System.Data.SqlTypes.SqlString)SqlString.Null : ApprovedBy);
                         comm.Parameters.AddWithValue("CONTH_APPROVEDATE", ApproveDate != null ? (System.Data.SqlTypes.SqlDateTime)(ApproveDate) : SqlDateTime.Null);
-                        comm.Parameters.AddWithValue("CONTH_ESTREV", 0);
+                        comm.Parameters.AddWithValue("CONTH_ESTREV", EstimatedRevenue ?? 0m);
                         comm.Parameters.AddWithValue("CONTH_LEGALID", LegalId);
                         // CONTH_ID and the CONTNOTE parameters are bound for both batches. Each
                         // batch uses only the parameters it names.
@@ -753,10 +753,13 @@ namespace TxObjects.Contract
                 if (renew)
                 {
                     // The renewal remembers its source and takes an Id of -1, so Commit follows
-                    // the insert path. The status, dates, sign-off and legal id are not copied, so
-                    // Commit sets or validates them afresh.
+                    // the insert path. The effective and start dates take the current date. The
+                    // status, other dates, sign-off and legal id are not copied, so Commit sets or
+                    // validates them afresh.
                     contract.RenewFrom = contract.Id;
                     contract.Id = -1;
+                    contract.EffectiveDate = (DateTime)contractData[0]["CONTH_EFFCDATE"];
+                    contract.StartDate = (DateTime)contractData[0]["CONTH_STARTDATE"];
                 }
                 else
                 {
