@@ -168,7 +168,7 @@ namespace TxObjects.Contract
                     // was.
                     if (contcol.Rows.Count == 1)
                     {
-                        this.ColumnNumber = (int?)contcol.Rows[0]["CONTCOL_NUMB"];
+                        this.ColumnNumber = contcol.Rows[0]["CONTCOL_NUMB"] == DBNull.Value ? (int?)null : (int)contcol.Rows[0]["CONTCOL_NUMB"];
                     }
                     else
                     {
