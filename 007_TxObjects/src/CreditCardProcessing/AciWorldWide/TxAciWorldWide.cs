@@ -353,13 +353,12 @@ namespace TxObjects.CreditCardProcessing.AciWorldWide
             using (var request = new FormUrlEncodedContent(formContent))
             using (var response = await this._httpClient.PostAsync("v1/registrations", request, cancellationToken))
             {
-                // Unlike the checkout and payment calls, the status code is not checked here. The
-                // response is always built with success set to true, whatever the gateway
-                // returned.
+                // Unlike the checkout and payment calls, the status code does not throw here. The
+                // response is built with success set from the gateway's status code.
                 string jsonContent = await response.Content.ReadAsStringAsync();
                 GetTokenResponse resultObject = JsonConvert.DeserializeObject<GetTokenResponse>(jsonContent);
 
-                return new TxTokenResponse(tokenRequest.Id, tokenRequest.CompanyCode, tokenRequest.IsTempCard, resultObject, true);
+                return new TxTokenResponse(tokenRequest.Id, tokenRequest.CompanyCode, tokenRequest.IsTempCard, resultObject, response.IsSuccessStatusCode);
             }
         }
 
