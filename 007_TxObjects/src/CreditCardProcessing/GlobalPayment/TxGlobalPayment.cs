@@ -259,6 +259,7 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
         public async Task<IEnumerable<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse>> GenerateTokensAsync(List<TxTokenRequest> tokenRequests, CancellationToken cancellationToken, IProgress<bool> progress, int maxConcurrentRequests = 0, int minDelayBetweenRequests = 0) {
             ConcurrentBag<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse> tokenResponses = new ConcurrentBag<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse>();
             ConcurrentBag<Task> activeTaskList = new ConcurrentBag<Task>();
+            List<Task> startedTaskList = new List<Task>();
             SemaphoreSlim concurrentLock = null;
             SemaphoreSlim databaseLock = new SemaphoreSlim(1, 1);
             if (maxConcurrentRequests > 0) {
@@ -343,10 +344,11 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
                 // every request that was started.
                 var continuationTask = task.Unwrap();
                 activeTaskList.Add(continuationTask);
+                startedTaskList.Add(continuationTask);
                 task.Start(TaskScheduler.Default);
             };
             // If any body threw, WhenAll rethrows after all started tasks end.
-            await Task.WhenAll(activeTaskList).ConfigureAwait(false);
+            await Task.WhenAll(startedTaskList).ConfigureAwait(false);
             // The order of results follows completion, not the order of tokenRequests. Use the Id
             // on each response to match it to its request.
             return tokenResponses.ToList();
