@@ -51,7 +51,7 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment
             if (tokenResponse != null)
             {
                 Token = tokenResponse.Token;
-                Errors = tokenResponse.Messages
+                Errors = tokenResponse.Messages == null ? Enumerable.Empty<TxError>() : tokenResponse.Messages
                     .Where((message) => 
                         message.Level == MessageLevels.Error ||
                         (message.Level == MessageLevels.Unknown && !tokenResponse.isSuccessful))
@@ -100,7 +100,7 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment
             if (tokenResponse != null)
             {
                 Token = tokenResponse.Token;
-                Errors = tokenResponse.Messages
+                Errors = tokenResponse.Messages == null ? Enumerable.Empty<TxError>() : tokenResponse.Messages
                     .Where((message) =>
                         message.Level == MessageLevels.Error ||
                         (message.Level == MessageLevels.Unknown && !tokenResponse.isSuccessful))
