@@ -433,6 +433,7 @@ namespace TxObjects.CreditCardProcessing
                     // The response text is cut to 150 characters after the quotes are escaped. A
                     // missing or blank text is written as SQL null.
                     int iR = sResponse.Length > 150 ? 150 : sResponse.Length;
+                    if ((iR - sResponse.Substring(0, iR).TrimEnd('\'').Length) % 2 == 1) iR--;
                     sRTEXT = "'" + sResponse.Substring(0, iR) + "'";
                 }
 
@@ -851,10 +852,10 @@ namespace TxObjects.CreditCardProcessing
                         {
                             bRet = false;
                         }
-                        else if (iCharge.Response.Text.Trim().ToLower().IndexOf(Ovr) >= 0)
+                        else if (iCharge.Response.Text.Trim().ToLower().IndexOf(Ovr.ToLower()) >= 0)
                         {
-                            // The response text is lower-cased before this search while "Ovr"
-                            // keeps a capital letter, so this check can never match.
+                            // The response text is lower-cased before this search, so "Ovr" is
+                            // lower-cased as well.
                             bRet = false;
                         }
                         else if (iCharge.Response.Text.Trim().ToLower().IndexOf(expired) >= 0)
