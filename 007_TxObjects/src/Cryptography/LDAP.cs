@@ -65,6 +65,11 @@ namespace TxObjects.Cryptography
         {
             bool blnValid = true;
 
+            if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(password))
+            {
+                return false;
+            }
+
             NetworkCredential networkCredential = new NetworkCredential(username, password);
             LdapDirectoryIdentifier identifier = new LdapDirectoryIdentifier(connection.SessionOptions.HostName);
             LdapConnection connectionCheck = new LdapConnection(identifier, networkCredential);
