@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using TxObjects.Cryptography;
 using MelveZo;
@@ -82,7 +83,7 @@ namespace TxObjects.EmailNotification
             if (serviceView.Count < 1)
                 serviceView.AddNew();
 
-            DataView companyView = db.GetDataView("select * from MELTEREN_DATA.dbo.sy03 where sy03_code = '" + (User.strLoggedInCompanyCode ?? "").Replace("'", "''") + "'", "Company");
+            DataView companyView = db.GetDataView("select * from MELTEREN_DATA.dbo.sy03 where sy03_code = '" + (string.IsNullOrWhiteSpace(companyCode) ? (User.strLoggedInCompanyCode ?? "") : companyCode).Replace("'", "''") + "'", "Company");
             if (companyView.Count < 1)
                 companyView.AddNew();
 
@@ -173,7 +174,7 @@ select * from WorkOrder where logID = {LogID}", "WorkOrder");
 
                     // A PaymentDate with a time of day is matched against DM01P_RDATE. A date with
                     // no time is matched against DM01P_DATE.
-                    var paymentQuery = $@"SELECT DM01_INVC,DM01P_DATE, DM01P_AMNT FROM DM01 LEFT JOIN DM01P ON DM01P_LINK = DM01_ID WHERE DM01_CUST = {Customer} AND {(PaymentDate.Value.TimeOfDay.TotalMilliseconds != 0 ? "DM01P_RDATE" : "DM01P_DATE")} = '{PaymentDate}' and DM01P_REFN = '{(CheckNumber ?? "").Replace("'", "''")}' 
+                    var paymentQuery = $@"SELECT DM01_INVC,DM01P_DATE, DM01P_AMNT FROM DM01 LEFT JOIN DM01P ON DM01P_LINK = DM01_ID WHERE DM01_CUST = {Customer} AND {(PaymentDate.Value.TimeOfDay.TotalMilliseconds != 0 ? "DM01P_RDATE" : "DM01P_DATE")} = '{PaymentDate.Value.ToString("yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture)}' and DM01P_REFN = '{(CheckNumber ?? "").Replace("'", "''")}' 
                         order by DM01_INVC";
                     var paymentInfo = db.GetDataView(paymentQuery, "Payments");
                     PaymentAmount = paymentInfo.Cast<DataRowView>().Sum(row => decimal.TryParse(row["DM01P_AMNT"].ToString(), out appliedAmount) ? appliedAmount : 0);
