@@ -75,7 +75,9 @@ namespace TxObjects
 
             foreach (DataRow dr in lifts.Rows)
             {
-                DataRowView drv = _fl06[_fl06.Find(dr["CODE"].ToString())];
+                int fl06Index = _fl06.Find(dr["CODE"].ToString());
+                if (fl06Index < 0) continue;
+                DataRowView drv = _fl06[fl06Index];
                 bool creadelift = (Convert.ToInt32(drv["FL06_UNASS"]) == 1) ? true : false;
 
                 if (dr["comp"].ToString() == "Y")
@@ -98,7 +100,9 @@ namespace TxObjects
 
             foreach (DataRow dr in lifts.Rows)
             {
-                DataRowView drv = _fl06[_fl06.Find(dr["CODE"].ToString())];
+                int fl06Index = _fl06.Find(dr["CODE"].ToString());
+                if (fl06Index < 0) continue;
+                DataRowView drv = _fl06[fl06Index];
                 bool creadelift = (Convert.ToInt32(drv["FL06_UNASS"]) == 2) ? true : false;
 
                 if (dr["comp"].ToString() == "Y")
@@ -268,7 +272,7 @@ namespace TxObjects
         public decimal GetWeight(string id)
         {
             DataRow dr = lifts.Rows.Find(id);
-            if (dr == null)
+            if (dr == null || dr["weight"] == DBNull.Value)
             {
                 return (decimal)0.00;
             }
