@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
 using MelveZo;
@@ -80,9 +81,9 @@ namespace TxObjects
             // Its tr01_gps is used only when the value does not start with AN, so AN can only come
             // from an_Route. The an_Route row has [order] 0, so it sorts ahead of the truck row
             // and wins the top 1. an_route_route is compared with the route digits from the second
-            // character on, e.g. route 1234 gives '234'. The date text follows the current
-            // culture's short date pattern and drops the time of day.
-            var obj = txDB.ExecuteScalar($"  declare @date smalldatetime set @date='{date.ToShortDateString()}'\r\n" +
+            // character on, e.g. route 1234 gives '234'. The date text is written as yyyyMMdd,
+            // which the server reads the same under any language, and drops the time of day.
+            var obj = txDB.ExecuteScalar($"  declare @date smalldatetime set @date='{date.ToString("yyyyMMdd", CultureInfo.InvariantCulture)}'\r\n" +
                                          $"                                            declare @route int set @route = {route}\r\n\r\n" +
                                          "                                            select top 1 tr01_gps from (\r\n" +
                                          "                                                select isnull(tr01_gps,'') as tr01_gps, 1 as [order]\r\n" +
