@@ -350,7 +350,7 @@ namespace TxObjects.Scaling
                     strSql.Append("' where cm03_cust = ");
                     strSql.Append(row["cm03_cust"].ToString());
                     strSql.Append(" and cm03tr_filename is null and cm03tr_date <= '");
-                    strSql.Append(((DateTime)row["cm03tr_date"]).AddMinutes(1).ToString() + "'");
+                    strSql.Append(((DateTime)row["cm03tr_date"]).AddMinutes(1).ToString("s", CultureInfo.InvariantCulture) + "'");
                 }
                 else
                 {
@@ -361,7 +361,7 @@ namespace TxObjects.Scaling
                         strSql.Append(" where cm03_cust = ");
                         strSql.Append(row["cm03_cust"].ToString());
                         strSql.Append(" and cm03tr_fcty is not null and cm03tr_date <= '");
-                        strSql.Append(((DateTime)row["cm03tr_date"]).AddMinutes(1).ToString() + "' and ");
+                        strSql.Append(((DateTime)row["cm03tr_date"]).AddMinutes(1).ToString("s", CultureInfo.InvariantCulture) + "' and ");
                         strSql.Append(" cm03tr_dfcty not like '%" + strCurrentFacility + "%'");
 
                     }
@@ -371,7 +371,7 @@ namespace TxObjects.Scaling
                         strSql.Append(" where cm03_cust = ");
                         strSql.Append(row["cm03_cust"].ToString());
                         strSql.Append(" and cm03tr_fcty is not null and cm03tr_date <= '");
-                        strSql.Append(((DateTime)row["cm03tr_date"]).AddMinutes(1).ToString() + "'  ");
+                        strSql.Append(((DateTime)row["cm03tr_date"]).AddMinutes(1).ToString("s", CultureInfo.InvariantCulture) + "'  ");
                     }
                 }
             }
@@ -1412,9 +1412,9 @@ namespace TxObjects.Scaling
             StringBuilder strSql = new StringBuilder("SELECT DT01_CONFIGID FROM DT01");
             strSql.Append(" WHERE DT01_TYPE = 'B'");
 
-            string ids = (string)_db.ExecuteScalar(strSql.ToString());
+            string ids = _db.ExecuteScalar(strSql.ToString()) as string;
 
-            string dataRowFilter = "id IN (" + ids + ")";
+            string dataRowFilter = string.IsNullOrWhiteSpace(ids) ? "false" : "id IN (" + ids + ")";
 
             DataView dv = GetAvailableDataTypes().Tables[0].DefaultView;
             dv.RowFilter = dataRowFilter;
