@@ -218,7 +218,7 @@ namespace TxObjects.Scaling
 
                         st.MessageText += Environment.NewLine + "Merging Credit Card Data...";
                         st.Progress = 8;
-                        bMergeSuccess = _InsertCreditCardData();
+                        bMergeSuccess = _InsertCreditCardData() && bMergeSuccess;
                         if (bMergeSuccess)
                         {
                             st.MessageText += Environment.NewLine + "Merging Credit Card Complete!";
@@ -641,7 +641,7 @@ namespace TxObjects.Scaling
         private string _GetCCLOGsql(DataRow row)
         {
             DataRow[] ccRows = CurrentDS.Tables["CC02"].Select("CC02_ID = " + row["CCLOG_CC02ID"]);
-            if (ccRows[0]["CC02_ID"] == null)
+            if (ccRows.Length == 0 || ccRows[0]["CC02_ID"] == DBNull.Value)
             {
                 TxLog.WriteEventLog(TxLog.LogTypes.DataTransfer, "CCLOG credit card link not found at scale - CCLOGID:" + row["CCLOG_ID"]);
                 return "";
@@ -746,9 +746,11 @@ namespace TxObjects.Scaling
                 }
                 if (sb.ToString().Length > 0)
                 {
-                    CurrentDB.ExcuteSqlNonQueryX(sb.ToString());
+                    iResult = CurrentDB.ExcuteSqlNonQueryX(sb.ToString());
+                    if (iResult < -1)
+                        _bSuccess = false;
                 }
-                _bSuccess = _PerformTempCCCleanup();
+                _bSuccess = _PerformTempCCCleanup() && _bSuccess;
             }
             else
             {
@@ -995,6 +997,7 @@ left outer join lf05h on lf05h_cc02id = CONVERT(varchar(10), cc02_tmp_id) +'*' w
                     string tblChild = dvChildTables[i]["ChildTable"].ToString();
                     if (tblChild.ToUpper().Contains("LF05") || pkColParent.Length > 1)
                     {
+                        bool bSkipNext = false;
                         for (int x = 0; x < dvParent.Count; x++)
                         {
                             string filter = "";
@@ -1018,7 +1021,7 @@ left outer join lf05h on lf05h_cc02id = CONVERT(varchar(10), cc02_tmp_id) +'*' w
                                     }
                                     filter = filter + " and " + dvChildTables[i + 1]["CT_ForeignKeyColumn"].ToString() + " = " + val;
 
-                                    i++;
+                                    bSkipNext = true;
                                 }
                             }
 
@@ -1041,6 +1044,8 @@ left outer join lf05h on lf05h_cc02id = CONVERT(varchar(10), cc02_tmp_id) +'*' w
                                 }
                        }
                         }
+                        if (bSkipNext)
+                            i++;
                     }
 
                 }
