@@ -129,9 +129,10 @@ namespace TxObjects
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
-            // Every index change, including ones made by typing, is recorded as the value to
-            // restore.
-            _selectedIndex = this.SelectedIndex;
+            // Index changes made while the list is closed are recorded as the value to restore;
+            // changes made while it is open are recorded only when committed.
+            if (!DroppedDown)
+                _selectedIndex = this.SelectedIndex;
             base.OnSelectedIndexChanged(e);
         }
 
