@@ -171,7 +171,7 @@ namespace TxObjects
 
                 string add1 = sAddress;
 
-                add = TxAddVLinker.correctAddress(add1, "", state, zipcode, "");
+                add = TxAddVLinker.correctAddress(add1, "", "", state, zipcode);
                 // A "U" result or a blank zip is reported and returned as null.
                 if (add.Valid.ToUpper() == "U" || add.ZipCode.Trim().Equals(""))
                 {
