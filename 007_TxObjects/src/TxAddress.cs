@@ -69,9 +69,10 @@ namespace TxObjects
             //Refresh the address info whenever there is any change in address table
             _address = new DataTable();
 
-            // The lookup always uses the zip given to the constructor, not the pzip argument.
+            // The lookup uses the pzip argument, which also becomes the stored zip.
             // Doubling each single quote keeps the zip inside its SQL literal, so O'1 becomes
             // O''1.
+            _pzip = pzip;
             string safeZip = (_pzip ?? "").Replace("'", "''");
 
             // Counts matching site rows in cm04 and cm03 per city and state, sums the two counts
@@ -83,9 +84,9 @@ namespace TxObjects
             // Matches the zip exactly as stored; the removal of spaces only applies to the
             // returned POSTAL column, not to this comparison.
             _sqlSelect_address.CommandText += "where cm04_PZIP is not null and cm04_City is not null and cm04_stat is not null and cm04_pzip = '" + safeZip + "' group by cm04_pzip, cm04_stat, cm04_city ";
-            // With plain UNION, a cm04 row and a cm03 row with the same count, city, state and
-            // postal collapse into one, so that pair's total is counted once rather than twice.
-            _sqlSelect_address.CommandText += "union select count(*) as total, CM03_CITY AS CITY, CM03_STAT AS STATE, replace(CM03_PZIP, ' ', '') as POSTAL from cm03 ";
+            // With UNION ALL, a cm04 row and a cm03 row with the same count, city, state and
+            // postal are both kept, so that pair's total is counted twice.
+            _sqlSelect_address.CommandText += "union all select count(*) as total, CM03_CITY AS CITY, CM03_STAT AS STATE, replace(CM03_PZIP, ' ', '') as POSTAL from cm03 ";
             _sqlSelect_address.CommandText += "where CM03_PZIP is not null and CM03_CITY is not null and CM03_STAT is not null and cm03_pzip = '" + safeZip + "' group by cm03_pzip, cm03_stat, cm03_city) temp ";
             _sqlSelect_address.CommandText += "Group by postal, state, city order by CNT desc ";
             // A failed fill is shown to the user and not rethrown, so city and state then fall to
@@ -135,7 +136,7 @@ namespace TxObjects
 					from cm04 
 					where cm04_PZIP is not null and cm04_City is not null and cm04_stat is not null and cm04_pzip = '{0}' 
 					group by cm04_pzip, cm04_stat, cm04_city 
-					union 
+					union all 
 					select count(*) as total, CM03_CITY AS CITY, CM03_STAT AS STATE, replace(CM03_PZIP, ' ', '') as POSTAL from cm03 
 					where CM03_PZIP is not null and CM03_CITY is not null and CM03_STAT is not null and cm03_pzip = '{0}' 
 					group by cm03_pzip, cm03_stat, cm03_city
