@@ -234,13 +234,12 @@ namespace TxObjects
             DateTime dtLast = new DateTime(1970,1,1);
             if(dvST.Count > 0) {
                 dtLast = (DateTime)dvST[0]["LastTimeStamp"];
-                // The stored stamp is the last row already handled; adding one second keeps that
-                // row out of the next strictly-greater select so it is not processed again.
-                dtLast = dtLast.AddSeconds(1); //can't be inclusive select clauses get stuck
+                // The stored stamp is the last row already handled, kept to the millisecond; the
+                // strictly-greater select keeps that row out of the next pass.
             }
 
             // Rows are read oldest first so the final row holds the newest stamp saved below.
-            string str_sel = "SELECT * FROM AC_Containers WHERE ContainerTimeStamp > '" + dtLast.ToString() +"' ORDER BY ContainerTimeStamp";
+            string str_sel = "SELECT * FROM AC_Containers WHERE ContainerTimeStamp > '" + dtLast.ToString("yyyyMMdd HH:mm:ss.fff") +"' ORDER BY ContainerTimeStamp";
             DataView dv = db_COMP.GetDataView(str_sel, "Containers");
             if(dv.Count > 0){
                 // When new rows exist, waits half a second and reads again so rows still being
@@ -260,10 +259,11 @@ namespace TxObjects
                 else
                 {
                     // A non-yard customer id is read as 6 digits customer, 4 site, 3 service, e.g.
-                    // 0001230045001 gives 123, 45, 1. Shorter or non-numeric ids throw here.
-                    int nCust = int.Parse(r["CustomerID"].ToString().Substring(0, 6));
-                    int nSite = int.Parse(r["CustomerID"].ToString().Substring(6, 4));
-                    int nServ = int.Parse(r["CustomerID"].ToString().Substring(10, 3));
+                    // 0001230045001 gives 123, 45, 1. Shorter or non-numeric ids are skipped.
+                    string sCustomerID = r["CustomerID"].ToString();
+                    int nCust, nSite, nServ;
+                    if (sCustomerID.Length < 13 || !int.TryParse(sCustomerID.Substring(0, 6), out nCust) || !int.TryParse(sCustomerID.Substring(6, 4), out nSite) || !int.TryParse(sCustomerID.Substring(10, 3), out nServ))
+                        continue;
 
                     // A container already assigned to this customer is treated as a pickup and
                     // unassigned; otherwise it is a drop and gets assigned.
@@ -281,9 +281,9 @@ namespace TxObjects
             // first time instead of updated.
             if (dv.Count > 0)
                 if (dtLast.Equals(new DateTime(1970, 1, 1)))
-                    db_COMP.ExcuteSqlNonQuery("INSERT INTO AirClicTimeStamps VALUES('" + CommonUtility.CheckSingleQuotation(dv[dv.Count-1]["ContainerTimeStamp"].ToString()) + "', 0)");
+                    db_COMP.ExcuteSqlNonQuery("INSERT INTO AirClicTimeStamps VALUES('" + ((DateTime)dv[dv.Count-1]["ContainerTimeStamp"]).ToString("yyyyMMdd HH:mm:ss.fff") + "', 0)");
                 else
-                    db_COMP.ExcuteSqlNonQuery("UPDATE AirClicTimeStamps SET LastTimeStamp = '" + CommonUtility.CheckSingleQuotation(dv[dv.Count-1]["ContainerTimeStamp"].ToString()) + "' WHERE TimeStampID=0");
+                    db_COMP.ExcuteSqlNonQuery("UPDATE AirClicTimeStamps SET LastTimeStamp = '" + ((DateTime)dv[dv.Count-1]["ContainerTimeStamp"]).ToString("yyyyMMdd HH:mm:ss.fff") + "' WHERE TimeStampID=0");
         }
         private static bool _IsContainerAssigned(MelveZo.Database db_Comp, string sContainerID, string sCustomerID)
         {
