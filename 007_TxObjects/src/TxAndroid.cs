@@ -42,6 +42,7 @@ namespace TxObjects
             { AndroidSettingKeys.SHOW_CUST_NAME, "SHOW_CUST_NAME" },
             { AndroidSettingKeys.DISCLAIMER_TITLE, "DISCLAIMER_TITLE" },
             { AndroidSettingKeys.DISCLAIMER, "DISCLAIMER" },
+            { AndroidSettingKeys.SELECT_BY_BIN, "SELECT_BY_BIN" },
             { AndroidSettingKeys.MANAGE_OBW, "MANAGE_OBW" },
             { AndroidSettingKeys.ERROR_LOG_EMAIL, "ERROR_LOG_EMAIL" },
             { AndroidSettingKeys.MESSAGE_DAYS, "MESSAGE_DAYS" },
@@ -540,7 +541,8 @@ namespace TxObjects
                             from rm03
                             left outer join tr03 on tr03_numb=rm03_rout and tr03_date=rm03_date
                             left outer join (select count(*) as cnt, ta01_logid from ta01 group by TA01_LOGID)ta01 on ta01_logid=RM03_LOGID
-                            left outer join tr01 on tr01_numb=TR03_TRUK
+                            left outer join rm01 on rm01_numb=RM03_ROUT
+                            left outer join tr01 on tr01_numb=case when TR03_TRUK is null then RM01_TRUK else TR03_TRUK end
                             left outer join (select * from melteren_data.dbo.an_route where an_route_company='" + EscapeSql(User.strLoggedInCompanyCode) + @"')an_route on substring(cast(rm03_rout as nvarchar(4)), 2, 3)=an_route_route
                             where rm03_cust=@cust and rm03_site=@site and rm03_serv=@serv and isnull(cnt,0) = 0
 	                            and an_route_route is not null and rm03_date >= DateAdd(Day, DateDiff(Day, 0, GetDate()), -1)";
