@@ -427,7 +427,7 @@ WHERE rm03_logid =" + _logID.ToString();
                 _AddCallNumber();
             }
 
-            _strData = _strData.Replace("'", "''");
+            string strEscData = _EscapeSql(_strData);
 
             if (_time2 == DateTime.MinValue)
                 _time2 = _time;
@@ -443,7 +443,7 @@ WHERE rm03_logid =" + _logID.ToString();
                     string strTable = "";
                     int nLogID = -1;
                     _GetBillableCall(ref strTable, ref nLogID);
-                    string SQL = "UPDATE " + strTable + " SET " + strTable + "_wonu=" + (_nWO == -1 ? "NULL" : "'" + _nWO.ToString() + "'") + "," + strTable + "_DATA=" + (_strData == "" ? "NULL" : "'" + _strData + "'") + " WHERE " + strTable + "_LOGID=" + nLogID;
+                    string SQL = "UPDATE " + strTable + " SET " + strTable + "_wonu=" + (_nWO == -1 ? "NULL" : "'" + _nWO.ToString() + "'") + "," + strTable + "_DATA=" + (_strData == "" ? "NULL" : "'" + strEscData + "'") + " WHERE " + strTable + "_LOGID=" + nLogID;
 
                     // update billable
                     if (strTable != "")
@@ -456,13 +456,13 @@ WHERE rm03_logid =" + _logID.ToString();
                 else
                 {
                     // for containerized
-                    strData = !string.IsNullOrEmpty(_strData) && _strData.Trim().Length > 0 ? " rm03_data = '" + _strData.ToString() + "', " : " rm03_data = NULL, ";
+                    strData = !string.IsNullOrEmpty(_strData) && _strData.Trim().Length > 0 ? " rm03_data = '" + strEscData + "', " : " rm03_data = NULL, ";
                     strWO = " rm03_wonu=" + (_nWO == -1 ? "NULL" : "'" + _nWO.ToString() + "'"); 
                 }
             }
             else
             {
-                strData = !string.IsNullOrEmpty(_strData) && _strData.Trim().Length > 0 ? " rm03_data = '" + _strData.ToString() + "', " : " rm03_data = NULL, ";
+                strData = !string.IsNullOrEmpty(_strData) && _strData.Trim().Length > 0 ? " rm03_data = '" + strEscData + "', " : " rm03_data = NULL, ";
                 strWO = " rm03_wonu=" + (_nWO == -1 ? "NULL" : "'" + _nWO.ToString() + "'"); 
 
             }
@@ -943,7 +943,7 @@ WHERE rm03_logid =" + _logID.ToString();
             {
                 call.Date = this.Date;
                 call.Time = this.Time;
-                call.TimeTo = this.Time;
+                call.TimeTo = this.TimeTo;
             }
             call.Cust = this.Cust;
             call.Site = this.Site;
