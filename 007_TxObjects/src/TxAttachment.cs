@@ -129,7 +129,7 @@ namespace TxObjects
         {
             Int32 iNumOfAttachments = 0;
 
-            for(int i=0; i<this.DTAttachment.Rows.Count; i++)
+            for(int i=this.DTAttachment.Rows.Count-1; i>=0; i--)
             {
                 this.DTAttachment.Rows[i].Delete();
                 iNumOfAttachments++;
