@@ -100,15 +100,15 @@ namespace TxObjects
             // Lines run down from 10 dots, each placed one font height plus 5 dots below the
             // previous one. The location line is skipped when empty.
             Y = 10;
-            strCommand.AppendLine("A" + leftMargin.ToString() + "," + Y.ToString() + ",0," + fontNum.ToString() + ",1,1,N,\"" + vendor + "\"");
+            strCommand.AppendLine("A" + leftMargin.ToString() + "," + Y.ToString() + ",0," + fontNum.ToString() + ",1,1,N,\"" + EscapeText(vendor) + "\"");
             if (partLocation != "")
             {
                 Y = Y + fontHeight + 5;
-                strCommand.AppendLine("A" + leftMargin.ToString() + "," + Y.ToString() + ",0," + fontNum.ToString() + ",1,1,N,\"" + partLocation + "\"");
+                strCommand.AppendLine("A" + leftMargin.ToString() + "," + Y.ToString() + ",0," + fontNum.ToString() + ",1,1,N,\"" + EscapeText(partLocation) + "\"");
             }
 
             Y = Y + fontHeight + 5;
-            strCommand.AppendLine("A" + leftMargin.ToString() + "," + Y.ToString() + ",0," + fontNum.ToString() + ",1,1,N,\"" + partDesc + "\"");
+            strCommand.AppendLine("A" + leftMargin.ToString() + "," + Y.ToString() + ",0," + fontNum.ToString() + ",1,1,N,\"" + EscapeText(partDesc) + "\"");
             
             Y = Y + fontHeight + 5;
             // The barcode takes the height left under the text, less 60 dots. For example, on a
@@ -118,6 +118,16 @@ namespace TxObjects
             strCommand.AppendLine("P" + copies.ToString());
             
             return strCommand.ToString();
+        }
+
+        private static string EscapeText(string value)
+        {
+            if (value == null)
+            {
+                return "";
+            }
+
+            return value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
 
         private int GetFont()
