@@ -1400,6 +1400,7 @@ namespace TxObjects
 					MessageDialogs.TxMessageDialog.Show("A disposal ticket has been billed, please unbill that ticket!");
 					return false;
 				}
+				return false;
 			}
 
 			return true;		
