@@ -18,8 +18,8 @@ namespace TxObjects
 {
     /// <summary>
     /// Company settings read from one SY03 row, joined to MERCHANT for the gateway id. The fetched
-    /// table is held in a static field shared by every instance, so a later load for another
-    /// company replaces the data that GetAddress reads for all instances.
+    /// table is held in a static field shared by every instance, and each instance also keeps the
+    /// table it loaded, which GetAddress reads.
     /// </summary>
     public class TxCompany
     {
@@ -49,6 +49,7 @@ namespace TxObjects
         /// empty or holds another code.
         /// </summary>
         private static DataTable sy03;
+        private DataTable _sy03;
 
         //------------------------------------------------------- VARS
 
@@ -484,10 +485,12 @@ namespace TxObjects
             }
             catch (System.Exception error)
             {
-                // On a connection or query failure the error is only shown, and PopulateVars still
-                // runs against the previously cached table. If nothing was ever cached, sy03 is
-                // null and PopulateVars throws.
+                // On a connection or query failure the error is shown. The fields are then read
+                // from the cached table only when it holds this company; otherwise they are left
+                // as they were.
                 TxMessageDialog.Show(error.Message);
+                if (sy03 == null || sy03.Rows.Count == 0 || sy03.Rows[0]["SY03_CODE"].ToString() != strCode)
+                    return;
             }
             // populate
             PopulateVars();
@@ -495,6 +498,7 @@ namespace TxObjects
         
         private void PopulateVars()
         {
+            _sy03 = sy03;
             // No matching row resets the code to "undefined" and leaves every other field at its
             // previous value.
             if (sy03.Rows.Count == 0)
@@ -738,8 +742,9 @@ namespace TxObjects
                         // SY03_NOJOBAFTER is stored as digits with the last two being minutes, for
                         // example "1730" gives hours 17 and minutes 30. The result is "05:30 PM".
                         // A value of "0" means unset and stays empty. A value shorter than three
-                        // characters, or one that is not numeric, makes Substring or int.Parse
-                        // throw here.
+                        // characters is padded with leading zeros, and one that is not numeric
+                        // makes int.Parse throw here.
+                        _noJobAfter = _noJobAfter.PadLeft(3, '0');
                         int hours = int.Parse(_noJobAfter.Substring(0, _noJobAfter.Length - 2));
                         int minutes = int.Parse(_noJobAfter.Substring(_noJobAfter.Length - 2, 2));
                         // The hours and minutes are padded to two digits so that "HH:mm" parses
@@ -784,13 +789,13 @@ namespace TxObjects
             StringBuilder sResult = new StringBuilder();
             // Only exactly one row is formatted. Zero rows or duplicate rows both return the
             // not-found text.
-            if (sy03.Rows.Count == 1)
+            if (_sy03 != null && _sy03.Rows.Count == 1)
             {
-                sResult.Append(" " + sy03.Rows[0]["SY03_ADD1"].ToString());
-                sResult.Append(", " + sy03.Rows[0]["SY03_ADD2"].ToString());
-                sResult.Append(", " + sy03.Rows[0]["SY03_CITY"].ToString());
-                sResult.Append(", " + sy03.Rows[0]["SY03_STAT"].ToString());
-                sResult.Append(" " + sy03.Rows[0]["SY03_PZIP"].ToString() + " ");
+                sResult.Append(" " + _sy03.Rows[0]["SY03_ADD1"].ToString());
+                sResult.Append(", " + _sy03.Rows[0]["SY03_ADD2"].ToString());
+                sResult.Append(", " + _sy03.Rows[0]["SY03_CITY"].ToString());
+                sResult.Append(", " + _sy03.Rows[0]["SY03_STAT"].ToString());
+                sResult.Append(" " + _sy03.Rows[0]["SY03_PZIP"].ToString() + " ");
             }
             else
             {
