@@ -736,7 +736,7 @@ namespace TxObjects
             string strSql = "DECLARE @date SMALLDATETIME SET @date = '" + _date.ToShortDateString() + "' ";
             strSql += "SELECT RM05_TIM2 FROM RM05 WHERE " + _dSeq.ToString() + " >= RM05_SEQ1 AND " + _dSeq.ToString() + " <= RM05_SEQ2 AND RM05_DATE = @date AND RM05_ROUT = " + _nRoute;
             object rtnDataSet = _dbData.ExecuteScalar(strSql);
-            if (rtnDataSet == System.DBNull.Value)
+            if (rtnDataSet == null || rtnDataSet == System.DBNull.Value)
                 return DateTime.MinValue;
             return (DateTime)rtnDataSet;
         }
