@@ -1037,7 +1037,7 @@ namespace TxObjects
                         strInsert += (FormatStringForSQL(_cardType)) + ", ";
                         strInsert += "N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_cardNumber) + "', ";
                         strInsert += (FormatStringForSQL(_expirationMonth)) + ", ";
-                        strInsert += (FormatStringForSQL(_expirationYear.Substring(2))) + ", ";
+                        strInsert += (FormatStringForSQL(_expirationYear.Length <= 2 ? _expirationYear : _expirationYear.Substring(2))) + ", ";
                         strInsert += (new TxCompany(MelveZo.User.strLoggedInCompanyCode).StoreCVV2 && !string.IsNullOrEmpty(_cvv2Data) ? "N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_cvv2Data) + "', " : "'', ");
                         strInsert += (FormatStringForSQL(_chargeType)) + ", ";
                         strInsert += (FormatStringForSQL(_firstName)) + ", ";
@@ -1063,7 +1063,7 @@ namespace TxObjects
                         strInsert += (FormatStringForSQL(_cardType)) + ", ";
                         strInsert += "N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_cardNumber) + "', ";
                         strInsert += (FormatStringForSQL(_expirationMonth)) + ", ";
-                        strInsert += (FormatStringForSQL(_expirationYear.Substring(2))) + ", ";
+                        strInsert += (FormatStringForSQL(_expirationYear.Length <= 2 ? _expirationYear : _expirationYear.Substring(2))) + ", ";
                         strInsert += (new TxCompany(MelveZo.User.strLoggedInCompanyCode).StoreCVV2 && !string.IsNullOrEmpty(_cvv2Data) ? "N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_cvv2Data) + "', " : "'', ");
                         strInsert += (FormatStringForSQL(_chargeType)) + ", ";
                         strInsert += (FormatStringForSQL(_firstName)) + ", ";
