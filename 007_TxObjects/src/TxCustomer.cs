@@ -583,7 +583,7 @@ namespace TxObjects
             _sqlSelect_cm03 = new SqlCommand();
 
             // Only the connection is prepared here; no query runs, so the data table stays unset
-            // until a refresh or GetNextCustomer runs.
+            // until a refresh runs.
             dbMELTEREN_COMP = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP, true);
             _sqlConn_MELTEREN_COMP.ConnectionString = dbMELTEREN_COMP.GetConnection().ConnectionString;
             _sqlSelect_cm03.Connection = _sqlConn_MELTEREN_COMP;
@@ -635,6 +635,7 @@ namespace TxObjects
             // Every field goes back to its default first, so a lookup that finds nothing never
             // leaves values from the previously loaded customer.
             ResetAllCustomerInfo();
+            _number = custNum;
 
             // A fresh table each time keeps rows from an earlier load from being added to this
             // fill.
@@ -821,9 +822,10 @@ namespace TxObjects
             
             // The customer counts as cash only when either the CP01 cash-only flag or the CM03
             // generic cash account flag is set.
-            if (_cm03.Rows[0]["CP01_CASHONLY"] != DBNull.Value)
+            if (_cm03.Rows[0]["CP01_CASHONLY"] != DBNull.Value || _cm03.Rows[0]["CM03_GENCASHACCT"] != DBNull.Value)
             {
-                _cashOnly = (bool)_cm03.Rows[0]["CP01_CASHONLY"] || (bool)_cm03.Rows[0]["CM03_GENCASHACCT"];
+                _cashOnly = (_cm03.Rows[0]["CP01_CASHONLY"] != DBNull.Value && (bool)_cm03.Rows[0]["CP01_CASHONLY"])
+                    || (_cm03.Rows[0]["CM03_GENCASHACCT"] != DBNull.Value && (bool)_cm03.Rows[0]["CM03_GENCASHACCT"]);
             }
             else
             {
@@ -1097,10 +1099,10 @@ namespace TxObjects
             {
                 if (dt > this._suspendDate)
                 {
-                    return false;
+                    return true;
                 }
             }
-            return true;
+            return false;
         }
 
 
@@ -1114,10 +1116,10 @@ namespace TxObjects
                 DateTime now = DateTime.Now;
                 if (now > this._suspendDate)
                 {
-                    return false;
+                    return true;
                 }
             }
-            return true;
+            return false;
         }
 
 
@@ -1220,23 +1222,23 @@ namespace TxObjects
         {
             int nextCustNum = -1;
 
-            // Loads the whole customer file into the same table that holds this customer's row,
-            // and sorts the view by number.
+            // Loads the whole customer file into a separate table, and sorts the view by number.
             _sqlSelect_cm03.CommandText = "SELECT * FROM CM03";
-            _sqlDA_cm03.Fill(_cm03);
-            _cm03.DefaultView.Sort = "cm03_cust";
+            DataTable allCustomers = new DataTable();
+            _sqlDA_cm03.Fill(allCustomers);
+            allCustomers.DefaultView.Sort = "cm03_cust";
 
             // Find returns -1 when the current number is absent, so the index becomes 0.
-            int rowIndex = _cm03.DefaultView.Find(_number) + 1;
+            int rowIndex = allCustomers.DefaultView.Find(_number) + 1;
 
             // Reaching the last row returns -1.
-            if (rowIndex >= _cm03.Rows.Count)
+            if (rowIndex >= allCustomers.DefaultView.Count)
             {
                 nextCustNum = -1;
             }
             else
             {
-                nextCustNum = (int)_cm03.Rows[rowIndex]["cm03_cust"];
+                nextCustNum = (int)allCustomers.DefaultView[rowIndex]["cm03_cust"];
             }
 
             return nextCustNum;
@@ -1374,11 +1376,11 @@ namespace TxObjects
         public DateTime GetLastPaymentDate_AP()
         {
             // Only customer-level payments count: site null, -1 or 0. Newest first, so the
-            // scalar's first row is the latest date. With no rows, whether this gives DBNull
-            // depends on Database.ExecuteScalar.
+            // scalar's first row is the latest date. No payment row is reported as
+            // DateTime.MinValue.
             object objLastPayment = dbMELTEREN_COMP.ExecuteScalar("SELECT MP11_DATE FROM mp11 WHERE " + "MP11_CUST = " + _number + " AND ( MP11_SITE IS NULL OR MP11_SITE = -1 OR MP11_SITE = 0 ) " + "ORDER BY MP11_DATE DESC");
 
-            if (objLastPayment == DBNull.Value)
+            if (objLastPayment == null || objLastPayment == DBNull.Value)
             {
                 return DateTime.MinValue;
             }
