@@ -949,10 +949,10 @@ namespace TxObjects
             {
                 strSiteFilter = _GetSiteFilter(bIncludeSites, SiteNumber);
                 strServiceFilter = _GetServiceFilter();
-                // The online filter is told whether a service filter exists, not a site filter.
+                // Both filters are told whether a site filter exists.
                 // Both flags only decide whether CM04_SITE can be used in the join.
                 strPreauthFilter = _GetPreauthFilter(strSiteFilter.Length > 0, ref strPreauthWhere);
-                strOnlineFilter = _GetOnlineFilter(strServiceFilter.Length > 0, ref strOnlineWhere);
+                strOnlineFilter = _GetOnlineFilter(strSiteFilter.Length > 0, ref strOnlineWhere);
                 // The service filter already starts with "where", so later conditions are added
                 // with " and ".
                 strWhere = strServiceFilter;
