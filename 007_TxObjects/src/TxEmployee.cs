@@ -122,11 +122,18 @@ namespace TxObjects
                 string strSql = "SELECT * FROM rm04 WHERE rm04_numb = " + _employee.ToString();
                 DataSet ds = _dbData.GetDataSet(strSql);
 
-                // If the number is missing or duplicated, only a message is shown and the earlier
-                // field values are kept.
+                // If the number is missing, a message is shown and the fields are cleared. If it is
+                // duplicated, only a message is shown and the earlier field values are kept.
                 if (ds.Tables[0].Rows.Count == 0)
                 {
                     TxMessageDialog.Show("Employee Number not found", "Error");
+                    _firstName = "";
+                    _lastName = "";
+                    _email = "";
+                    _phone = "";
+                    _auxNumber = "";
+                    _cost1 = 0.00M;
+                    _cost2 = 0.00M;
                 }
                 else if (ds.Tables[0].Rows.Count > 1)
                 {
