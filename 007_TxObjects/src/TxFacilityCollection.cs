@@ -11,6 +11,14 @@ namespace TxObjects
 	public class TxFacilityCollection : System.Windows.Forms.BaseCollection
 	{
 		private System.Collections.ArrayList _arlFacilities;
+		protected override System.Collections.ArrayList List
+		{
+			get
+			{
+				if (_arlFacilities == null) _arlFacilities = new System.Collections.ArrayList();
+				return _arlFacilities;
+			}
+		}
 		public int Count
 		{
 			get
