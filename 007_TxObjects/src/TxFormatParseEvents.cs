@@ -54,13 +54,13 @@ namespace TxObjects {
             // so "$1,234.50" parses to 1234.50; text that still fails to parse throws a
             // FormatException.
             decimal amount = decimal.Parse(cevent.Value.ToString(), System.Globalization.NumberStyles.Currency);
-            // if the conversion value is 0 then look for the NullValue setting and return it. If nothing is in Null Value then
+            // if the conversion value is 0 then look for the DataSourceNullValue setting and return it. If nothing is in DataSourceNullValue then
             // return DBNull.
             if (amount == 0) {
-                // A parsed zero is stored as the binding's NullValue, or as DBNull when none is
+                // A parsed zero is stored as the binding's DataSourceNullValue, or as DBNull when none is
                 // set, so a typed "0" and an empty field save the same way.
-                if (((Binding)sender).NullValue != null) {
-                    cevent.Value = ((Binding)sender).NullValue;
+                if (((Binding)sender).DataSourceNullValue != null) {
+                    cevent.Value = ((Binding)sender).DataSourceNullValue;
                 } else {
                     cevent.Value = DBNull.Value;
                 }
