@@ -361,7 +361,7 @@ namespace TxObjects {
                         rate = dv[0]["MR01D_RATE"] == DBNull.Value ? "" : dv[0]["MR01D_RATE"].ToString();
                     // More than one matching row, a null rate or no row at all marks the formula
                     // invalid.
-                    if (dv.Count == 1 && IsNumber(ref rate))
+                    if (dv.Count == 1 && rate != "" && IsNumber(ref rate))
                         m_dMarketRate = (decimal)dv[0]["MR01D_RATE"];
                     else {
                         m_dMarketRate = 0.00M;
@@ -378,10 +378,15 @@ namespace TxObjects {
             }
             else if (((TxFormula.MELTEREN_FORMULA_SYMBOL)SymbolTable[m_iPointer]).Type == SymbolType.Number) {
                 string rate = ((TxFormula.MELTEREN_FORMULA_SYMBOL)SymbolTable[m_iPointer]).Symbol;
-                // A token such as "1.2.3" passes IsNumber, and Convert.ToDecimal then throws.
-                if (!rate.Trim().Equals("") && IsNumber(ref rate))
-                    return System.Convert.ToDecimal(((TxFormula.MELTEREN_FORMULA_SYMBOL)SymbolTable[m_iPointer]).Symbol);
-                else
+                // A token such as "1.2.3" passes IsNumber but fails to parse, and is reported as an
+                // unidentified term.
+                if (!rate.Trim().Equals("") && IsNumber(ref rate)) {
+                    decimal dNum;
+                    if (decimal.TryParse(rate, out dNum))
+                        return dNum;
+                    ThrowError(TxFormula.ErrorType.UnidentifiedTerm);
+                    return 0.00M;
+                } else
                     return 0.00M;
             }
             return 0.00M;
