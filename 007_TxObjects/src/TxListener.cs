@@ -630,13 +630,16 @@ namespace TxObjects
                                     straySql = "UPDATE RM03 SET RM03_TFIN = '" + DATE + " " + ENDTIME + "', RM03_UFIN = '" + SqlString(driver) + "', RM03_PROG = NULL " + updateDM + " ";
                                     groupedLifts.Remove(groupedLifts[cIndex]);
                                 }
+                                else if (groupedLifts.Count == 0)
+                                {
+                                    straySql = "UPDATE RM03 SET RM03_TFIN='" + DATE + " " + ENDTIME + "',RM03_UFIN='" + SqlString(driver) + "',RM03_PROG=NULL " + updateDM + " ";
+                                }
                                 else
                                 {
                                     FMLiftData.Sort = "FL06_CODE";
                                     // Otherwise the first group decides. If its FL06_COMPORIG flag
                                     // is false, RM03_ACTV is changed to that group's code. The
-                                    // view must be sorted on FL06_CODE for Find to work. An empty
-                                    // group list throws here.
+                                    // view must be sorted on FL06_CODE for Find to work.
                                     bool ufinFlag = Convert.ToBoolean(FMLiftData[FMLiftData.Find(groupedLifts[0].code)]["FL06_COMPORIG"]);
                                     if (!ufinFlag)
                                         straySql = "UPDATE RM03 SET RM03_TFIN='" + DATE + " " + ENDTIME + "',RM03_UFIN='" + SqlString(driver) + "',RM03_PROG=NULL " + updateDM + ",RM03_ACTV='" + SqlString(groupedLifts[0].code) + "' ";
@@ -932,6 +935,11 @@ namespace TxObjects
                                 {
                                     routeDate = Convert.ToDateTime(oRM03Date).ToShortDateString();
                                 }
+                                else
+                                {
+                                    logid = "";
+                                    routeDate = GetRouteDateBasedOnRouteNumber(Convert.ToDateTime(parsedDate), Convert.ToInt32(route)).ToShortDateString();
+                                }
                             }
 
                             //if found in the database then log it and quit
@@ -1034,8 +1042,6 @@ namespace TxObjects
                                 DataView dvCustRate = fmDBForQueries.GetDataView(@"select rm03_cust, rm03_site, rm03_serv, rm03_sequ, rm03_date
                                 from rm03 where rm03_logid = " + logid, "TBL");
 
-                                // If the logid has no RM03 row, cust, site and serve stay empty,
-                                // and the rate query gets an empty value after SET.
                                 if (dvCustRate.Count > 0)
                                 {
                                     cust = dvCustRate[0]["rm03_cust"].ToString();
@@ -1614,7 +1620,7 @@ scheduleDispCost + @" , " +
                             ptruck = downTime.Invoke(p.parserClassInstance, gpsObj).ToString();
                         }
                         string sql = @"INSERT INTO FL09(FL09_DATE,FL09_RDATE, FL09_TRUK,FL09_DRIV,FL09_ROUT,FL09_ODOM,FL09_START) 
-                                    VALUES('" + DATE + " " + TIME + @"','" + rDate + "'," + SqlNumber(ptruck) + "," + driver + "," + route + "," + odometer + @",0)";
+                                    VALUES('" + DATE + " " + TIME + @"','" + rDate + "'," + (ptruck == "" ? "NULL" : SqlNumber(ptruck)) + "," + driver + "," + route + "," + (odometer == "" ? "0" : odometer) + @",0)";
                         //10/12/10 - there is still a reference to the date the ticket was written out
                         //taken out the +45 log seconds stuff so that FL10 will accept + seconds inserted (increments) by the EP
                         ExecuteSqlNonQuery(sql);
@@ -1685,6 +1691,8 @@ scheduleDispCost + @" , " +
 
                             ptruck = SqlNumber(downTime.Invoke(p.parserClassInstance, gpsObj).ToString());
                         }
+                        if (ptruck == "")
+                            ptruck = "NULL";
                         //8/03/18 - Re-writing entire code in response to RTE issues
                         DataView dvRoutes = fmDBForQueries.GetDataView(@"
                         declare @routeDate smalldatetime set @routedate='" + rDATE + @"'
@@ -2417,10 +2425,9 @@ scheduleDispCost + @" , " +
             string dir = fi.Directory.FullName;
             foreach (parser par in parsers)
             {
-                // Exact string match against the configured receive folder. A trailing backslash
-                // or different casing in FMSETUP_RECFLDR means no parser is found and p stays
-                // null.
-                if (par.truckReceivePath == dir)
+                // The configured receive folder is matched ignoring case and any trailing
+                // separator. An unmatched folder leaves p null.
+                if (string.Equals(par.truckReceivePath.TrimEnd('\\', '/'), dir.TrimEnd('\\', '/'), StringComparison.OrdinalIgnoreCase))
                 {
                     p = par;
                     break;
