@@ -483,9 +483,8 @@ namespace TxObjects
             this.sqlInsert_MAIL.Connection = this.sqlCon_MELTEREN_DATA;
             this.sqlInsert_MAIL.Parameters.AddWithValue("@subject", ToDbText(this._subject));
             this.sqlInsert_MAIL.Parameters.AddWithValue("@text", ToDbText(this._body));
-            // The send time is passed as text in the local culture's format, so SQL Server has to
-            // parse it.
-            this.sqlInsert_MAIL.Parameters.AddWithValue("@dtSent", System.DateTime.Now.ToString());
+            // The send time is passed as a DateTime value, so SQL Server does not parse text.
+            this.sqlInsert_MAIL.Parameters.AddWithValue("@dtSent", System.DateTime.Now);
             this.sqlInsert_MAIL.Parameters.AddWithValue("@sender", this._sender.Code ?? "");
             this.sqlInsert_MAIL.Parameters.AddWithValue("@recipientList", (object)_recipientList ?? DBNull.Value);
             this.sqlInsert_MAIL.Parameters.AddWithValue("@company", this._company.Code ?? "");
@@ -560,6 +559,7 @@ namespace TxObjects
                 }
                 catch (SqlException ex)
                 {
+                    this.sqlCon_MELTEREN_DATA.Close();
                     TxMessageDialog.Show(ex.ToString(), "SendMailMessage");
                     return false;
                 }
