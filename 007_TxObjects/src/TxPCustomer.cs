@@ -300,8 +300,8 @@ namespace TxObjects
 			}
 		}
 		/// <summary>
-		/// Creates an empty customer with number -1 and no loaded table; GetAddress and
-		/// GetNextCustomer need _cm03p and fail on this object until RefreshAllCustomerInfo is
+		/// Creates an empty customer with number -1 and no loaded table; GetAddress needs
+		/// _cm03p and fails on this object until RefreshAllCustomerInfo is
 		/// called.
 		/// </summary>
 		public TxPCustomer()
@@ -356,6 +356,7 @@ namespace TxObjects
 		public void RefreshAllCustomerInfo(int custNum)
 		{
 			ResetAllCustomerInfo();
+			_number = custNum;
 
 			_cm03p = new DataTable();
 			
@@ -616,23 +617,22 @@ namespace TxObjects
 		{
 			int returnVal = -1;
 
+			DataTable allCustomers = new DataTable();
 			_sqlSelect_cm03p.CommandText = "SELECT * FROM cm03p";
-			// Fills into the already loaded table, so the current customer's joined row is mixed
-			// with all cm03p rows.
-			_sqlDA_cm03p.Fill(_cm03p);
+			// Fills into a separate table, so the current customer's loaded row is left as it is.
+			_sqlDA_cm03p.Fill(allCustomers);
 
-			_cm03p.DefaultView.Sort = "CM03P_cust";
+			allCustomers.DefaultView.Sort = "CM03P_cust";
 			// Find returns -1 when the number is absent, which makes this 0 and returns the first
-			// row; the index is into the sorted view but is read from Rows, which keeps fill
-			// order.
-			int foundRowIndex = _cm03p.DefaultView.Find(_number) + 1;
-			if (foundRowIndex >= _cm03p.Rows.Count)
+			// row; the index is into the sorted view and is read from that view.
+			int foundRowIndex = allCustomers.DefaultView.Find(_number) + 1;
+			if (foundRowIndex >= allCustomers.DefaultView.Count)
 			{
 				returnVal = -1;
 			}
 			else
 			{
-				returnVal = (Int32)_cm03p.Rows[foundRowIndex]["CM03P_cust"];
+				returnVal = (Int32)allCustomers.DefaultView[foundRowIndex]["CM03P_cust"];
 			}
 
 			return returnVal;
