@@ -221,9 +221,9 @@ namespace TxObjects
 			string strCommand;
 
 			strCommand = "declare @today smalldatetime ";
-			// The date is sent as a short date string in the current culture and read back by the
-			// server as smalldatetime.
-			strCommand += "set @today = '" + DateTime.Today.ToShortDateString() + "' ";
+			// The date is sent as a yyyyMMdd string, which the server reads as smalldatetime
+			// whatever its language.
+			strCommand += "set @today = '" + DateTime.Today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 			strCommand += "update pett set ";
 			strCommand += "pett_closeusername='" + CommonUtility.CheckSingleQuotation(User.strUserId) + "', ";
 			strCommand += "pett_closedate=@today ";
@@ -252,9 +252,9 @@ namespace TxObjects
 			strCommand = "declare @startDate smalldatetime ";
 			// The next period dates are set by the caller through the setters; left unset they are
 			// MinValue, which lies outside the smalldatetime range.
-			strCommand += "set @startDate = '" + _nextPeriodStartDate.ToShortDateString() + "' ";
+			strCommand += "set @startDate = '" + _nextPeriodStartDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 			strCommand += "declare @endDate smalldatetime ";
-			strCommand += "set @endDate = '" + _nextPeriodEndDate.ToShortDateString() + "' ";
+			strCommand += "set @endDate = '" + _nextPeriodEndDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 			strCommand += "insert into pett (pett_sdate, pett_edate, pett_setupusername) ";
 			strCommand += "values (@startDate, @endDate, '" + CommonUtility.CheckSingleQuotation(User.strUserId) + "')";
 
@@ -268,7 +268,7 @@ namespace TxObjects
 			string strCommand;
 
 			strCommand = "DECLARE @date SMALLDATETIME ";
-			strCommand += "SET @date = '" + date.ToShortDateString() + "' ";
+			strCommand += "SET @date = '" + date.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 			strCommand += "SELECT * FROM PETT ";
 			strCommand += "WHERE pett_closedate is null and @date BETWEEN pett_sdate AND pett_edate";
 
@@ -299,7 +299,7 @@ namespace TxObjects
 			string strCommand;
 
 			strCommand = "DECLARE @date SMALLDATETIME ";
-			strCommand += "SET @date = '" + date.ToShortDateString() + "' ";
+			strCommand += "SET @date = '" + date.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 			strCommand += "SELECT * FROM PETT ";
 			strCommand += "WHERE @date BETWEEN pett_sdate AND pett_edate";
 
