@@ -334,6 +334,8 @@ namespace TxObjects
 			// Blank everything first, so an empty, duplicate or failed load never leaves the
 			// previous site's values behind.
 			ResetAllSiteInfo();
+			_number = siteNum;
+			_custNumber = custNum;
 			// A new table on every call, because Fill appends rows to whatever the table already
 			// holds.
 			_cm04p = new DataTable();
