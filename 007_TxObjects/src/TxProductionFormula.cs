@@ -43,6 +43,7 @@ namespace TxObjects
         #endregion
         #region "Member Variables"
         private bool m_bValid;
+        private bool m_bVariable;
         private int m_iPointer;
 
         private string m_csBuffer;
@@ -78,6 +79,8 @@ namespace TxObjects
         public bool IsFormulaValid(ref string csErrText)
         {
             Expression();
+            if (m_bValid && GetSymbolType() != SymbolType.Eol)
+                ThrowError(ErrorType.BadExpression);
             m_iPointer = 0;
 
             if (m_bValid)
@@ -124,6 +127,8 @@ namespace TxObjects
         {
             string csNullIf = "";
             bool bDivide = false;
+            Stack stDivideDepth = new Stack();
+            int iDepth = 0;
 
             for (int i = 0; i < SymbolTable.Count; i++)
             {
@@ -142,9 +147,27 @@ namespace TxObjects
                     if (stType == SymbolType.Eol)
                         return csNullIf;
                     else
+                    {
+                        if (bDivide == true && stType == SymbolType.OpenBrace)
+                        {
+                            csNullIf = csNullIf + "NULLIF(";
+                            stDivideDepth.Push(iDepth);
+                        }
+                        if (stType == SymbolType.OpenBrace)
+                            iDepth++;
                         csNullIf = csNullIf + ((MELTEREN_FORMULA_SYMBOL)SymbolTable[i]).Symbol;
-                // Only the symbol immediately after "/" is guarded; in "a / ( b )" the "(" follows
-                // the divide, so b gets ISNULL.
+                        if (stType == SymbolType.CloseBrace)
+                        {
+                            iDepth--;
+                            if (stDivideDepth.Count > 0 && (int)stDivideDepth.Peek() == iDepth)
+                            {
+                                stDivideDepth.Pop();
+                                csNullIf = csNullIf + ",0)";
+                            }
+                        }
+                    }
+                // Only the symbol immediately after "/" is guarded; a group in braces after the
+                // divide, as in "a / ( b )", is wrapped whole in NULLIF(...,0).
                 if (stType == SymbolType.Divide)
                     bDivide = true;
                 else
@@ -186,7 +209,7 @@ namespace TxObjects
             string csExpr = "";
 
             SymbolTable = new ArrayList();
-            csExpr = m_csBuffer;
+            csExpr = m_csBuffer.Trim();
 
             int iOpenCount = 0;
             for (int i = 0; i < csExpr.Length; i++)
@@ -254,7 +277,7 @@ namespace TxObjects
             for (int iPos = 0; iPos < iLen; iPos++)
             {
                 // Any mix of digits, '.' and '-' counts, so "-" alone never gets here but "1.2.3"
-                // or "--" do and Convert.ToDecimal will throw for them.
+                // or "--" do and are rejected when their value is read.
                 if (!Char.IsDigit(csString[iPos]) && csString[iPos] != '.' && csString[iPos] != '-')
                     return false;
             }
@@ -363,6 +386,7 @@ namespace TxObjects
                 // A field is evaluated as 1 so validation can run with no data; only literal zero
                 // divisors are therefore caught, such as "a / 0", while "a / b" passes.
                 dValue = new decimal(1.00);
+                m_bVariable = true;
                 GetNextToken();
                 return dValue;
             }
@@ -383,7 +407,12 @@ namespace TxObjects
             {
                 String csNumber = ((MELTEREN_FORMULA_SYMBOL)SymbolTable[m_iPointer]).Symbol;
                 if ((csNumber.Trim().Equals("") == false) && (IsNumber(ref csNumber) == true))
-                    return Convert.ToDecimal(((MELTEREN_FORMULA_SYMBOL)SymbolTable[m_iPointer]).Symbol);
+                {
+                    decimal dNumber;
+                    if (Decimal.TryParse(csNumber, out dNumber))
+                        return dNumber;
+                    ThrowError(ErrorType.UnidentifiedTerm);
+                }
             }
 
             return new decimal(0.00);
@@ -408,11 +437,17 @@ namespace TxObjects
             else if (stType == SymbolType.Divide)
             {
                 GetNextToken();
+                bool bHadVariable = m_bVariable;
+                m_bVariable = false;
                 dDivideBy = Factor();
+                bool bDivisorVariable = m_bVariable;
+                m_bVariable = bHadVariable || bDivisorVariable;
                 // Checking before dividing keeps decimal division from throwing; the error flag
                 // makes every later call return zero.
                 if (dDivideBy == new decimal(0.00))
                 {
+                    if (bDivisorVariable)
+                        return MoreFactors(dValue);
                     ThrowError(ErrorType.DivideByZero);
                     return new decimal(0.00);
                 }
