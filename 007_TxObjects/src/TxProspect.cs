@@ -154,6 +154,7 @@ namespace TxObjects
             }
 
             // Assign Properties //
+            this._number = custNum;
             this._name = this._cp03.Rows[0]["cp03_name"].ToString();
             this._type = null;
             this._address1 = this._cp03.Rows[0]["cp03_add1"].ToString();
