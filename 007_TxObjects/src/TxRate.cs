@@ -26,11 +26,11 @@ namespace TxObjects
 			// Never new'd, so each branch must assign every field before the return, or C# rejects
 			// the read.
 			TxRate.EFF typOut;
-			// The date is written in the current culture's short format, so the server has to read
-			// it in that same format. Quotes in strCode are doubled, and a null code matches "".
+			// The date is written as yyyyMMdd, which the server reads the same way whatever its
+			// language or date order. Quotes in strCode are doubled, and a null code matches "".
 			String strSQL =
 				"DECLARE @date SMALLDATETIME" +
-				" SET @date = '" + dtDate.ToShortDateString() + "'" +
+				" SET @date = '" + dtDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'" +
 				" SELECT * FROM CM19" +
 				" WHERE CM19_CUST = " + iCust.ToString() +
 				" AND CM19_SITE = " + iSite.ToString() +
