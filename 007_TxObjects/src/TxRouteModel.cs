@@ -1076,6 +1076,8 @@ namespace TxObjects
                             + " Removed From Route " + oldRteId + " in Route Model: '" + row["RMODH_NAME"].ToString() + "', ID = " +
                             row["RMODD_LINK"].ToString(), newCust, newSite, newServ, 0, oldRteId, oldRmSeq);
                 }
+                _db_Company.ExecuteSqlNonQuery(sb.ToString());
+                sb.Length = 0;
             }
 
             // get max RMODD_newsequ per Newroute for duplicate check
@@ -1100,6 +1102,8 @@ namespace TxObjects
                "(RMODD_LINK, RMODD_RM02ID, RMODD_NEWROUTE, RMODD_NEWSEQU, RMODD_CUST, RMODD_SITE, RMODD_SERV, RMODD_ACTV, RMODD_QTY) \n" +
                "VALUES( " + row["RMODD_LINK"].ToString() + ", @rm02Id, " + row["RMODD_NEWROUTE"].ToString() + ", 0.00, " +
                cust + "," + site + "," + serv + ",'" + (newActivity ?? "").Replace("'", "''") + "'," + newQty + ") ");
+                    _db_Company.ExecuteSqlNonQuery(sb.ToString());
+                    sb.Length = 0;
                     
                     TxLog.WriteEventLog(TxLog.LogTypes.RouteModelAction, "Call For Customer " + custSite
                              + " Added To Route " + row["RMODD_NEWROUTE"].ToString() + " in Route Model: '" + row["RMODH_NAME"].ToString() + "', ID = " +
