@@ -48,8 +48,8 @@ namespace TxObjects
                 }
                 else
                 {
-                    // Once the gaps are used up, numbers continue from the last one handed out.
-                    next = _previous + _step;
+                    // Once the gaps are used up, numbers continue above the existing set and the last one handed out.
+                    next = (_sequences.Length > 0 ? Math.Max(_previous, _sequences.Max()) : _previous) + _step;
                 }
                 _previous = next;
             }
@@ -93,10 +93,9 @@ namespace TxObjects
                 else // if none of the previous sequence and not none are within step, find next value in a contiguous set
                 {
                     
-                    // Restarts from the array's last element rather than its maximum, so the
-                    // result depends on the order of the set passed in.
+                    // Continues above both the set's maximum and the last value handed out.
                     if (_sequences.Count() > 0)
-                        _previous = _sequences[_sequences.Count() - 1];
+                        _previous = Math.Max(_previous, _sequences.Max());
 
                     var current = _previous + _step;
                     next = ((current - Math.Round(current, 0)) == 0) ? (current + _step) : current;
