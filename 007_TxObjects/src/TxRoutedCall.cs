@@ -37,8 +37,9 @@ namespace TxObjects
             set
             {
                 _call = value;
-                // Setting Call reloads the stop for the current route and id and resets every
-                // field read from the row.
+                _callID = -1;
+                // Setting Call reloads the stop for the current route and the new sequence and
+                // resets every field read from the row.
                 _buildDataSet();
             }
         }
@@ -231,9 +232,10 @@ namespace TxObjects
                 tctCall.Activity = this._actvCode;
             }
 
-            // A quantity already recorded for the date is kept; the passed quantity (positive for
-            // assign, negative for cancel) is used only when the existing one is zero.
-            if ( tctCall.Quantity == 0)
+            // A quantity already recorded for the date is kept on assign; the passed quantity
+            // (positive for assign, negative for cancel) is used when the existing one is zero or
+            // when cancelling.
+            if ( tctCall.Quantity == 0 || quantity < 0)
             {
                 tctCall.Quantity = quantity;
             }
