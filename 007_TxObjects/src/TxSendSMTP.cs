@@ -48,10 +48,10 @@ namespace TxObjects
                     if (to.Contains("@"))
                     {
                         var listOfRecipientEmail = to.Split(',');
-                        // An entry without '@' makes IndexOf return -1 and Substring throw, so
-                        // this filter expects every entry to hold an address.
-                        to = string.Join(",", listOfRecipientEmail.Where(email => email.Substring(email.IndexOf('@'), email.Length - email.IndexOf('@')).Equals("@melteren.com", StringComparison.OrdinalIgnoreCase) ||
-                            email.Substring(email.IndexOf('@'), email.Length - email.IndexOf('@')).Equals("@amcsgroup.com", StringComparison.OrdinalIgnoreCase)).Select((email) =>
+                        // An entry without '@' is dropped before Substring is applied, so only
+                        // entries holding an address are kept.
+                        to = string.Join(",", listOfRecipientEmail.Where(email => email.IndexOf('@') >= 0 && (email.Substring(email.IndexOf('@'), email.Length - email.IndexOf('@')).Equals("@melteren.com", StringComparison.OrdinalIgnoreCase) ||
+                            email.Substring(email.IndexOf('@'), email.Length - email.IndexOf('@')).Equals("@amcsgroup.com", StringComparison.OrdinalIgnoreCase))).Select((email) =>
                         {
                             return email;
                         }).ToArray<string>());
@@ -63,8 +63,8 @@ namespace TxObjects
                     if (cc != null && cc.Contains("@"))
                     {
                         var listOfCCRecipientEmail = cc.Split(';');
-                        cc = string.Join(";", listOfCCRecipientEmail.Where(email => email.Substring(email.IndexOf('@'), email.Length - email.IndexOf('@')).Equals("@melteren.com", StringComparison.OrdinalIgnoreCase) ||
-                            email.Substring(email.IndexOf('@'), email.Length - email.IndexOf('@')).Equals("@amcsgroup.com", StringComparison.OrdinalIgnoreCase)).Select((email) =>
+                        cc = string.Join(";", listOfCCRecipientEmail.Where(email => email.IndexOf('@') >= 0 && (email.Substring(email.IndexOf('@'), email.Length - email.IndexOf('@')).Equals("@melteren.com", StringComparison.OrdinalIgnoreCase) ||
+                            email.Substring(email.IndexOf('@'), email.Length - email.IndexOf('@')).Equals("@amcsgroup.com", StringComparison.OrdinalIgnoreCase))).Select((email) =>
                         {
                             return email;
                         }).ToArray<string>());
