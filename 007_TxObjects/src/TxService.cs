@@ -1002,9 +1002,9 @@ namespace TxObjects
                 		, "On Call Service");
                 	return this.StartDate;
                 }
-                else if (WeekCode >= 1 && WeekCode <= 26)
+                else if (WeekCode >= 1 && WeekCode <= 90)
                 {
-                    // Codes 1 to 26 step by whole weeks. For example, code 2 adds 14 days per pass
+                    // Codes 1 to 90 step by whole weeks. For example, code 2 adds 14 days per pass
                     // until the date reaches today.
                     nextDate = nextDate.AddDays(WeekCode * 7);
                 }
@@ -1137,6 +1137,12 @@ namespace TxObjects
                 {
                     // 728 days is exactly 104 weeks, which also keeps the weekday.
                     nextDate = nextDate.AddDays(728); // Weekly on the 104 anniversary
+                }
+                else
+                {
+                    // Any other code has no week restriction in IsDateInServiceSchedule, so every
+                    // route day matches.
+                    nextDate = nextDate.AddDays(7);
                 }
             }
 			return nextDate.Date;
