@@ -313,6 +313,8 @@ namespace TxObjects {
             // Clears the previous values first, so a failed or empty lookup does not leave data
             // from an earlier site behind.
             ResetAllSiteInfo();
+            _number = siteNum;
+            _custNumber = custNum;
             // use ADO.NET to go get the site information
             _cm04 = new DataTable();
             _sqlSelect_cm04.CommandText = "SELECT cm04.*, CC01_FNAME ,CC01_MNAME,CC01_LNAME,CC01_PHON, CP01_ACCTTYPE, CP01_MAPZOOMLEVEL " +
@@ -638,18 +640,18 @@ namespace TxObjects {
         public bool IsSiteSuspended(DateTime dt) {
             if ((_suspendDate > DateTime.MinValue) &&
                 (dt > _suspendDate)) {
-                return false;
-            } else {
                 return true;
+            } else {
+                return false;
             }
         }
 
         public bool IsSiteSuspended() {
             if ((_suspendDate > DateTime.MinValue) &&
                 (DateTime.Now > _suspendDate)) {
-                return false;
-            } else {
                 return true;
+            } else {
+                return false;
             }
         }
 
@@ -725,7 +727,7 @@ namespace TxObjects {
             // payment date.
             object val = dbMELTEREN_COMP.ExecuteScalar(sql);
             // No payment row is reported as DateTime.MinValue.
-            if (val == DBNull.Value) {
+            if (val == null || val == DBNull.Value) {
                 return DateTime.MinValue;
             } else {
                 return (DateTime)val;
