@@ -141,10 +141,13 @@ namespace TxObjects
                     if (dvUserPrefs.Find(gridColStyle.MappingName) >= 0)
                     {
                         gridColStyle.Width = (int)dvUserPrefs[dvUserPrefs.Find(gridColStyle.MappingName)]["USERPREFS_SIZE"];
-                        // The stored location is used directly as an array index. It must lie
-                        // between 0 and the current column count minus 1, and two columns sharing
+                        // The stored location is used directly as an array index. A location outside
+                        // the current columns fails the load, and two columns sharing
                         // one location overwrite each other.
-                        sortedArray[(int)dvUserPrefs[dvUserPrefs.Find(gridColStyle.MappingName)]["USERPREFS_LOCATION"]] = gridColStyle;
+                        int location = (int)dvUserPrefs[dvUserPrefs.Find(gridColStyle.MappingName)]["USERPREFS_LOCATION"];
+                        if (location < 0 || location >= sortedArray.Length)
+                            return false;
+                        sortedArray[location] = gridColStyle;
                     }
                     else
                     {
@@ -220,13 +223,20 @@ namespace TxObjects
                 // apply the user column and sort preferences
                 foreach (DataGridViewColumn gridColStyle in gridName.Columns)
                 {
-                    // Find matches on the sort key, USERPREFS_COLUMN, so each DataPropertyName
-                    // must be unique within the grid.
+                    // Find matches on the sort key, USERPREFS_COLUMN, so columns sharing a
+                    // DataPropertyName match one row; only the first of them takes its slot.
                     if (dvUserPrefs.Find(gridColStyle.DataPropertyName) >= 0)
                     {
                         gridColStyle.Width = (int)dvUserPrefs[dvUserPrefs.Find(gridColStyle.DataPropertyName)]["USERPREFS_SIZE"];
 
                         int tempValue = (int)dvUserPrefs[dvUserPrefs.Find(gridColStyle.DataPropertyName)]["USERPREFS_LOCATION"];
+
+                        if (sortedArray[tempValue] != null)
+                        {
+                            unsortedArray[unsortedArrayCounter] = gridColStyle;
+                            unsortedArrayCounter++;
+                            continue;
+                        }
 
                         // DisplayIndex is set here, and each column is also placed at that index,
                         // so the new collection order and the display order agree.
@@ -317,7 +327,10 @@ namespace TxObjects
                         }
                         else
                         {
-                            sortedArray[(int)dvUserPrefs[dvUserPrefs.Find(gridColStyle.MappingName)]["USERPREFS_LOCATION"]] = gridColStyle;
+                            int location = (int)dvUserPrefs[dvUserPrefs.Find(gridColStyle.MappingName)]["USERPREFS_LOCATION"];
+                            if (location < 0 || location >= sortedArray.Length)
+                                return false;
+                            sortedArray[location] = gridColStyle;
                         }
                     }
                     else
