@@ -33,7 +33,7 @@ namespace TxObjects
 
             StringBuilder sb = new StringBuilder();
             //Set the label length in dots
-            sb.AppendLine("^LL" + Convert.ToInt32(DPI * TxCompanySettings.LabelWidth));
+            sb.AppendLine("^LL" + Convert.ToInt32(DPI * TxCompanySettings.LabelHeight));
             sb.AppendLine("^XA");
 
             // ^CF (change font) command
