@@ -137,7 +137,7 @@ namespace TxObjects
 				string sqlCmd				= "" 
 					+ " BEGIN TRANSACTION "
 					+ " SELECT @newNumber = "
-					+ "    ( SELECT SY00_LAST FROM SY00 WHERE SY00_TYPE = @paramType ) "
+					+ "    ( SELECT SY00_LAST FROM SY00 WITH (UPDLOCK, HOLDLOCK) WHERE SY00_TYPE = @paramType ) "
 					+ " UPDATE SY00 SET SY00_LAST = @newNumber + 1 WHERE SY00_TYPE = @paramType "
 					+ " COMMIT TRANSACTION ";
 				SqlConnection connection	= new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP, true).GetConnection();
