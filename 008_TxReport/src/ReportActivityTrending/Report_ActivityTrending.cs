@@ -317,7 +317,7 @@ namespace TxReport.ReportActivityTrending
 			switch (_dateType)
 			{
 				case 1:
-					query = " WHERE Activity.TicketDate BETWEEN DATEADD( day, -7,'" + _weekEnding.ToShortDateString() + "') and '" + _weekEnding.ToShortDateString() + "'";
+					query = " WHERE Activity.TicketDate >= DATEADD( day, -6,'" + _weekEnding.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "') and Activity.TicketDate < dateadd(day,1,'" + _weekEnding.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "')";
 					SetDiscreteParameterValue("Trend Type", 1);
 					SetDiscreteParameterValue("End Date", _weekEnding.ToString("MMMM dd, yyyy"));
 					SetDiscreteParameterValue("MonthYear", "");
