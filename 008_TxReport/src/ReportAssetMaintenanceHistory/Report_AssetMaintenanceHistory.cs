@@ -102,9 +102,9 @@ namespace TxReport.ReportAssetMaintenanceHistory
                 prequery += @"declare @start smalldatetime
                     declare @end smalldatetime
                     declare @limitDate smalldatetime
-                    set @start = '" + _start.ToShortDateString() + @"' 
-                    set @end = '" + _end.ToShortDateString() + @"' 
-                    set @limitDate = '" + _start.AddYears(-1).ToShortDateString() + @"' ";
+                    set @start = '" + _start.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"' 
+                    set @end = '" + _end.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"' 
+                    set @limitDate = '" + _start.AddYears(-1).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"' ";
 
 
                 #region endValues
@@ -687,8 +687,7 @@ namespace TxReport.ReportAssetMaintenanceHistory
 				            select 
 					            ro01_truk, 
 					            RO01_number,
-					            sum(isnull(CD37.CD37_PROD,1.00) * isnull(@TRUXDB.dbo.fn_GetCost('EC01', ro04_mech, ro06_stim),0) * isnull((cast(datediff(MINUTE,ro06_stim,ro06_etim) as decimal(18,2)) / 60.00),1.00)) + 
-					            isnull(sum(ISNULL(ro05_cost,0.00)- ISNULL(RO05_WARRCRED,0)),0.00) as LCost
+					            isnull((select sum(ISNULL(r5.ro05_cost,0.00)- ISNULL(r5.RO05_WARRCRED,0)) from @TRUXDB.dbo.ro05 r5 inner join @TRUXDB.dbo.ro01 r1 on r5.ro05_roid = r1.ro01_id where r1.RO01_VDATE IS NULL and r5.ro05_cost is not null and r1.ro01_number = ro01.ro01_number),0.00) as LCost
 				            from 
 					            @TRUXDB.dbo.ro01
 				            left outer join @TRUXDB.dbo.ro04 on ro04_roid = ro01_id
@@ -977,8 +976,8 @@ namespace TxReport.ReportAssetMaintenanceHistory
                 prequery = @"declare @start smalldatetime
                     declare @end smalldatetime
                     set @start = '" +
-                           _start.ToShortDateString() + @"' 
-                    set @end = '" + _end.ToShortDateString() +
+                           _start.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"' 
+                    set @end = '" + _end.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) +
                            @"' ";
 
 
@@ -1184,9 +1183,9 @@ namespace TxReport.ReportAssetMaintenanceHistory
 								                    when 
 									                    ro01_contype = 1 
 								                    then 
-									                    (CD37.CD37_PROD * isnull(@TRUXDB.dbo.fn_GetCost('EC01', ro04_mech, ro06_stim),0) * (cast(datediff(MINUTE,ro06_stim,ro06_etim) as decimal(18,2)) * (ro01_conamt / 100.00) ))
+									                    (CD37.CD37_PROD * isnull(@TRUXDB.dbo.fn_GetCost('EC01', ro04_mech, ro06_stim),0) * ((cast(datediff(MINUTE,ro06_stim,ro06_etim) as decimal(18,2)) / 60.00) * (ro01_conamt / 100.00) ))
 								                    else
-									                    ISNULL(ro01_conamt,0.00) 
+									                    0.00 
 							                    end 
 						                    else 
 							                    0.00 
@@ -1326,10 +1325,10 @@ namespace TxReport.ReportAssetMaintenanceHistory
 									                    ro01_contype = 1 
 								                    then 
 									                    (
-										                    CD37.CD37_PROD * isnull(@TRUXDB.dbo.fn_GetCost('EC01', ro04_mech, ro06_stim),0) * (cast(datediff(MINUTE,ro06_stim,ro06_etim) as decimal(18,2)) * (ro01_conamt / 100.00) )
+										                    CD37.CD37_PROD * isnull(@TRUXDB.dbo.fn_GetCost('EC01', ro04_mech, ro06_stim),0) * ((cast(datediff(MINUTE,ro06_stim,ro06_etim) as decimal(18,2)) / 60.00) * (ro01_conamt / 100.00) )
 									                    )
 								                    else
-									                    ISNULL(ro01_conamt,0.00) 
+									                    0.00 
 							                    end
 						                    else 
 							                    0.00 
@@ -1348,8 +1347,7 @@ namespace TxReport.ReportAssetMaintenanceHistory
 				                    select 
 					                    ro01_cont,
 					                    RO01_number,
-					                    sum(isnull(CD37.CD37_PROD,1.00) * isnull(@TRUXDB.dbo.fn_GetCost('EC01', ro04_mech, ro06_stim),0) * isnull((cast(datediff(MINUTE,ro06_stim,ro06_etim) as decimal(18,2)) / 60.00),1.00))
-					                    + isnull(sum(ISNULL(ro05_cost,0.00)- ISNULL(RO05_WARRCRED,0)),0.00) as LCost
+					                    isnull((select sum(ISNULL(r5.ro05_cost,0.00)- ISNULL(r5.RO05_WARRCRED,0)) from @TRUXDB.dbo.ro05 r5 inner join @TRUXDB.dbo.ro01 r1 on r5.ro05_roid = r1.ro01_id where r1.RO01_VDATE IS NULL and r5.ro05_cost is not null and r1.ro01_number = ro01.ro01_number),0.00) as LCost
 				                    from 
 					                    @TRUXDB.dbo.ro01
 				                    left outer join @TRUXDB.dbo.ro04 on ro04_roid = ro01_id
