@@ -154,8 +154,8 @@ namespace TxReport.ReportAssetOperationalCost
 
                 stEhourContODOM1 = "DECLARE @startdate smalldatetime, \r\n                " +
                 "@enddate smalldatetime \r\n                " +
-                "set @startdate = '" + _dtStart.ToShortDateString() + "' \r\n                " +
-                "set @enddate = '" + _dtEnd.ToShortDateString() + "'\r\n\r\n                " +
+                "set @startdate = '" + _dtStart.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' \r\n                " +
+                "set @enddate = '" + _dtEnd.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'\r\n\r\n                " +
                 "insert into melteren_data.dbo.ODOM ";
                 stEhourContODOM2 = _buildOdomForEHOURTypeSQL();
                 // Readings are loaded for all companies (_allcompanies), while the report itself
@@ -278,8 +278,8 @@ namespace TxReport.ReportAssetOperationalCost
 
                 stEhourConts1 = "DECLARE @startdate smalldatetime, \r\n                " +
                 "@enddate smalldatetime \r\n                " +
-                "set @startdate = '" + _dtStart.ToShortDateString() + "' \r\n                " +
-                "set @enddate = '" + _dtEnd.ToShortDateString() + "'\r\n\r\n                " +
+                "set @startdate = '" + _dtStart.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' \r\n                " +
+                "set @enddate = '" + _dtEnd.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'\r\n\r\n                " +
                 "insert into melteren_data.dbo.EHOUR ";
                 stEhourConts2 = _buildHoursForEHOURTypeSQL_Cont();
                 stEhourConts = MelveZo.CommonUtility.UnionQuery(stEhourConts1, stEhourConts2, "", _allcompanies, true);
