@@ -66,7 +66,7 @@ namespace TxReport.ReportAssetTransferStatus
             {
                 sql = @"declare @start smalldatetime
 declare @end smalldatetime
-set @start = '" + _dtStart.ToShortDateString() + "' \r\nset @end = '" + _dtEnd.ToShortDateString() + "'\r\n";
+set @start = '" + _dtStart.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' \r\nset @end = '" + _dtEnd.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n";
             }
 
             if (_isVehicle)
