@@ -449,6 +449,8 @@ namespace TxReport.ReportBase {
 
                 if (printerName == "" || printerName == " ") {
                     bSelectPrinter = SelectPrinter();
+                    if (!bSelectPrinter)
+                        return false;
                     printerName = prtSettings.PrinterName;
                 }
 
@@ -558,6 +560,8 @@ namespace TxReport.ReportBase {
 
                 if (printerSelected == "Select Printer") {
                     bSelectPrinter = SelectPrinter();
+                    if (!bSelectPrinter)
+                        return false;
                     printerSelected = prtSettings.PrinterName;
                 }
 
