@@ -32,7 +32,7 @@ namespace TxReport.ReportBillingParameters
 
             ds = dbCompany.GetDataSet(@"SELECT RM03_DATE, RM03_ROUT, MIN(RM03_SEQU) AS RM03_FROM, MAX(RM03_SEQU) AS RM03_TO, MIN(RM03_REFN) AS RM03_DAY FROM rm03 
                                         LEFT OUTER JOIN RM09 ON RM09_DATE = RM03_DATE AND RM09_ROUT = RM03_ROUT WHERE RM03_DATE <= '" + 
-                                        _invoiceDate.ToShortDateString() + "' AND RM03_QTY > 0 AND (RM03_CALLID IS NULL OR RM09_DATE IS NOT NULL) GROUP BY RM03_DATE, RM03_ROUT", "RM03");
+                                        _invoiceDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' AND RM03_QTY > 0 AND (RM03_CALLID IS NULL OR RM09_DATE IS NOT NULL) GROUP BY RM03_DATE, RM03_ROUT", "RM03");
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 ds.Tables[0].Rows[i]["RM03_DAY"] = ((DateTime)ds.Tables[0].Rows[i]["RM03_DATE"]).DayOfWeek.ToString();
