@@ -3,6 +3,7 @@ using TxObjects;
 using MelveZo;
 using TxReport.ReportBase;
 using System.Data;
+using System.Globalization;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
@@ -30,7 +31,7 @@ namespace TxReport.ReportBillingParameters
             SetDiscreteParameterValue("User", sUserField);
             DataSet ds = new DataSet();
 
-            ds = dbCompany.GetDataSet(@"declare @enddate smalldatetime set @endDate = '" + _invoiceDate.AddDays(1).ToShortDateString() + @"'
+            ds = dbCompany.GetDataSet(@"declare @enddate smalldatetime set @endDate = '" + _invoiceDate.AddDays(1).ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
                 SELECT LF05H_NUMB AS TICKET, TR01LF_NUMB AS VEHICLE, TR02LF_NUMB AS CONTAINER, RIGHT('000000' + CAST(LF05H_CUST AS VARCHAR(6)),6) + ' - ' + CM03_NAME AS [NAME], 
                 LF10H_DESC AS JOB, CASE WHEN LM04_DESC IS NULL THEN MT00_DESC ELSE LM04_DESC END AS MATL, CASE WHEN LF05H_INBOUND = 0 AND ISNULL(CP01_CONFIRM,0) = 1 THEN LF05D_CUOM ELSE LF05D_BUOM END AS BUOM, 
                 CASE WHEN LF05H_INBOUND = 0 AND ISNULL(CP01_CONFIRM,0) = 1 THEN LF05D_CQTY ELSE LF05D_BQTY END AS BQTY, 
