@@ -99,8 +99,8 @@ namespace TxReport.ReportCollectionRanking
 		" SET @i60 = " + MelveZo.User.AgingBuckets[1].ToString() +
 		" SET @i90 = " + MelveZo.User.AgingBuckets[2].ToString() +
 		" SET @i120 = " + MelveZo.User.AgingBuckets[3].ToString() +
-		" set @ageddate = '" + _AgedDate.ToShortDateString() +
-		"' SET @accountDate = '" + dAccountDate.ToShortDateString() +
+		" set @ageddate = '" + _AgedDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) +
+		"' SET @accountDate = '" + dAccountDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) +
 		"' SELECT top " + _maxNumToPrint +
 		" * FROM (SELECT rank.DM01_CUST, rank.DM01_SITE, BAL0030, BAL3160, BAL6190, BAL91120, BAL120, CM03_NAME, CM03_ADD1, " +
 		" CM03_CITY, CM03_STAT, CM03_PZIP, CM03_PHON, "
