@@ -110,8 +110,8 @@ namespace TxReport.ReportContainerUtilization
             // 1 March to 31 March gives 30 + 1 = 31 days. A unit with no qualifying ci02 rows gets
             // assigned 0, percentage 0 and this same total.
             string sql = @"
-                declare @date1 smalldatetime set @date1='" + this.startDate.ToShortDateString() + @"'
-                declare @date2 smalldatetime set @date2='" + this.endDate.ToShortDateString() + @"'
+                declare @date1 smalldatetime set @date1='" + this.startDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"'
+                declare @date2 smalldatetime set @date2='" + this.endDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"'
 
                 select ci01_unit,isnull(assigned,0) as assigned,isnull(total, datediff(day,@date1,@date2) + 1) as total,isnull(percentAssigned,0) as percentageAssigned,
 	                cast(ci01_size as varchar(10)) + ' ' + ci01_uom as ci01_size, cast(isnull(isassigned,0) as bit) as isAssigned,
@@ -130,7 +130,7 @@ namespace TxReport.ReportContainerUtilization
 				                sum(datediff(day, case when ci02_adate < @date1 then @date1 else ci02_adate end, case when ci02_udate is null or ci02_udate > @date2 then @date2 else ci02_udate end)) + 1 as assigned,
 				                datediff(day,@date1,@date2) + 1 as total
 			                from ci02
-			                where (ci02_adate between @date1 and @date2 or ci02_udate between @date1 and @date2) or (ci02_adate < @date1 and ci02_udate is null)
+			                where (ci02_adate between @date1 and @date2 or ci02_udate between @date1 and @date2) or (ci02_adate < @date1 and ci02_udate is null) or (ci02_adate < @date1 and ci02_udate > @date2)
 			                group by ci02_unit
 		                )x
 	                )ci02 on ci02_unit=CI01_UNIT
@@ -202,7 +202,7 @@ namespace TxReport.ReportContainerUtilization
 			    { 
 				    where += " and "; 
 			    }
-			    where += " isAssigned = 0 ";
+			    where += " isnull(isAssigned,0) = 0 ";
 		    }
 		
 		    if (where != "") 
