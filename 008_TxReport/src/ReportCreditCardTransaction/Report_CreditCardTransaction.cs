@@ -4,6 +4,7 @@ using TxObjects;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace TxReport.ReportCreditCardTransaction
@@ -76,12 +77,11 @@ namespace TxReport.ReportCreditCardTransaction
         /// <returns>A string</returns>
         private string GenerateSQL()
         {
-            // The dates are written as text in the current culture's format. The SQL Server
-            // session must parse that format the same way, or the range shifts or fails to
-            // convert.
+            // The dates are written as text in ISO 8601 format, which the SQL Server session
+            // parses the same way under any language or date format setting.
             string rtnSQL = " declare @startdate datetime, @enddate datetime " +
-                "set @startdate= '" + _startDate.ToString() + "' " +
-                "set @enddate = '" + _endDate.ToString() + "' ";
+                "set @startdate= '" + _startDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' " +
+                "set @enddate = '" + _endDate.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture) + "' ";
 
             rtnSQL += " SELECT CCLOG_CUST, CCLOG_SITE, CM03_NAME, CM04_NAME, " +
                 "N'' + CC02_NUMBER + '' AS CC02_NUMBER, CCLOG_TDATE, CCLOG_PDATE, ";
