@@ -136,8 +136,8 @@ namespace TxReport.ReportCustomerChangeAuditReport
             // The end date is moved forward one day so that changes made during the last chosen
             // day fall inside BETWEEN, e.g. an end of Mar 5 becomes Mar 6.
             strSQL += " declare @startdate smalldatetime, @enddate smalldatetime" +
-                " set @startdate= '" + _startDate.ToShortDateString() +
-                "' set @enddate = '" + _endDate.AddDays(1).ToShortDateString() + "' ";
+                " set @startdate= '" + _startDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) +
+                "' set @enddate = '" + _endDate.AddDays(1).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 
             strSQL += " SELECT * FROM ( ";
 
@@ -213,8 +213,9 @@ namespace TxReport.ReportCustomerChangeAuditReport
             }
 
 
-                // This field filter runs even when _allFields is true; an empty list leaves "AND (
-                // )", which Replace does not change.
+            // This field filter runs only when _allFields is false.
+            if ( !_allFields )
+            {
                 strSQL += " AND ( ";
                 // then filter by field
                 foreach ( int fld in _fields )
@@ -223,6 +224,7 @@ namespace TxReport.ReportCustomerChangeAuditReport
                 }
 
                 strSQL += " ) ";
+            }
 
 
             // Replace turns "x OR  )" into "x )", so each OR list ends without a dangling OR.
