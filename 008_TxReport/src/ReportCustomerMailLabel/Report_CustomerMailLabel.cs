@@ -121,7 +121,7 @@ namespace TxReport.ReportCustomerMailLabel
             string strgethwr = "";
 
             // Reads the flag only if a row exists. Otherwise strgethwr stays "" and the CM05 join,
-            // including the service-type filter, is skipped.
+            // including the service-type filter, is skipped unless the on-call option is checked.
             if (dbDATA.GetRecordCount("SY03 where SY03.SY03_DB = '"+User.strDataBase_COMP+"'") > 0)
             {
                 strgethwr =  dbDATA.GetDataView(strgetHaulItCompID, "SY03_HWR").Table.Rows[0][0].ToString();
@@ -139,7 +139,7 @@ namespace TxReport.ReportCustomerMailLabel
             // Today's date is placed in a SQL variable so that every status test compares against
             // the same day. The closing quote of this literal is emitted by whichever select
             // branch follows.
-            strSql += "declare @dtToday smalldatetime set @dtToday ='" + System.DateTime.Today.ToShortDateString();
+            strSql += "declare @dtToday smalldatetime set @dtToday ='" + System.DateTime.Today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
             // Sequence sorting groups by customer and takes min(RM02_NUMB) and min(RM02_SEQU). A
             // customer on several chosen routes then yields one label, ordered by its lowest route
             // and sequence.
@@ -165,8 +165,8 @@ namespace TxReport.ReportCustomerMailLabel
                 }
             }
             // The service-type filter is applied inside this subquery. It therefore takes effect
-            // only when the company's SY03_HWR flag starts with "1".
-            if(strgethwr.StartsWith("1"))
+            // only when the company's SY03_HWR flag starts with "1" or the on-call option is checked.
+            if(strgethwr.StartsWith("1") || radOnCallChecked)
             {
                 strSql += " INNER JOIN (SELECT DISTINCT CM05_CUST, CM05_WEEK FROM CM05 ";
                 if (byServType)
@@ -332,8 +332,8 @@ namespace TxReport.ReportCustomerMailLabel
                     strSql = strSql + ") ";
                 }
             }
-            // CM05_WEEK is only in scope when the CM05 join was added, so this filter depends on
-            // the SY03_HWR flag starting with "1".
+            // CM05_WEEK is only in scope when the CM05 join was added, which is always the case
+            // when the on-call option is checked.
             if (radOnCallChecked)
             {
                 if (!isWhereClause)
