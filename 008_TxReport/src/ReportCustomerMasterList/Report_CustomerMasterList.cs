@@ -203,12 +203,16 @@ namespace TxReport.ReportCustomerMasterList
             _showContracts = showContracts;
             _showLEEDOnly = showLEEDOnly;
 
-            // This switch has no Charges case, so no report is set for that type when selecting
-            // alphabetically.
+            // Charges uses the detail report class but the summary file name, as in the other
+            // constructors.
             switch (_reportType)
             {
                 case ReportTypes.Summary:
                     this.CrystalReport = new CrystalReport_CustomerMasterListSummary();
+                    ReportFileName = "CrystalReport_CustomerMasterListSummary.rpt";
+                    break;
+                case ReportTypes.Charges:
+                    this.CrystalReport = new CrystalReport_CustomerMasterList();
                     ReportFileName = "CrystalReport_CustomerMasterListSummary.rpt";
                     break;
                 case ReportTypes.Detail:
@@ -818,9 +822,9 @@ namespace TxReport.ReportCustomerMasterList
 
                 //  CREATE THE SQL SELECT STRING
                 SqlStr += "declare @dtTmp smalldatetime, @dtStoppedWithin smalldatetime, @dtToday smalldatetime " +
-                          "set @dtTmp = '" + dt.ToShortDateString() + "'\r\n                    ";
-                SqlStr += "set @dtStoppedWithin = '" + _stoppedWithin.ToShortDateString() + "'\r\n                    ";
-                SqlStr += "set @dtToday = '" + DateTime.Today.ToShortDateString() + "'\r\n                    ";
+                          "set @dtTmp = '" + dt.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n                    ";
+                SqlStr += "set @dtStoppedWithin = '" + _stoppedWithin.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n                    ";
+                SqlStr += "set @dtToday = '" + DateTime.Today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n                    ";
 
                 SqlStr += @"
                     SELECT CM03_CUST, CM03_NAME, CM03_CUSTTYPE, CM03_ADD1, CM03_PHON, CM03_SREP, CM03_CDTE, CM03_CITY, CM03_STAT, ";
@@ -933,9 +937,9 @@ namespace TxReport.ReportCustomerMasterList
 				String query = "DECLARE @reptype int SET @reptype = " + _reportType.GetHashCode().ToString() + " ";
 
                 SqlStr = query +
-							"declare @dtTmp smalldatetime, @dtStoppedWithin smalldatetime, @dtToday smalldatetime set @dtTmp = '" + dt.ToShortDateString() + "'\r\n                    " +
-							"set @dtStoppedWithin = '" + _stoppedWithin.ToShortDateString() + "' \r\n                    " +
-							"set @dtToday = '" + DateTime.Today.ToShortDateString() + "' ";
+							"declare @dtTmp smalldatetime, @dtStoppedWithin smalldatetime, @dtToday smalldatetime set @dtTmp = '" + dt.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n                    " +
+							"set @dtStoppedWithin = '" + _stoppedWithin.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' \r\n                    " +
+							"set @dtToday = '" + DateTime.Today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 
                 if (_selectionType == SelectionTypes.Specific)
                 {
@@ -963,8 +967,8 @@ namespace TxReport.ReportCustomerMasterList
 
                 // With iHaulIt 1, site and service filters go into INNER JOIN conditions, so a
                 // customer without a matching site or service drops out of #TBL. Otherwise both
-                // joins stay LEFT OUTER and the site and service filters are not applied to #TBL
-                // at all.
+                // joins stay LEFT OUTER with the site and service filters in their join
+                // conditions, so every customer is kept.
                 if (MelveZo.User.iHaulIt == 1)
                 {
                     if (SiSelect.Trim().Length > 0)
@@ -979,8 +983,8 @@ namespace TxReport.ReportCustomerMasterList
                 }
                 else
                 {
-                    SqlStr += @"LEFT OUTER JOIN cm04 ON CM03_CUST = CM04_CUST 
-                    LEFT OUTER JOIN cm05 ON CM04_CUST = CM05_CUST AND CM04_SITE = CM05_SITE ";
+                    SqlStr += @"LEFT OUTER JOIN cm04 ON CM03_CUST = CM04_CUST " + SiSelect + @"
+                    LEFT OUTER JOIN cm05 ON CM04_CUST = CM05_CUST AND CM04_SITE = CM05_SITE " + ServSelect + " ";
 
                 }
                 // CmSelect starts with WHERE in every selection branch, so the AND clauses added
@@ -1280,7 +1284,7 @@ namespace TxReport.ReportCustomerMasterList
                         CM03_STAT, CM03_PZIP,  CM03_PHON, CM03_FAX,  CM03_AGRE, CM03_ADTE,  CM03_XDTE, 
                         CM03_ALPH, CM03_ICHG,  CM03_CDTE,  CM03_TXJU, CM03_SUSREA, CM03_SUSDATE,  CM03_PONUM, 
                         CM03_CONTRACTSIGNED, CM03_CRED, CM03_WARN,   CM03_FLD1, CM03_FLD2, CM03_FLD3, 
-                        CM03_FLD4, CM03_FLD5, CM03_FLD6, CM03_FLD7, CM03_FLD8, CM03_FLD9, CM03_FLD10, CM03_COLLAGNT, cd09_cust.CD09_DESC AS CUST_TDJU, 
+                        CM03_FLD4, CM03_FLD5, CM03_FLD6, CM03_FLD7, CM03_FLD8, CM03_FLD9, CM03_FLD10, CD52_DESC AS CM03_COLLAGNT, cd09_cust.CD09_DESC AS CUST_TDJU, 
                         cd07_cust.CD07_DESC AS CUST_SREP, CD11_DESC AS CUST_TYPE,cd03_cust.CD03_DESC AS CUST_SUSREA, ";
 
                 if (MelveZo.User.iHaulIt == 1 || MelveZo.User.iHaulIt == 3)
@@ -1320,7 +1324,7 @@ namespace TxReport.ReportCustomerMasterList
                         CM04_CURR, CM04_SREP, cd07_site.CD07_DESC AS SITE_SREP, CP01_PRTPRICE, CP01_CASHONLY, CP01_INTERCO, 
                         CP01_CONFIRM, ARPREFS_DESC as ACNT_TYPE, CP01_LOADCOUNT, CP01_TICKTYPE, CP01_BILLINDV, CP01_PAYTERMS, 
                         CP01_CONTRA, CP01_DMAX, CP01_DMAXUOM, '' as SRVCTG, '' AS DEFFAC, '' as DEFMAT, CD56_DESC, 
-                        CM03_NATIONAL, CM03_ODUL, CM03_INVACTION, null as CM05_GDTE , CM04_REINSDATE, CM03_GLOB, CM03_INITIALTERM, CM03_RENEWTERM,
+                        CM03_NATIONAL, CM03_ODUL, " + ((MelveZo.User.iHaulIt == 1 || MelveZo.User.iHaulIt == 3) ? "CASE WHEN CM03_BILLTO = 3 THEN siteCD35.CD35_DESC else custCD35.CD35_DESC end" : "custCD35.CD35_DESC") + @" AS CM03_INVACTION, null as CM05_GDTE , CM04_REINSDATE, CM03_GLOB, CM03_INITIALTERM, CM03_RENEWTERM,
                         CM04_STOREDID, CM04_WOCOPIES, CM04_INITIALTERM, CM04_RENEWTERM, CM04_LEED, null as CM05_EFFD,
 						null as CM05_WDFREQ, null as CM05_WDACTV_DESC, null as CM05_WDLIFTS, null as CM05_WDRNUMB, null as CM05_INITIALTERM, 
                         null as CM05_RENEWTERM, cm03_applyccprocfee,cm04_applyccprocfee
@@ -1403,6 +1407,9 @@ namespace TxReport.ReportCustomerMasterList
                     "                    LEFT OUTER JOIN cd01 ON CM04_BUCD = CD01_CODE\t\r\n" +
                     "                    LEFT OUTER JOIN ZONEH ON ZONEH_CODE = CM04_ZONE\r\n" +
                     "                    LEFT OUTER JOIN CD56 ON CD56_CODE = CM03_BILG\r\n" +
+                    "                    LEFT OUTER JOIN cd35 custCD35 ON CM03_INVACTION = custCD35.CD35_CODE\r\n" +
+                    "                    LEFT OUTER JOIN cd35 siteCD35 ON CM04_INVACTION = siteCD35.CD35_CODE\r\n" +
+                    "                    LEFT OUTER JOIN cd52 ON CM03_COLLAGNT = CD52_CODE\r\n" +
                     "                    LEFT OUTER JOIN MELTEREN_DATA.dbo.ARPREFS on CP01_ACCTTYPE = ARPREFS_CODE\r\n" +
                     "                )JK \r\n" +
                     "                    ";
@@ -1513,7 +1520,7 @@ namespace TxReport.ReportCustomerMasterList
 
                 // @dtToday must be declared in this batch because contrSql1 may refer to it.
                 dbCompany.GetTableIntoDataSet(ref ds, "ContractList", "declare @dtToday smalldatetime  " +
-                    "set @dtToday = '" + DateTime.Today.ToShortDateString() + "' " +
+                    "set @dtToday = '" + DateTime.Today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' " +
                     contrSql1 + contrSql2);
 
                 if(_showContracts)
@@ -1569,8 +1576,8 @@ namespace TxReport.ReportCustomerMasterList
 
                     // The shared database error dialog is turned off around this fetch and turned
                     // back on afterwards, so only the messages in this method are shown. If a
-                    // non-memory exception escapes, it reaches the outer catch with the flag still
-                    // off.
+                    // non-memory exception escapes, it reaches the outer catch, which turns the
+                    // flag back on.
                     MelveZo.Database.showErrorMessage = false;
                     try
                     {
@@ -1629,9 +1636,10 @@ namespace TxReport.ReportCustomerMasterList
                 }
                 catch (Exception e)
                 {
-                    // After any other error the message is shown, but the method still returns
-                    // true further down.
+                    // After any other error the message is shown and the report is stopped.
                     TxMessageDialog.Show(e.ToString());
+                    MelveZo.Database.showErrorMessage = true;
+                    return false;
                 }
             }
 
@@ -1664,9 +1672,9 @@ namespace TxReport.ReportCustomerMasterList
                 }
 
                 SqlStr += "declare @dtTmp smalldatetime, @dtStoppedWithin smalldatetime, @dtToday smalldatetime " +
-                    " \r\n                    set @dtTmp = '" + dt.ToShortDateString() + "' " +
-                    "\r\n                    set @dtStoppedWithin = '" + _stoppedWithin.ToShortDateString() +
-                    "'\r\n                    set @dtToday = '" + DateTime.Today.ToShortDateString() + "'\r\n\r\n                    SELECT CM03_CUST, CM03_NAME, CM03_ADD1, CM03_ADD2, CM03_ADD3, CM03_ADD4, CM03_CITY, CM03_STAT, " +
+                    " \r\n                    set @dtTmp = '" + dt.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' " +
+                    "\r\n                    set @dtStoppedWithin = '" + _stoppedWithin.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) +
+                    "'\r\n                    set @dtToday = '" + DateTime.Today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n\r\n                    SELECT CM03_CUST, CM03_NAME, CM03_ADD1, CM03_ADD2, CM03_ADD3, CM03_ADD4, CM03_CITY, CM03_STAT, " +
                     "\r\n                        CM03_STAT, CM03_PZIP, CM03_PHON, CM03_FAX, CM03_CDTE, CM03_ALPH, CM03_SUSREA, CM03_SUSDATE, " +
                     "\r\n                        CM04_SREP " +
                     "\r\n                    FROM cm03 " +
