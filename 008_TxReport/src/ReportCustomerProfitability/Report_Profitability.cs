@@ -101,7 +101,7 @@ namespace TxReport.ReportCustomerProfitability
             }
             
             this.SetDiscreteParameterValue("ServiceDescription", sDescTypes);
-            string sqlQuery="declare @startDate datetime set @startDate='"+this._startDate.ToShortDateString()+"'\n\t\t\t\tdeclare @endDate datetime set @endDate='"+this._endDate.ToShortDateString()+"'\n";
+            string sqlQuery="declare @startDate datetime set @startDate='"+this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)+"'\n\t\t\t\tdeclare @endDate datetime set @endDate='"+this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)+"'\n";
 
             sqlQuery+="declare @duom varchar(2) set @duom ='"+(_sWeightUnits ?? "").Replace("'","''")+"'\n";
 			
@@ -411,11 +411,12 @@ group by lm02_rout, lm02_rdate, LM02_SEQ1, lm02_seq2, SM01_SEQU, SM01_QTY, CM05_
  on NBCost.lm02_rdate = audit_date and NBCost.lm02_rout=audit_rout and NBCost.lm02_seq1 <= audit_sequ and NBCost.lm02_seq2 >= audit_sequ   
 
 --Audit Disposal Tickets    
-left outer join (select TOP 1 LM02_DSTE + ' - ' + LM02_NUMB AS AUDIT_DISPTICK, lm02_rout,lm02_rdate,lm02_seq1,lm02_seq2 
+outer apply (select TOP 1 LM02_DSTE + ' - ' + LM02_NUMB AS AUDIT_DISPTICK, lm02_rout,lm02_rdate,lm02_seq1,lm02_seq2 
 					from lm02
 					where lm02_rdate >= @startDate and lm02_rdate <= @endDate                   
+					and lm02_rdate = audit_date and lm02_rout=audit_rout and lm02_seq1 <= audit_sequ and lm02_seq2 >= audit_sequ
 					ORDER BY LM02_SEQ2 DESC, LM02_rDATE DESC
-				 )LM02disptick on LM02disptick.lm02_rdate = audit_date and LM02disptick.lm02_rout=audit_rout and LM02disptick.lm02_seq1 <= audit_sequ and LM02disptick.lm02_seq2 >= audit_sequ
+				 )LM02disptick
 
 left outer join cd03 on cd03_code = cm05_ecod ";
             sqlQuery += " where (audit_date is null or (audit_date >= @startDate and audit_date <= @endDate)) ";
@@ -443,7 +444,7 @@ routelifts, audit_TotalLifts, FuelCost, productive, total, productivecalltime, c
             DataSet ds = dbCompany.GetDataSet(sqlQuery, "audit");
             DataTable dt = ds.Tables["audit"];
 
-            sqlQuery="declare @startDate datetime set @startDate='"+this._startDate.ToShortDateString()+"' declare @endDate datetime set @endDate='"+this._endDate.ToShortDateString()+"' ";
+            sqlQuery="declare @startDate datetime set @startDate='"+this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)+"' declare @endDate datetime set @endDate='"+this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture)+"' ";
 
             sqlQuery+=" select cm12_code, cm12_desc from (select distinct sm01_actv from sm01 where sm01_date >= @startDate and sm01_date <= @endDate )sm01 left join cm12 on cm12_code = sm01_actv";
             dbCompany.GetTableIntoDataSet(ref ds, "cm12", sqlQuery);
