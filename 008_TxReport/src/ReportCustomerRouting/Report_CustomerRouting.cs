@@ -57,7 +57,7 @@ namespace TxReport.ReportCustomerRouting
 				this.SetDiscreteParameterValue("Sort", "STREET SEQUENCE");
 			}
 
-			string strSQL = " declare @dtNow smalldatetime set @dtNow= '" + DateTime.Now.ToShortDateString() + "' ";
+			string strSQL = " declare @dtNow smalldatetime set @dtNow= '" + DateTime.Now.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 
             strSQL += @"  select * , 
 	                            case when isnull(NUMBER, '0') = '0' then 
