@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using TxReport.ReportBase;
 using MelveZo;
@@ -86,18 +87,18 @@ namespace TxReport.ReportDeletedRecords
 
                 //set clauses
                 string sql1_where = string.Join(" OR ", _deletedCalls.Select(call =>
-                    "(LM02_RDATE='" + call.Date.ToShortDateString() +
-                    "' AND LM02_ROUT=" + call.Route +
-                    " AND LM02_SEQ1<=" + call.Sequence +
-                    " AND LM02_SEQ2>=" + call.Sequence +
+                    "(LM02_RDATE='" + call.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) +
+                    "' AND LM02_ROUT=" + call.Route.ToString(CultureInfo.InvariantCulture) +
+                    " AND LM02_SEQ1<=" + call.Sequence.ToString(CultureInfo.InvariantCulture) +
+                    " AND LM02_SEQ2>=" + call.Sequence.ToString(CultureInfo.InvariantCulture) +
                     " AND LM02_IDTE is null)").ToArray());
 
                 // Extra charges need an exact sequence match and a null MT02_IDTE, unlike the
                 // range match used for disposal lines.
                 string sql2_where = string.Join(" OR ", _deletedCalls.Select(call =>
-                    "(MT02_DATE='" + call.Date.ToShortDateString() +
-                    "' AND MT02_ROUT=" + call.Route +
-                    " AND MT02_SEQU=" + call.Sequence +
+                    "(MT02_DATE='" + call.Date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) +
+                    "' AND MT02_ROUT=" + call.Route.ToString(CultureInfo.InvariantCulture) +
+                    " AND MT02_SEQU=" + call.Sequence.ToString(CultureInfo.InvariantCulture) +
                     " AND MT02_IDTE IS NULL)").ToArray());
 
                 //fill datasets
