@@ -829,9 +829,15 @@ namespace nsoftware.core
             d(type);
             l(id);
             m(amount);
-            p();
-            d(previousType);
-            l(ibp31d.a(""));
+            try
+            {
+                p();
+            }
+            finally
+            {
+                d(previousType);
+                l(ibp31d.a(""));
+            }
         }
         
         void ClearCardData()
