@@ -344,6 +344,27 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void Contacts_EditedSiteContactLeavesTheSameNamedContactOfAnotherSite()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (6402, 'Twin Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (6402, 1, 'North Yard'), (6402, 2, 'South Yard')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CC01 (CC01_CUST, CC01_SITE, CC01_FNAME, CC01_LNAME, CC01_PHON, CC01_SHARED) VALUES (6402, 1, 'Lee', 'Park', '5551110000', 0), (6402, 2, 'Lee', 'Park', '5552220000', 0)");
+            AsUser(() =>
+            {
+                using (CustomerContacts.dlgViewContacts contacts = new CustomerContacts.dlgViewContacts(6402, 1))
+                {
+                    contacts.Show();
+                    DataRowView contact = ((DataView)Find<DataGrid>(contacts, "dgContacts").DataSource)[0];
+                    contact["CC01_PHON"] = "5553330000";
+                    contact.EndEdit();
+                    Click(contacts, "btnSave");
+                }
+            });
+
+            Assert.Equal(new[] { "1 5553330000", "2 5552220000" }, Column("MELTEREN_TX_COMP", "SELECT CAST(CC01_SITE AS varchar(5)) + ' ' + CC01_PHON FROM CC01 WHERE CC01_CUST = 6402 ORDER BY CC01_SITE"));
+        }
+
+        [Fact]
         public void PhoneNumbers_ALoggedSitePhoneChangeIsSavedAndLogged()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_PHON) VALUES (6501, 'Phone Co', '5551112222')");
@@ -481,6 +502,22 @@ namespace JalreRa.Tests
                     Field<Button>(ticket, "btnSearch").PerformClick();
                     Assert.Equal(new[] { "6601", "1", "1" }, new[] { "txtCustomerNum", "txtSiteNum", "txtServiceNum" }.Select(f => Field<TextBox>(ticket, f).Text));
                     Assert.Equal("Search Hauling", Field<Label>(ticket, "lblCustomer").Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void DisposalTicketEntry_SearchedServiceStaysWhenTheSiteIsTabbedThrough()
+        {
+            Service(6602, "Tab Hauling");
+            OnHost<SearchDialog.frmSearchDlg>(dialog => SearchAndPick(dialog, "6602", 2), () =>
+            {
+                using (DisposalTickets.dlgAddModifyDisposalTicket ticket = new DisposalTickets.dlgAddModifyDisposalTicket())
+                {
+                    ticket.Show();
+                    Field<Button>(ticket, "btnSearch").PerformClick();
+                    typeof(DisposalTickets.dlgAddModifyDisposalTicket).GetMethod("txtSiteNum_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ticket, new object[] { null, null });
+                    Assert.Equal(new[] { "6602", "1", "1" }, new[] { "txtCustomerNum", "txtSiteNum", "txtServiceNum" }.Select(f => Field<TextBox>(ticket, f).Text));
                 }
             });
         }
