@@ -13,6 +13,8 @@ namespace SqlServerStandIn
     {
         static readonly System.Text.RegularExpressions.Regex DateLiteral = new System.Text.RegularExpressions.Regex(
             @"^(\d{1,2}/\d{1,2}/\d{4}|\d{4}-\d{2}-\d{2})( \d{1,2}:\d{2}(:\d{2}(\.\d{1,7})?)?( ?[AaPp][Mm])?)?$");
+        static readonly System.Text.RegularExpressions.Regex UnseparatedDate = new System.Text.RegularExpressions.Regex(@"^\d{8}( \d{2}:\d{2}(:\d{2})?)?$");
+        static readonly HashSet<string> Comparisons = new HashSet<string> { "=", "<>", "!=", "<", ">", "<=", ">=" };
         static readonly HashSet<string> TextTypes = new HashSet<string> { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "xml" };
         static readonly HashSet<string> StringFuncs = new HashSet<string> { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "SUBSTR", "SUBSTRING", "_LEFT", "_RIGHT",
             "REPLACE", "SPACE", "STR", "_DATENAME", "CHAR", "NCHAR", "_NEWID", "STUFF", "REPLICATE", "QUOTENAME", "REVERSE" };
@@ -80,6 +82,10 @@ namespace SqlServerStandIn
             {
                 // Date literals ('1/15/2024', '2024-01-15', '2024-01-15 10:00') compare as our datetime text.
                 if (t[i].Kind == 's' && DateLiteral.IsMatch(t[i].Text) && ToDate(t[i].Text) is DateTime d) t[i] = new Tok('s', DateText(d));
+                // 'yyyyMMdd' ('20240115', '20240115 23:59:59') compared with a date column converts to a date, as SQL Server converts it.
+                else if (t[i].Kind == 's' && UnseparatedDate.IsMatch(t[i].Text) && i > 1 && Comparisons.Contains(t[i - 1].Up) && t[i - 2].IsName
+                    && ColTypes().TryGetValue(t[i - 2].Text, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(t[i].Text) is DateTime u)
+                    t[i] = new Tok('s', DateText(u));
             }
             if (t.Count > 1 && t[0].Is("TRUNCATE")) { t[0] = new Tok('w', "DELETE"); t[1] = new Tok('w', "FROM"); }
             else if (t.Count > 1 && t[0].Is("INSERT") && !t[1].Is("INTO")) t.Insert(1, new Tok('w', "INTO"));
