@@ -668,8 +668,8 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
             // type and, where used, billing cycle, but not by the customer number range, so an
             // invoice outside the chosen customers can still block the run.
             string strO = " DECLARE @date1 smalldatetime, @date2 smalldatetime, @custtype varchar(2000), @temp varchar(2000)\r\n" +
-                        " SET @date1 = '" + dtStartDate.Value.ToShortDateString() + "'\r\n" +
-                        " SET @date2 = '" + dtEndDate.Value.ToShortDateString() + "'\r\n" +
+                        " SET @date1 = '" + dtStartDate.Value.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n" +
+                        " SET @date2 = '" + dtEndDate.Value.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n" +
                         " SET @custtype = '" + _customerType + "'                      \r\n" +
                         "CREATE TABLE #CD11 (ctype char(2), PRIMARY KEY(ctype))        \r\n\r\n" +
 
@@ -730,13 +730,13 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
 
                 using (new StatusDialog.LaunchStatus("Preparing Data..."))
                 {
-                    // Dates are pasted into the SQL text using the local short-date format. The
-                    // server reads them as smalldatetime, so both sides must agree on date order.
+                    // Dates are pasted into the SQL text as yyyyMMdd, which the server reads as
+                    // smalldatetime whatever its date order.
                     // BETWEEN on a date at midnight includes the whole end day only if DM01_DATE
                     // has no time part.
                     sqlC = " DECLARE @date1 smalldatetime, @date2 smalldatetime, @custtype varchar(2000), @temp varchar(2000), @custfrom int, @custto int\r\n" +
-                        " SET @date1 = '" + dtStartDate.Value.ToShortDateString() + "'\r\n" +
-                        " SET @date2 = '" + dtEndDate.Value.ToShortDateString() + "'\r\n" +
+                        " SET @date1 = '" + dtStartDate.Value.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n" +
+                        " SET @date2 = '" + dtEndDate.Value.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n" +
                         " SET @custfrom = " + udFirstCustomer.Value.ToString() + " SET @custto = " + udLastCustomer.Value.ToString() + "\r\n" +
                         " SET @custtype = '" + _customerType + "'\r\n" +
                         "CREATE TABLE #CD11 (ctype char(2), PRIMARY KEY(ctype))\r\n" +
