@@ -37,7 +37,7 @@ namespace JalreRa.ReportCenter.ApplyCreditBalances
             // counts as 0 and takes its name from CM03 rather than CM04.
             string strSQL = @"SELECT APPLY_CUST AS DM01_CUST, ISNULL(APPLY_SITE,0) AS DM01_SITE, APPLY_INVC AS DM01_INVC, APPLY_ACCTOTAL AS INVTOTAL, APPLY_ACCDATE AS DM01_DATE,APPLY_APPLIED AS APPLIED, 
                     CASE WHEN ISNULL(APPLY_SITE,0) = 0 THEN CM03_NAME ELSE CM04_NAME END AS [NAME] FROM (SELECT APPLY_CUST, APPLY_SITE, APPLY_INVC, APPLY_ACCDATE, APPLY_ACCTOTAL, SUM(APPLY_APPLIED) AS APPLY_APPLIED 
-                    FROM APPLY_CREDIT WHERE APPLY_RDATE >= '" + this.ucParent.dtStartDate.Value.ToShortDateString() + " 00:00:00' AND APPLY_RDATE <= '" + this.ucParent.dtEndDate.Value.ToShortDateString() + " 23:59:59' " +
+                    FROM APPLY_CREDIT WHERE APPLY_RDATE >= '" + this.ucParent.dtStartDate.Value.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + " 00:00:00' AND APPLY_RDATE <= '" + this.ucParent.dtEndDate.Value.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + " 23:59:59' " +
                     @" GROUP BY APPLY_CUST, APPLY_SITE, APPLY_INVC, APPLY_ACCDATE, APPLY_ACCTOTAL)AA
                     LEFT OUTER JOIN CM03 ON CM03_CUST = APPLY_CUST
                     LEFT OUTER JOIN CM04 ON CM04_CUST = APPLY_CUST AND CM04_SITE = APPLY_SITE ";
