@@ -82,5 +82,23 @@ namespace JalreRa.Tests
             List<string> missing = ReportCenterDesk.Missing(_fx, reports);
             Assert.True(missing.Count == 0, string.Join(Environment.NewLine, missing));
         }
+
+        [Fact]
+        public void OrderRecommendation_NamesTheLastReceiptsVendorOfAPartOrderedAgain()
+        {
+            DateTime today = DateTime.Today;
+            Comp("INSERT INTO CD46 (CD46_CODE, CD46_DESC, CD46_ACTIVE) VALUES ('HYD', 'Hydraulics', 1)");
+            Comp("INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_TYPE, PT01_UOM, PT01_MIN, PT01_MAX, PT01_ACTIVE, PT01_AVGCOST) VALUES ('HOS-83', 'Hydraulic hose', 'HYD', 'EA', 10, 20, 1, 45.00)");
+            Comp("INSERT INTO VE01 (VE01_CODE, VE01_NAME, VE01_ACTIVE) VALUES ('HOSE', 'Hose Depot', 1)");
+            Comp("INSERT INTO VE02 (VE02_VEND, VE02_INVPARTID, VE02_PARTNUM) VALUES ('HOSE', 'HOS-83', 'HD-83')");
+            // Four hoses ordered from Hose Depot and received 40 days ago; three more ordered today.
+            Comp("INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_VENDPARTID) SELECT 'HOS-83', 'O', @p0, 4, 45.00, VE02_ID FROM VE02 WHERE VE02_PARTNUM = 'HD-83'", today.AddDays(-42));
+            Comp("INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_VENDPARTID, PT03_OID, PT03_LOC) SELECT 'HOS-83', 'R', @p0, 4, 45.00, PT03_VENDPARTID, PT03_ID, 'A1' FROM PT03 WHERE PT03_PARTID = 'HOS-83'", today.AddDays(-40));
+            Comp("INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_VENDPARTID) SELECT 'HOS-83', 'O', @p0, 3, 45.00, VE02_ID FROM VE02 WHERE VE02_PARTNUM = 'HD-83'", today);
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7144, o => ReportCenterDesk.TickAll(o, "INCLUDE"));
+            Assert.Contains("HOS-83-Hydraulic hose", text);
+            Assert.Contains("Hose Depot", text);
+        }
     }
 }
