@@ -855,11 +855,11 @@ namespace JalreRa.ReportCenter.MonthlyCustBillingSummary
                 {
                     _lastRow = 0;
                 }
-                if (dt.DefaultView[_lastRow]["CUST"] == DBNull.Value)
+                if (dt.DefaultView.Count > 0 && dt.DefaultView[_lastRow]["CUST"] == DBNull.Value)
                 {
                     dt.DefaultView[_lastRow]["CUST"] = 0;
                 }
-                if (_lastRow != dgSelectCustomers.CurrentCell.RowNumber)
+                if (dt.DefaultView.Count > 0 && _lastRow != dgSelectCustomers.CurrentCell.RowNumber)
                 {
                     iCustomer = (int)dt.DefaultView[_lastRow]["CUST"];
                     if (!ValidateCustomer(iCustomer) && _lastRow > 0 && _lastRow < dt.DefaultView.Count)
