@@ -1,5 +1,7 @@
+using System;
 using System.Data;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace WebServices.Tests
@@ -46,6 +48,19 @@ namespace WebServices.Tests
                 "name", "Bayview Deli", "add1", "12 Pier Rd", "city", "Springfield", "state", "IL", "pzip", "62701", "phone", "", "fax", "", "contact", "Dana", "email", "").Value;
             Assert.Equal("1", _host.Call("WSCustomer/WS_Contract.asmx", "http://www.contracts.example", "CreateProspectSiteWithoutParsedAddress", "sLoginComp", "WT", "prospectId", prospect, "customerId", "0",
                 "name", "Bayview Deli dock", "add1", "12 Pier Rd", "city", "Springfield", "state", "IL", "pzip", "62701", "phone", "", "fax", "", "contact", "Dana", "email", "").Value);
+        }
+
+        [Fact]
+        public void ContractTakenForRenewalStartsToday()
+        {
+            const string db = "MELTEREN_WT_COMP";
+            _host.Execute(db, "INSERT INTO CONTH (CONTH_NUMB, CONTH_CUST, CONTH_SITE, CONTH_TYPE, CONTH_STARTDATE, CONTH_EFFCDATE, CONTH_PRINTCOPIES, CONTH_LEGALID) VALUES ('C-1860', 1860, 1, 'N', '2025-03-03', '2025-03-03', 1, 0)");
+            int contract = Convert.ToInt32(_host.Query(db, "SELECT CONTH_ID FROM CONTH WHERE CONTH_NUMB = 'C-1860'").Rows[0][0]);
+            _host.Execute(db, "INSERT INTO CONTD (CONTD_LINK, CONTD_FINALIZED, CONTD_TYPE, CONTD_QTY, CONTD_SIZE, CONTD_UOM, CONTD_COWN, CONTD_COMP, CONTD_POREQ, CONTD_ACTION) VALUES (@p0, 1, 'RO', 1, 30, 'YD', 0, 0, 0, 0)", contract);
+
+            XNamespace ns = "http://www.contracts.example";
+            XElement renewal = _host.Call("WSCustomer/WS_Contract.asmx", ns.NamespaceName, "GetContract", "sLoginComp", "WT", "contractId", contract, "renew", "true");
+            Assert.Equal(DateTime.Today, DateTime.Parse(renewal.Element(ns + "StartDate").Value).Date);
         }
     }
 }
