@@ -229,6 +229,7 @@ namespace TxObjects.CreditCardProcessing
                 {
                     iceMessage = MelveZo.CommonUtility.CheckSingleQuotation(iceMessage);
                     var textLength = iceMessage.Length > 150 ? 150 : iceMessage.Length;
+                    if ((textLength - iceMessage.Substring(0, textLength).TrimEnd('\'').Length) % 2 == 1) textLength--;
                     RtextString = ("'" + iceMessage.Substring(0, textLength) + "'");
                 }
                 strQuery = "DECLARE @cclogID int\r\n" +
