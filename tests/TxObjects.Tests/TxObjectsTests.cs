@@ -132,5 +132,22 @@ namespace TxObjects.Tests
             Assert.Contains("X-Envelope-To: customer@site.test", mail);
             Assert.Contains("From: billing@hauler.test", mail);
         }
+
+        [Fact]
+        public void Search_grid_layout_saved_before_a_column_was_dropped_is_not_applied()
+        {
+            _sql.Exec("MELTEREN_DATA", "CREATE TABLE USERPREFS (USERPREFS_USER varchar(30) NOT NULL, USERPREFS_FORM varchar(100) NOT NULL, USERPREFS_DATAGRID varchar(100) NOT NULL, " +
+                "USERPREFS_COLUMN varchar(100) NOT NULL, USERPREFS_LOCATION int NULL, USERPREFS_SIZE int NULL)");
+            System.Windows.Forms.DataGrid grid = new System.Windows.Forms.DataGrid { Name = "dgSearchResults" };
+            grid.TableStyles.Add(new System.Windows.Forms.DataGridTableStyle());
+            foreach (string column in new[] { "CM03_CUST", "CM03_NAME", "CM03_PHON" })
+                grid.TableStyles[0].GridColumnStyles.Add(new System.Windows.Forms.DataGridTextBoxColumn { MappingName = column });
+            Assert.True(TxUserPrefs.SaveTableSettings("Search Tool (H)", grid));
+
+            // the next version of the search shows no customer number
+            grid.TableStyles[0].GridColumnStyles.RemoveAt(0);
+            Assert.False(TxUserPrefs.LoadTableSettings("Search Tool (H)", grid));
+            Assert.Equal(new[] { "CM03_NAME", "CM03_PHON" }, grid.TableStyles[0].GridColumnStyles.Cast<System.Windows.Forms.DataGridColumnStyle>().Select(c => c.MappingName));
+        }
     }
 }
