@@ -211,10 +211,10 @@ namespace TxReport.ReportCustomersByStreet
 				{
 					if (dateFilter.Length > 0)
 					{
-						// The as-of date goes into the SQL through ToShortDateString, so the
-						// server has to read the client's short date format.
+						// The as-of date goes into the SQL as yyyyMMdd, which the server reads
+						// the same way under any language or date format.
 						strDateFilters += "DECLARE @dateAsOf SMALLDATETIME " +
-							"SET @dateAsOf = " + "'" + _dtAsOf.ToShortDateString() + "'" + " ";
+							"SET @dateAsOf = " + "'" + _dtAsOf.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'" + " ";
 
 						strServiceStatusWhere += dateFilter + " AND " + tempSSWhere + " AND cm05.CM05_EDTE <= @dateAsOf";
 					}
@@ -235,10 +235,10 @@ namespace TxReport.ReportCustomersByStreet
 				dateTemp = dateTemp.AddDays(-1.0 * Convert.ToDouble(_valueDays));
 
 				strDateFilters += "DECLARE @dateNow SMALLDATETIME " +
-					"SET @dateNow = " + "'" + dateNow.ToShortDateString() + "'" + " ";
+					"SET @dateNow = " + "'" + dateNow.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'" + " ";
 
 				strDateFilters += "DECLARE @dateTemp SMALLDATETIME " +
-					"SET @dateTemp = " + "'" + dateTemp.ToShortDateString() + "'" + " ";
+					"SET @dateTemp = " + "'" + dateTemp.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'" + " ";
 
 				// Both ends are inclusive. The upper bound is today at midnight, so services
 				// starting later today are left out.
