@@ -105,5 +105,25 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("HI02", text);
             Assert.DoesNotContain("HI03", text);
         }
+
+        [Fact]
+        public void ContainerUtilization_UnitPlacedBeforeTheRangeAndPulledAfterIt_IsAssignedEveryDay()
+        {
+            Comp("INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_UOM, CD16_ACTIVE) VALUES ('UT', 'Utility', 'YD', 1)");
+            Comp("INSERT INTO CD30 (CD30_CODE, CD30_DESC, CD30_ACTIVE) VALUES ('UY', 'Utility Yard', 1)");
+            Comp("INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM, CI01_YARD) VALUES ('UT01', 'UT', 6, 'YD', 'UY')");
+            // UT01 stood at the customer from March until ten days after May.
+            Comp("INSERT INTO CI02 (CI02_CUST, CI02_SITE, CI02_SERV, CI02_UNIT, CI02_ADATE, CI02_UDATE) VALUES (5401, 1, 1, 'UT01', @p0, @p1)",
+                new DateTime(2026, 3, 2), new DateTime(2026, 6, 10));
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7130, uc =>
+            {
+                ReportCenterDesk.TickAll(uc, "USE");
+                uc.Find<TxInterface.TxDateTimePicker>("dtpStart").Value = new DateTime(2026, 5, 1);
+                uc.Find<TxInterface.TxDateTimePicker>("dtpEnd").Value = new DateTime(2026, 5, 31);
+            });
+
+            Assert.Contains("UT01\nassigned:\n31\ntotal:\n31\n", string.Join("\n", text));
+        }
     }
 }

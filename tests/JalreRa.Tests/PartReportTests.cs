@@ -248,5 +248,31 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("6601", text);
             Assert.DoesNotContain("6603", text);
         }
+
+        [Fact]
+        public void AssetMaintenanceHistory_RepairWithLabourAndOutsideWork_CountsTheLifetimeCostOnce()
+        {
+            DateTime day = RepairOrders();
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_MI, TR01_ACTIVE) VALUES (832, 'Packer 832', '1', 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD44 (CD44_CODE, CD44_DESC) VALUES ('BK', 'Brakes')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD37 (CD37_CODE, CD37_DESC, CD37_PROD, CD37_ACTIVE) VALUES ('STD', 'Standard', 1, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO EC01 (EC01_NUMB, EC01_EFFD, EC01_CST1) VALUES (32, @p0, 40)", day.AddYears(-1));
+            // Repair order 6604 on 832: an oil filter (9.50), two hours of labour at 40.00 and an outside tow (100.00).
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO01 (RO01_NUMBER, RO01_TRUK, RO01_SDTE) VALUES (6604, 832, @p0)", day.AddDays(-5));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO02 (RO02_ROID, RO02_CODE) SELECT RO01_ID, 'BK' FROM RO01 WHERE RO01_NUMBER = 6604");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO03 (RO03_ROID, RO03_PART, RO03_REPID, RO03_QTY, RO03_TCOST) SELECT RO01_ID, 'FLT-7', 'BK', 1, 9.50 FROM RO01 WHERE RO01_NUMBER = 6604");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO04 (RO04_ROID, RO04_MECH) SELECT RO01_ID, 32 FROM RO01 WHERE RO01_NUMBER = 6604");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO06 (RO06_LABORID, RO06_LCODE, RO06_STIM, RO06_ETIM) SELECT RO04_ID, 'STD', @p0, @p1 FROM RO04 WHERE RO04_MECH = 32",
+                day.AddDays(-5).AddHours(8), day.AddDays(-5).AddHours(10));
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO RO05 (RO05_ROID, RO05_COST) SELECT RO01_ID, 100.00 FROM RO01 WHERE RO01_NUMBER = 6604");
+            string text = string.Join("\n", ReportCenterRun.Pdf(_fx, 7317, uc =>
+            {
+                uc.Find<DateTimePicker>("dtpStart").Value = day.AddDays(-20);
+                uc.Find<DateTimePicker>("dtpEnd").Value = day;
+                ReportOptions.Tick(uc.Find<DataGrid>("dgAssets"), "USE", "code", "832");
+            }));
+            Assert.Contains("6604", text);
+            Assert.Matches(@"LCost:\n189\.5(\n|$)", text);
+        }
     }
 }

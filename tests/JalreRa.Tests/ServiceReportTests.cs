@@ -117,5 +117,29 @@ namespace JalreRa.Tests
             Assert.DoesNotContain("Outbound Olga", text);
             Assert.DoesNotContain("SC364017777", text);
         }
+
+        [Fact]
+        public void ActivityTrending_Weekly_TakesTheSevenDaysEndingOnTheWeekEndingDate()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_OWN, LM01_ACTIVE) VALUES ('SC4', 'Scale Four', 2, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (6501, 'Weekly Waste')");
+            System.DateTime weekEnding = new System.DateTime(2026, 3, 14);
+            Ticket("SC4", 6501, true, weekEnding.AddDays(-7).AddHours(10), 7100, 100, false);
+            Ticket("SC4", 6501, true, weekEnding.AddDays(-6).AddHours(10), 7200, 200, false);
+            Ticket("SC4", 6501, true, weekEnding.AddHours(10), 7300, 300, false);
+            Ticket("SC4", 6501, true, weekEnding.AddDays(1), 7400, 400, false);
+            _fx.Run("MELTEREN_TX_COMP", "UPDATE LF05H SET LF05H_CLOSED = 1 WHERE LF05H_FCTY = 'SC4'");
+
+            List<string> text = ReportCenterRun.Export(_fx, 7121, uc =>
+            {
+                ((TxInterface.TxDateTimePicker)uc.Controls.Find("dtWeekEnding", true)[0]).Value = weekEnding;
+                ((TxInterface.ComboBox)uc.Controls.Find("cmbBound", true)[0]).SelectedItem = "Inbound & Outbound";
+            });
+
+            Assert.Contains("SC465017200", text);
+            Assert.Contains("SC465017300", text);
+            Assert.DoesNotContain("SC465017100", text);
+            Assert.DoesNotContain("SC465017400", text);
+        }
     }
 }
