@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
@@ -43,7 +44,7 @@ namespace JalreRa.SearchDialog
 		{
 			DateTime dtToday = DateTime.Today;
 			
-			sqlCmdProspects.CommandText = "declare @dtToday smalldatetime set @dtToday = '" + dtToday.ToShortDateString() + "' ";
+			sqlCmdProspects.CommandText = "declare @dtToday smalldatetime set @dtToday = '" + dtToday.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' ";
 			      
 			sqlCmdProspects.CommandText += " SELECT * FROM ( ( ";
             //'--------- PROSPECT - CUSTOMER ELEMENT
