@@ -199,8 +199,10 @@ namespace JalreRa.ReportCenter.PartEfficiency
             cmbAssetType.DisplayMember = "AssetType_DESC";
             cmbAssetType.ValueMember = "AssetType_CODE";
 
-            // This subscribes again on every reload, so after each toggle of the asset kind
-            // FormatCell runs once more per cell.
+            // The handler is removed before it is added, so toggling the asset kind keeps a
+            // single copy.
+            col_DESCAsset.CellFormatHandler -=
+                new CellFormatEventHandler(FormatCell);
             col_DESCAsset.CellFormatHandler +=
                 new CellFormatEventHandler(FormatCell);
 
