@@ -198,8 +198,7 @@ namespace JalreRa.ReportCenter.PartUsage
         /// <summary>
         /// This loads the data for the current grouping. Grouping by part fills the asset-type
         /// combo and the asset grid for vehicles or containers. Grouping by subsystem fills the
-        /// subsystem grid. Because it runs on every toggle, event handlers added here are added
-        /// again each time.
+        /// subsystem grid. It runs on every toggle, so the handler added here is removed first.
         /// </summary>
         private void LoadAsset()
         {
@@ -225,6 +224,7 @@ namespace JalreRa.ReportCenter.PartUsage
                 cmbAssetType.DisplayMember = "AssetType_DESC";
                 cmbAssetType.ValueMember = "AssetType_CODE";
 
+                col_DESCAsset.CellFormatHandler -= new CellFormatEventHandler(FormatCell);
                 col_DESCAsset.CellFormatHandler += new CellFormatEventHandler(FormatCell);
 
                 if (radVehicle.Checked)
