@@ -127,6 +127,19 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void ReprintTickets_TicketOfAFacilityWithNoLM01Row_Reprints()
+        {
+            // Today's closed ticket 8401 of facility SC1, which has no LM01 row (so no 2-up setting).
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (8401, 'Alder Yard')");
+            Comp("INSERT INTO LF05H (LF05H_NUMB, LF05H_FCTY, LF05H_CUST, LF05H_INBOUND, LF05H_DTEI, LF05H_CLOSED) VALUES ('8401', 'SC1', 8401, 1, @p0, 1)", DateTime.Today);
+            Comp("INSERT INTO LF05D (LF05D_LINK, LF05D_MATL, LF05D_WEII, LF05D_WEIO, LF05D_TOT) SELECT LF05H_ID, 'MSW', 12000, 4000, 10 FROM LF05H WHERE LF05H_NUMB = '8401'");
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7150, uc => { });
+
+            Assert.Contains("8401", text);
+        }
+
+        [Fact]
         public void PendingTicketTransferBatches_ListsTheBatchesNotMerged()
         {
             Comp("INSERT INTO SY0B (SY0B_FNAME, SY0B_FCTY, SY0B_BATCH, SY0B_CONF, SY0B_TCNT) VALUES ('north_41.xml', 'SC1', 41, 0, 12), ('north_42.xml', 'SC1', 42, 1, 9), ('north_40.xml', 'SC1', 40, 2, 30)");

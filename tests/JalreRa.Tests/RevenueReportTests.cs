@@ -79,6 +79,26 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void SummaryByServiceType_ScheduledMiscChargeCountsUnderItsServicesType()
+        {
+            StagePreview();
+            // A scheduled misc charge of service 7303/1/2 in this terminal's preview, site and
+            // service from its BTMP row.
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD05 (CD05_CODE, CD05_DESC) VALUES ('RO', 'Roll Off')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (7303, 'Scheduled Sam')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE) VALUES (7303, 1, 2, 'RO')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM01_TMP (DM01_ID, DM01_TERMID, DM01_CUST, DM01_SITE) VALUES (903, 'D_jtuser', 7303, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO DM05Z_TMP (DM05Z_TERMID, DM05Z_LINK, DM05Z_CODE, DM05Z_AMNT, DM05Z_REFN) VALUES ('D_jtuser', 903, 'RENT', 45.50, 'SC7303')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO BTMP (BTMP_TERMID, BTMP_TYPE, BTMP_DESC, BTMP_REFN, BTMP_CUST, BTMP_BSIT, BTMP_SSIT, BTMP_SERV) VALUES ('D_jtuser', 'Z', 'SCH 12', 'SC7303', 7303, 1, 1, 2)");
+
+            List<string> text = ReportCenterRun.Export(_fx, 7207, uc => { });
+
+            Assert.Contains("Roll Off", text);
+            Assert.Contains("45.50", text);
+            Assert.DoesNotContain("NO SERVICE TYPE", text);
+        }
+
+        [Fact]
         public void SummaryByCustomer_PrintsThisTerminalsPreviewPerCustomer()
         {
             StagePreview();

@@ -55,6 +55,21 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void VehicleCost_BackToTrucks_ListsOnlyTheMaintainItTrucks()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_MI, TR01_ACTIVE) VALUES (840, 'Packer 840', 1, 1), (841, 'Pickup 841', 0, 1)");
+            string[] assets = null;
+            ReportCenterRun.Export(_fx, 7155, uc =>
+            {
+                uc.Find<RadioButton>("rdoContainers").Checked = true;
+                uc.Find<RadioButton>("rdoTrucks").Checked = true;
+                assets = ((DataView)uc.Find<DataGrid>("dgAssets").DataSource).Cast<DataRowView>().Select(r => r["Asset_code"].ToString()).ToArray();
+            });
+            Assert.Contains("840", assets);
+            Assert.DoesNotContain("841", assets);
+        }
+
+        [Fact]
         public void VehicleUsageHistory_ListsTheVehiclesUsageRouteRunsAndRepairOrdersInTheRange()
         {
             DateTime day = new DateTime(2026, 3, 10);
