@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
+using System.Globalization;
 using CrystalDecisions.CrystalReports.Engine;
 using TxReport.ReportBase;
 using MelveZo;
@@ -485,9 +487,9 @@ namespace TxReport.ReportFlash
             if (_bProd)
             {
                 // sDate1 is the chosen productivity day and sDate2 is the day after. Both are
-                // placed in the SQL as text in the current culture's short date format.
-                string sDate1 = _productivityDate.ToShortDateString();
-                string sDate2 = _productivityDate.AddDays(1).ToShortDateString();
+                // placed in the SQL as text in the culture-independent yyyyMMdd format.
+                string sDate1 = _productivityDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+                string sDate2 = _productivityDate.AddDays(1).ToString("yyyyMMdd", CultureInfo.InvariantCulture);
              
                 // The range runs from the chosen day through the next day, with both ends
                 // inclusive. Rows dated on the following day therefore also match the rm05_date,
@@ -499,9 +501,9 @@ namespace TxReport.ReportFlash
                                 "                                declare @date2 datetime\r\n" +
                                 "                                \r\n" +
                                 "                                declare @weightuom varchar(2)\r\n" +
-                                "                                select @weightuom = sy03_def3 from melteren_data.dbo.sy03\r\n\r\n" +
+                                "                                select @weightuom = sy03_def3 from melteren_data.dbo.sy03 where sy03_code = @company\r\n\r\n" +
                                 "                                declare @volumeuom varchar(2)\r\n" +
-                                "                                select @volumeuom = sy03_vuom from melteren_data.dbo.sy03\r\n\r\n" +
+                                "                                select @volumeuom = sy03_vuom from melteren_data.dbo.sy03 where sy03_code = @company\r\n\r\n" +
                                 "                                set @date1=  '" + sDate1 + "'\r\n" +
                                 "                                set @date2= '" + sDate2 + "'\r\n\r\n" +
                                 "                                select   rm05.rm05_date, \r\n" +
@@ -599,7 +601,9 @@ namespace TxReport.ReportFlash
             }
 
             
-            dbCompany.GetTableIntoDataSet(ref dsFlash, "Route Stats", sqlStatement);
+            SqlCommand cmd = new SqlCommand(sqlStatement);
+            cmd.Parameters.AddWithValue("@company", User.strLoggedInCompanyCode ?? "");
+            dbCompany.GetTableIntoDataSet(ref dsFlash, "Route Stats", cmd);
 
             // This overwrites the empty DataSet_Flash set in the constructor with the loaded
             // DataSet, so the report binds to the tables named above.
