@@ -35,8 +35,8 @@ namespace TxReport.ReportFreightExpense
             string strSql;
 
             // The end date is pushed one day forward so rows stamped on the chosen end day are
-            // included; e.g. end 03/31 becomes '20240401'. BETWEEN is inclusive, so rows at
-            // midnight on that next day are also picked up.
+            // included; e.g. end 03/31 becomes '20240401'. The upper bound is exclusive, so rows at
+            // midnight on that next day are left out.
             strSql = "declare @startdate smalldatetime, @enddate smalldatetime set @startdate = '"
                 + _dtStartDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' set @enddate ='" + _dtEndDate.AddDays(1).ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' ";
 
@@ -48,7 +48,7 @@ namespace TxReport.ReportFreightExpense
                 "\t\t\t\t\t\t\t\tleft outer join dm03 on left(dm03_refn,3) = '*F*' and substring(dm03_refn, charindex( ' ', dm03_refn )+1,len(dm03_refn)-charindex( ' ', dm03_refn ) ) = mp13_id and dm03_amnt = mp13_achg+mp13_tax";
 
             // Voided charges are dropped here, not in the report.
-            strSql += " where mp13_date between @startdate and  @enddate and mp13_void = 0 ";
+            strSql += " where mp13_date >= @startdate and mp13_date < @enddate and mp13_void = 0 ";
 
             var ds = this.dbCompany.GetDataSet(strSql, "MP13");
 
