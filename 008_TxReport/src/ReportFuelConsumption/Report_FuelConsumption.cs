@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Globalization;
 using TxReport.ReportBase;
 using TxObjects;
 using MelveZo;
@@ -124,8 +125,8 @@ namespace TxReport.ReportFuelConsumption
                 @startdate smalldatetime, 
                 @enddate smalldatetime 
                 SET @uom = '" + _sqlEscape(this._FuelUOM) + @"' 
-                set @startdate = '" + this._dtStart.ToShortDateString() + @"' 
-                set @enddate = '" + this._dtEnd.ToShortDateString() + @"'
+                set @startdate = '" + this._dtStart.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
+                set @enddate = '" + this._dtEnd.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
 
                 create table #ODOM (TRUCK int, REC_DATE smalldatetime, REC_ODOM decimal (18,2), REC_SOURCE char(4),rTypedesc varchar(40),rtype varchar(40),compCode nvarchar(2))
                 create table #EHOUR (TRUCK int, REC_DATE smalldatetime, REC_EHOUR decimal (18,2), REC_SOURCE char(4),rTypedesc varchar(40),rtype varchar(40),compCode nvarchar(2))
@@ -445,7 +446,7 @@ namespace TxReport.ReportFuelConsumption
 					        @TRUXDB.dbo.ME01 
 				        where 
 					        ME01_DATE >= @startdate and 
-					        ME01_DATE <= @enddate and ME01_FUEL is not null
+					        ME01_DATE <= @enddate and " + (_isFuel ? "ME01_FUEL" : "ME01_OIL") + @" is not null
 			        )F
 			        group by 
 				        TRUK, 
