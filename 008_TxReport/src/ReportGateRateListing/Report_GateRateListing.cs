@@ -40,7 +40,7 @@ namespace TxReport.ReportGateRateListing
             // LM01_NAME column. The facility joins repeat rows, and distinct folds them back
             // together.
             string strSelect = @"declare @Today as SmallDateTime
-            set @Today = GETDATE()
+            set @Today = DATEADD(dd, DATEDIFF(dd, 0, GETDATE()), 0)
 
                        select distinct lf10h.*, lf10d.*, lf10t.*, lm04_desc, mt00_desc,
 
