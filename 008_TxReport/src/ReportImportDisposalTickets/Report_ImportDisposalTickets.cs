@@ -118,11 +118,15 @@ namespace TxReport.ReportImportDisposalTickets
 
         /// <summary>
         /// Renders a value as an invariant-culture decimal literal, so 12.5 stays "12.5" rather
-        /// than "12,5"; null or empty text throws FormatException.
+        /// than "12,5"; null, DBNull or blank text becomes NULL, other unparsable text throws FormatException.
         /// </summary>
         private static string SqlNumber(object value)
         {
             decimal number;
+            if (string.IsNullOrWhiteSpace(Convert.ToString(value, CultureInfo.InvariantCulture)))
+            {
+                return "NULL";
+            }
             if (!decimal.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out number))
             {
                 throw new FormatException();
