@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using TxReport.ReportBase;
 using TxObjects;
@@ -56,7 +57,7 @@ namespace TxReport.ReportMechanicLaborPerformance
                         inner join (Select RO06_LABORID, RO06_LCODE, cast(sum(DATEDIFF(minute, RO06_STIM, RO06_ETIM))/60.00 as decimal(18,2)) as actualtime from RO06 " + (_jobTypes.Length > 0 ? "where RO06_LCODE in (" + _jobTypes + ")" : "") + @" group by RO06_LABORID, RO06_LCODE) RO06 on RO06_LABORID=RO04_ID
                         inner join CD37 on RO06_LCODE=CD37_CODE
                         inner join TR01 on TR01_NUMB=RO01_TRUK
-                        where " + (_assets.Length > 0 ? "RO01_TRUK in (" + _assets + ") and " : "") + @"RO01_SDTE>='" + _startDate.ToShortDateString() + "' and RO01_SDTE<'" + _endDate.AddDays(1).ToShortDateString() + @"' 
+                        where " + (_assets.Length > 0 ? "RO01_TRUK in (" + _assets + ") and " : "") + @"RO01_SDTE>='" + _startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' and RO01_SDTE<'" + _endDate.AddDays(1).ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
 							and ro01_vdate is null 
 							" + (_sites.Length > 0 ? "and RO01_REPSITE in (" + _sites + ")" : "") + @"
 	                        " + (_mechs.Length > 0 ? "and RO04_MECH in (" + _mechs + ")" : "");
@@ -70,7 +71,7 @@ namespace TxReport.ReportMechanicLaborPerformance
                         inner join (Select RO06_LABORID, RO06_LCODE, cast(sum(DATEDIFF(minute, RO06_STIM, RO06_ETIM))/60.00 as decimal(18,2)) as actualtime from RO06 " + (_jobTypes.Length > 0 ? "where RO06_LCODE in (" + _jobTypes + ")" : "") + @"group by RO06_LABORID, RO06_LCODE) RO06 on RO06_LABORID=RO04_ID
                         inner join CD37 on RO06_LCODE=CD37_CODE
                         inner join CI01 on RO01_CONT=CI01_UNIT
-                        where " + (_assets.Length > 0 ? "RO01_CONT in (" + _assets + ") and" : "") + @" RO01_SDTE>='" + _startDate.ToShortDateString() + "' and RO01_SDTE<'" + _endDate.AddDays(1).ToShortDateString() + @"' 
+                        where " + (_assets.Length > 0 ? "RO01_CONT in (" + _assets + ") and" : "") + @" RO01_SDTE>='" + _startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' and RO01_SDTE<'" + _endDate.AddDays(1).ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
 							and ro01_vdate is null 
 							" + (_sites.Length > 0 ? "and RO01_REPSITE in (" + _sites + ")" : "") + @"
 	                        " + (_mechs.Length > 0 ? "and RO04_MECH in (" + _mechs + ")" : "");
