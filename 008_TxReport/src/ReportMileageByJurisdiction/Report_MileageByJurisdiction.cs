@@ -63,8 +63,8 @@ namespace TxReport.ReportMileageByJurisdiction
 		public override bool CustomizeReport()
 		{
 			// Both ends of the range are inclusive, because the filter uses >= and <=.
-			string sSql = "DECLARE @dateStart SMALLDATETIME SET @dateStart = '" + _dtStart.ToShortDateString() + "' ";
-			sSql += "DECLARE @dateEnd SMALLDATETIME SET @dateEnd = '" + _dtEnd.ToShortDateString() + "' ";
+			string sSql = "DECLARE @dateStart SMALLDATETIME SET @dateStart = '" + _dtStart.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
+			sSql += "DECLARE @dateEnd SMALLDATETIME SET @dateEnd = '" + _dtEnd.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 			string sWhere = "";
 			sWhere += "RM05_DATE >= @dateStart and RM05_DATE <= @dateEnd";
 
