@@ -111,7 +111,7 @@ namespace TxReport.ReportMonthlyCustBillingSummary
             int cntr = 0;
 
             // Builds a quoted, comma-separated IN list with single quotes doubled. With no ticked
-            // rows the string is empty and the trailing-comma Substring throws.
+            // rows the list is NULL, which matches no service.
             if (!bAllServices)
             {
                 foreach (DataRow dr in dsPrintParam.Tables["CD05"].Rows)
@@ -122,7 +122,7 @@ namespace TxReport.ReportMonthlyCustBillingSummary
                         cntr++;
                     }
                 }
-                services = services.Substring(0, services.Length - 1);
+                services = services.Length > 0 ? services.Substring(0, services.Length - 1) : "NULL";
 
                 // When every row is ticked, the filter is dropped so the query can use the plain
                 // left join on CM05.
@@ -156,7 +156,7 @@ namespace TxReport.ReportMonthlyCustBillingSummary
                         cntr++;
                     }
                 }
-                sCats = sCats.Substring(0, sCats.Length - 1);
+                sCats = sCats.Length > 0 ? sCats.Substring(0, sCats.Length - 1) : "NULL";
 
                 if (cntr == dsPrintParam.Tables["CD50"].Rows.Count)
                 {
@@ -255,10 +255,11 @@ namespace TxReport.ReportMonthlyCustBillingSummary
                         "\tAND LF05H_CUST IN (" + customers + ") ";
             }
 
-            // Closes the UNION as derived table BB, then groups by every non-summed column to give
-            // one row per customer, site, grouping key and month.
+            // Closes the UNION as derived table BB, then groups by every non-summed select expression
+            // to give one row per customer, site, grouping key and month.
             sqlString = sqlString +
-                                     ")BB GROUP BY DM01_CUST, DM01_SITE, CM05_TYPE, CM03_SREP, SREPNAME, STYPE, CM05_CTG, CD50_DESC, ACCNAME, MO, YE ";
+                                     ")BB GROUP BY DM01_CUST, DM01_SITE, CASE WHEN @servtype = 0 THEN '' ELSE IsNull(CM05_TYPE,'') END, CASE WHEN @salreps = 0 THEN 0 ELSE IsNull(CM03_SREP,0) END, CASE WHEN @salreps = 0 THEN '' ELSE IsNull(SREPNAME,'UNDEFINED') END, " +
+                                     "CASE WHEN @servtype = 0 THEN '' ELSE IsNull(STYPE,'No Service Type') END, CASE WHEN @category = 0 THEN '' ELSE IsNull(CM05_CTG,'') END, CASE WHEN @category = 0 THEN '' ELSE IsNull(CD50_DESC,'No Service Category Defined') END, ACCNAME, MO, YE ";
 
             return sqlString;
         }
