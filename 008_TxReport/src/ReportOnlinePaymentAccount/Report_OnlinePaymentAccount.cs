@@ -75,10 +75,9 @@ namespace TxReport.ReportOnlinePaymentAccount
                     list = list.Remove(list.Length - 3, 3) + ")";
                     strCustomerFilter = "(" + list + ")";
                 }
-                // With zero pairs, strCustomerFilter is still empty here, so the result ends in
-                // "AND " followed by nothing. A filter is only well formed when at least one pair
-                // is given.
-                strCustomerFilter = "OPACCESS_COMP = '" + MelveZo.CommonUtility.CheckSingleQuotation(MelveZo.User.strLoggedInCompanyCode) + "' AND " + strCustomerFilter;
+                // With zero pairs, strCustomerFilter is still empty here, so only the company
+                // test is kept.
+                strCustomerFilter = "OPACCESS_COMP = '" + MelveZo.CommonUtility.CheckSingleQuotation(MelveZo.User.strLoggedInCompanyCode) + "'" + (strCustomerFilter.Length > 0 ? " AND " + strCustomerFilter : "");
             }
             // An account counts as active only when it has an activation date and no deactivation
             // date. The same test produces the ACTIVE column.
