@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using TxObjects;
 using TxReport.ReportBase;
 using MelveZo;
@@ -64,11 +65,11 @@ namespace TxReport.ReportPaidInterestCharges
             SetDiscreteParameterValue("LoginUser", User.strUserId);
             SetDiscreteParameterValue("ShowSite", showSite);
 
-            // Both dates go in as local short-date text, so SQL Server must read them in the same
-            // date format as this machine. A time part on either date is dropped, so the range
+            // Both dates go in as yyyyMMdd text, which SQL Server reads the same under any date
+            // format setting. A time part on either date is dropped, so the range
             // covers whole days.
             string sql = "declare @startdate smalldatetime, @enddate smalldatetime " +
-         "set @startdate='" + _dtFrom.ToShortDateString() + "' set @enddate='" + _dtTo.ToShortDateString() + "' " +
+         "set @startdate='" + _dtFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' set @enddate='" + _dtTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' " +
           "select isnull(mt02_cust, 0) as mt02_cust, 0 as mt02_site, dm01Total.dm01_invc, sum(mt02_amnt) as mt02_amnt from mt02 left outer join dm05z on dm05z_refn=mt02_refr left outer join ( " +
             "SELECT     I.DM01_ID, I.DM01_CUST, I.DM01_SITE, I.DM01_INVC, I.DM01_DATE, ISNULL(ISNULL(A.A_TOTAL, 0.00) + ISNULL(B.B_TOTAL, 0.00) " +
             " + ISNULL(FT.FT_TOTAL, 0.00) + ISNULL(L.L_TOTAL, 0.00) + ISNULL(Z.Z_TOTAL, 0.00) + ISNULL(P.P_TOTALA, 0.00) - ISNULL(Q.P_TOTALP, 0.00), 0.00) " +
