@@ -60,7 +60,7 @@ namespace TxReport.ReportPartPriceComparison
             query +="LEFT OUTER JOIN (SELECT PT03.*, VID, PID FROM (SELECT PID, VID, MAXDATE, MAX(PT03_ID) AS MID FROM\r\n" +
                     "                    (SELECT PT03_PARTID AS PID, PT03_VENDPARTID AS VID, MAX(PT03_DATE) AS MAXDATE FROM PT03 WHERE PT03_TYPE='R' and PT03_QTY>=0\r\n" +
                     "                    GROUP BY PT03_PARTID, PT03_VENDPARTID)P\r\n" +
-                    "                    LEFT JOIN  PT03 ON PT03_PARTID = PID AND ISNULL(PT03_VENDPARTID,0) = ISNULL(VID,0) AND PT03_DATE = MAXDATE and PT03_QTY>=0 \r\n" +
+                    "                    LEFT JOIN  PT03 ON PT03_PARTID = PID AND ISNULL(PT03_VENDPARTID,0) = ISNULL(VID,0) AND PT03_DATE = MAXDATE and PT03_QTY>=0 and PT03_TYPE='R' \r\n" +
                     "                    GROUP BY PID, VID, MAXDATE)PP LEFT OUTER JOIN PT03 ON PT03_ID = MID )PT03 ON PT01_NUMBER = PT03_PARTID\r\n" +
                     "                    LEFT OUTER JOIN VE02 ON VE02_INVPARTID = PID AND VE02_ID = VID \r\n" +
                     "                    LEFT OUTER JOIN VE01 ON VE02_VEND = VE01_CODE\r\n" +
