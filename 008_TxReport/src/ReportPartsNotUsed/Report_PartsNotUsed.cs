@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using TxObjects;
 
@@ -90,12 +91,12 @@ namespace TxReport.ReportPartsNotUsed
 
             strSQL = "";
 
-            // The dates are written as short date strings into SMALLDATETIME literals, so the
+            // The dates are written as yyyyMMdd strings into SMALLDATETIME literals, so the
             // times of day are dropped. The inner query finds each part's latest repair order
             // date, using RANK, so ties keep more than one row. Voided orders, orders with no date
             // and 'D' stock lines are excluded.
-            strSQL = @"DECLARE @DATE1 SMALLDATETIME SET @DATE1 = '" + _start.ToShortDateString() + @"'
-                    DECLARE @DATE2 SMALLDATETIME SET @DATE2 = '" + _end.ToShortDateString() + @"'
+            strSQL = @"DECLARE @DATE1 SMALLDATETIME SET @DATE1 = '" + _start.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
+                    DECLARE @DATE2 SMALLDATETIME SET @DATE2 = '" + _end.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
                     DECLARE @AVGDATE SMALLDATETIME SET @AVGDATE = GETDATE()
                    
                     SELECT distinct h.*,q.PT01_QOH as QOH, q.PT01_QOH * h.AVGPRICE as AVGCOST, CD46.CD46_DESC as PartType
