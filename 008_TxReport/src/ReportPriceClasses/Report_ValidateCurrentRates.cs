@@ -14,7 +14,7 @@ namespace TxReport.ReportPriceClasses
         {
             CrystalReport = new CrystalReport_ValidateCurrentRates();
             ReportDataSet = new DataSet_ValidateCurrentRates();       
-            ReportFileName = "CrystalReport_PriceClasses.rpt";
+            ReportFileName = "CrystalReport_ValidateCurrentRates.rpt";
             bDefaultReport = ReportBase.CustReport.bdefault_ReportPriceClasses;
             TopMargin = 500;
             BottomMargin = 0;
