@@ -21,7 +21,9 @@ namespace TxReport.ReportPriceIncrease {
         /// Replaces the dataset built in the constructor before the report is filled.
         /// </summary>
         public override bool CustomizeReport() {
-            ReportDataSet = new DataTable("Table").DataSet;
+            DataSet reportData = new DataSet();
+            reportData.Tables.Add(new DataTable("Table"));
+            ReportDataSet = reportData;
             return true;
         }
     }
