@@ -645,7 +645,7 @@ select LEEDW_TICKETID, LEEDW_MATLID, LEEDW_PERCENT, LEEDW_PY, #Tonnage.totaltonn
 	left outer join cd04 on lf05d_buom = cd04_code
 	where lf05d_link  " + subSql + @" and ((lf05d_weii>=0 or lf05d_weio>=0) OR CD04_TYPE = 2) AND LF05D_LEED = 1
 	) lf05d on lf05d_link=leedw_ticketid
-	left outer join lm06 V on W.lm06_uom2 = lm01_ruom and V.lm06_uom1 = lf05d_tuom
+	left outer join lm06 V on V.lm06_uom2 = lm01_vuom and V.lm06_uom1 = lf05d_tuom
 	
 	where leedw_ticketid " + subSql + @"	
 )Results
