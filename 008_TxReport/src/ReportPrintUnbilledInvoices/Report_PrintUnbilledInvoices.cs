@@ -192,7 +192,7 @@ namespace TxReport.ReportPrintUnbilledInvoices
                     "(SELECT MAX(DM05_TDTE) AS DM05_TDTE, COUNT(DM05_LINK) AS counter, SUM(DM05_QTY) as DM05_QTY, SUM(DM05_AMNT) AS DM05_AMNT, DM05_SSIT, DM05_CODE, DM05_SERV, DM05_LINK, DM05_REFN FROM " +
                     "(SELECT DM05Z_LINK AS DM05_LINK, CONVERT(VARCHAR(10), DM05Z_TDTE, 1) AS DM05_TDTE, DM05Z_QTY AS DM05_QTY, DM05Z_AMNT AS DM05_AMNT, BTMP_SSIT AS DM05_SSIT, BTMP_CODE AS DM05_CODE, BTMP_SERV AS DM05_SERV, " +
                     "'' AS DM05_REFN FROM (SELECT * FROM dm05z_tmp" + sDM01Tbl + " WHERE " + sTermIdFilter.Replace("TBL", "DM05Z") + " DM05Z_REFN LIKE 'SC%' AND DM05Z_AMNT <> 0) dm05z_tmp " +
-                    @"LEFT OUTER JOIN DM01_tmp" + sDM01Tbl + " ON DM05Z_LINK = DM01_ID LEFT OUTER JOIN (SELECT * FROM BTMP" + sDM01Tbl + sBTMPTBLWhereClause + ")btmp ON DM05Z_REFN = " +
+                    @"LEFT OUTER JOIN DM01_tmp" + sDM01Tbl + " ON " + sTermIdFilter.Replace("TBL", "DM01") + "DM05Z_LINK = DM01_ID LEFT OUTER JOIN (SELECT * FROM BTMP" + sDM01Tbl + sBTMPTBLWhereClause + ")btmp ON DM05Z_REFN = " +
                     "BTMP_REFN AND BTMP_CUST = DM01_CUST AND BTMP_BSIT = DM01_SITE )Z GROUP BY DM05_SSIT, DM05_CODE, DM05_SERV, DM05_LINK, DM05_REFN)ZZ) ";
             }
             else
@@ -212,7 +212,7 @@ namespace TxReport.ReportPrintUnbilledInvoices
                          BTMP_SSIT AS DM05_SSIT, BTMP_CODE AS DM05_CODE, BTMP_SERV AS DM05_SERV, DM05Z_REFN AS DM05_REFN, SP01_NAME, 
                          CASE WHEN BTMP_DESC LIKE 'SCH%' THEN SP01LF_NAME ELSE BTMP_DESC END AS SP01LF_NAME , BTMP_OWN 
                          FROM (SELECT * FROM dm05z_tmp" + sDM01Tbl + " WHERE " + sTermIdFilter.Replace("TBL", "DM05Z") + " DM05Z_REFN LIKE 'SC%' AND DM05Z_AMNT <> 0) dm05z_tmp" +
-                        @" LEFT OUTER JOIN DM01_tmp" + sDM01Tbl + " ON DM05Z_LINK = DM01_ID " +
+                        @" LEFT OUTER JOIN DM01_tmp" + sDM01Tbl + " ON " + sTermIdFilter.Replace("TBL", "DM01") + "DM05Z_LINK = DM01_ID " +
                         @" LEFT OUTER JOIN (SELECT * FROM BTMP" + sDM01Tbl + sBTMPTBLWhereClause + @" AND BTMP_TYPE = 'Z')btmp ON DM05Z_REFN = BTMP_REFN AND BTMP_CUST = DM01_CUST AND BTMP_BSIT = DM01_SITE
                          LEFT OUTER JOIN SP04 ON SP04_ID = CASE WHEN BTMP_DESC LIKE 'SCH%' THEN SUBSTRING (BTMP_DESC, 5, 15) ELSE NULL END AND BTMP_OWN = 1
                          LEFT OUTER JOIN SP01 ON SP01_ID = SP04_LINK
