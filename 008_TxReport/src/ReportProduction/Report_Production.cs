@@ -140,13 +140,13 @@ namespace TxReport.ReportProduction
 
            
 
-            // Both dates are set through ToShortDateString, so the text SQL Server receives
-            // follows the client's culture and must be readable under the server's date format.
+            // Both dates are written as yyyyMMdd, which SQL Server reads the same way under any
+            // client culture or server date format.
             // Each batch builds its own #TBL and drops it at the end, which is why
             // BuildRoutesTable runs again for the second query.
             string strSql = @"declare @startdate smalldatetime,  @enddate smalldatetime
-                set @startdate = '" + _startDate.ToShortDateString()
-                    + "' set @endDate = '" + _endDate.ToShortDateString() + "'  " + BuildRoutesTable()
+                set @startdate = '" + _startDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)
+                    + "' set @endDate = '" + _endDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'  " + BuildRoutesTable()
                 + "  SELECT * FROM( SELECT ";
             strSql += strReportBy;
             // Productive minutes are the segment's span less the non-productive time logged within
@@ -223,8 +223,8 @@ namespace TxReport.ReportProduction
             // LM06 row exists. Loads with a customer are summed into LM02_DQTY and those without
             // into LM02_ACTUAL_DQTY.
             strSql = @"   declare @startdate smalldatetime,  @enddate smalldatetime 
-                            set @startdate = '" + _startDate.ToShortDateString()
-                           + "' set @endDate = '" + _endDate.ToShortDateString() + "'  " + BuildRoutesTable() +
+                            set @startdate = '" + _startDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture)
+                           + "' set @endDate = '" + _endDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'  " + BuildRoutesTable() +
                            @"
                            SELECT lm02.LM02_RDATE, lm02.LM02_ROUT, SUM(case when lm02_cust = 0 then lm02.LM02_DQTY else 0 end) AS LM02_ACTUAL_DQTY,
                                 SUM(case when lm02_cust = 1 then lm02.LM02_DQTY else 0 end) AS LM02_DQTY, 
