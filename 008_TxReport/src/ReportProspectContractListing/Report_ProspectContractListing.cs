@@ -158,7 +158,7 @@ namespace TxReport.ReportProspectContractListing
                 // empty list passes the check, but "in ()" is then rejected by SQL Server. The "is
                 // null" branch is needed because NULL never matches an IN list.
                 strSQL +=
-                    " where  CONTH_STARTDATE between '" + _dtFrom.ToShortDateString() + "' and '" + _dtTo.ToShortDateString() + "' and CONTH_STATUS in ("+LiteralList(_ContractStatus)+") and CONTH_TYPE in ("+ LiteralList(_ContractType)+") and (CONTH_SALESREP in (" + LiteralList(_SaleRep) +") "+(_includenosalesrep ? "or CONTH_SALESREP is null":"") +" )  ";
+                    " where  CONTH_STARTDATE between '" + _dtFrom.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' and '" + _dtTo.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' and CONTH_STATUS in ("+LiteralList(_ContractStatus)+") and CONTH_TYPE in ("+ LiteralList(_ContractType)+") and (CONTH_SALESREP in (" + LiteralList(_SaleRep) +") "+(_includenosalesrep ? "or CONTH_SALESREP is null":"") +" )  ";
 
             }
             
