@@ -138,8 +138,8 @@ namespace TxReport.ReportRepairCostByClassOrReason
 
       string part_start = " DECLARE @DATE1 SMALLDATETIME\r\n" +
               "                DECLARE @DATE2 SMALLDATETIME\r\n" +
-              "                SET @DATE1 = '" + start.ToShortDateString() + @"'
-                SET @DATE2 = '" + end.ToShortDateString() + @"'
+              "                SET @DATE1 = '" + start.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"'
+                SET @DATE2 = '" + end.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"'
 
                 SELECT 
 	                RONUMBER,
