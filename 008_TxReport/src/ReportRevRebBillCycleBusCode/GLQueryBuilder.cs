@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using TxObjects;
 using System.Windows.Forms;
 using MelveZo;
@@ -70,8 +71,8 @@ namespace TxReport.ReportRevRebBillCycleBusCode
 
 
 
-                set @startdate ='" + dtFrom.ToShortDateString() + @"' 
-                set @enddate = '" + dtTo.ToShortDateString() + @"'
+                set @startdate ='" + dtFrom.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
+                set @enddate = '" + dtTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
                 set @custfrom = " + custFrom + @"
                 set @custto = " + custTo + @"
                 set @pettid = " + aPettID + @"
@@ -79,6 +80,7 @@ namespace TxReport.ReportRevRebBillCycleBusCode
                 SELECT @maxDate = max(dm05b_billt) from dm05b where dm05b_periodcloseid = @pettid
                 
                 SELECT @date = min(dm05b_billf) from dm05b where dm05b_periodcloseid = @pettid
+                SET @date = dateadd(month, datediff(month, 0, @date), 0)
 
                 WHILE ( @date <= @maxDate)
                 BEGIN
@@ -293,7 +295,7 @@ DROP TABLE #PeriodCharges";
             }
 
             strQuery = "declare @enddate smalldatetime, @pettid int, @custfrom int, @custto int, @billcycle varchar(2000), @custtype varchar(2000)\r\n\r\n" +
-                "                set @enddate = '" + dtTo.ToShortDateString() + @"'
+                "                set @enddate = '" + dtTo.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
                 set @custfrom = " + custFrom.ToString() + @"
                 set @custto = " + custTo.ToString() + @"
                 set @pettid = " + aPettID.ToString() + @"
