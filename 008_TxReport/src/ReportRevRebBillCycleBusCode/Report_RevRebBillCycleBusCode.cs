@@ -255,6 +255,14 @@ namespace TxReport.ReportRevRebBillCycleBusCode
             else
             {
                 _sArrayBC = "";
+                foreach (DataRowView dr in dbCompany.GetDataView("SELECT * FROM CD17", "CD17"))
+                {
+                    _sArrayBC += "'" + dr["CD17_CODE"].ToString() + "',";
+                }
+                if (_sArrayBC.Length > 0)
+                {
+                    _sArrayBC = _sArrayBC.Substring(0, _sArrayBC.Length - 1);
+                }
                 _sArrayCT = _sArrayCT.Substring(1, _sArrayCT.Length - 2).Replace(" ", "");
                 SetDiscreteParameterValue("bByFacility", true);
                 SetDiscreteParameterValue("bByFacility", true, "SummaryByCycBusi");
