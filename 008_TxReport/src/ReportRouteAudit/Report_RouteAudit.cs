@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Text;
 
 using MelveZo;
@@ -107,8 +108,8 @@ namespace TxReport.ReportRouteAudit
             // flagged non-productive.
             string strSQL =
                 @"DECLARE @date1 datetime DECLARE @date2 datetime DECLARE @volumeUOM varchar(2) DECLARE @weightUOM varchar(2) DECLARE @distanceUOM varchar(2) DECLARE @fuelUOM varchar(2)
-                SET @date1='" + this._startDate.ToShortDateString() + @"' 
-                SET @date2='" + this._endDate.ToShortDateString() + @"'  
+                SET @date1='" + this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
+                SET @date2='" + this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'  
                 SET @volumeUOM = '" + SqlText(_VolumeUOM) + @"'
                 SET @weightUOM = '" + SqlText(_WeightUOM) + @"'
                 SET @distanceUOM = '" + SqlText(_DistanceUOM) + @"'
@@ -132,7 +133,7 @@ namespace TxReport.ReportRouteAudit
                             sum(AdjLiftRate) as AdjLiftRate, rm01_desc,  sum(TotalSize) as TotalSize, sum(TotalSizeCompact) as TotalSizeCompact, 
                             avg(tr01_cap) as tr01_cap, max(fc01_rate) as fc01_rate
                         from (  select rm05.rm05_date, rm05.rm05_rout, max(rm05.rm05_seq1) as rm05_seq1, sum(Qty) / count(*) as Qty, sum(Stops) / count(*) as TotalStops, 
-                                    max(rm05_truk) as rm05_truk, max(rm05_seq2) as rm05_seq2, sum(adjliftrate) + sum(isnull(mt02_amnt,0.00)) / count(*) as adjliftrate, 
+                                    max(rm05_truk) as rm05_truk, max(rm05_seq2) as rm05_seq2, (sum(adjliftrate) + sum(isnull(mt02_amnt,0.00))) / count(*) as adjliftrate, 
                                     sum(Qty * dbo.fn_ConvertUOM(cm05_size, cm05_uom, @volumeUOM)) / count(*) as TotalSize,
                                     sum(case when cm05_comp = 0 then 1 else cd05_cpctratio end * Qty * dbo.fn_ConvertUOM(cm05_size, cm05_uom, @volumeUOM)) / count(*) as TotalSizeCompact,
                                     sum(case when cm05_comp = 0 then 1 else cd05_cpctratio end * isnull(sm01_qty * cm12_fact,0.00) * dbo.fn_ConvertUOM(cm05_size, cm05_uom, @volumeUOM)) AS ROUTESIZE
@@ -366,8 +367,8 @@ DROP TABLE #RM05 " + DropRoutesTable();
             // statements at its end. Everything in between may join to it.
             string StrSQL = @"DECLARE @date1 datetime 
                     DECLARE @date2 datetime 
-                    SET @date1 = '" + this._startDate.ToShortDateString() + @"' 
-                    SET @date2 = '" + this._endDate.ToShortDateString() + @"' " + BuildRoutesTable();
+                    SET @date1 = '" + this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
+                    SET @date2 = '" + this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' " + BuildRoutesTable();
 
             // #Union merges RM03 and SM01 stops into one row per date, route and sequence.
             // audit_rm03 is 1 for an RM03 row and 0 for an SM01 row. Only RM03 rows with a
@@ -506,8 +507,8 @@ DROP TABLE #RM05 " + DropRoutesTable();
                 // Each analysis query is a separate batch, so each one declares its own dates and
                 // rebuilds and drops #Routes.
                 StrSQL = @"declare @date1 datetime declare @date2 datetime
-					set @date1='" + this._startDate.ToShortDateString() + @"' 
-					set @date2='" + this._endDate.ToShortDateString() + @"' " + BuildRoutesTable();
+					set @date1='" + this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
+					set @date2='" + this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' " + BuildRoutesTable();
 
                 // Delivered and billed quantities are converted to the chosen weight unit, and
                 // LM02_DUOM is overwritten with that unit. The report therefore sees a single
@@ -528,8 +529,8 @@ DROP TABLE #RM05 " + DropRoutesTable();
                 // example, 450 minutes at 20.00 per hour gives 7.5 × 20.00 = 150.00. Rows are
                 // ordered by RM05_SEQ1 so runs appear in sequence order.
                 StrSQL = @"declare @date1 datetime declare @date2 datetime
-					set @date1='" + this._startDate.ToShortDateString() + @"' 		
-					set @date2='" + this._endDate.ToShortDateString() + @"' " + BuildRoutesTable() + @" select * from (
+					set @date1='" + this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 		
+					set @date2='" + this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' " + BuildRoutesTable() + @" select * from (
 		                    select isnull(cinouttruckcost,0) as cinouttruckcost, trukcost, [helperminutes], totalhelpercost, rm05_date, rm05_rout, rm05_seq1, rm05_driv, DOWNTIME_TIME, TOTAL_TIME, [Minutes], TotalCost, 
 	                        case when rm05_fuom is not null then 
 		                        dbo.fn_ConvertUOM(isnull(rm05_fuel,0), rm05_fuom, CD14_FUELUOM)
@@ -668,8 +669,8 @@ left outer join (	select rm07_rout,rm07_rdte,SUM(case when cd22.cd22_nonprod=0 t
                     declare @date1 datetime
                     declare @date2 datetime
                     
-					set @date1='" + this._startDate.ToShortDateString() + @"' 
-					set @date2='" + this._endDate.ToShortDateString() + @"' " + BuildRoutesTable() + @"
+					set @date1='" + this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
+					set @date2='" + this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' " + BuildRoutesTable() + @"
                     select * from (
 					select rm17_clockin, rm17_clockout, rm17_notes, cast(1 as bit) as isDriver, driv_name as drivername, help_name as helpername, tr01_desc, 
                         rm05_date, rm05_rout, rm05_seq1, rm05_seq2, rm05_truk, rm05_driv, rm05_help, rm05_tim1, rm05_tim2
@@ -698,8 +699,8 @@ left outer join (	select rm07_rout,rm07_rdte,SUM(case when cd22.cd22_nonprod=0 t
                 // flagged non-productive are marked "(NP)". Minutes comes only from driver clock
                 // rows. This batch builds #Routes without dropping it at the end, unlike the other
                 // batches.
-                StrSQL = @"declare @date1 datetime set @date1='" + this._startDate.ToShortDateString() + @"' 
-									declare @date2 datetime set @date2='" + this._endDate.ToShortDateString() + @"' " + BuildRoutesTable() + @"
+                StrSQL = @"declare @date1 datetime set @date1='" + this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
+									declare @date2 datetime set @date2='" + this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' " + BuildRoutesTable() + @"
                                 
                                 SELECT DOWNTIME_RDTE, DOWNTIME_ROUT, DOWNTIME_REASON, DOWNTIME_TIME, TOTAL_TIME, PRODUCTIVE_TIME, CD22_DESC, MINUTES, ISDRIVER,rm07_timeDetails
                                 FROM (	SELECT RM05_DATE AS DOWNTIME_RDTE, RM05_ROUT AS DOWNTIME_ROUT, RM07.RM07_REASON AS DOWNTIME_REASON, RM07.RM07_TIME AS DOWNTIME_TIME,
@@ -735,9 +736,9 @@ left outer join (	select rm07_rout,rm07_rdte,SUM(case when cd22.cd22_nonprod=0 t
                 // This produces one row per date, route, sequence and MT02 code, with amounts
                 // summed and the MT00 description attached for the analysis section.
                 StrSQL = @"declare @date1 datetime
-				set @date1='" + this._startDate.ToShortDateString() + @"' 
+				set @date1='" + this._startDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
 				declare @date2 datetime
-				set @date2='" + this._endDate.ToShortDateString() + @"' " + BuildRoutesTable() + @"  
+				set @date2='" + this._endDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' " + BuildRoutesTable() + @"  
 				SELECT MT02_DATE, MT02_ROUT, MT02_SEQU, SUM(MT02_AMNT) AS MT02_AMNT, MT02_CODE, MT00_DESC 
                 FROM MT02 
                 LEFT OUTER JOIN MT00 ON MT02_CODE = MT00_CODE " + JoinRoutesTable("MT02_ROUT") + @" 
