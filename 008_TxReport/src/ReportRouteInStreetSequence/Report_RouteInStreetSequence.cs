@@ -272,7 +272,8 @@ namespace TxReport.ReportRouteInStreetSequence
                                 "\t\t\t                    case when CM04_NESW IS NULL THEN '' else CM04_NESW + ' ' end + \r\n" +
                                 "                                case when CM04_UNIT IS NULL THEN '' else cast(CM04_UNIT as nvarchar(10)) end as varchar(40)), '') \r\n" +
                     
-                    "                                    like '% " + MelveZo.CommonUtility.CheckSingleQuotation(str) + "') CM04 \r\n" +
+                    "                                    like '% " + MelveZo.CommonUtility.CheckSingleQuotation(str) +
+                    "' and CM04_CITY='" + MelveZo.CommonUtility.CheckSingleQuotation(strCmp04City) + "') CM04 \r\n" +
                     "                        left outer join cm03 on CM03_CUST=CM04_CUST\r\n" +
                     "                        left outer join cm05 on CM05_CUST=CM04_CUST and CM05_SITE=CM04_SITE\r\n" +
                     "                        left outer join rm02 on cm04_cust=rm02_cust and cm04_site=rm02_site \r\n" +
