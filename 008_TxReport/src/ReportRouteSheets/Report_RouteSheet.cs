@@ -126,7 +126,7 @@ namespace TxReport.ReportRouteSheets
                 strSQL1 += @" LEFT OUTER JOIN RM03 ON RM02B_LOGID = RM03_LOGID AND RM03_DATE = '" + _ScheduleDate + @"'";
 
             strSQL1 += " WHERE ";
-            if (_RouteStatus == "Reprint")
+            if (_RouteStatus == "Completed" || _RouteStatus == "Reprint")
             {
                 strSQL1 += " RM02B_LOGID IS NOT NULL AND (RM03_LOGID IS NOT NULL) ";
             }
@@ -302,8 +302,8 @@ namespace TxReport.ReportRouteSheets
                     dr1["rm01_desc"] = dsRoute[0]["RM01_DESC"];
                     dr1["drivername"] = dsRoute[0]["drivername"];
                     dr1["helpername"] = dsRoute[0]["helpername"];
-                    // The explicit int cast throws if the route row has no truck.
-                    dr1["rm01_truk"] = (int)dsRoute[0]["rm01_truk"];
+                    // A route row with no truck leaves the truck column null.
+                    dr1["rm01_truk"] = dsRoute[0]["rm01_truk"];
                     dr1["tr01_desc"] = dsRoute[0]["tr01_desc"];
                     dr1["cd14_desc"] = dsRoute[0]["cd14_desc"];
                     // Blank rows get sequences from 1000000 up so they sort after every real stop;
