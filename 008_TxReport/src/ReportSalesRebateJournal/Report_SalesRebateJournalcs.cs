@@ -564,7 +564,7 @@ namespace TxReport.ReportSalesRebateJournal
 						"dm05C_rectype, DM05C_TICKID, dm05C_amnt, dm05C_qty, '', dm05C_code, 'C', dm05C_refr, null as cd05_desc, isnull(cm03_curr, '') as cm03_curr,\r\n" +
 						"cd08_desc as cm03CurrDesc, '' as cm04_curr, '' as cm04CurrDesc, cm03_custtype, cd11_desc,  cm03_name as custname,\r\n" +
 						"null as rm08_name, null as dm05_rout, null as cm05_qty, null as cm05_size, null as lm02_damt\r\n" +
-						"from  (select * from DM05C where DM05C_RDATE >= '" + _StartDate.ToShortDateString() + "' and DM05C_RDATE <= '" + _EndDate.ToShortDateString() + "')vdm05 \r\n" +
+						"from  (select * from DM05C where DM05C_RDATE >= '" + _StartDate.ToShortDateString() + " 00:00:00' and DM05C_RDATE <= '" + _EndDate.ToShortDateString() + " 23:59:59')vdm05 \r\n" +
 						"INNER JOIN (SELECT * FROM LF05H " + ticketCustomerCriteria + ")LF05H ON LF05H_ID = DM05C_TICKID \r\n" +
 						"INNER join (select * from cm03 where cm03_custtype in" + _sCustTypeArray + ")CM03 on LF05H_CUST = cm03_cust\r\n" +
 						"left outer join cd11 on cd11_code = cm03_custtype\r\n" +
