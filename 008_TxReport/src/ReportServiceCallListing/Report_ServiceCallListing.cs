@@ -467,7 +467,7 @@ namespace TxReport.ReportServiceCallListing
             if (strPromiseDate.Length != 0)
             {
                 strDateVar = strDateVar + "DECLARE @datePromiseFrom SMALLDATETIME SET @datePromiseFrom = '" + _promiseFromDate.ToShortDateString() + "' ";
-                strDateVar = strDateVar + "DECLARE @datePromiseTo SMALLDATETIME SET @datePromiseTo = '" + _promiseToDate.ToShortDateString() + "' ";
+                strDateVar = strDateVar + "DECLARE @datePromiseTo SMALLDATETIME SET @datePromiseTo = '" + _promiseToDate.ToShortDateString() + " 11:59 PM' ";
             }
 
             strDateVar = strDateVar + @"select sc01_call,sc01_cust,sc01_site,sc01_serv,sc01_misc,sc01_name,sc01_drec,sc01_dmod,sc01_dclo,sc01_urec,sc01_umod,
