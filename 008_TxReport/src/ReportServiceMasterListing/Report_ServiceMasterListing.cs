@@ -232,12 +232,12 @@ namespace TxReport.ReportServiceMasterListing
 			{
 				foreach (DataRow dr in _dtCustSite.Rows)
 				{
-					object dr_field_site = dr["site"];
-					object dr_field_cust = dr["customer"];
 					// Rows that are deleted or detached in the grid's table are left out of the
 					// filter.
 					if (dr.RowState != DataRowState.Deleted && dr.RowState != DataRowState.Detached)
 					{
+						object dr_field_site = dr["site"];
+						object dr_field_cust = dr["customer"];
 						// Uses the non-short-circuit '|', so both tests run. A row is kept when
 						// either the site or the customer has a value.
 						if ((dr_field_site != null && dr_field_site != DBNull.Value) | (dr_field_cust != null && dr_field_cust != DBNull.Value))
@@ -267,15 +267,15 @@ namespace TxReport.ReportServiceMasterListing
 		    
 			#region   "Dataset"
 			
-			// Dates are embedded as quoted literals in the current culture's short-date format and
+			// Dates are embedded as quoted literals in the unambiguous yyyyMMdd format and
 			// assigned to smalldatetime variables.
 			string sqlCommand = "declare @dtServicesOnAfter smalldatetime," +
 					" @dtTmp smalldatetime," +
 					" @dtNow smalldatetime " +
 					", @sizefrom decimal(18, 2), @sizeto decimal(18, 2) " +
-				" set @dtServicesOnAfter = '" + _dtServicesOnAfter.ToShortDateString() + "'" +
-				" set @dtTmp = '" + dtNow.ToShortDateString() + "' " +
-				" set @dtNow ='" + DateTime.Now.ToShortDateString() + "' ";
+				" set @dtServicesOnAfter = '" + _dtServicesOnAfter.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'" +
+				" set @dtTmp = '" + dtNow.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' " +
+				" set @dtNow ='" + DateTime.Now.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' ";
 			
 			sqlCommand += " set @sizefrom = " + ToSqlDecimal(_SizeFrom)  +
 				" set @sizeto = " + ToSqlDecimal(_SizeTo);
