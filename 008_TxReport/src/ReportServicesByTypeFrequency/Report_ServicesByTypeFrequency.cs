@@ -105,7 +105,7 @@ namespace TxReport.ReportServicesByTypeFrequency
 				+" left outer join cm05 on C.cm19_cust=cm05_cust and C.cm19_site=cm05_site and C.cm19_serv=cm05_serv\r\n"
 				+" left outer join cm12 on C.cm19_actv=cm12_code\r\n"
 				+" left outer join cd05 on cd05_code=cm05_type\r\n"
-				+" left outer join cd04 on cd04_code=cm05_uom"+_BuildWhere();
+				+" left outer join cd04 on cd04_code=cm05_uom"+_BuildWhere()+" order by C.cm19_cust, C.cm19_site, C.cm19_serv";
 				// The appended where clause filters on cm03, cm04 and cm05 columns, so every
 				// filter depends on these joins.
 				System.Data.DataSet ds=dbCompany.GetDataSet(cmd,"Services");
