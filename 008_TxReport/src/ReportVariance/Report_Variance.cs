@@ -164,8 +164,8 @@ namespace TxReport.ReportVariance {
 			//-----------------------
 			strSQL = @"declare @DateFrom as smalldatetime 
                               declare @DateTo as smalldatetime 
-                              set @DateFrom = '" + _dtDateFrom.ToString() + "' " +
-					 "set @DateTo = '" + _dtDateTo.AddHours(23).AddMinutes(59).ToString() + "' ";
+                              set @DateFrom = '" + _dtDateFrom.ToString("yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture) + "' " +
+					 "set @DateTo = '" + _dtDateTo.AddHours(23).AddMinutes(59).ToString("yyyyMMdd HH:mm:ss", CultureInfo.InvariantCulture) + "' ";
 
 			// VARIANCE is received minus shipped, both converted to the chosen unit. A side
 			// already in that unit uses factor 1. For example, 10 shipped in a unit with factor 2
@@ -272,8 +272,8 @@ namespace TxReport.ReportVariance {
 			// branches together test the absolute value: with a minimum of 5, variances of 5 and
 			// -6 are kept and -4 is dropped.
 			strSQL += @") T
-                     where (VARIANCE >= 0 and VARIANCE >= " + _dMinVarAmnt.ToString() +
-					@") or (VARIANCE < 0 and VARIANCE * (-1) >= " + _dMinVarAmnt.ToString() + ")";
+                     where (VARIANCE >= 0 and VARIANCE >= " + _dMinVarAmnt.ToString(CultureInfo.InvariantCulture) +
+					@") or (VARIANCE < 0 and VARIANCE * (-1) >= " + _dMinVarAmnt.ToString(CultureInfo.InvariantCulture) + ")";
 
 			// The sort key follows the by-customer choice.
 			if(_byCustomer)
