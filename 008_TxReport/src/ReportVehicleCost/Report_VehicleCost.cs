@@ -1,6 +1,7 @@
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using TxReport.ReportBase;
@@ -87,7 +88,7 @@ namespace TxReport.ReportVehicleCost
             // order.
             if (_mechanic != "")
             {
-                _sqlmechanicfilter = " RO01_ID in (Select RO04_ROID from RO04 where RO04_MECH in (" + mechanic + ")) ";
+                _sqlmechanicfilter = " RO01_ID in (Select RO04_ROID from @TRUXDB.dbo.RO04 where RO04_MECH in (" + mechanic + ")) ";
                 _sqlmechanicfilter2 = " RO04_MECH in (" + _mechanic + ") ";
             }
 
@@ -95,7 +96,7 @@ namespace TxReport.ReportVehicleCost
             // at all, and labour lines whose mechanic is null.
             if (_mechanic.StartsWith("0,") || _mechanic == "0")
             {
-                _sqlmechanicfilter += " or RO01_ID not in (Select RO04_ROID from RO04 ) ";
+                _sqlmechanicfilter += " or RO01_ID not in (Select RO04_ROID from @TRUXDB.dbo.RO04 ) ";
                 _sqlmechanicfilter2 += " or RO04_MECH is null ";
             }
 
@@ -181,13 +182,13 @@ namespace TxReport.ReportVehicleCost
 
             if (_isvehicle)
             {
-                // The dates are formatted with the current culture's short date and converted by
-                // SQL Server to SMALLDATETIME. The leading "select * from (" is closed by
+                // The dates are formatted as yyyyMMdd, which SQL Server converts to SMALLDATETIME
+                // whatever its date settings. The leading "select * from (" is closed by
                 // strOrderConstraint once the per-company queries are combined.
                 strDateConstraint = @"DECLARE @DATE1 SMALLDATETIME
                                 DECLARE @DATE2 SMALLDATETIME
-                                SET @DATE1 = '" + dtStartDate.ToShortDateString() + @"'
-                                SET @DATE2 = '" + dtEndDate.ToShortDateString() + @"' 
+                                SET @DATE1 = '" + dtStartDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
+                                SET @DATE2 = '" + dtEndDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
                                 select * from 
                                 ( ";
 
@@ -244,7 +245,7 @@ namespace TxReport.ReportVehicleCost
 			                    ro06_laborid
 		                    from 
 			                    @TRUXDB.dbo.ro06 
-			                    left outer join cd37 on cd37_code=ro06_lcode 
+			                    left outer join @TRUXDB.dbo.cd37 on cd37_code=ro06_lcode 
 		                    group by 
 			                    ro06_laborid
 	                    )ro06 on ro06_laborid=ro04_id 
@@ -318,7 +319,7 @@ namespace TxReport.ReportVehicleCost
 					                    ro06_laborid
 				                    from 
 					                    @TRUXDB.dbo.ro06 
-				                    left outer join cd37 on cd37_code=ro06_lcode 
+				                    left outer join @TRUXDB.dbo.cd37 on cd37_code=ro06_lcode 
 				                    group by 
 					                    ro06_laborid
 			                    )ro06 on ro06_laborid=ro04_id 
@@ -371,8 +372,8 @@ namespace TxReport.ReportVehicleCost
                 // because no hour source is joined.
                 strDateConstraint = @"DECLARE @DATE1 SMALLDATETIME
                               DECLARE @DATE2 SMALLDATETIME
-                              SET @DATE1 = '" + dtStartDate.ToShortDateString() + @"'
-                              SET @DATE2 = '" + dtEndDate.ToShortDateString() + @"' 
+                              SET @DATE1 = '" + dtStartDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
+                              SET @DATE2 = '" + dtEndDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
                               select * from 
                               ( ";
 
@@ -516,7 +517,7 @@ namespace TxReport.ReportVehicleCost
 			                    union all
 			
 			                    select 
-				                    sum(rate * isnull(@TRUXDB.dbo.fn_GetCost('EC01',ro04_mech,RO06_STIM),0.00)) as cost, 
+				                    sum((rate * isnull(@TRUXDB.dbo.fn_GetCost('EC01',ro04_mech,RO06_STIM),0.00)) - isnull(ro04_warrcred,0.00)) as cost, 
 				                    ro01_id,
 				                    ro01_conuse,
 				                    ro01_contype,
@@ -582,8 +583,8 @@ namespace TxReport.ReportVehicleCost
             {
                 strDateConstraint = @"DECLARE @DATE1 SMALLDATETIME
                               DECLARE @DATE2 SMALLDATETIME
-                              SET @DATE1 = '" + dtStartDate.ToShortDateString() + @"'
-                              SET @DATE2 = '" + dtEndDate.ToShortDateString() + @"' 
+                              SET @DATE1 = '" + dtStartDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
+                              SET @DATE2 = '" + dtEndDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
                               select * from 
                               ( ";
                 // Ordering by asset and then order number keeps each order's lines together under
@@ -729,8 +730,8 @@ namespace TxReport.ReportVehicleCost
                 // "Parts_Labor" layout serves both.
                 strDateConstraint = @"DECLARE @DATE1 SMALLDATETIME
                               DECLARE @DATE2 SMALLDATETIME
-                              SET @DATE1 = '" + dtStartDate.ToShortDateString() + @"'
-                              SET @DATE2 = '" + dtEndDate.ToShortDateString() + @"' 
+                              SET @DATE1 = '" + dtStartDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
+                              SET @DATE2 = '" + dtEndDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"' 
                               select * from 
                               ( ";
                 strOrderConstraint = @" )bb where Asset in (" + _asset + @")
@@ -867,7 +868,7 @@ namespace TxReport.ReportVehicleCost
 			                    ro06_laborid,CD37_DESC
 		                    from 
 			                    @TRUXDB.dbo.ro06 
-		                    left outer join cd37 on cd37_code=ro06_lcode 
+		                    left outer join @TRUXDB.dbo.cd37 on cd37_code=ro06_lcode 
                             group by 
 			                    ro06_laborid,CD37_DESC
 	                    )ro06 on ro06_laborid=ro04_id 
