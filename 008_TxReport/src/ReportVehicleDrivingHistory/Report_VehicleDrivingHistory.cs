@@ -108,8 +108,8 @@ namespace TxReport.ReportVehicleDrivingHistory
 			// date groups the output per truck.
 			string strSql = @"
 declare @startDte datetime, @endDte datetime
-set @startDte = '" + _dtStartDate.ToShortDateString() + @"'
-set @endDte = '" + _dtEndDate.ToShortDateString() + @"'
+set @startDte = '" + _dtStartDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
+set @endDte = '" + _dtEndDate.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + @"'
 select RTE_DATE, VEH_ID, ltrim(rtrim(D.RM04_FNAM + ' ' + D.RM04_LNAM)) as DriverName, ltrim(rtrim(H.RM04_FNAM + ' ' + H.RM04_LNAM)) as HelperName, RTE_NUMB, RM01_DESC
 from (	select distinct RM05_DATE as RTE_DATE, RM05_TRUK as VEH_ID, RM05_DRIV as DRIV_ID, RM05_HELP as HELP_ID, RM05_ROUT as RTE_NUMB 
 		from RM05
