@@ -409,7 +409,7 @@ namespace TxReport.ReportVehicleMasterList
                 )x on x.TR01_NUMB = tr01a.tr01_numb";
 
                 // VEHICLE TYPE
-                if( _vehicleType != "" ) 
+                if( !string.IsNullOrEmpty(_vehicleType) ) 
                 {
                     // Two spaces is the sentinel for "no vehicle type". It matches
                     // ISNULL(TR01_TYPE, '  ') below, so vehicles with a null type are selected.
@@ -768,7 +768,7 @@ namespace TxReport.ReportVehicleMasterList
 	                    LEFT JOIN MELTEREN_DATA.dbo.AT02 on AT02_VID = tr01a.TR01_NUMB ";
 
                 // VEHICLE TYPE
-                if (_vehicleType != "")
+                if (!string.IsNullOrEmpty(_vehicleType))
                 {
                     if (_vehicleType == "  ")
                     {
