@@ -393,7 +393,7 @@ namespace TxReport.ReportVehiclesDueForPM
 	                                                Select * 
 	                                                From
 	                                                (
-	                                                    select distinct 0 as RO01_ODOM, 0 as RO01_HOUR,AT03_PMDate as RO01_SDTE, AT03_CID as  RO01_CONT,PM2.PM01_ID as PM01_ID,null as RO01_NUMBER, AT03_PMDate as ro01_edte, Rank()over (partition by AT03_VID,PM2.PM01_ID order by AT03_PMDate desc ) as RANK_DAYS
+	                                                    select distinct 0 as RO01_ODOM, 0 as RO01_HOUR,AT03_PMDate as RO01_SDTE, AT03_CID as  RO01_CONT,PM2.PM01_ID as PM01_ID,null as RO01_NUMBER, AT03_PMDate as ro01_edte, Rank()over (partition by AT03_CID,PM2.PM01_ID order by AT03_PMDate desc ) as RANK_DAYS
 	                                                    from MELTEREN_DATA.dbo." + (at.IsTestComp(User.strLoggedInCompanyCode) == 0 ? "AT03" : "AT03_Test") + @" 
                                                         left outer join ci01 on AT03_CID= CI01.CI01_UNIT  
                                                         left outer join PM01 PM1 on AT03_PMCODE=PM1.PM01_CODE
@@ -420,8 +420,8 @@ namespace TxReport.ReportVehiclesDueForPM
                 // Local container path. It mirrors the vehicle one with two differences. First,
                 // the odometer is forced to 0 everywhere, so only hours and dates drive
                 // containers. Second, the Z join first cuts RO01 down to the latest start date per
-                // container and schedule, over all orders with a schedule, before the voided,
-                // future and no-reading filters run. For the meter reading, z finds the newest
+                // container and schedule, over the orders with a schedule that pass the voided,
+                // future and no-reading filters. For the meter reading, z finds the newest
                 // date across ME01 (only within the year) and RO01 (no date limit). Then r takes
                 // the single best row on that date, by odometer and then hours, in two ranking
                 // passes. The first pass picks the best row within each source, and the second
@@ -490,7 +490,7 @@ namespace TxReport.ReportVehiclesDueForPM
 										                                RO01.RO01_SDTE,0 as RO01_ODOM,RO01.RO01_HOUR,RO01.RO01_CONT,RO01.RO01_EDTE,RO01.RO01_PM,
 										                                RO01.RO01_LPM,RO01.RO01_ID,PM01_ID,ro01.ro01_number
 									                                FROM RO01
-									                                inner join (Select RO01_CONT, RO01_PM,  max(RO01_SDTE) as RO01_SDTE from RO01 where RO01_PM IS NOT NULL group by RO01_CONT, RO01_PM) Z on Z.RO01_PM=RO01.RO01_PM and Z.RO01_CONT=RO01.RO01_CONT and Z.RO01_SDTE= RO01.RO01_SDTE 
+									                                inner join (Select RO01_CONT, RO01_PM,  max(RO01_SDTE) as RO01_SDTE from RO01 where RO01_PM IS NOT NULL AND RO01_SDTE <= GETDATE() AND RO01_VDATE IS NULL and (RO01_ODOM is not null or RO01_HOUR is not null or RO01_EDTE is not null) group by RO01_CONT, RO01_PM) Z on Z.RO01_PM=RO01.RO01_PM and Z.RO01_CONT=RO01.RO01_CONT and Z.RO01_SDTE= RO01.RO01_SDTE 
 									                                left outer join @LINKS on id=RO01.RO01_PM
 									                                OUTER APPLY dbo.fn_ParseByComma(links) AS Y
 									                                LEFT OUTER JOIN PM01 ON PM01_ID=Y.VarSubString OR PM01_ID=RO01.RO01_PM
