@@ -409,7 +409,7 @@ namespace TxReport.ReportWorkOrder
                 END ";
                 logIdOptimizeTableVariableDelete = " DROP TABLE #LOGID";
             }
-            where = @"declare @date smalldatetime set @date = '" + _dtDate.ToShortDateString() + @"' ";
+            where = @"declare @date smalldatetime set @date = '" + _dtDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"' ";
 
             string delDispTk = "";
 
@@ -1017,7 +1017,7 @@ ON SM01_CUST = CM09_CUST AND SM01_SITE = CM09_SITE AND SM01_SERV = CM09_SERV " +
 		                    GROUP BY cm19_cust, cm19_site, cm19_serv, cm19_actv) cm19date 		
 		                    LEFT outer join cm19 rate ON cm19date.cm19_cust = rate.cm19_cust AND cm19date.cm19_site = rate.cm19_site AND cm19date.cm19_serv = rate.cm19_serv
 	 	                    AND cm19date.cm19_actv = rate.cm19_actv AND cm19date.maxdate = rate.cm19_effd ) cc
-	 	                    ON SM01.SM01_cust = cc.cm19_cust AND SM01.SM01_site = cc.cm19_site AND SM01.SM01_serv = cc.cm19_serv AND SM01.SM01_actv = cc.cm19_actv "+ redirectWhere(_where,"sm01.sm01") + @" AND (SP01_ZERO = 1 OR SP01_ZERO = 0 AND isnull(cm19_rate, cm12_rate) <> 0)
+	 	                    ON SM01.SM01_cust = cc.cm19_cust AND SM01.SM01_site = cc.cm19_site AND SM01.SM01_serv = cc.cm19_serv AND SM01.SM01_actv = cc.cm19_actv "+ (_where == "" ? " WHERE " : redirectWhere(_where,"sm01.sm01") + " AND ") + @" (SP01_ZERO = 1 OR SP01_ZERO = 0 AND isnull(cm19_rate, cm12_rate) <> 0)
                     ) SCTOTAL GROUP BY  SM01_ROUT, SM01_SEQU, SM01_DATE) SURCHARGES
                     ON SM01.SM01_date= @date and SM01.SM01_rout= SURCHARGES.SM01_rout and SM01.SM01_sequ=SURCHARGES.SM01_sequ 
                     LEFT OUTER JOIN lm04 ON lm04.LM04_CODE = CM05.CM05_MATL
@@ -1081,14 +1081,16 @@ ON SM01_CUST = CM09_CUST AND SM01_SITE = CM09_SITE AND SM01_SERV = CM09_SERV " +
                                 if (dvs[0]["IM02_NAME"].ToString().Contains("/"))
                                 {
                                     System.Net.WebRequest myWebRequest = System.Net.WebRequest.Create(dvs[0]["IM02_NAME"].ToString());
-                                    System.Net.WebResponse myWebResponse = myWebRequest.GetResponse();
-                                    Stream streamResponse = myWebResponse.GetResponseStream();
+                                    using (System.Net.WebResponse myWebResponse = myWebRequest.GetResponse())
+                                    using (Stream streamResponse = myWebResponse.GetResponseStream())
+                                    {
                                     // Whatever format the image was stored in, it is re-encoded as
                                     // BMP so that the report receives one consistent byte format.
                                     System.Drawing.Bitmap bitmapPOD = new System.Drawing.Bitmap(streamResponse);
                                     MemoryStream ms = new MemoryStream();
                                     bitmapPOD.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
                                     dr["SIGNATURE"] = ms.ToArray();
+                                    }
                                 }
                                 else
                                 {
@@ -1126,7 +1128,7 @@ ON SM01_CUST = CM09_CUST AND SM01_SITE = CM09_SITE AND SM01_SERV = CM09_SERV " +
                         _woMap.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
                         dr["MAP"] = ms.ToArray();
                     }
-                    else if (_dvMaps.Count > 0)
+                    else if (_dvMaps.Table != null && _dvMaps.Table.Rows.Count > 0)
                     {
                         // The filter concatenates the values without quotes, so it relies on cust,
                         // site and serv being numeric. A row whose values are null would produce
