@@ -620,9 +620,9 @@ namespace WSRouting.WSRout_Android
                 string rdate = dr["LM02_RDATE"] == DBNull.Value ? "NULL" : "'" + ((DateTime)dr["LM02_RDATE"]).ToShortDateString() + "'";
                 string seq1 = dr["LM02_SEQ1"].ToString() == "" ? "NULL" : dr["LM02_SEQ1"].ToString();
                 string seq2 = dr["LM02_SEQ2"].ToString() == "" ? "NULL" : dr["LM02_SEQ2"].ToString();
-                string cust = (int)dr["LM02_CUST"] == 0 ? "NULL" : dr["LM02_CUST"].ToString();
-                string site = (int)dr["LM02_SITE"] == 0 ? "NULL" : dr["LM02_SITE"].ToString();
-                string serv = (int)dr["LM02_SERV"] == 0 ? "NULL" : dr["LM02_SERV"].ToString();
+                string cust = dr["LM02_CUST"] == DBNull.Value || (int)dr["LM02_CUST"] == 0 ? "NULL" : dr["LM02_CUST"].ToString();
+                string site = dr["LM02_SITE"] == DBNull.Value || (int)dr["LM02_SITE"] == 0 ? "NULL" : dr["LM02_SITE"].ToString();
+                string serv = dr["LM02_SERV"] == DBNull.Value || (int)dr["LM02_SERV"] == 0 ? "NULL" : dr["LM02_SERV"].ToString();
                 string bqty = dr["LM02_BQTY"] == DBNull.Value ? "NULL" : dr["LM02_BQTY"].ToString();
                 string buom = dr["LM02_BUOM"].ToString() == "" ? "NULL" : "'" + dr["LM02_BUOM"].ToString().Replace("'", "''") + "'";
                 string bamt = dr["LM02_BAMT"] == DBNull.Value ? "0" : dr["LM02_BAMT"].ToString();
@@ -674,6 +674,7 @@ namespace WSRouting.WSRout_Android
                 _htLogValues.Add("facility", facility);
                 _htLogValues.Add("material", material);
                 Log(ex.ToString(), "SAVE_NEW_TICKET", _htLogValues);
+                throw;
             }
         }
         #endregion
