@@ -449,7 +449,7 @@ namespace WSRouting.WSRout_Android
                     driver = int.Parse(driver).ToString();
                     truck = int.Parse(truck).ToString();
                     route = int.Parse(route).ToString();
-                    string passedItems = "(" + string.Join(",", excludedIDs.Select(id => int.Parse(id).ToString())) + ")";
+                    string passedItems = "(" + string.Join(",", (excludedIDs ?? new string[0]).Select(id => int.Parse(id).ToString())) + ")";
                     string excludedWhere = "";
                     if (passedItems != "()")
                         excludedWhere = " AND TA02_ID NOT IN " + passedItems + " ";
@@ -517,7 +517,7 @@ namespace WSRouting.WSRout_Android
                     parameters.Add("routeDate", routeDate);
                     parameters.Add("route", route);
                     parameters.Add("companyCode", companyCode);
-                    parameters.Add("excludedIDs", string.Join(",", excludedIDs));
+                    parameters.Add("excludedIDs", string.Join(",", excludedIDs ?? new string[0]));
                     Log(ex.ToString(), "WS_GETDIRECTMESSAGES", parameters);
                 }
             }
