@@ -358,7 +358,7 @@ namespace WSRouting.WSRout_Android
                                 itemIDListCheck.Add(dvird.ItemID.ToString() + "~" + dvird.ItemType + "~" + dvir.ILCode);
                                 SQL += @"
                                     insert dvird (dvird_link, dvird_itemid, dvird_itemtype, dvird_check, dvird_svty,dvird_note,dvird_uom,dvird_value)
-                                    select @DVIRID, il02d_itemid, IL02D_TYPE," + dvird.Action.ToString() + ", il02d_svty, '" + dvird.Note.Replace("'", "''") + @"',
+                                    select @DVIRID, il02d_itemid, IL02D_TYPE," + dvird.Action.ToString() + ", il02d_svty, '" + (dvird.Note ?? "").Replace("'", "''") + @"',
                                         " + (dvird.Action == -1 ? "'" + dvird.UOM.Replace("'", "''") + "'" : "null") + "," + (dvird.Action == -1 ? dvird.Value.ToString() : "null") + @"
                                     from il02d
                                     where il02d_link = @ILHeaderID and il02d_itemid=" + dvird.ItemID.ToString() + " and il02d_type='" + dvird.ItemType.Replace("'", "''") + @"'
