@@ -258,6 +258,7 @@ namespace WSRouting.WSRout_Android
             else
             {
                 Log("Invalid Authorization key or no company code.", "WS_LOGIN");
+                blnSuccess = false;
             }
 
             return blnSuccess;
