@@ -63,12 +63,12 @@ namespace WSRouting.WSRout_Android {
                     // example, route "3105" gives 3. A non-digit first character throws, and the
                     // catch below turns that into an empty result.
                     int dayOfWeek = Convert.ToInt32(route.Substring(0, 1));
-                    // DayOfWeek numbers run from Sunday as 0 to Saturday as 6. This is the scale
-                    // compared against the route digit.
+                    // DayOfWeek numbers run from Sunday as 0 to Saturday as 6. Sunday is moved
+                    // to 7 below to match the route digit's scale.
                     int currViewDayOfWeek = Convert.ToInt32(Convert.ToDateTime(date).DayOfWeek);
 
-                    if (currViewDayOfWeek == 7)
-                        currViewDayOfWeek = 0;
+                    if (currViewDayOfWeek == 0)
+                        currViewDayOfWeek = 7;
                     DateTime routeDate = Convert.ToDateTime(date);
                     // Walk routeDate back one day at a time until its DayOfWeek number is no
                     // longer greater than the route's day digit. This covers the case where the
@@ -421,7 +421,7 @@ namespace WSRouting.WSRout_Android {
 
                     // get the containers matching containers assigned to the call logids
                     DataView dvContainers = db_Company.GetDataView(@"
-                        declare @date smalldatetime set @date='" + Convert.ToDateTime(date).ToString("yyyyMMdd HH':'mm':'ss") + @"'
+                        declare @date smalldatetime set @date='" + routeDate.ToString("yyyyMMdd HH':'mm':'ss") + @"'
                         declare @route int set @route=" + Convert.ToInt32(route) + @"
 
                         select rm03_logid, ci01_unit, cd16_desc, ci01_size, ci01_uom, ci01_latt, ci01_long
