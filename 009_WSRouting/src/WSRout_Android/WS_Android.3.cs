@@ -155,7 +155,7 @@ namespace WSRouting.WSRout_Android
                         }
                     }
                 }
-                else if (week < 95)
+                else if (week > 90 && week < 95)
                 {
                     // Gives the week of the month, 0 to 4, with day 1 to 7 as 0 and day 8 to 14 as
                     // 1. Codes 91 to 94 then map to the first to fourth week of the month, and
