@@ -58,6 +58,7 @@ namespace WSRouting.WSRout_Android
                     routeDate = routeDate.Replace(".", "");
                     startTime = startTime.Replace(".", "");
                     endTime = endTime.Replace(".", "");
+                    if (stagedActivity == null) stagedActivity = "";
 
                     InitalizeCompDB(companyCode);
 
@@ -373,7 +374,7 @@ namespace WSRouting.WSRout_Android
                                                 newStagedCall.table = newCallTable;
                                                 newStagedCall.logid = newCallLogid;
                                                 newStagedCall.storig = origLogid.logid;
-                                                newStagedCall.stprev = newCallLogid;
+                                                newStagedCall.stprev = origLogid.logid;
                                                 UpdateStagedCall(newStagedCall);
                                             }
                                         }
@@ -452,7 +453,7 @@ namespace WSRouting.WSRout_Android
 
                             TxLog.WriteEventLog(TxLog.LogTypes.Container, "Service quantity changed from " + parsedOldCM05Qty.ToString() + " to " + cm05Qty.ToString() + " by " + emp.FirstName + " " + emp.LastName, cust, site, serv, parsedOldCM05Qty.ToString(), cm05Qty.ToString(), MelveZo.User.strUserId);
                         }
-                        if (Convert.ToInt32(newServ) != lastServ)
+                        if (newServ != "-1" && Convert.ToInt32(newServ) != lastServ)
                         {
                             // Update Schedule if select by and changed svc
                             db_Company.ExecuteSqlNonQuery("UPDATE SC01 SET SC01_SERV=" + newServ + " WHERE SC01_SCHEDULEDCALL=" + logid);
