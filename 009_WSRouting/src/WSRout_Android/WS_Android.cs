@@ -85,13 +85,12 @@ namespace WSRouting.WSRout_Android
 					#region query string
 
 					// Everything below is one SQL batch built as text. The @date and @datetime
-					// values use ToShortDateString, so the server reads them in the current thread
-					// culture, not in the fixed yyyyMMdd form used by the bins query and the
+					// values use the same fixed yyyyMMdd form as the bins query and the
 					// count.
 					string ws_getCallsRetrieveSQLMain =
 						@" 
-                        declare @date smalldatetime set @date ='" + convertedDate.ToShortDateString() + @"'
-                        declare @datetime datetime set @datetime='" + convertedDate.ToShortDateString() + @" 11:59:59 PM'
+                        declare @date smalldatetime set @date ='" + sqlDate + @"'
+                        declare @datetime datetime set @datetime='" + sqlDate + @" 11:59:59 PM'
                         declare @route int set @route = " + route + @"
                         declare @truck int set @truck = " + truck + @"
                         declare @custName bit 
