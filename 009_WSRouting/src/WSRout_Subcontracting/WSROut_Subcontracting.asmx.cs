@@ -558,8 +558,7 @@ where (
                 #region check for new databases
 
                 DataView dvCompanys = this.db_Data.GetDataView(@"
-                    delete from melteren_data.dbo.hauler_company
-                    SELECT SY03_CODE, SY03_DB FROM SY03 WHERE SY03_HWR LIKE '1%'", "SY03");
+                    SELECT SY03_CODE, SY03_DB FROM SY03 INNER JOIN master.sys.sysdatabases ON name = SY03_DB WHERE SY03_HWR LIKE '1%'", "SY03");
 
                 string sql = "";
                 foreach (DataRowView drv in dvCompanys)
@@ -573,7 +572,7 @@ where (
                     }
                     else
                     {
-                        sql += " insert into hauler_company (haulerid, company, checkdate) (";
+                        sql += " set xact_abort on; begin tran; delete from melteren_data.dbo.hauler_company; insert into hauler_company (haulerid, company, checkdate) (";
                     }
                     sql += @" select distinct bk01_hid,'" + code + @"', convert(date,getdate())
                         from " + db + @".dbo.bk01
@@ -586,8 +585,19 @@ where (
                 }
                 if (sql != "")
                 {
-                    sql += @")";
-                    this.db_Data.ExecuteSqlNonQuery(sql);
+                    sql += @"); commit tran";
+                    try
+                    {
+                        this.db_Data.ExecuteSqlNonQuery(sql);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log("error refreshing hauler companies: " + ex.ToString(), "getsubcontractingwork");
+                    }
+                }
+                else
+                {
+                    this.db_Data.ExecuteSqlNonQuery("delete from melteren_data.dbo.hauler_company");
                 }
                 #endregion
             }
@@ -693,7 +703,14 @@ where (
                 if (lstUpdated.Count > 0)
                 {
                     string updateStatement = "update " + db + ".dbo.subcontracting set downloaded=1,status_major_last=status_major where updateref in (" + string.Join(",", lstUpdated) + ")";
-                    this.db_Data.ExecuteSqlNonQuery(updateStatement);
+                    try
+                    {
+                        this.db_Data.ExecuteSqlNonQuery(updateStatement);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log("error marking work downloaded for company " + db + ":" + ex.ToString(), "getsubcontractingwork");
+                    }
                 }
             }
             return lstReturnJobs;
