@@ -158,7 +158,7 @@ namespace DrataBex
                 }
 
                 // Populate announcement tab title with number of new announcements
-                int newAnnouncementCount = cust.GetNewAnnouncementsCount(sCompanyCode, Int32.Parse(sCust), Int32.Parse(sSite));
+                int newAnnouncementCount = cust.GetNewAnnouncementsCount(sCompanyCode, Int32.Parse(sCust), String.IsNullOrWhiteSpace(sSite) ? 0 : Int32.Parse(sSite));
                 // Shows "Announcements (3)" for three new ones, plain "Announcements" for zero.
                 announcementLabel.InnerText = $"Announcements{(newAnnouncementCount > 0 ? $" ({newAnnouncementCount})" : string.Empty)}";
 
@@ -374,9 +374,9 @@ namespace DrataBex
         protected void btnCreditLimit_Click(object sender, EventArgs e)
         {
             decimal value;
-            // Parsed with the current culture, while the field is filled with invariant text; the
-            // two agree only where the decimal separator matches.
-            if (Decimal.TryParse(txtCreditLimit.Text, NumberStyles.Currency, NumberFormatInfo.CurrentInfo, out value))
+            // Parsed with the invariant culture, matching the invariant text the field is filled
+            // with.
+            if (Decimal.TryParse(txtCreditLimit.Text, NumberStyles.Currency, NumberFormatInfo.InvariantInfo, out value))
             {
                 // Negated to match the stored sign convention; the field keeps the positive value
                 // only when the service reports success.
