@@ -28,9 +28,8 @@ namespace DrataBex
                 };
             }
 
-            // Unlike the overview, sSite is parsed without a blank check, so an empty site throws
-            // here.
-            DataTable announcements = _customerService.GetAnnouncements(sCompanyCode, Int32.Parse(sCust), Int32.Parse(sSite));
+            // As in the overview, a blank sSite is passed as 0 rather than parsed.
+            DataTable announcements = _customerService.GetAnnouncements(sCompanyCode, Int32.Parse(sCust), String.IsNullOrWhiteSpace(sSite) ? 0 : Int32.Parse(sSite));
             foreach (DataRow announcement in announcements.Rows)
             {
                 // One two-row grid per announcement; the ID carries the announcement key so each
