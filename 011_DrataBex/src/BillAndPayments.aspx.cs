@@ -127,7 +127,7 @@ namespace DrataBex
                                     amt = amt.Substring(1);
 
                                 string num = row.Cells[1].Text;
-                                string tot = row.Cells[5].Text;
+                                string tot = row.Cells[7].Text;
                                 if (tot.IndexOf('$') > -1)
                                     tot = tot.Substring(1);
 
