@@ -31,9 +31,9 @@ namespace DrataBex
 
             if (sEmail != null && !sEmail.Equals("") && sCust!= null && !sCust.Equals(""))
             {
-                // sSite must be non-null here or Equals throws; site "0" shows the bare customer,
+                // A missing site or site "0" shows the bare customer,
                 // otherwise "cust.site", e.g. "123.2".
-                lblAccount.Text = "Account: (" + sCompanyName + ") - " + sCust + (sSite.Equals("0") ? "" : ("." + sSite));
+                lblAccount.Text = "Account: (" + sCompanyName + ") - " + sCust + ((string.IsNullOrEmpty(sSite) || sSite.Equals("0")) ? "" : ("." + sSite));
                 lblEmail.Text = " User: " + sEmail;
             }
 
@@ -42,7 +42,7 @@ namespace DrataBex
             {
                 // HaulIT customers see services, work orders and disposal tickets; all others see
                 // the WeighIT ticket page instead.
-                if ((bool) Session["HAULIT"])
+                if ((Session["HAULIT"] as bool?) == true)
                 {
                     myTickets.Visible = false;
                     myServices.Visible = true;
