@@ -22,7 +22,11 @@ namespace DrataBex
     {
 
         public BinOrder binOrder;
-        public static bool AchEnabled = false;
+        public static bool AchEnabled
+        {
+            get { return HttpContext.Current != null && HttpContext.Current.Items["AchEnabled"] is bool && (bool)HttpContext.Current.Items["AchEnabled"]; }
+            set { if (HttpContext.Current != null) HttpContext.Current.Items["AchEnabled"] = value; }
+        }
 
         protected System.Web.UI.HtmlControls.HtmlForm form1;
 
@@ -38,8 +42,8 @@ namespace DrataBex
         {
 
             string enableACH = CommonUtilities.GetCompanySetting((DataTable)Session["CompSetting"],"EnableACH");
-            // AchEnabled is static, so the value set by the latest request is shared by every page
-            // and user in the process.
+            // AchEnabled is held in the current request's items, so each request sees its own
+            // company's value.
             AchEnabled = enableACH != null && enableACH.Equals(Boolean.TrueString, StringComparison.OrdinalIgnoreCase);
             
             if (Session["EmailAddress"] == null || String.IsNullOrEmpty(((string)Session["EmailAddress"]).Trim()))
