@@ -124,7 +124,8 @@ namespace DrataBex
         /// </summary>
         protected void Page_LoadComplete(object sender, EventArgs e)
         {
-            if (gvContactNotification.DataSource == null)
+            List<Contact> contacts = (List<Contact>)(gvContactInformation.DataSource ?? ViewState["ContactData"]);
+            if (contacts == null)
             {
                 email_invoice.Style.Remove("display");
                 btnUpdate.Attributes.Remove("disabled");
@@ -132,7 +133,7 @@ namespace DrataBex
             }
             // While any contact subscribes to invoices, the separate invoice email field is hidden
             // and its update button disabled. A null subscription counts as not subscribed.
-            if (((List<Contact>)gvContactInformation.DataSource).Any(contact => contact.InvoiceSubscription != null && bool.Parse(contact.InvoiceSubscription)))
+            if (contacts.Any(contact => contact.InvoiceSubscription != null && bool.Parse(contact.InvoiceSubscription)))
             {
                 email_invoice.Style.Add("display","none");
                 btnUpdate.Attributes.Add("disabled","disabled");
@@ -667,9 +668,12 @@ namespace DrataBex
             
             try
             {
-                // Unlike the contact grid, the return value is ignored here; only an exception
-                // rolls back the subscription values.
-                _customerService.UpdateContact(contact, int.Parse(sCust), int.Parse(sSite), sCompanyCode);
+                // As in the contact grid, only a positive return counts as success; a zero result
+                // or an exception rolls back the subscription values.
+                if (_customerService.UpdateContact(contact, int.Parse(sCust), int.Parse(sSite), sCompanyCode) <= 0)
+                {
+                    throw new InvalidOperationException();
+                }
             }
             catch (Exception)
             {
