@@ -26,7 +26,7 @@ namespace DrataBex {
 
                 //initialize text with today's date
                 var date = DateTime.Now;
-                txtDate.Text = date.ToString("dddd, MMMM dd, yyyy");
+                txtDate.Text = date.ToString("dddd, MMMM dd, yyyy", CultureInfo.InvariantCulture);
                 btnGetStatement.OnClientClick = "window.open('Handlers/Statement.ashx?date=" + date.ToShortDateString() + "');return false;";
                 
             }
