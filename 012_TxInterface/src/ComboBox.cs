@@ -491,6 +491,7 @@ namespace TxInterface
                 dataRow["CM12_UNIT"] = DBNull.Value;
                 // The blank row is marked active, so it is never drawn red.
                 dataRow["CM12_ACTIVE"] = 1;
+                dataRow["CM12_STAGED"] = 0;
 
                 dataTable.Rows.InsertAt(dataRow, 0);
             }
