@@ -87,6 +87,7 @@ namespace TxInterface
             if (_ec != null)
             {
                 _ec.KeyPress -= new KeyPressEventHandler(_ec_KeyPress);
+                ReleaseEvents();
                 _ec = null;
             }
             ReleaseEvents();
@@ -97,6 +98,7 @@ namespace TxInterface
             if (_ec != null)
             {
                 _ec.KeyPress -= new KeyPressEventHandler(_ec_KeyPress);
+                ReleaseEvents();
                 _ec = null;
             }
             ReleaseEvents();
@@ -143,7 +145,7 @@ namespace TxInterface
                     
                     // With the whole part full, "." is appended before the key is tested. With 2
                     // whole digits, "12" then '3' becomes "12.", then "12.3".
-                    if (Regex.IsMatch(_ec.Text, @"^-?\d{" + col.MaxWholeNum + "}$"))
+                    if (char.IsDigit(e.KeyChar) && _ec.SelectionLength == 0 && Regex.IsMatch(_ec.Text, @"^-?\d{" + col.MaxWholeNum + "}$"))
                         _ec.AppendText(".");
                     string textBoxString = @"^(-?\d{0," + col.MaxWholeNum.ToString() + @"}\.?|-?\d{0," + col.MaxWholeNum.ToString() + @"}\.\d{0," + col.MaxDecimalNum.ToString() + @"})$";
 
