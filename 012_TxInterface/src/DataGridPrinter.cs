@@ -242,7 +242,7 @@ namespace TxInterface
                 {
                     // RM19_FLAG is read as a 16-bit number and used as an index into the image
                     // list. A value that is not numeric, or is outside Int16, throws.
-                    if (row["RM19_FLAG"] != System.DBNull.Value)
+                    if (row["RM19_FLAG"] != System.DBNull.Value && this.imageList != null)
                     {
                         short ind = System.Convert.ToInt16(row["RM19_FLAG"].ToString());
                         this.flag_image = this.imageList.Images[ind];
@@ -522,15 +522,20 @@ namespace TxInterface
         // The -1 leaves room for the header row. For 1100 high, 100 bottom and 118 top: 882 / 18 =
         // 49, so 48.
         int rowCount = (int)System.Math.Floor(rowsHeight / (PrintFont.SizeInPoints + kVerticalCellLeeway)) - 1;
+        int totalRows = TheTable.Rows.Count;
+        if (!SortBy.Equals(""))
+        {
+          totalRows = TheTable.Select(TheDataGrid.Name.Equals("dgAssigned") ? "ActualTime > '1/1/1900'" : "RM03U_TIME > '1/1/1900'").Length;
+        }
         int i = rowCount;
-        while (i < TheTable.Rows.Count) 
+        while (i < totalRows) 
         {
           VertRowList.Add(i);
           i += rowCount;
         }
         // The last vertical page always ends on the final table row. An empty table gives an end
         // index of -1, so no rows are drawn.
-        VertRowList.Add(TheTable.Rows.Count - 1);
+        VertRowList.Add(totalRows - 1);
       }
       //==================================================================================
       private void calculatePagesInformation()
