@@ -21,10 +21,10 @@ namespace TxInterface
         get { return base.CellTemplate; }
         set
             {
-            // Null is accepted. Any template whose type DataGridViewDateTimeCell cannot be
-            // assigned to throws InvalidCastException.
+            // Null is accepted. Any template that is not a DataGridViewDateTimeCell or
+            // derived from it throws InvalidCastException.
             if (value != null && 
-                !value.GetType().IsAssignableFrom(typeof(DataGridViewDateTimeCell)))
+                !typeof(DataGridViewDateTimeCell).IsAssignableFrom(value.GetType()))
 				      {
                         string strMsg = "Cell type is not based upon the DataGridViewDateTimeCell.";
                         throw new InvalidCastException(strMsg);
