@@ -43,7 +43,7 @@ namespace TxInterface
             {
                 // Ensure that the cell used for the template is a DataGridViewMaskedTextBoxCell.
                 if ((value != null) &&
-                    !value.GetType().IsAssignableFrom(typeof(DataGridViewMaskedTextBoxCell)))
+                    !typeof(DataGridViewMaskedTextBoxCell).IsAssignableFrom(value.GetType()))
                 {
                     string strMsg = "Cell type is not based upon the DataGridViewMaskedTextBoxCell.";
                     throw new InvalidCastException(strMsg);
