@@ -136,7 +136,7 @@ namespace TxInterface
                 Brush tempB;
                 // On the current row, the text uses the selection fore colour so it stays readable
                 // on the selection background.
-                if (DataGridView.CurrentRow.Index == rowIndex)
+                if (DataGridView.CurrentRow != null && DataGridView.CurrentRow.Index == rowIndex)
                 {
                     tempB = new SolidBrush(cellStyle.SelectionForeColor);
                     
