@@ -246,8 +246,6 @@ namespace TxInterface
 			catch
 			{
 				CurDate=DateTime.Today;
-				source.Position = rowNum;
-				SetColumnValueAtRow(source,rowNum,DateTime.Today);
 
 			}
             // CustomFormat is used even when Format is not Custom. A null CustomFormat gives the
