@@ -75,14 +75,15 @@ namespace TxInterface
 			
 				g.FillRectangle(backBrush,drawOn);
 				
-				base.Paint(g,bounds,source,rowNum,backBrush,foreBrush,alignToRight);
+				Rectangle textBounds=ie.Image!=null ? new Rectangle(bounds.X+_imageWidth,bounds.Y,bounds.Width-_imageWidth,bounds.Height) : bounds;
+				base.Paint(g,textBounds,source,rowNum,backBrush,foreBrush,alignToRight);
 
 				if(ie.Image!=null)
 				{
 					g.SmoothingMode=System.Drawing.Drawing2D.SmoothingMode.None;
-					// Drawn at natural size, top aligned, centred across the whole cell width. For
-					// example, width 100 and a 16 pixel image give bounds.X+42.
-					g.DrawImage(ie.Image,drawOn.X+(bounds.Width-ie.Image.Width)/2,drawOn.Y);
+					// Drawn at natural size, top aligned, centred across the image strip. For
+					// example, ImageWidth 16 and a 16 pixel image give bounds.X.
+					g.DrawImage(ie.Image,drawOn.X+(_imageWidth-ie.Image.Width)/2,drawOn.Y);
 				}										
 			}
 			catch
