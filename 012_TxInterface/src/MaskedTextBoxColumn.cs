@@ -533,7 +533,7 @@ namespace TxInterface
                     if (!TextBox.Text.StartsWith("0"))
                         TextBox.Text += "0 AM";
                     else
-                       TextBox.Text = _Convert24to12Hours(TextBox.Text.Substring(0, 2)) + ":" + TextBox.Text.Substring(3, 1) + "0 AM"; ;
+                       TextBox.Text = _Convert24to12Hours(TextBox.Text.Substring(0, TextBox.Text.IndexOf(":")).PadLeft(2, '0')) + ":" + TextBox.Text.Substring(TextBox.Text.IndexOf(":") + 1, 1) + "0 AM"; ;
                 }
                 else if (new Regex(@"^((1[2-9]|2[0-3]):[0-5][0-9])$").IsMatch(TextBox.Text))
                     TextBox.Text = _Convert24to12Hours(TextBox.Text.Substring(0, 2)) + ":" + TextBox.Text.Substring(3, 2) + " PM";
@@ -542,7 +542,7 @@ namespace TxInterface
                     if (!TextBox.Text.StartsWith("0"))
                         TextBox.Text += " AM";
                     else
-                        TextBox.Text = _Convert24to12Hours(TextBox.Text.Substring(0, 2)) + ":" + TextBox.Text.Substring(3, 2) + " AM";
+                        TextBox.Text = _Convert24to12Hours(TextBox.Text.Substring(0, TextBox.Text.IndexOf(":")).PadLeft(2, '0')) + ":" + TextBox.Text.Substring(TextBox.Text.IndexOf(":") + 1, 2) + " AM";
                 }
             }
 
