@@ -394,7 +394,12 @@ namespace TxInterface
 			int left	= bounds.Left + ((STRIPE_WIDTH - BITMAP_SIZE) / 2);
 			g.FillRectangle((new SolidBrush(selected ?  darkSelectionColor : selectionColor)), 
 				bounds.Left + 1, bounds.Top + 1, STRIPE_WIDTH - 3, bounds.Height - 3);
-			menuImages.Draw(g, left, top, bCheckMark ? 0 : 1);
+			int glyphIndex = bCheckMark ? 0 : 1;
+			if(glyphIndex < menuImages.Images.Count)
+				menuImages.Draw(g, left, top, glyphIndex);
+			else
+				ControlPaint.DrawMenuGlyph(g, left, top, BITMAP_SIZE, BITMAP_SIZE,
+					bCheckMark ? MenuGlyph.Checkmark : MenuGlyph.Bullet);
 			g.DrawRectangle(new Pen(borderColor), bounds.Left + 1, bounds.Top + 1, STRIPE_WIDTH - 3,
 				bounds.Height - 3);
 		}
