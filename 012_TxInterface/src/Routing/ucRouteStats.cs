@@ -355,6 +355,7 @@ namespace TxInterface.Routing
         public void ShowVolume(bool bShow)
         {
             lblYards.Visible = bShow;
+            lblVolume.Visible = bShow;
         }
 
         /// <summary>
