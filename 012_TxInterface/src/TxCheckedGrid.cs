@@ -215,7 +215,7 @@ namespace TxInterface
 			}
 		}
 
-		/// <param name="SelectedValues">A string delimited by commas eg "'ANZ','SOU'"</param>
+		/// <param name="SelectedValues">A string delimited by commas eg "ANZ,SOU"</param>
 		public void SelectRows(string SelectedValues)
 		{
 			// Wrapping in commas lets an entry match only as a whole. "ANZ,SOU" becomes
@@ -248,9 +248,9 @@ namespace TxInterface
 
 				foreach(string x in SelectedValues)
 					{
-						// For {"ANZ","SOU"} this builds "'ANZ','SOU',", and the string overload
+						// For {"ANZ","SOU"} this builds "ANZ,SOU,", and the string overload
 						// then wraps it in commas.
-						strSelectedValues += "'" + x + "',";
+						strSelectedValues += x + ",";
 					}
 				SelectRows(strSelectedValues);
 			}  
@@ -494,19 +494,20 @@ namespace TxInterface
 		{
 			if (dgSelected.Focused && dgSelected.CurrentRowIndex >= 0)
 			{
-				// True when keyData holds both the Control and A bits, that is Ctrl+A.
-				if ((keyData | Keys.Control | Keys.A) == keyData)
+				// True only when keyData is exactly Ctrl+A.
+				if (keyData == (Keys.Control | Keys.A))
 				{
 					this.SelectAll(true);
+					// Returning true marks the key as handled.
+					return true;
 				}
 				else
 				{
 					return false;
 				}
 			}
-			// Reached for Ctrl+A, and also whenever the grid lacks focus or has no current row.
-			// Returning true marks the key as handled.
-			return true;
+			// Reached whenever the grid lacks focus or has no current row.
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
 		#region Windows.Forms Designer generated code
