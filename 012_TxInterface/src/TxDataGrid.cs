@@ -944,6 +944,7 @@ namespace TxInterface
 					}
 					this.Select(this.CurrentRowIndex);
 				}
+				base.OnKeyPress(e);
 			}
 			else
 			{
@@ -961,6 +962,21 @@ namespace TxInterface
 				{
 					this.OnF5(this);
 				}
+			}
+			if(this._onlySelectEntireRow && !this._keyboardComboBox && this.CurrentRowIndex >= 0
+				&& (keyData == Keys.Up || keyData == Keys.Down))
+			{
+				this.UnSelect(this.CurrentRowIndex);
+				if(keyData == Keys.Up && this.CurrentRowIndex > 0)
+				{
+					this.CurrentRowIndex = this.CurrentRowIndex - 1;
+				}
+				else if(keyData == Keys.Down && this.CurrentRowIndex < this.GetNumberOfRecords() - 1)
+				{
+					this.CurrentRowIndex = this.CurrentRowIndex + 1;
+				}
+				this.Select(this.CurrentRowIndex);
+				return true;
 			}
 			if(this.AllowColumnResizing)
 			{
@@ -1103,7 +1119,7 @@ namespace TxInterface
 				{
 					return true;
 				}
-				if(this.GetCurrentTableStyle().GridColumnStyles[this.CurrentCell.ColumnNumber].GetType().Name.IndexOf("ComboBox") >= 0)
+				if(this.GetCurrentTableStyle() != null && this.GetCurrentTableStyle().GridColumnStyles[this.CurrentCell.ColumnNumber].GetType().Name.IndexOf("ComboBox") >= 0)
 				{
 					if(keyData == Keys.Space)
 					{
@@ -1182,6 +1198,12 @@ namespace TxInterface
 
 			this._currentDataView = (DataView) this.DataSource;
 			this._dataTable = this._currentDataView.Table;
+			// Positions from a sorted view are turned into table positions before the sort is cleared.
+			if(this._currentDataView.Sort != null && this._currentDataView.Sort.Length > 0 && toRow >= 0)
+			{
+				fromRow = this._dataTable.Rows.IndexOf(this._currentDataView[fromRow].Row);
+				toRow = this._dataTable.Rows.IndexOf(this._currentDataView[toRow].Row);
+			}
 			// Clearing the sort makes view positions line up with table row positions, which the
 			// index-based copying below depends on. The grid stays unsorted after a move.
 			this._currentDataView.Sort = null;
@@ -1479,7 +1501,7 @@ namespace TxInterface
 		public void SendScroll(bool bUp)
 		{
 			System.IntPtr hWnd=this.Handle;
-			WMessage.PostMessage(hWnd.ToInt32(), 0x115, 1, VertScrollBar.Handle.ToInt32());
+			WMessage.PostMessage(hWnd.ToInt32(), 0x115, bUp ? 0 : 1, VertScrollBar.Handle.ToInt32());
 		}
 
 		private class TableStylesCollectionEditor : System.ComponentModel.Design.CollectionEditor 
