@@ -145,7 +145,7 @@ namespace TxInterface
 			else
 			{
 				// Not selected, add it
-				selectedRows.Add(info.Row, ((DataView)this.DataSource)[info.Row].Row);
+				selectedRows.Add(info.Row, info.Row < ((DataView)this.DataSource).Count ? ((DataView)this.DataSource)[info.Row].Row : null);
 			}
 
 			///////////////////////////////////////////////////////////////////////////
