@@ -249,11 +249,13 @@ namespace TxInterface
 			if (e.Control is DataGridViewComboBoxEditingControl)
 			{
 				_ec = (DataGridViewComboBoxEditingControl)e.Control;
+				_tec = null;
 				_ec.KeyDown += new KeyEventHandler(_ec_KeyDown);
 			}
 			else if (e.Control is DataGridViewTxComboBoxEditingControl)
 			{
 				_tec = (DataGridViewTxComboBoxEditingControl)e.Control;
+				_ec = null;
 				_tec.KeyDown += new KeyEventHandler(_ec_KeyDown);
 			}
 
@@ -300,7 +302,7 @@ namespace TxInterface
 				e.SuppressKeyPress = true;
 				return;
 			}
-			else if (Char.IsLetterOrDigit(c))
+			else if ((e.KeyCode >= Keys.A && e.KeyCode <= Keys.Z) || (e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9))
 			{
 				DataView dv = null;
 				bool isDataView = false;
@@ -329,7 +331,7 @@ namespace TxInterface
 				{
 					// Searches from the item after the current one and wraps around. With 5 items
 					// and item 2 selected, i runs 3..6, so items 3, 4, 0 and 1 are checked.
-					for (int i = selectedIndex + 1; i < dv.Count + selectedIndex; i++)
+					for (int i = selectedIndex + 1; i < dv.Count + Math.Max(selectedIndex, 0); i++)
 					{
 						// Items whose display value is DBNull are skipped.
 						if (dv[i % dv.Count][displayMember] != DBNull.Value)
