@@ -255,7 +255,7 @@ namespace TxInterface
 
 		void _ec_KeyDown(object sender, KeyEventArgs e)
 		{
-			char c = (char)e.KeyValue;
+			char c = (e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9) ? (char)('0' + (e.KeyCode - Keys.NumPad0)) : (e.KeyValue < 0x60) ? (char)e.KeyValue : '\0';
 			
 			if(c == ' ')
 			{
