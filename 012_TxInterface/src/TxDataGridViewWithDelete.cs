@@ -11,7 +11,7 @@ namespace TxInterface
         {
             // The handler fires before the base sees the key, so CurrentRow still refers to the
             // row the user pressed Delete on.
-            if ((keyData == (Keys.Delete)) && (OnRowDelete != null) && (CurrentRow != null))
+            if ((keyData == (Keys.Delete)) && Focused && (OnRowDelete != null) && (CurrentRow != null))
             {
                 OnRowDeleteArgs e = new OnRowDeleteArgs(CurrentRow.Index);
                 OnRowDelete(this, e);
