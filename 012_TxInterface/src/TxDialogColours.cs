@@ -84,7 +84,7 @@ namespace TxInterface
             // The icon is square and two pixels smaller than a caption button, so it fits inside
             // the title bar.
             ico_size = new Size(GetSystemMetrics(SM_CYSIZE) - 2, GetSystemMetrics(SM_CYSIZE) - 2);
-            btn_width = GetSystemMetrics(SM_CYSIZE);
+            btn_width = GetSystemMetrics(SM_CXSIZE);
 
             b = ImageHelper.readImage("Colour-Legend-Icon-with-transparent-background.gif");
             // Rescaled to ico_size so the drawn icon matches the caption button size.
@@ -346,7 +346,7 @@ namespace TxInterface
         {
             // Whitespace-only text counts as no error.
             foreach (string s in Errors.Values)
-                if (s.Trim() != "")
+                if (s != null && s.Trim() != "")
                     return true;
 
             return false;
