@@ -23,8 +23,8 @@ namespace TxInterface
         public override string Text
         {
             get  { return _text;  }
-            // Setting this does not repaint; the new caption appears on l's next paint.
-            set { _text = value; }
+            // Setting this repaints l so the new caption appears at once.
+            set { _text = value; l.Invalidate(); }
         }
 
         [Browsable(true)]
