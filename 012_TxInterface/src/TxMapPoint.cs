@@ -65,6 +65,7 @@ namespace TxInterface
 		private MapPoint.FindResults _m_lastResults = null;
 		private IEnumerator _m_iEnum = null;
 		private bool _bClearBalloonsOnSelect = false;
+		private bool _bDisposing = false;
 
 		private Routing.ucRouteStats _ucRouteStats = null;
 		private bool _bStartOnRoute = false;
@@ -99,6 +100,7 @@ namespace TxInterface
 			if( disposing )
 			{
 				// The map is shut down before the designer components are disposed.
+				_bDisposing = true;
 				EndMapping();
 				if(components != null)
 				{
@@ -280,7 +282,9 @@ namespace TxInterface
                 {
                     _m_curMap.Saved = true;
                     CloseMap();
-                    this.Dispose();
+                    _m_curMap = null;
+                    if (!_bDisposing)
+                        this.Dispose();
                 }
                 catch
                 {
@@ -820,10 +824,11 @@ namespace TxInterface
 		/// <param name="dLat"></param>
 		/// <param name="dLong"></param>
 		/// <returns></returns>
-		public bool GetNextResult(double dLat, double dLong)
+		public bool GetNextResult(ref double dLat, ref double dLong)
 		{
+			if (!_m_iEnum.MoveNext())
+				return false;
 			MapPoint.Location curLoc = (MapPoint.Location) _m_iEnum.Current;
-			_m_iEnum.MoveNext();
 			GetCoordinates(curLoc, ref dLat, ref dLong);	
 			_m_curMap.Saved = true;
 			// A coordinate of exactly 0 counts as no result.
