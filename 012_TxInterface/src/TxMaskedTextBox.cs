@@ -1090,6 +1090,11 @@ namespace TxInterface
                 else
                 {
                     CheckCurrencyDecimals(textBox);
+                    if (textBox.Text.Length == 0)
+                    {
+                        SetErrorAndResetFocus(this, "The currency entered is not valid.");
+                        return;
+                    }
                     UnMaskCurrency(textBox);
                     unMaskedText = textBox.Text;
                     FinalMaskCurrency(textBox);
@@ -1178,6 +1183,8 @@ namespace TxInterface
                 {
                     if ((new Regex(@"^(0?[0-9]|1[0-1]):$")).IsMatch(this.Text))
                         this.Text += "00 AM";
+                    else if ((new Regex(@"^(1[2-9]|2[0-3]):$")).IsMatch(this.Text))
+                        this.Text = _Convert24to12Hours(this.Text.Substring(0, 2)) + ":00 PM";
                     else
                         this.Text += "00 PM";
                 }
@@ -1669,9 +1676,13 @@ namespace TxInterface
             string strDate = textBox.Text;
             int nFirstSlash = strDate.IndexOf("/");
             int nLastSlash = strDate.LastIndexOf("/");
-            nMonthDays = int.Parse(strDate.Substring(nFirstSlash + 1, nLastSlash - nFirstSlash - 1));
-            nMonth = int.Parse(strDate.Substring(0, nFirstSlash));
-            nYear = int.Parse(strDate.Substring(nLastSlash + 1, strDate.Length - nLastSlash - 1));
+            if (nFirstSlash < 0 || nFirstSlash == nLastSlash
+                || !int.TryParse(strDate.Substring(nFirstSlash + 1, nLastSlash - nFirstSlash - 1), out nMonthDays)
+                || !int.TryParse(strDate.Substring(0, nFirstSlash), out nMonth)
+                || !int.TryParse(strDate.Substring(nLastSlash + 1, strDate.Length - nLastSlash - 1), out nYear))
+            {
+                return false;
+            }
 
             switch (nMonth)
             {
