@@ -442,9 +442,11 @@ namespace MelveZo
             int daysInYear = 0;
             if (dtDate1 > dtDate2)
             {
-                // Within the same year the whole-year part is left at 0.
+                // Within the same year the two partial parts overlap by one full year, so it starts at -1.
                 if (dtDate1.Year > dtDate2.Year)
                     dFractionalPart = (dtDate1.Year - dtDate2.Year - 1);
+                else
+                    dFractionalPart = -1;
 
                 daysInYear = DateTime.IsLeapYear(dtDate1.Year) ? 366 : 365;
 
