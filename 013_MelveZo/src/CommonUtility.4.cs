@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Data.OleDb;
 using System.Data.Odbc;
 using System.Windows.Forms;
@@ -21,11 +22,11 @@ namespace MelveZo
 
             // The same type, size and unit filter is written three times because each source table
             // names those columns differently.
-            containerTypeInstall = " (RM00B_CONT = '" + safeType + "' and CM05_SIZE = " + Size.ToString() + " and CM05_UOM = '" + safeUOM + "')";
-            containerTypeInventory = " (cd16i_type = '" + safeType + "' and CD16I_SIZE = " + Size.ToString() + " and CD16I_UOM = '" + safeUOM + "')";
+            containerTypeInstall = " (RM00B_CONT = '" + safeType + "' and CM05_SIZE = " + Size.ToString(CultureInfo.InvariantCulture) + " and CM05_UOM = '" + safeUOM + "')";
+            containerTypeInventory = " (cd16i_type = '" + safeType + "' and CD16I_SIZE = " + Size.ToString(CultureInfo.InvariantCulture) + " and CD16I_UOM = '" + safeUOM + "')";
             // Misc units without their own unit of measure fall back to the unit of measure of
             // their CD16 type.
-            containerTypeMisc = " (CI01_TYPE = '" + safeType + "' and CI01_SIZE = " + Size.ToString() + " and ISNULL(CI01_UOM,CD16_UOM) = '" + safeUOM + "')";
+            containerTypeMisc = " (CI01_TYPE = '" + safeType + "' and CI01_SIZE = " + Size.ToString(CultureInfo.InvariantCulture) + " and ISNULL(CI01_UOM,CD16_UOM) = '" + safeUOM + "')";
 
             // Walks backward one day at a time from today, counting only days not listed in RM20,
             // and stops once dayCount passes BufferDays. The deepest row becomes @BUFFERDATE. With
@@ -58,7 +59,7 @@ namespace MelveZo
 
                     ;WITH ContainerInventory as 
                     (
-                        select cd16i_type as Type,CD16I_SIZE as Size,CI01_UOM as UOM, ISNULL(Inventory,0) as Inventory FROM
+                        select cd16i_type as Type,CD16I_SIZE as Size,CI01_UOM as UOM, ISNULL(SUM(Inventory),0) as Inventory FROM
 	                    (
                             select cd16i_type,CD16I_SIZE, CD16I_UOM as CI01_UOM, SUM(CD16I_QTY) as Inventory from cd16i                           
                             WHERE CD16I_GENERIC = 1 {2}
@@ -70,6 +71,7 @@ namespace MelveZo
                             WHERE ISNULL(CD15_REPAIR,1) = 1 {3}
 		                    group by CI01_TYPE, CI01_SIZE, ISNULL(CI01_UOM,CD16_UOM)
 	                    )inventory 
+                        group by cd16i_type, CD16I_SIZE, CI01_UOM
                     ),
                     ASSIGNEDCONTAINER as 
                     (
@@ -118,7 +120,7 @@ namespace MelveZo
                     LEFT JOIN cd16 on TYPE = CD16_CODE
                     LEFT JOIN ASSIGNEDCONTAINER on CM05_SIZE = Size and RM00B_CONT = TYPE AND CM05_UOM = UOM
                     order by type, uom, size",
-                        dt.ToShortDateString(),
+                        dt.ToString("yyyyMMdd", CultureInfo.InvariantCulture),
                         BufferDays,
                         " AND (" + containerTypeInventory + ")",
                         " AND (" + containerTypeMisc + ")",
