@@ -77,7 +77,7 @@ namespace MelveZo
             DateTime dt = DateTime.Today;
 
             string sql = "";
-            sql = "declare @dtToday smalldatetime set @dtToday = '" + dt.ToShortDateString() + "' ";
+            sql = "declare @dtToday smalldatetime set @dtToday = '" + dt.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' ";
             sql += @"CREATE TABLE #Result (CUST int, [SITE] int, PRIMARY KEY (CUST, [SITE]))
                                 INSERT INTO #Result (CUST, [SITE])
                                 SELECT CM03_CUST, 0 FROM CM03 WHERE " + strWhereCust + @"  
@@ -161,7 +161,7 @@ namespace MelveZo
             DateTime dt = DateTime.Today;
 
             string sql = "";
-            sql = "declare @dtToday smalldatetime set @dtToday = '" + dt.ToShortDateString() + "' ";
+            sql = "declare @dtToday smalldatetime set @dtToday = '" + dt.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' ";
             sql += " SELECT * FROM ( ( ";
             if (!flagServiceAddresses)
             {
