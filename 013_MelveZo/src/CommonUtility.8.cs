@@ -249,7 +249,7 @@ namespace MelveZo
                 }
 
                 //clean up the empty and doubled parts of the where clause
-                limitClause += tempSql.Replace("(  OR", "(").Replace("(  ) AND", "AND").Replace("WHERE  AND", "WHERE");
+                limitClause += tempSql.Replace("(  OR", "(").Replace("(  )  AND", "AND").Replace("WHERE  AND", "WHERE");
             }
 
             //build the prospect where clauses
