@@ -114,7 +114,7 @@ namespace MelveZo
                     }
                     // Sheet row 1 holds the headers and Excel is 1-based, so data row i goes to
                     // sheet row i + 2. For example, row 0 goes to row 2.
-                    for (int i = 0; i < dvData.Table.Rows.Count; i++)
+                    for (int i = 0; i < dvData.Count; i++)
                     {
                         iRow += 1;
 
@@ -147,7 +147,7 @@ namespace MelveZo
                             }
                             // Every value is written as its ToString() text, and a null DBNull
                             // becomes an empty cell.
-                            exlSheet.Cells[i + 2, j + 1] = dvData.Table.Rows[i].ItemArray[j].ToString();
+                            exlSheet.Cells[i + 2, j + 1] = dvData[i][j].ToString();
                         }
                     }
 
