@@ -88,50 +88,59 @@ namespace MelveZo.DBCreation
         {
 
             this.DBConnection.Open();
-            this.DBConnection.ChangeDatabase(sSqlDataBaseName);
-
-            System.Data.SqlClient.SqlCommand DBCommand = this.DBConnection.CreateCommand();
-
-            Assembly ThisExe;
-            ThisExe = System.Reflection.Assembly.GetExecutingAssembly();
-            // With assembly name "X" and file "DB_Data.txt", the resource name is
-            // "X.DBCreation.DB_Data.txt".
-            StreamReader file = new StreamReader(ThisExe.GetManifestResourceStream(ThisExe.GetName().Name + ".DBCreation." + sqlFileName));
-
-            string line = "";
-
-            while (line != null)
+            StreamReader file = null;
+            try
             {
-                line = file.ReadLine();
+                this.DBConnection.ChangeDatabase(sSqlDataBaseName);
 
-                if (line != null)
+                System.Data.SqlClient.SqlCommand DBCommand = this.DBConnection.CreateCommand();
+
+                Assembly ThisExe;
+                ThisExe = System.Reflection.Assembly.GetExecutingAssembly();
+                // With assembly name "X" and file "DB_Data.txt", the resource name is
+                // "X.DBCreation.DB_Data.txt".
+                file = new StreamReader(ThisExe.GetManifestResourceStream(ThisExe.GetName().Name + ".DBCreation." + sqlFileName));
+
+                string line = "";
+
+                while (line != null)
                 {
+                    line = file.ReadLine();
 
-                    // Only an exact match ends a batch, so "go" or "GO " is appended as SQL.
-                    if (line != "GO")
+                    if (line != null)
                     {
-                        DBCommand.CommandText = DBCommand.CommandText + " \n" + line;
-                    }
-                    else
-                    {
-                        try
+
+                        // Only an exact match ends a batch, so "go" or "GO " is appended as SQL.
+                        if (line != "GO")
                         {
-                            DBCommand.ExecuteNonQuery();
-
-                            DBCommand.CommandText = "";
+                            DBCommand.CommandText = DBCommand.CommandText + " \n" + line;
                         }
-                        catch (Exception e)
+                        else
                         {
-                            System.Console.WriteLine(e.ToString());
-                            System.Console.WriteLine("Company Database creation failed.");
-                            DBCommand.CommandText = "";
+                            try
+                            {
+                                DBCommand.ExecuteNonQuery();
+
+                                DBCommand.CommandText = "";
+                            }
+                            catch (Exception e)
+                            {
+                                System.Console.WriteLine(e.ToString());
+                                System.Console.WriteLine("Company Database creation failed.");
+                                DBCommand.CommandText = "";
+                            }
                         }
                     }
                 }
             }
-
-            file.Close();
-            this.DBConnection.Close();
+            finally
+            {
+                if (file != null)
+                {
+                    file.Close();
+                }
+                this.DBConnection.Close();
+            }
             return true;
         }
 
