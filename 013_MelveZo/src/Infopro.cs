@@ -309,9 +309,8 @@ namespace MelveZo
                     columnlist.Add(reader.GetName(i));
                 }
 
-                // dtReturn is replaced only once the reader has opened. If the call fails earlier,
-                // the table from the previous call is still there, and the callers' null checks
-                // see it.
+                // dtReturn is replaced only once the reader has opened. If the call fails, the
+                // catch sets dtReturn to null, so the callers' null checks skip it.
                 dtReturn = new System.Data.DataTable("RESIACCT");
 
                 for (int i = 0; i < columnlist.Count; i++)
@@ -337,6 +336,7 @@ namespace MelveZo
                 // The error is shown to the user and false is returned; no exception leaves this
                 // method.
                 TxMessageDialog.Show(ex.Message);
+                dtReturn = null;
                 retValue = false;
             }
             finally
