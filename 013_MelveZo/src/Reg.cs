@@ -175,7 +175,7 @@ namespace MelveZo
                 //If base key is given then open it.
                 if (strBaseKey != null && "" != strBaseKey)
                 {
-                    sk1 = sk1.OpenSubKey(strBaseKey);
+                    sk1 = sk1.OpenSubKey(strBaseKey, true);
                 }
                 
                 if (sk1 == null)
@@ -417,7 +417,7 @@ namespace MelveZo
 
                 if (i == parts.Length - 1)
                 {
-                    rValue = (string) subkeys[i + 1].GetValue(KeyName, DefaultValue);
+                    rValue = subkeys[i + 1].GetValue(KeyName, DefaultValue) as string ?? DefaultValue;
                 }
             }
             
