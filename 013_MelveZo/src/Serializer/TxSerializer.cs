@@ -89,13 +89,7 @@ namespace MelveZo.Serializer
                     throw new SerializationException("Unknown type " + typeName);
                 }
 
-                Assembly asm = type.Assembly;
-                string ns = type.Namespace ?? "";
-                bool allowed = asm == typeof(TxTransferFile).Assembly
-                    || asm == typeof(DataSet).Assembly
-                    || (asm == typeof(object).Assembly
-                        && !typeof(Delegate).IsAssignableFrom(type)
-                        && !ns.StartsWith("System.Security"));
+                bool allowed = IsAllowed(type);
 
                 if (!allowed)
                 {
@@ -103,6 +97,50 @@ namespace MelveZo.Serializer
                 }
 
                 return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    foreach (Type arg in type.GetGenericArguments())
+                    {
+                        if (!IsAllowed(arg))
+                        {
+                            return false;
+                        }
+                    }
+                    type = type.GetGenericTypeDefinition();
+                }
+
+                Assembly asm = type.Assembly;
+                string ns = type.Namespace ?? "";
+                if (asm == typeof(TxTransferFile).Assembly)
+                {
+                    return true;
+                }
+                if (asm == typeof(DataSet).Assembly)
+                {
+                    return type == typeof(DataSet) || type == typeof(DataTable)
+                        || type == typeof(PropertyCollection)
+                        || (type.IsEnum && ns == "System.Data");
+                }
+                if (asm != typeof(object).Assembly || typeof(Delegate).IsAssignableFrom(type))
+                {
+                    return false;
+                }
+                return type.IsPrimitive || type.IsEnum
+                    || type == typeof(string) || type == typeof(decimal)
+                    || type == typeof(DateTime) || type == typeof(TimeSpan)
+                    || type == typeof(Guid) || type == typeof(DBNull)
+                    || type == typeof(Version)
+                    || type == typeof(Nullable<>)
+                    || type.FullName == "System.UnitySerializationHolder"
+                    || ns == "System.Collections" || ns == "System.Collections.Generic";
             }
         }
     }
