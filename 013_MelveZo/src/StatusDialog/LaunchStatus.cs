@@ -271,10 +271,13 @@ namespace MelveZo.StatusDialog
             {
                 // Before the handle exists, updates are dropped; Run applies the current values
                 // when it builds the dialog.
-                if (dialog != null && dialog.IsHandleCreated)
+                lock (this)
                 {
-                    // NOTE: this is a cross-thread call into the Windows.Forms UI code
-                    dialog.BeginInvoke(new MethodInvoker(ThreadUnsafeUpdateLabel));
+                    if (dialog != null && dialog.IsHandleCreated)
+                    {
+                        // NOTE: this is a cross-thread call into the Windows.Forms UI code
+                        dialog.BeginInvoke(new MethodInvoker(ThreadUnsafeUpdateLabel));
+                    }
                 }
             }
 
