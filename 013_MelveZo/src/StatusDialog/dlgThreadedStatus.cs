@@ -120,6 +120,10 @@ namespace MelveZo.StatusDialog
             _strText = strText;
             _nMin = nMin;
             _nMax = nMax;
+            if (_nMax > 0)
+            {
+                this.progressBar1.Maximum = _nMax;
+            }
         }
 
 		/// <summary>
@@ -135,6 +139,10 @@ namespace MelveZo.StatusDialog
 			_strText = strText; 
 			_nMin = nMin;
 			_nMax = nMax;
+			if (_nMax > 0)
+			{
+				this.progressBar1.Maximum = _nMax;
+			}
 			this.btnCancel.Visible = bShow;
 		}
 		#endregion
@@ -232,7 +240,7 @@ namespace MelveZo.StatusDialog
 				this.progressBar1.Visible = true;
 				this.progressBar1.Minimum = _nMin;
 				this.progressBar1.Maximum = _nMax;
-				this.progressBar1.Value = _nMin;
+				this.progressBar1.Value = Math.Max(this.progressBar1.Value, _nMin);
 				this.progressBar1.BringToFront();
 			}
 
