@@ -129,7 +129,7 @@ namespace MelveZo.TerminalID
                 byte[] rawBuffer = new byte[strLen];
                 Marshal.Copy(buffer, rawBuffer, 0, strLen);
                 System.Text.ASCIIEncoding enc = new System.Text.ASCIIEncoding();
-                strIP = enc.GetString(rawBuffer);
+                strIP = enc.GetString(rawBuffer).TrimEnd('\0');
             }
             catch
             {
@@ -242,13 +242,14 @@ namespace MelveZo.TerminalID
                     "An exception occurred while initializing the farm object.",
                     "MetaFrameCOM Exception", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
+                return;
             }
 
             IMetaFrameSession session;
             foreach (IMetaFrameSession s in farm.Sessions)
             {
                 session = s;
-                if (clientname.ToUpper().IndexOf(session.ClientName.ToString().ToUpper()) > -1)
+                if (!string.IsNullOrEmpty(session.ClientName.ToString()) && clientname.ToUpper().IndexOf(session.ClientName.ToString().ToUpper()) > -1)
                 {
                     // Hardware id in upper-case hex, e.g. 255 becomes "FF".
                     _machineID = session.ClientHardwareID.ToString("x").ToUpper();
