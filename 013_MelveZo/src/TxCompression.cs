@@ -75,12 +75,12 @@ namespace MelveZo
                     // bare file name without folders. The change is not restored afterwards.
                     Environment.CurrentDirectory = Fil1.DirectoryName;
 
-                    if (bOverwrite && File.Exists(Fil2.Name))
+                    if (bOverwrite && File.Exists(Fil2.FullName))
                     {
-                        File.Delete(Fil2.Name);
+                        File.Delete(Fil2.FullName);
                     }
 
-                    ZipFile zip = new ZipFile(Fil2.Name);
+                    ZipFile zip = new ZipFile(Fil2.FullName);
                     zip.AddFile(Fil1.Name);
                     zip.Save();
                     zip.Dispose();
