@@ -143,6 +143,7 @@ namespace MelveZo
 			try
 			{
 				cxn.Open();
+				cxn.ChangeDatabase("master");
 				cmd.CommandText = "DROP DATABASE " + QuoteName(sSqlDataBaseName);
 				Console.WriteLine(cmd.CommandText);
                 cmd.ExecuteNonQuery();
