@@ -840,8 +840,7 @@ namespace MelveZo
 				}
 
 				// This property and SY03 return the cached view itself, not a copy. GetDataView
-				// then sets RowFilter and Sort directly on the shared instance, and that filter
-				// stays for later readers.
+				// takes a copy of it before setting RowFilter and Sort.
 				return _dv_UOMTYPE;
 			}
 		}
@@ -976,10 +975,10 @@ namespace MelveZo
 				// name that is part of a longer name already in the list, such as BILLTOTYPES
 				// inside BILLTOTYPES_H, is treated as already listed.
 				strSQL = "Update SY15 set Tables=" +
-				"CASE WHEN (Tables = '' or Tables =null) " + 
+				"CASE WHEN (Tables = '' or Tables is null) " + 
 				"THEN '" + strTableName + "' ELSE Tables+','+'" + strTableName + "' END " +
 				"Where" +
-				" CompCode='" + strCompanyCode + "' and CharIndex('" + strTableName + "',Tables)=0 and (TerminalID<>" + User.sTerminalID + " or ProcID<>" + System.Diagnostics.Process.GetCurrentProcess().Id + ")";
+				" CompCode='" + strCompanyCode + "' and CharIndex('" + strTableName + "',ISNULL(Tables,''))=0 and (TerminalID<>" + User.sTerminalID + " or ProcID<>" + System.Diagnostics.Process.GetCurrentProcess().Id + ")";
 
 				// 1) DataBase=GLOBAL
 				Database GlobalDB = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_DATA);
@@ -1139,14 +1138,13 @@ namespace MelveZo
 					dvd = LIDTYPE;
 					break;
 				case "UOMTYPE":
-					dvd = UOMTYPE;
+					dvd = UOMTYPE.ToTable().DefaultView;
 					break;
 				case "SY03":
-					dvd = SY03;
+					dvd = SY03.ToTable().DefaultView;
 					break;
 			}
-			// The filter and sort apply to the copy returned by the property, except for UOMTYPE
-			// and SY03.
+			// The filter and sort apply to a copy, never to the cached view.
 			dvd.RowFilter = RowFilter;
 			dvd.Sort = SortOrder;
 			return dvd.ToTable().DefaultView;
