@@ -60,7 +60,8 @@ namespace TxWebService.TxWebBase
             }
 
             string USER_EMAIL = (string)db_Data.ExecuteScalar("SELECT isnull(USER_EMAIL, '') as USER_EMAIL FROM [USER] WHERE USER_CODE='WEB_USER'");
-            message.From = new MailAddress(USER_EMAIL);
+            if (!string.IsNullOrEmpty(USER_EMAIL))
+                message.From = new MailAddress(USER_EMAIL);
 
             // Use the company's own mail server row, or else the first row that has an address.
             // With no row at all, the host falls back to User.strSMTP.
@@ -186,7 +187,7 @@ namespace TxWebService.TxWebBase
         {
             // Returns "cust-site" for the account. Quotes are doubled to keep the values inside
             // their SQL literals.
-            return _m_dbData.ExcuteScalar("Select cast(OPACCESS_CUST as varchar)+'-'+cast(OPACCESS_SITE as varchar)  from OPAccount inner join OPACCESS on OPACCESS.OPACCESS_LINK=OPAccount.OPACCOUNT_ID where OPACCOUNT_EMAIL='" + (Email ?? "").Replace("'", "''") + "'  and OPACCESS_COMP='" + (CompCode ?? "").Replace("'", "''") + "'").ToString();
+            return Convert.ToString(_m_dbData.ExcuteScalar("Select cast(OPACCESS_CUST as varchar)+'-'+cast(OPACCESS_SITE as varchar)  from OPAccount inner join OPACCESS on OPACCESS.OPACCESS_LINK=OPAccount.OPACCOUNT_ID where OPACCOUNT_EMAIL='" + (Email ?? "").Replace("'", "''") + "'  and OPACCESS_COMP='" + (CompCode ?? "").Replace("'", "''") + "'"));
         }
 
         /// <summary>
@@ -341,7 +342,7 @@ namespace TxWebService.TxWebBase
                 cmdType.Parameters.AddWithValue("@code", _companyCode);
                 DataSet dsType = new DataSet();
                 db_Data.GetTableIntoDataSet(dsType, "SY03", cmdType);
-                MelveZo.User.sCompanyType = dsType.Tables["SY03"].Rows[0]["SY03_HWR"].ToString();
+                MelveZo.User.sCompanyType = dsType.Tables["SY03"].Rows.Count > 0 ? dsType.Tables["SY03"].Rows[0]["SY03_HWR"].ToString() : "";
 
                 query = "select COUNT(*) from sy03 where SY03_TEST = 1 and SY03_CODE = '" + (MelveZo.User.strLoggedInCompanyCode ?? "").Replace("'", "''") + "'";
                 MelveZo.User.IsTestCompany = Convert.ToInt32(db_Data.ExecuteScalar(query)) > 0;
@@ -349,7 +350,7 @@ namespace TxWebService.TxWebBase
                 _m_dbCompany = new Database(MelveZo.User.strServer, MelveZo.User.strDataBase_COMP, Database.LoginType.Melteren);
 
                 query = "select SY03_ATTACHINDB from sy03 where sy03_code = '" + _companyCode.Replace("'", "''") + "'";
-                TxObjects.TxCompanySettings.SaveAttachInDB = (bool)_m_dbData.ExecuteScalar(query);
+                TxObjects.TxCompanySettings.SaveAttachInDB = (_m_dbData.ExecuteScalar(query) as bool?) ?? false;
             }
         }
 
