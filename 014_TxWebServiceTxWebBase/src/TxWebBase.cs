@@ -270,7 +270,7 @@ namespace TxWebService.TxWebBase
 			}
 			_m_dbData = new Database(MelveZo.User.strServer, MelveZo.User.strDataBase_DATA, Database.LoginType.WebServices);
 			var query = _m_dbData.ExecuteScalar("select USER_CODE from [user] where USER_WEBSERVUSER=1");
-			if (query != DBNull.Value)
+			if (query != null && query != DBNull.Value)
 			{
 				this._webUser = query.ToString();
 			}
@@ -303,7 +303,7 @@ namespace TxWebService.TxWebBase
 			if (inDataBase != null && inDataBase.ToString() != "")
 			{
 				//convert the RouteAssist app version formatted like v.9.8.765 to 98765: dropped the comment from " 9.8.765 (05/10/2018)"  to " 9.8.765 "
-				string appVersionMostRecent1 = inDataBase.ToString().Substring(0, 9);
+				string appVersionMostRecent1 = inDataBase.ToString().Substring(0, Math.Min(9, inDataBase.ToString().Length));
 				string appVersionMostRecent2 = Regex.Replace(appVersionMostRecent1, "[^0-9]", "");
 				appVersionMostRecent = Convert.ToInt32(appVersionMostRecent2);
 			}
