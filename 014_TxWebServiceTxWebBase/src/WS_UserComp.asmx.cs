@@ -309,30 +309,30 @@ order by USER_DISABLED,USER_DESC";
             System.Configuration.Configuration rootWebConfig = System.Web.Configuration.WebConfigurationManager.OpenWebConfiguration("~");
             if (rootWebConfig.AppSettings.Settings.Count > 0)
             {
-                dt.Rows.Add("WebAddress", rootWebConfig.AppSettings.Settings["WebAddress"].Value);
-                dt.Rows.Add("SessionLife", rootWebConfig.AppSettings.Settings["SessionLife"].Value);
-                dt.Rows.Add("CookieLife", rootWebConfig.AppSettings.Settings["CookieLife"].Value);
-                dt.Rows.Add("InvoicePeriod", rootWebConfig.AppSettings.Settings["InvoicePeriod"].Value);
-                dt.Rows.Add("DefaultDB", rootWebConfig.AppSettings.Settings["DefaultDB"].Value);
-                dt.Rows.Add("Footer", rootWebConfig.AppSettings.Settings["Footer"].Value);
-                dt.Rows.Add("My Account Page Description", rootWebConfig.AppSettings.Settings["My Account Page Description"].Value);
-                dt.Rows.Add("My Profile Page Description", rootWebConfig.AppSettings.Settings["My Profile Page Description"].Value);
-                dt.Rows.Add("My Invoices Page Description", rootWebConfig.AppSettings.Settings["My Invoices Page Description"].Value);
-                dt.Rows.Add("My Tickets Page Description", rootWebConfig.AppSettings.Settings["My Tickets Page Description"].Value);
-                dt.Rows.Add("My Disposal Tickets Page Description", rootWebConfig.AppSettings.Settings["My Disposal Tickets Page Description"].Value);
-                dt.Rows.Add("My Statements Page Description", rootWebConfig.AppSettings.Settings["My Statements Page Description"].Value);
-                dt.Rows.Add("My Work Orders Page Description", rootWebConfig.AppSettings.Settings["My Work Orders Page Description"].Value);
-                dt.Rows.Add("My Services Page Description", rootWebConfig.AppSettings.Settings["My Services Page Description"].Value);
-                dt.Rows.Add("Online Bin Site Address Page Description", rootWebConfig.AppSettings.Settings["Online Bin Site Address Page Description"].Value);
-                dt.Rows.Add("Online Bin Container List Page Description", rootWebConfig.AppSettings.Settings["Online Bin Container List Page Description"].Value);
-                dt.Rows.Add("Online Bin Container Detail Page Description", rootWebConfig.AppSettings.Settings["Online Bin Container Detail Page Description"].Value);
-                dt.Rows.Add("Online Bin Check Out Page Description", rootWebConfig.AppSettings.Settings["Online Bin Check Out Page Description"].Value);
-                dt.Rows.Add("Email Header", rootWebConfig.AppSettings.Settings["Email Header"].Value);
-                dt.Rows.Add("Email Footer", rootWebConfig.AppSettings.Settings["Email Footer"].Value);
-                dt.Rows.Add("Customer Support Phone Number", rootWebConfig.AppSettings.Settings["Customer Support Phone Number"].Value);
-                dt.Rows.Add("Auto Pay Confirm Message", rootWebConfig.AppSettings.Settings["Auto Pay Confirm Message"].Value);
-                dt.Rows.Add("One Time Pay Confirm Message", rootWebConfig.AppSettings.Settings["One Time Pay Confirm Message"].Value);
-                dt.Rows.Add("Login Page Title", rootWebConfig.AppSettings.Settings["Login Page Title"].Value);
+                dt.Rows.Add("WebAddress", GetAppSetting(rootWebConfig, "WebAddress"));
+                dt.Rows.Add("SessionLife", GetAppSetting(rootWebConfig, "SessionLife"));
+                dt.Rows.Add("CookieLife", GetAppSetting(rootWebConfig, "CookieLife"));
+                dt.Rows.Add("InvoicePeriod", GetAppSetting(rootWebConfig, "InvoicePeriod"));
+                dt.Rows.Add("DefaultDB", GetAppSetting(rootWebConfig, "DefaultDB"));
+                dt.Rows.Add("Footer", GetAppSetting(rootWebConfig, "Footer"));
+                dt.Rows.Add("My Account Page Description", GetAppSetting(rootWebConfig, "My Account Page Description"));
+                dt.Rows.Add("My Profile Page Description", GetAppSetting(rootWebConfig, "My Profile Page Description"));
+                dt.Rows.Add("My Invoices Page Description", GetAppSetting(rootWebConfig, "My Invoices Page Description"));
+                dt.Rows.Add("My Tickets Page Description", GetAppSetting(rootWebConfig, "My Tickets Page Description"));
+                dt.Rows.Add("My Disposal Tickets Page Description", GetAppSetting(rootWebConfig, "My Disposal Tickets Page Description"));
+                dt.Rows.Add("My Statements Page Description", GetAppSetting(rootWebConfig, "My Statements Page Description"));
+                dt.Rows.Add("My Work Orders Page Description", GetAppSetting(rootWebConfig, "My Work Orders Page Description"));
+                dt.Rows.Add("My Services Page Description", GetAppSetting(rootWebConfig, "My Services Page Description"));
+                dt.Rows.Add("Online Bin Site Address Page Description", GetAppSetting(rootWebConfig, "Online Bin Site Address Page Description"));
+                dt.Rows.Add("Online Bin Container List Page Description", GetAppSetting(rootWebConfig, "Online Bin Container List Page Description"));
+                dt.Rows.Add("Online Bin Container Detail Page Description", GetAppSetting(rootWebConfig, "Online Bin Container Detail Page Description"));
+                dt.Rows.Add("Online Bin Check Out Page Description", GetAppSetting(rootWebConfig, "Online Bin Check Out Page Description"));
+                dt.Rows.Add("Email Header", GetAppSetting(rootWebConfig, "Email Header"));
+                dt.Rows.Add("Email Footer", GetAppSetting(rootWebConfig, "Email Footer"));
+                dt.Rows.Add("Customer Support Phone Number", GetAppSetting(rootWebConfig, "Customer Support Phone Number"));
+                dt.Rows.Add("Auto Pay Confirm Message", GetAppSetting(rootWebConfig, "Auto Pay Confirm Message"));
+                dt.Rows.Add("One Time Pay Confirm Message", GetAppSetting(rootWebConfig, "One Time Pay Confirm Message"));
+                dt.Rows.Add("Login Page Title", GetAppSetting(rootWebConfig, "Login Page Title"));
                 dt.Rows.Add(rootWebConfig.AppSettings.Settings["EnableACH"]==null ? new object[] { "EnableACH", Boolean.FalseString } : new object[] { "EnableACH", rootWebConfig.AppSettings.Settings["EnableACH"].Value.Equals("true", StringComparison.OrdinalIgnoreCase).ToString() });
                 dt.Rows.Add(rootWebConfig.AppSettings.Settings["MaxCreditCardPayment"]==null ? new object[] { "MaxCreditCardPayment", 0 } : new object[] { "MaxCreditCardPayment", rootWebConfig.AppSettings.Settings["MaxCreditCardPayment"].Value });
                 dt.Rows.Add(rootWebConfig.AppSettings.Settings["CompanyReferenceLength"] == null ? new object[] { "CompanyReferenceLength", 0 } : new object[] { "CompanyReferenceLength", rootWebConfig.AppSettings.Settings["CompanyReferenceLength"].Value });
@@ -360,6 +360,12 @@ order by USER_DISABLED,USER_DESC";
         private static string SqlEscape(string value)
         {
             return value == null ? null : value.Replace("'", "''");
+        }
+
+        private static string GetAppSetting(System.Configuration.Configuration config, string key)
+        {
+            KeyValueConfigurationElement element = config.AppSettings.Settings[key];
+            return element == null ? null : element.Value;
         }
     }
 }
