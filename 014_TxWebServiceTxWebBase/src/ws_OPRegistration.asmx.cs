@@ -557,6 +557,16 @@ namespace TxWebService.TxWebBase
                 var result = false;
                 InitalizeCompDB(sCompCode);
 
+                System.Data.SqlClient.SqlCommand cmdCurrentPassword = new System.Data.SqlClient.SqlCommand("SELECT OPACCOUNT_PW FROM OPACCOUNT WHERE OPACCOUNT_EMAIL=@email");
+                cmdCurrentPassword.Parameters.AddWithValue("@email", (object)sEmailAddress ?? DBNull.Value);
+                DataSet dsCurrentPassword = new DataSet();
+                db_Data.GetTableIntoDataSet(dsCurrentPassword, "OPACCOUNT", cmdCurrentPassword);
+                var dtCurrentPassword = dsCurrentPassword.Tables["OPACCOUNT"];
+                if (dtCurrentPassword.Rows.Count == 0 || !CommonUtil.RetrivePW(dtCurrentPassword.Rows[0]["OPACCOUNT_PW"].ToString(), sEmailAddress).Equals(sOldPw))
+                {
+                    return false;
+                }
+
                 var EncyptedNewPassword = CommonUtil.EnCodePW(sNewPw, sEmailAddress);
                 var sFinalSQL = "UPDATE OPACCOUNT SET OPACCOUNT_PW='" + SqlEscape(EncyptedNewPassword) + "'WHERE OPACCOUNT_EMAIL='" + SqlEscape(sEmailAddress) + "'";
 
@@ -652,6 +662,10 @@ namespace TxWebService.TxWebBase
         [WebMethod(Description = "\r\n        <summary>\r\n        Check Email Existence \r\n        </summary>\r\n        <param name=\'sEmailAddress\'>Email Address</param>\r\n        <returns>Returns \'True\' if email already exist, returns \'False\' if not</returns>")]
         public bool VerifyEmailExistence(string sEmailAddress)
         {
+            if (!IsAuthorized("~~"))
+            {
+                return false;
+            }
             var nSQL = "SELECT count(*) FROM OPACCOUNT where OPACCOUNT_EMAIL='" + SqlEscape(sEmailAddress) + "'";
             var bFind = db_Data.ExcuteScalar(nSQL).ToString();
             return int.Parse(bFind) != 0;
