@@ -968,7 +968,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 					{
 						if(row["dm01_invc"].ToString() == row2[0].ToString() && row2[0].ToString().Trim() != "O A")
 						{
-							row["APPLIED"] = decimal.Parse(row["APPLIED"].ToString())+decimal.Parse(row2[1].ToString())+decimal.Parse(row2[5].ToString());
+							row["APPLIED"] = decimal.Parse(row["APPLIED"].ToString())+decimal.Parse(row2[1].ToString())+(bccfee ? decimal.Parse(row2[5].ToString()) : 0.00M);
 						}
 					}
 				}
@@ -1104,9 +1104,9 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 								email.SendToUser(emailUser["USER_CODE"].ToString());
 							}
 							string sSql = "UPDATE OPERROR SET " +
-								"OPERROR_USERSNOTIFIED = '" + recipients.Replace("'", "''") + "', " +
-								"OPERROR_NOTIFICATIONTIME = GETDATE()";
-							db_Company.ExecuteSqlNonQuery(sSql);
+								"OPERROR_USERSNOTIFIED = ?, " +
+								"OPERROR_NOTIFICATIONTIME = GETDATE() WHERE OPERROR_CCLOGID = ?";
+							db_Company.ExecuteSqlNonQuery(sSql, recipients, objTxCheck.LogID);
 
 						}
 						catch (Exception ex)
@@ -1462,9 +1462,9 @@ The following invoice transactions were not recorded in Melteren:
 								recipients = recipients.Substring(0, 500);
 							}
 							string sSql = "UPDATE OPERROR SET " +
-								"OPERROR_USERSNOTIFIED = '" + recipients.Replace("'", "''") + "', " +
-								"OPERROR_NOTIFICATIONTIME = GETDATE()";
-							db_Company.ExecuteSqlNonQuery(sSql);
+								"OPERROR_USERSNOTIFIED = ?, " +
+								"OPERROR_NOTIFICATIONTIME = GETDATE() WHERE OPERROR_CCLOGID = ?";
+							db_Company.ExecuteSqlNonQuery(sSql, recipients, objTxCharge.LogID);
 
 						}
 						catch (Exception ex)
