@@ -112,9 +112,9 @@ namespace WSAccounting.WSAcct_Report
 
             report.SetDir = documentRoot;
 
-            // Using this code to create a filename based on the invoice id
+            // Using this code to create a filename from the invoice id and a new Guid, so it cannot be guessed
             MD5 md5 = System.Security.Cryptography.MD5.Create();
-            byte[] inputBytes = System.Text.Encoding.Default.GetBytes(invoiceID.ToString());
+            byte[] inputBytes = System.Text.Encoding.Default.GetBytes(invoiceID.ToString() + Guid.NewGuid().ToString());
             byte[] hash = md5.ComputeHash(inputBytes);
 
             StringBuilder sb = new StringBuilder();
