@@ -171,7 +171,8 @@ namespace WSCustomer
                         on ISNULL(cc01.CC01_FNAME,'') = ISNULL(originalContact.CC01_FNAME,'') AND
                         ISNULL(cc01.CC01_MNAME,'') = ISNULL(originalContact.CC01_MNAME,'') AND
                         ISNULL(cc01.CC01_LNAME,'') = ISNULL(originalContact.CC01_LNAME,'') AND
-                        CC01.CC01_CUST = originalContact.CC01_CUST
+                        CC01.CC01_CUST = originalContact.CC01_CUST AND
+                        cc01.CC01_NUM = originalContact.CC01_NUM
 
                         SELECT
 	                        CAST(ISNULL([1], 0) AS BIT) [1],
