@@ -20,8 +20,8 @@ namespace WSCustomer.WSCust_AssignContainer
         }
 
         /// <summary>
-        /// sIncludeHF must be "true", in any case, to include history. The "1" stated in the
-        /// description is treated as false. A null value throws.
+        /// sIncludeHF must be "true", in any case, or "1" to include history. Any other value
+        /// is treated as false. A null value throws.
         /// </summary>
         [WebMethod
          (Description = @"
@@ -49,7 +49,7 @@ namespace WSCustomer.WSCust_AssignContainer
                 return null;
             DataTable dtAssignContainer = new DataTable("AssignContainer");
 
-            dtAssignContainer = GetContainersDetails(sCust, sSite, sServ, (sIncludeHF.ToUpper().Equals("TRUE") ? true : false));
+            dtAssignContainer = GetContainersDetails(sCust, sSite, sServ, (sIncludeHF.ToUpper().Equals("TRUE") || sIncludeHF.Equals("1") ? true : false));
 
             return dtAssignContainer;
         }
@@ -85,7 +85,7 @@ namespace WSCustomer.WSCust_AssignContainer
             InitalizeCompDB(sLoginComp);
             DataTable dtAssignContainer = new DataTable("AssignContainer");
 
-            dtAssignContainer = GetContainersDetails(sCust, sSite, sServ, (sIncludeHF.ToUpper().Equals("TRUE") ? true : false));
+            dtAssignContainer = GetContainersDetails(sCust, sSite, sServ, (sIncludeHF.ToUpper().Equals("TRUE") || sIncludeHF.Equals("1") ? true : false));
 
             return dtAssignContainer;
         }
@@ -94,7 +94,7 @@ namespace WSCustomer.WSCust_AssignContainer
         {
             DataTable dtAssignContainer = null;
 
-            // The INNER JOIN to LIDTYPE drops containers whose lid code has no match. Dates use
+            // The LEFT OUTER JOIN to LIDTYPE keeps containers whose lid code has no match. Dates use
             // style 101, mm/dd/yyyy.
             string strSql = @"
                     SELECT CI02_UNIT AS [CONTAINER No], CD16_DESC AS [CONTAINER TYPE], CAST(CI01_SIZE AS VARCHAR(10))+' '+CD04_DESC AS SIZE, 
@@ -106,7 +106,7 @@ namespace WSCustomer.WSCust_AssignContainer
                     ON CI01_UNIT = CI02_UNIT LEFT OUTER JOIN CM04 ON CI02_CUST = CM04_CUST AND CI02_SITE = CM04_SITE LEFT OUTER JOIN CD16 
                     ON CD16_CODE = CI01_TYPE LEFT OUTER JOIN CD04 ON CI01_UOM = CD04_CODE LEFT OUTER JOIN CM05 
                     ON CI02_CUST = CM05_CUST AND CI02_SITE = CM05_SITE AND CI02_SERV = CM05_SERV 
-                    INNER JOIN MELTEREN_DATA.dbo.LIDTYPE
+                    LEFT OUTER JOIN MELTEREN_DATA.dbo.LIDTYPE
                     ON MELTEREN_DATA.dbo.LIDTYPE.LIDTYPE_CODE = CI01_LIDS
                     WHERE CI02_CUST = " + ToSqlNumber(sCust);
 
