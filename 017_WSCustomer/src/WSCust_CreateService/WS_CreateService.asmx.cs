@@ -666,11 +666,10 @@ namespace WSCustomer.WSCust_CreateService
             }
             // This is set to false here, so the cm05, cm19 and cm09 branches build the SQL below.
             bool isFromProspect = false;
-            // The returned service numbers are counted up from this single value, while the SQL
-            // for each type computes its own MAX + 1. They agree only if this value equals MAX + 1
-            // at the start and no other writer adds services meanwhile. For example, with an
-            // existing maximum of 4 and two types, the result is "-5;...-6".
+            // The returned service numbers are the ones each batch reports for the service row it
+            // actually inserted, using its own MAX + 1.
             int newservcount = TxObjects.TxSite.getNextAvailableServiceNumber(int.Parse(cust), int.Parse(site));
+            List<string> createdServs = new List<string>();
             // Each price class detail id produces one separate batch: a service row plus its
             // activity and material rows. A failure returns an error, but services created by
             // earlier ids in the array remain.
@@ -775,6 +774,7 @@ namespace WSCustomer.WSCust_CreateService
                 // A price class id and detail id that match no pc02 row insert no service row. The
                 // activity and material inserts below still run against @newServiceNumber.
                 sql = sql + " WHERE PC02_PCID = '" + SqlText(priceclsid) + "' AND PC02_ID = '" + SqlText(stype) + "'";
+                sql = sql + " DECLARE @createdServices INT SET @createdServices = @@ROWCOUNT ";
 
                 // price class - service activity
                 DataTable dt = db_Company.GetDataView("SELECT PC03_PCSID, PC03_ACTIVITY, CM12_DESC, PC03_RATE, PC03_BILLUNIT, DEFAULTUNIT_DESC  FROM pc03  \r\n" +
@@ -895,7 +895,7 @@ namespace WSCustomer.WSCust_CreateService
                     sql = sql + " PC04_MATERIAL, ";
                     sql = sql + " PC04_UNIT, ";
 
-                    sql = sql + r["PC04_RATE"].ToString() + ", ";
+                    sql = sql + (r["PC04_RATE"] == System.DBNull.Value ? "0" : r["PC04_RATE"].ToString()) + ", ";
                     if (!isFromProspect)
                     {
                         sql = sql + " '" + SqlText(sdte) + "', ";
@@ -915,11 +915,17 @@ namespace WSCustomer.WSCust_CreateService
                     sql = sql + " WHERE PC04_PCSID = '" + SqlText(stype) + "' AND PC04_MATERIAL = '" + r["PC04_MATERIAL"].ToString() + "' ";
                 }
 
+                sql = sql + " SELECT @newServiceNumber WHERE @createdServices > 0 ";
+
                 try
                 {
-                    // The whole batch runs in one call. The converted scalar is discarded, so only
-                    // the thrown exception matters.
-                    System.Convert.ToDecimal(db_Company.ExecuteScalar(sql));
+                    // The whole batch runs in one call. The scalar is the number of the service
+                    // row it created, or nothing when no service row was inserted.
+                    object createdServ = db_Company.ExecuteScalar(sql);
+                    if (createdServ != null && createdServ != System.DBNull.Value)
+                    {
+                        createdServs.Add(System.Convert.ToDecimal(createdServ).ToString());
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -929,13 +935,13 @@ namespace WSCustomer.WSCust_CreateService
             // return new service numbers
             String retval = cust + "-" + site;
 
-            // The result looks like "cust-site-n" for each id, joined with ';'. For example,
-            // "100-1-5;100-1-6" for two ids. The trailing ';' is trimmed, and an empty array gives
-            // "".
+            // The result looks like "cust-site-n" for each created service, joined with ';'. For
+            // example, "100-1-5;100-1-6" for two services. The trailing ';' is trimmed, and no
+            // created service gives "".
             String retstr = "";
-            foreach (string stype in services)
+            foreach (string servnum in createdServs)
             {
-                retstr = retstr + retval + "-" + (newservcount++) + ";";
+                retstr = retstr + retval + "-" + servnum + ";";
             }
             retstr = retstr.TrimEnd(new char[] { ';' });
             return retstr;
