@@ -616,8 +616,8 @@ namespace WSCustomer.WSCust_CreateSite
                 sqlins += "'" + nesw.Replace("'", "''") + "'";
             }
             // A blank state is stored as 'AL' rather than NULL, which keeps CM04_STAT always
-            // filled. The unnamed NULL after the fax value fills CM04_CONT, so the cont argument
-            // is never stored.
+            // filled. The value after the fax fills CM04_CONT. A blank cont or the '-1' 'NONE'
+            // contact is stored as NULL.
             sqlins += "," + (string.IsNullOrEmpty(add2) ? "NULL" : "'" + add2.Replace("'", "''") + "'") + @"
                                  ," + (string.IsNullOrEmpty(add3) ? "NULL" : "'" + add3.Replace("'", "''") + "'") + @"
                                  ," + (string.IsNullOrEmpty(add4) ? "NULL" : "'" + add4.Replace("'", "''") + "'") + @"
@@ -627,7 +627,7 @@ namespace WSCustomer.WSCust_CreateSite
                                  ," + (string.IsNullOrEmpty(pzip) ? "NULL" : "'" + pzip.Replace("'", "''") + "'") + @"
                                  ," + (string.IsNullOrEmpty(phon) ? "NULL" : "'" + phon.Replace("'", "''") + "'") + @"
                                  ," + (string.IsNullOrEmpty(fax) ? "NULL" : "'" + fax.Replace("'", "''") + "'") + @"
-                                 ,NULL";
+                                 ,@CM04_CONT";
             sqlins += ",";
             // "-1" is the 'NONE' row that GetBusinessCodesForComp returns. It is mapped to NULL
             // together with an empty value. txju, susrea and srep follow the same rule below.
@@ -856,6 +856,7 @@ namespace WSCustomer.WSCust_CreateSite
                 {
                     using (SqlCommand cmd = new SqlCommand(sqlins, conn))
                     {
+                        cmd.Parameters.AddWithValue("@CM04_CONT", string.IsNullOrEmpty(cont) || cont.Equals("-1") ? (object)DBNull.Value : cont);
                         cmd.Connection.Open();
                         cmd.ExecuteNonQuery();
                     }
