@@ -59,9 +59,9 @@ namespace WSCustomer.WSCust_CustMaterials
 
             DataTable ret = new DataTable("CustMaterials");
 
-            // History is included only when sIncludeHF equals "TRUE" in any letter case. Every
-            // other value returns current rates only.
-            ret = this.GetMaterialDetails(sCust, sSite, sServ, (sIncludeHF.ToUpper().Equals("TRUE") ? 1 : 0) == 1);
+            // History is included only when sIncludeHF equals "1", or "TRUE" in any letter case.
+            // Every other value returns current rates only.
+            ret = this.GetMaterialDetails(sCust, sSite, sServ, (sIncludeHF.ToUpper().Equals("TRUE") || sIncludeHF.Equals("1") ? 1 : 0) == 1);
             return (ret);
 
         }
@@ -103,9 +103,9 @@ namespace WSCustomer.WSCust_CustMaterials
 
             DataTable ret = new DataTable("CustMaterials");
 
-            // History is included only when sIncludeHF equals "TRUE" in any letter case. Every
-            // other value returns current rates only.
-            ret = this.GetMaterialDetails(sCust, sSite, sServ, (sIncludeHF.ToUpper().Equals("TRUE") ? 1 : 0) == 1);
+            // History is included only when sIncludeHF equals "1", or "TRUE" in any letter case.
+            // Every other value returns current rates only.
+            ret = this.GetMaterialDetails(sCust, sSite, sServ, (sIncludeHF.ToUpper().Equals("TRUE") || sIncludeHF.Equals("1") ? 1 : 0) == 1);
             return (ret);
 
         }
@@ -205,7 +205,7 @@ namespace WSCustomer.WSCust_CustMaterials
                                 AND C.CM09_SERV = D.CM09_SERV  AND C.CM09_MATL = D.CM09_MATL AND C.CM09_UOM = D.CM09_UOM 
                                 AND C.CM09_EFFD = D.CM09_EFFD AND ISNULL( C.CM09_DSTE, '' ) = ISNULL( D.CM09_DSTE, '' ) )  
                                 LEFT OUTER JOIN CM09 CC ON C.CM09_CUST = CC.CM09_CUST AND C.CM09_SITE = CC.CM09_SITE AND C.CM09_SERV = CC.CM09_SERV 
-                                AND C.CM09_MATL = CC.CM09_MATL AND C.CM09_EFFD = CC.CM09_EFFD AND C.CM09_DSTE = CC.CM09_DSTE 
+                                AND C.CM09_MATL = CC.CM09_MATL AND C.CM09_UOM = CC.CM09_UOM AND C.CM09_EFFD = CC.CM09_EFFD AND C.CM09_DSTE = CC.CM09_DSTE 
                                 ) B
                                 INNER JOIN (SELECT NULL AS LM01_DSTE, '- All Facilities -' AS LM01_NAME, CAST( 1 AS BIT ) AS LM01_ACTIVE 
                                 UNION SELECT LM01_DSTE, LM01_NAME, LM01_ACTIVE FROM lm01
