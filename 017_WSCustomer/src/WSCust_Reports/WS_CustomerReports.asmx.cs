@@ -78,7 +78,7 @@ namespace WSCustomer.WSCust_Reports
 	                   select rm03u_logID,RM03U_CUST,RM03U_SITE, RM03U_SERV
 	                   from rm03u 
                     union 
-	                   select sm01_logID,sm01_CUST,sm01_SITE, SM01_SITE
+	                   select sm01_logID,sm01_CUST,sm01_SITE, SM01_SERV
 	                   from sm01
                 )
                 select top 1 site,service
