@@ -526,7 +526,7 @@ namespace WSCustomer.WSCustomer_Cust
 
                     DataView davActivities = null;
                     string sqlYellow = @"
-                        SELECT CM12_CODE, CASE WHEN CM19_CUST IS NULL THEN 1 ELSE 0 END AS BLUE
+                        SELECT CM12_CODE, CASE WHEN CM19_CUST IS NOT NULL THEN 1 ELSE 0 END AS BLUE
                         FROM CM12
                         LEFT OUTER JOIN (   SELECT DISTINCT CM19_CUST, CM19_ACTV 
                                             FROM CM19 
