@@ -170,7 +170,7 @@ namespace WSCustomer.WSCustomer_Cust
                     where SM01_WONU is not NULL
                 )
                 select * from workOrders
-                where ([Date] >= '" + DateTime.Now.AddMonths(monthOffset * -1).ToShortDateString() + "' or Finished = 0) and cm05_cust = " + custNumber + (siteNumber == null || int.Parse(siteNumber) == 0 ? " " : " and cm05_site = " + siteNumber) + @" 
+                where ([Date] >= CONVERT(datetime, '" + DateTime.Now.AddMonths(monthOffset * -1).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "', 112) or Finished = 0) and cm05_cust = " + custNumber + (siteNumber == null || int.Parse(siteNumber) == 0 ? " " : " and cm05_site = " + siteNumber) + @" 
                 
                 order by date desc";
 
