@@ -223,10 +223,10 @@ namespace WSCustomer.WSCustomer_Cust
 	                                Select SP04.* from SP04
 	                                left outer  join 
 	                                (
-		                                Select SP04_LINK, SP04_CUST, SP04_SITE,SP04_RATE,SP04_RATETYPE, max(SP04_EFFD) as EFFD from SP04
+		                                Select SP04_LINK, SP04_CUST, SP04_SITE, max(SP04_EFFD) as EFFD from SP04
 		                                where SP04_EFFD<=GetDate()
-		                                group by SP04_LINK, SP04_CUST, SP04_SITE,SP04_RATE,SP04_RATETYPE
-	                                ) SP04_2 on  SP04.SP04_LINK=SP04_2.SP04_LINK and isnull(SP04.SP04_CUST,0)=isnull(SP04_2.SP04_CUST,0) and isnull(SP04.SP04_SITE,0)=isnull(SP04_2.SP04_SITE,0) and  isnull(SP04.SP04_RATE,0)=isnull(SP04_2.SP04_RATE,0) and SP04.SP04_RATETYPE=SP04_2.SP04_RATETYPE
+		                                group by SP04_LINK, SP04_CUST, SP04_SITE
+	                                ) SP04_2 on  SP04.SP04_LINK=SP04_2.SP04_LINK and isnull(SP04.SP04_CUST,0)=isnull(SP04_2.SP04_CUST,0) and isnull(SP04.SP04_SITE,0)=isnull(SP04_2.SP04_SITE,0) and SP04.SP04_EFFD=SP04_2.EFFD
 	                                where SP04_2.SP04_LINK is not null
                                 )SP04_1 on SP04_1.SP04_LINK=SP01_ID", "SP01").Table;
         }
