@@ -178,8 +178,8 @@ namespace WSCustomer.WSCustomer_Cust
                     using (SqlCommand cmd = new SqlCommand(sSql, conn))
                     {
                         cmd.Parameters.AddWithValue("@rm08_map", mapName);
-                        cmd.Parameters.AddWithValue("@rm08_mcol", mapColumn);
-                        cmd.Parameters.AddWithValue("@RM08_MROW", mapRow);
+                        cmd.Parameters.AddWithValue("@rm08_mcol", (object)mapColumn ?? DBNull.Value);
+                        cmd.Parameters.AddWithValue("@RM08_MROW", (object)mapRow ?? DBNull.Value);
 
                         conn.Open();
                         var retVal = cmd.ExecuteScalar();
