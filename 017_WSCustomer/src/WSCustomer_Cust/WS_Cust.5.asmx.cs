@@ -21,6 +21,7 @@ namespace WSCustomer.WSCustomer_Cust
 {
     public partial class WS_Cust : TxWebBase
     {
+        private static readonly object _custUserIdLock = new object();
         [WebMethod(Description = @"
         <summary>Checks customer or site credit.</summary>
         <param name='companyCode'>companyCode</param>
@@ -365,7 +366,7 @@ namespace WSCustomer.WSCustomer_Cust
 
                     //send to all the users and groups passed in, marking if they should be email or internal message.
                     mail.Sender = new TxUser(senderCode);
-                    lock(MelveZo.User.strUserId)
+                    lock(_custUserIdLock)
                     {
                         string sCurrentUser = MelveZo.User.strUserId;
                         MelveZo.User.strUserId = senderCode;
@@ -704,9 +705,10 @@ namespace WSCustomer.WSCustomer_Cust
 
                         if (issue.notes != null && issue.notes.Count > 0)
                         {
+                            int noteNo = 0;
                             foreach (CSIssueNote note in issue.notes)
                             {
-                                h.Add("note", note.note);
+                                h.Add("note" + (noteNo++), note.note);
                             }
                         }
                         if (issue.images != null && issue.images.Count > 0)
