@@ -520,7 +520,7 @@ namespace WSCustomer.WSCustomer_Cust
                             sbError.AppendLine("Account Type is required.");
                 }
 
-                if (accountType != null)
+                if (!string.IsNullOrWhiteSpace(accountType))
                 {
                     // The same command object is reused for each lookup. Clearing is needed
                     // because adding a second "@CODE" parameter to the same collection would
