@@ -82,9 +82,10 @@ namespace SqlServerStandIn
             {
                 // Date literals ('1/15/2024', '2024-01-15', '2024-01-15 10:00') compare as our datetime text.
                 if (t[i].Kind == 's' && DateLiteral.IsMatch(t[i].Text) && ToDate(t[i].Text) is DateTime d) t[i] = new Tok('s', DateText(d));
-                // 'yyyyMMdd' ('20240115', '20240115 23:59:59') compared with a date column converts to a date, as SQL Server converts it.
-                else if (t[i].Kind == 's' && UnseparatedDate.IsMatch(t[i].Text) && i > 1 && Comparisons.Contains(t[i - 1].Up) && t[i - 2].IsName
-                    && ColTypes().TryGetValue(t[i - 2].Text, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(t[i].Text) is DateTime u)
+                // 'yyyyMMdd' ('20240115', '20240115 23:59:59') compared with a date column (or as a bound of its BETWEEN) converts to a date, as SQL Server converts it.
+                else if (t[i].Kind == 's' && UnseparatedDate.IsMatch(t[i].Text) && i > 1 && (Comparisons.Contains(t[i - 1].Up) || t[i - 1].Is("BETWEEN") || (i > 3 && t[i - 1].Is("AND") && t[i - 3].Is("BETWEEN")))
+                    && t[i - (t[i - 1].Is("AND") ? 4 : 2)] is Tok col && col.IsName
+                    && ColTypes().TryGetValue(col.Text, out string type) && type.ToLowerInvariant().Contains("date") && ToDate(t[i].Text) is DateTime u)
                     t[i] = new Tok('s', DateText(u));
             }
             if (t.Count > 1 && t[0].Is("TRUNCATE")) { t[0] = new Tok('w', "DELETE"); t[1] = new Tok('w', "FROM"); }
