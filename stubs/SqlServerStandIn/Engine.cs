@@ -737,7 +737,7 @@ namespace SqlServerStandIn
                     sel.AddRange(s.GetRange(eq + 1, j - eq - 1));
                     v = Scalar(sel);
                 }
-                _varTypes[name] = s[i + 1].Text;
+                _varTypes[name] = s[i + (s[i + 1].Is("AS") ? 2 : 1)].Text;
                 _vars[name] = Declared(name, v);
                 i = j + 1;
             }
