@@ -8,13 +8,14 @@ namespace JalreRa.Tests
 {
     /// <summary>
     /// Report Center reports run from the tree to the exported PDF, on the installer's tables with
-    /// rows the tests insert: the dates and units each report filters by.
+    /// rows the tests insert: the dates and units each report filters by, also on workstations whose
+    /// culture writes dates day first or decimals with a comma (issue 51).
     /// </summary>
-    public class ReportMendTestsA : IClassFixture<InstalledFixture>
+    public class ReportMendTests : IClassFixture<InstalledFixture>
     {
         private readonly InstalledFixture _fx;
 
-        public ReportMendTestsA(InstalledFixture fx)
+        public ReportMendTests(InstalledFixture fx)
         {
             _fx = fx;
         }
@@ -132,6 +133,64 @@ namespace JalreRa.Tests
             {
                 CultureInfo.CurrentCulture = culture;
             }
+        }
+
+        private static T OnWorkstation<T>(string culture, Func<T> run)
+        {
+            CultureInfo current = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                return run();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = current;
+            }
+        }
+
+        [Fact]
+        public void ProspectContractListing_OnADayFirstWorkstation_ListsTheContractsStartedInTheDates()
+        {
+            Comp("INSERT INTO CD34P (CD34P_CODE, CD34P_DESC, CD34P_ACTIVE) VALUES ('OB', 'Open Bid', 1)");
+            Comp("INSERT INTO CONTPROSPECT (CONTPROSPECT_PROSPECT, CONTPROSPECT_NAME, CONTPROSPECT_ADD1, CONTPROSPECT_CITY, CONTPROSPECT_STAT, CONTPROSPECT_PZIP) VALUES (651, 'Day First Prospect', '5 Bid St', 'Leeds', 'WY', 'LS1')");
+            Comp("INSERT INTO CONTSITE (CONTSITE_PROSPECT, CONTSITE_SITE, CONTSITE_NAME, CONTSITE_ADD1) VALUES (651, 1, 'Bid Yard', '5 Bid St')");
+            Comp("INSERT INTO CONTH (CONTH_NUMB, CONTH_TYPE, CONTH_PROSPECT, CONTH_PROSSITE, CONTH_STATUS, CONTH_STARTDATE) VALUES ('C-651', 'N', 651, 1, 'OB', @p0)", new DateTime(2026, 6, 10));
+
+            // The workstation writes 10 June 2026 as 10/06/2026, which read month first is 6 October.
+            List<string> text = OnWorkstation("en-GB", () => ReportCenterRun.Export(_fx, 7285, uc =>
+            {
+                JalreRa.ReportCenter.ProspectContractListing.ucProspectContractListing options = (JalreRa.ReportCenter.ProspectContractListing.ucProspectContractListing)uc;
+                options.dtFrom.Value = new DateTime(2026, 6, 10);
+                options.dtTo.Value = new DateTime(2026, 6, 11);
+                foreach (System.Data.DataRowView status in (System.Data.DataView)options.dgvContractStatus.DataSource)
+                    status["SELECTED"] = status["CD34P_CODE"].ToString() == "OB";
+            }));
+
+            Assert.NotNull(text);
+            Assert.Contains("C-651", text);
+        }
+
+        [Fact]
+        public void Variance_OnACommaDecimalWorkstation_ListsTheConfirmedShortfallAboveTheMinimum()
+        {
+            DateTime today = DateTime.Today;
+            Comp("INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('TN', 'Tons', 1, 1)");
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (8251, 'Komma Kiosk')");
+            Comp("INSERT INTO CP01 (CP01_CUST, CP01_CONFIRM) VALUES (8251, 1)");
+            // Outbound ticket 82051, closed two weeks ago: four tons shipped, 3.5 confirmed received.
+            Comp("INSERT INTO LF05H (LF05H_NUMB, LF05H_FCTY, LF05H_CUST, LF05H_INBOUND, LF05H_DTEI, LF05H_DTEO, LF05H_VOID, LF05H_CLOSED, LF05H_CASH, LF05H_SUOM) VALUES (82051, 'BTS', 8251, 0, @p0, @p0, 0, 1, 0, 'TN')", today.AddDays(-14));
+            Comp("INSERT INTO LF05D (LF05D_LINK, LF05D_MATL, LF05D_BQTY, LF05D_BUOM, LF05D_TUOM, LF05D_CQTY, LF05D_CUOM) SELECT LF05H_ID, 'MSW', 4, 'TN', 'TN', 3.5, 'TN' FROM LF05H WHERE LF05H_NUMB = 82051");
+
+            // The workstation writes a quarter ton as 0,25 and dates as dd.MM.yyyy.
+            List<string> text = OnWorkstation("de-DE", () => ReportCenterRun.Export(_fx, 7124, o =>
+            {
+                o.Find<DateTimePicker>("dtDateFrom").Value = today.AddDays(-20);
+                o.Find<TxInterface.TxMaskedTextBox>("txtMinAmnt").UnMaskedText = 0.25m.ToString(CultureInfo.CurrentCulture);
+            }));
+
+            Assert.NotNull(text);
+            Assert.Contains("Komma Kiosk", text);
         }
     }
 }
