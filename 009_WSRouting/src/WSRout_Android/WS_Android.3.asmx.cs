@@ -90,7 +90,7 @@ namespace WSRouting.WSRout_Android {
                     // and takes their exception code from rm03c_exc. The second half reads rm03
                     // rows whose quantity is below zero and always reports exception 7.
                     string sql = @"
-                            declare @date smalldatetime set @date ='" + routeDate + @"'
+                            declare @date smalldatetime set @date ='" + routeDate.ToString("yyyyMMdd HH':'mm':'ss") + @"'
                             declare @route int set @route = " + Convert.ToInt32(route) + @"
                             declare @truck int set @truck = " + Convert.ToInt32(truck) + @"
                             declare @custName bit
