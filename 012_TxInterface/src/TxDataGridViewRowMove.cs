@@ -272,7 +272,7 @@ namespace TxInterface
 			{
 				DataView dv = (DataView)_ec.DataSource;
 				int currentIndex = _ec.SelectedIndex;
-				for(int i = currentIndex + 1;i<dv.Count + currentIndex;i++)
+				for(int i = currentIndex + 1;i<dv.Count + Math.Max(currentIndex, 0);i++)
 				{
 					if (dv[i % dv.Count][_ec.DisplayMember] != DBNull.Value)
 					{
