@@ -29,6 +29,14 @@ namespace TxInterface.Tests
 			}
 		}
 
+		private class PaintedDateColumn : DateTimePickerColumn
+		{
+			public void PaintCell(Graphics g, Rectangle bounds, CurrencyManager source, int row)
+			{
+				Paint(g, bounds, source, row, Brushes.White, Brushes.Black, false);
+			}
+		}
+
 		private static DataView Rows()
 		{
 			DataTable t = new DataTable("T");
@@ -36,8 +44,10 @@ namespace TxInterface.Tests
 			t.Columns.Add("phone");
 			t.Columns.Add("amount");
 			t.Columns.Add("active", typeof(bool));
-			t.Rows.Add("Acme", "5551234567", "1.00", false);
-			t.Rows.Add("Bolt", "5559876543", "2.00", false);
+			t.Columns.Add("time");
+			t.Columns.Add("due", typeof(System.DateTime));
+			t.Rows.Add("Acme", "5551234567", "1.00", false, "", System.DBNull.Value);
+			t.Rows.Add("Bolt", "5559876543", "2.00", false, "", System.DBNull.Value);
 			return t.DefaultView;
 		}
 
@@ -133,6 +143,45 @@ namespace TxInterface.Tests
 			Assert.Equal(1, seen.Row);
 			Assert.True(seen.BoolValue);
 			Assert.Equal(true, view[1]["active"]);
+		}
+
+		[Fact]
+		public void Time_column_with_24_hour_entry_stores_a_one_digit_midnight_hour()
+		{
+			bool saved = MelveZo.User._24HTimeEntry;
+			MelveZo.User._24HTimeEntry = true;
+			try
+			{
+				DataView view = Rows();
+				TypedColumn col = new TypedColumn();
+				col.MappingName = "time";
+				col.MaskType = ColumnMaskTypes.Time;
+				CurrencyManager cm = Bind(view, col);
+
+				Assert.True(col.Type(cm, 1, "0:30"));
+				Assert.Equal("12:30 AM", view[1]["time"]);
+			}
+			finally
+			{
+				MelveZo.User._24HTimeEntry = saved;
+			}
+		}
+
+		[Fact]
+		public void Date_picker_column_paints_an_empty_date_without_storing_one()
+		{
+			DataView view = Rows();
+			PaintedDateColumn col = new PaintedDateColumn();
+			col.MappingName = "due";
+			CurrencyManager cm = Bind(view, col);
+
+			using (Bitmap b = new Bitmap(100, 20))
+			using (Graphics g = Graphics.FromImage(b))
+			{
+				col.PaintCell(g, new Rectangle(0, 0, 100, 20), cm, 0);
+			}
+
+			Assert.Equal(System.DBNull.Value, view[0]["due"]);
 		}
 	}
 }
