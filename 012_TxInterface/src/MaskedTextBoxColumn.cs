@@ -518,9 +518,11 @@ namespace TxInterface
                 }
                 else if (TextBox.Text.EndsWith(":"))
                 {
-                    // Hours 0 to 11 followed by ":" get AM; any other hour gets PM.
+                    // Hours 0 to 11 followed by ":" get AM; hours 12 to 23 become PM: "13:" gives "1:00 PM".
                     if (new Regex(@"^(0?[0-9]|1[0-1]):$").IsMatch(TextBox.Text))
                         TextBox.Text += "00 AM";
+                    else if (new Regex(@"^(1[2-9]|2[0-3]):$").IsMatch(TextBox.Text))
+                        TextBox.Text = _Convert24to12Hours(TextBox.Text.Substring(0, 2)) + ":00 PM";
                     else
                         TextBox.Text += "00 PM";
                 }
