@@ -87,7 +87,7 @@ namespace MelveZo
 
             ////All of the sqlizing begins here.
 
-            string declareDt = @"declare @dtToday smalldatetime set @dtToday = '" + today.ToShortDateString() + "' ";
+            string declareDt = @"declare @dtToday smalldatetime set @dtToday = '" + today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
             string limitClause = declareDt;
 
             //if we aren't searching (showing the most recent set of records) then we need to be able to
@@ -426,7 +426,7 @@ namespace MelveZo
             DateTime today = System.DateTime.Today;
 
             string temp1 = "";
-            temp1 = "declare @dtToday smalldatetime set @dtToday = '" + today.ToShortDateString() + "' ";
+            temp1 = "declare @dtToday smalldatetime set @dtToday = '" + today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 
             temp1 += @" SELECT * FROM ( ( ";
             if (!flagServiceAddresses)
