@@ -149,7 +149,7 @@ namespace MelveZo
                 {
                     strAppend += " AND ( NewTable.Closed IS NULL OR NewTable.Closed > @dtToday ) ";
                 }
-                sql += strAppend.Replace("(  OR", "(").Replace("(  ) AND", "AND").Replace("WHERE  AND", "WHERE");
+                sql += strAppend.Replace("(  OR", "(").Replace("(  )  AND", "AND").Replace("WHERE  AND", "WHERE");
             }
             sql += " ORDER BY Customer, Site, Service ";
 
@@ -239,7 +239,7 @@ namespace MelveZo
                     strAppend += " AND ( NewTable.Closed IS NULL OR NewTable.Closed > @dtToday ) ";
                 }
 
-                sql += strAppend.Replace("(  OR", "(").Replace("(  ) AND", "AND").Replace("WHERE  AND", "WHERE");
+                sql += strAppend.Replace("(  OR", "(").Replace("(  )  AND", "AND").Replace("WHERE  AND", "WHERE");
 
             }
             sql += " ORDER BY Customer, Site, Service ";
