@@ -25,6 +25,20 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", sql, values);
         }
 
+        private static T OnWorkstation<T>(string culture, Func<T> run)
+        {
+            CultureInfo current = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                return run();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = current;
+            }
+        }
+
         /// <summary>A gate rate contract and its rate that both end today are still in force all day.</summary>
         [Fact]
         public void GateRateListing_ContractEndingToday_IsListedAllDay()
@@ -113,40 +127,17 @@ namespace JalreRa.Tests
             Comp("INSERT INTO MT02 (MT02_REFR, MT02_CUST, MT02_CODE, MT02_AMNT) VALUES ('R0000089311', 8931, 'LFEE', 6.75)");
             Comp("INSERT INTO DM05Z (DM05Z_LINK, DM05Z_REFN, DM05Z_CODE, DM05Z_AMNT) SELECT DM01_ID, 'R0000089311', 'LFEE', 6.75 FROM DM01 WHERE DM01_INVC = '0000089311'");
             Comp("INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_AMNT) SELECT DM01_ID, 'P', @p0, 86.75 FROM DM01 WHERE DM01_INVC = '0000089311'", new DateTime(2026, 3, 14));
-            CultureInfo culture = CultureInfo.CurrentCulture;
             // The workstation writes dates day first (15/03/2026).
-            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
-            try
+            List<string> text = OnWorkstation("en-GB", () => ReportCenterRun.Pdf(_fx, 7204, uc =>
             {
-                List<string> text = ReportCenterRun.Pdf(_fx, 7204, uc =>
-                {
-                    JalreRa.ReportCenter.PaidInterestCharge.ucPaidInterestCharge options = (JalreRa.ReportCenter.PaidInterestCharge.ucPaidInterestCharge)uc;
-                    options.dtPaymentFrom.Value = new DateTime(2026, 3, 13);
-                    options.dtPaymentTo.Value = new DateTime(2026, 3, 15);
-                    options.cmbMiscTransCode.SelectedValue = "LFEE";
-                    options.cmbARAdjustCode.SelectedValue = "BD";
-                });
-                Assert.Contains("0000089311", text);
-                Assert.Contains("6.75", text);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
-        }
-
-        private static T OnWorkstation<T>(string culture, Func<T> run)
-        {
-            CultureInfo current = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo(culture);
-            try
-            {
-                return run();
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = current;
-            }
+                JalreRa.ReportCenter.PaidInterestCharge.ucPaidInterestCharge options = (JalreRa.ReportCenter.PaidInterestCharge.ucPaidInterestCharge)uc;
+                options.dtPaymentFrom.Value = new DateTime(2026, 3, 13);
+                options.dtPaymentTo.Value = new DateTime(2026, 3, 15);
+                options.cmbMiscTransCode.SelectedValue = "LFEE";
+                options.cmbARAdjustCode.SelectedValue = "BD";
+            }));
+            Assert.Contains("0000089311", text);
+            Assert.Contains("6.75", text);
         }
 
         [Fact]
