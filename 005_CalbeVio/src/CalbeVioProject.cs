@@ -45,8 +45,8 @@ namespace CalbeVio
 
         internal   async Task<string> NewProjectAsync()
         {
-            CalbeVioApi miarl = new CalbeVioApi(_credentials);
-            _projectId = await miarl.NewProjectAsync(_originalModel);
+            CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
+            _projectId = await calbeVioApi.NewProjectAsync(_originalModel);
             return _projectId.ToString();
         }
 
@@ -61,8 +61,8 @@ namespace CalbeVio
             // source is never disposed here.
             var combinedCancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, _optimizeCancellationTokenSource.Token);
 
-            CalbeVioApi mrorApi = new CalbeVioApi(_credentials);
-            Result result = await mrorApi.OptimizeAsync(_projectId, combinedCancellationTokenSource.Token);
+            CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
+            Result result = await calbeVioApi.OptimizeAsync(_projectId, combinedCancellationTokenSource.Token);
             return result;
         }
 
@@ -82,8 +82,8 @@ namespace CalbeVio
             var combinedCancellationTokenSource = CancellationTokenSource
                 .CreateLinkedTokenSource(cancellationToken, _optimizeCancellationTokenSource.Token);
 
-            CalbeVioApi miarlApi = new CalbeVioApi(_credentials);
-            Result result = await miarlApi.IsReadyAsync(_projectId, combinedCancellationTokenSource.Token);
+            CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
+            Result result = await calbeVioApi.IsReadyAsync(_projectId, combinedCancellationTokenSource.Token);
             return result;
         }
 
@@ -91,8 +91,8 @@ namespace CalbeVio
         {
             var combinedCancellationTokenSource = CancellationTokenSource
                 .CreateLinkedTokenSource(cancellationToken, _optimizeCancellationTokenSource.Token);
-            CalbeVioApi miarlApi = new CalbeVioApi(_credentials);
-            RouteDictionary result = await miarlApi.DownloadProjectAsync(_projectId, combinedCancellationTokenSource.Token);
+            CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
+            RouteDictionary result = await calbeVioApi.DownloadProjectAsync(_projectId, combinedCancellationTokenSource.Token);
             return result;
         }
 
@@ -103,10 +103,10 @@ namespace CalbeVio
             var cancellationTokenSource = Interlocked.Exchange(ref _optimizeCancellationTokenSource, new CancellationTokenSource());
             cancellationTokenSource.Cancel();
             cancellationTokenSource.Dispose();
-            CalbeVioApi miarlApi = new CalbeVioApi(_credentials);
+            CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
             // The local tokens are cancelled first so in-flight requests stop, then the service is
             // asked to cancel the project by its id.
-            var result = await miarlApi.CancelAsync(_projectId);
+            var result = await calbeVioApi.CancelAsync(_projectId);
             return result;
         }
 
