@@ -62,8 +62,7 @@ namespace CalbeVio
             var combinedCancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, _optimizeCancellationTokenSource.Token);
 
             CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
-            Result result = await calbeVioApi.OptimizeAsync(_projectId, combinedCancellationTokenSource.Token);
-            return result;
+            return await calbeVioApi.OptimizeAsync(_projectId, combinedCancellationTokenSource.Token);
         }
 
 
@@ -83,8 +82,7 @@ namespace CalbeVio
                 .CreateLinkedTokenSource(cancellationToken, _optimizeCancellationTokenSource.Token);
 
             CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
-            Result result = await calbeVioApi.IsReadyAsync(_projectId, combinedCancellationTokenSource.Token);
-            return result;
+            return await calbeVioApi.IsReadyAsync(_projectId, combinedCancellationTokenSource.Token);
         }
 
         public async Task<RouteDictionary> DownloadAsync(CancellationToken cancellationToken)
@@ -92,8 +90,7 @@ namespace CalbeVio
             var combinedCancellationTokenSource = CancellationTokenSource
                 .CreateLinkedTokenSource(cancellationToken, _optimizeCancellationTokenSource.Token);
             CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
-            RouteDictionary result = await calbeVioApi.DownloadProjectAsync(_projectId, combinedCancellationTokenSource.Token);
-            return result;
+            return await calbeVioApi.DownloadProjectAsync(_projectId, combinedCancellationTokenSource.Token);
         }
 
         public async Task<bool> CancelAsync()
@@ -106,8 +103,7 @@ namespace CalbeVio
             CalbeVioApi calbeVioApi = new CalbeVioApi(_credentials);
             // The local tokens are cancelled first so in-flight requests stop, then the service is
             // asked to cancel the project by its id.
-            var result = await calbeVioApi.CancelAsync(_projectId);
-            return result;
+            return await calbeVioApi.CancelAsync(_projectId);
         }
 
         private UploadInput ImportData(RouteModel model)

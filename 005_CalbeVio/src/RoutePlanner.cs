@@ -73,10 +73,7 @@ namespace CalbeVio
 			CalbeVioProject calbeVioProject = new CalbeVioProject( _credentials, projectId );
 
 
-			Result result;
-			result = await calbeVioProject.IsReadyAsync( cancellationToken );
-
-			return result;
+			return await calbeVioProject.IsReadyAsync( cancellationToken );
 		}
 
 		public async Task<Result> OptimizeProjectAsync( string projectId )
@@ -89,9 +86,7 @@ namespace CalbeVio
 			CalbeVioProject calbeVioProject =
 				new CalbeVioProject( _credentials, projectId );
 
-			Result result = await calbeVioProject.OptimizeAsync( cancellationToken );
-
-			return result;
+			return await calbeVioProject.OptimizeAsync( cancellationToken );
 		}
 
 		/// <summary>
@@ -103,9 +98,7 @@ namespace CalbeVio
 			CalbeVioProject calbeVioProject =
 				new CalbeVioProject( _credentials, projectId );
 
-			bool result = await calbeVioProject.CancelAsync();
-
-			return result;
+			return await calbeVioProject.CancelAsync();
 		}
 	}
 }
