@@ -170,12 +170,9 @@ namespace EvvaLio
                 throw new Exception("Login failed.");
             }
 
-            bool stop = false;
-
             // The response status is not checked, so true is returned once any response arrives.
             await _client.GetAsync(string.Format("projects/{0}/stop_by_id.json", projectId));
-            stop = true;
-            return stop;
+            return true;
         }
 
         public async Task<RouteOptimizer.Models.Result> OptimizeAsync(int projectId, CancellationToken cancellationToken)

@@ -92,9 +92,7 @@ namespace EvvaLio
             // the request.
             CancellationTokenSource linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, this._optimizeCancellationTokenSource.Token);
             var api = new EvvaLioApi(this._credentials);
-            var result = await api.DownloadProjectAsync(this._projectId, linkedTokenSource.Token);
-
-            return result;
+            return await api.DownloadProjectAsync(this._projectId, linkedTokenSource.Token);
         }
         #endregion
 
@@ -117,8 +115,7 @@ namespace EvvaLio
             var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, this._optimizeCancellationTokenSource.Token);
             var api = new EvvaLioApi(this._credentials);
 
-            var result = await api.IsReadyAsync(this._projectId, linkedTokenSource.Token);
-            return result;
+            return await api.IsReadyAsync(this._projectId, linkedTokenSource.Token);
         }
         #endregion
 
@@ -136,9 +133,7 @@ namespace EvvaLio
             oldTokenSource.Dispose();
 
             var api = new EvvaLioApi(this._credentials);
-            var result = await api.CancelAsync(this._projectId);
-
-            return result;
+            return await api.CancelAsync(this._projectId);
         }
         #endregion
 
@@ -160,9 +155,7 @@ namespace EvvaLio
         {
             var linkedTokenSource = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, this._optimizeCancellationTokenSource.Token);
             var api = new EvvaLioApi(this._credentials);
-            var result = await api.OptimizeAsync(this._projectId, linkedTokenSource.Token);
-
-            return result;
+            return await api.OptimizeAsync(this._projectId, linkedTokenSource.Token);
         }
         #endregion
 
@@ -459,8 +452,7 @@ namespace EvvaLio
                 using (MemoryStream ms = new MemoryStream())
                 {
                     hssfwb.Write(ms);
-                    byte[] result = ms.ToArray();
-                    return result;
+                    return ms.ToArray();
                 }
             }
         }

@@ -65,9 +65,7 @@ namespace EvvaLio {
             // starts.
             var project = await GetProject(projectId);
             var c2project = new EvvaLioProject(_credentials, project);
-            var result = await c2project.DownloadAsync(cancellationToken);
-
-            return result;
+            return await c2project.DownloadAsync(cancellationToken);
         }
 
         public Task<Result> IsReadyAsync(string projectId) => IsReadyAsync(projectId, CancellationToken.None);
@@ -75,9 +73,7 @@ namespace EvvaLio {
         {
             Project project = await GetProject(projectId);
             var c2project = new EvvaLioProject(_credentials, project);
-            var result = await c2project.IsReadyAsync(cancellationToken);
-
-            return result;
+            return await c2project.IsReadyAsync(cancellationToken);
         }
 
 
@@ -86,9 +82,7 @@ namespace EvvaLio {
         {
             var project = await GetProject(projectId);
             var c2project = new EvvaLioProject(_credentials, project);
-            var result = await c2project.OptimizeAsync(cancellationToken);
-
-            return result;
+            return await c2project.OptimizeAsync(cancellationToken);
         }
 
 
@@ -99,9 +93,7 @@ namespace EvvaLio {
         {
             var project = await GetProject(projectId);
             var c2project = new EvvaLioProject(_credentials, project);
-            var result = await c2project.CancelAsync();
-
-            return result;
+            return await c2project.CancelAsync();
         }
 
 
@@ -113,9 +105,7 @@ namespace EvvaLio {
                 throw new Exception("Invalid project ID");
 
             var api = new EvvaLioApi(_credentials);
-            var result = await api.GetProjectAsync(id);
-
-            return result;
+            return await api.GetProjectAsync(id);
         }
 
         private EvvaLioProject Wrap(Project project)
