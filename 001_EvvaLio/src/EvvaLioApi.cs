@@ -146,8 +146,8 @@ namespace EvvaLio
 
                 using (response = await _client.PostAsync("projects.json", form))
                 {
-                    string responseContent1 = await response.Content.ReadAsStringAsync();
-                    var data = JsonConvert.DeserializeObject<ProjectResponse>(responseContent1);
+                    string uploadResponseContent = await response.Content.ReadAsStringAsync();
+                    var data = JsonConvert.DeserializeObject<ProjectResponse>(uploadResponseContent);
 
                     // A missing ProjectId means the service rejected the upload. Its error list
                     // becomes the exception message.
@@ -288,12 +288,12 @@ namespace EvvaLio
 
             // Each required header must be in row 0, or First throws. StringCellValue throws on a
             // numeric header cell.
-            int customerId = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("customer_name", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
-            int routeNumber = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("vehicle_id", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
-            int stopType = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("stop_type", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
-            int startTime = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("ts_stop_start_time", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
-            int position = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("ts_stop_position", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
-            int dayId = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("day_id", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
+            int customerNameColumn = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("customer_name", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
+            int vehicleIdColumn = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("vehicle_id", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
+            int stopTypeColumn = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("stop_type", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
+            int startTimeColumn = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("ts_stop_start_time", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
+            int positionColumn = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("ts_stop_position", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
+            int dayIdColumn = headerRow.Cells.Where(cell => cell.StringCellValue.Equals("day_id", StringComparison.OrdinalIgnoreCase)).Select(cell => cell).First().ColumnIndex;
 
             var rd = new RouteOptimizer.Models.RouteDictionary();
 
@@ -313,7 +313,7 @@ namespace EvvaLio
 
                 // Only customers written as S or F followed by digits count as stops, for example
                 // "S123". Any other row in the sheet is skipped.
-                if (string.IsNullOrWhiteSpace(row.GetCell(customerId)?.ToString()) || !Regex.IsMatch(row.GetCell(customerId).ToString(), "^(S|F){1}[0-9]+$", RegexOptions.IgnoreCase))
+                if (string.IsNullOrWhiteSpace(row.GetCell(customerNameColumn)?.ToString()) || !Regex.IsMatch(row.GetCell(customerNameColumn).ToString(), "^(S|F){1}[0-9]+$", RegexOptions.IgnoreCase))
                 {
                     continue;
                 }
@@ -323,11 +323,11 @@ namespace EvvaLio
                 // that int.Parse or TimeSpan.Parse rejects.
                 stops.Add(new Route()
                 {
-                    RouteNumber = int.Parse(row.GetCell(routeNumber).StringCellValue),
-                    DayID = (int)row.GetCell(dayId).NumericCellValue,
-                    TsStopPosition = (int)row.GetCell(position).NumericCellValue,
-                    TsStopStartTime = TimeSpan.Parse(row.GetCell(startTime).StringCellValue),
-                    StopID = row.GetCell(customerId).StringCellValue.Replace("S", "").Replace("F", "")
+                    RouteNumber = int.Parse(row.GetCell(vehicleIdColumn).StringCellValue),
+                    DayID = (int)row.GetCell(dayIdColumn).NumericCellValue,
+                    TsStopPosition = (int)row.GetCell(positionColumn).NumericCellValue,
+                    TsStopStartTime = TimeSpan.Parse(row.GetCell(startTimeColumn).StringCellValue),
+                    StopID = row.GetCell(customerNameColumn).StringCellValue.Replace("S", "").Replace("F", "")
                 });
             }
 
