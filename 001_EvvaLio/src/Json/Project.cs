@@ -4,8 +4,7 @@ using System;
 namespace EvvaLio.Json
 {
     /// <summary>
-    /// Public, unlike the reply types, and sits in the Json namespace though its file is under
-    /// Models.
+    /// Public, unlike the reply types.
     /// </summary>
     public class Project
     {
