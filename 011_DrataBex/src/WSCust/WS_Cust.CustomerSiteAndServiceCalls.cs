@@ -172,12 +172,12 @@ namespace DrataBex.WSCust {
         /// the call started.
         /// </summary>
         private void OnCreateHaulCustomerSurExOperationCompleted(object arg) {
-            // When ek is null the reply is discarded, including any error.
-            if ((this.ek != null)) {
+            // When createHaulCustomerSurExCompleted is null the reply is discarded, including any error.
+            if ((this.createHaulCustomerSurExCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error and Cancelled are passed on inside the arguments, not thrown here. Reading
                 // Results is only meaningful when Error is null and Cancelled is false.
-                this.ek(this, new CreateHaulCustomerSurExCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.createHaulCustomerSurExCompleted(this, new CreateHaulCustomerSurExCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -241,10 +241,10 @@ namespace DrataBex.WSCust {
         /// Runs on the captured context for success, failure and cancellation alike.
         /// </summary>
         private void OnCreateCustomerIssueOperationCompleted(object arg) {
-            // With el null, the reply and any error are dropped.
-            if ((this.el != null)) {
+            // With createCustomerIssueCompleted null, the reply and any error are dropped.
+            if ((this.createCustomerIssueCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.el(this, new CreateCustomerIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.createCustomerIssueCompleted(this, new CreateCustomerIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -291,10 +291,10 @@ namespace DrataBex.WSCust {
         /// Runs on the context captured when the call started.
         /// </summary>
         private void OnGetCustomerIssueRoutesOperationCompleted(object arg) {
-            // Nothing is reported when em is null, not even an error.
-            if ((this.em != null)) {
+            // Nothing is reported when getCustomerIssueRoutesCompleted is null, not even an error.
+            if ((this.getCustomerIssueRoutesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.em(this, new GetCustomerIssueRoutesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getCustomerIssueRoutesCompleted(this, new GetCustomerIssueRoutesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -342,10 +342,10 @@ namespace DrataBex.WSCust {
         /// Runs after success, failure or cancellation.
         /// </summary>
         private void OnGetCustomerIssueSequenceNumbersOperationCompleted(object arg) {
-            // With en null, the outcome, including any error, is lost.
-            if ((this.en != null)) {
+            // With getCustomerIssueSequenceNumbersCompleted null, the outcome, including any error, is lost.
+            if ((this.getCustomerIssueSequenceNumbersCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.en(this, new GetCustomerIssueSequenceNumbersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getCustomerIssueSequenceNumbersCompleted(this, new GetCustomerIssueSequenceNumbersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -390,10 +390,10 @@ namespace DrataBex.WSCust {
         /// Runs on the captured context.
         /// </summary>
         private void OnGetWorkOrdersOperationCompleted(object arg) {
-            // With eo null, the reply is dropped.
-            if ((this.eo != null)) {
+            // With getWorkOrdersCompleted null, the reply is dropped.
+            if ((this.getWorkOrdersCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eo(this, new GetWorkOrdersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getWorkOrdersCompleted(this, new GetWorkOrdersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -433,10 +433,10 @@ namespace DrataBex.WSCust {
         /// Runs after success, failure or cancellation.
         /// </summary>
         private void OnGetCustOperationCompleted(object arg) {
-            // If ep is null, nothing reports the result or an error.
-            if ((this.ep != null)) {
+            // If getCustCompleted is null, nothing reports the result or an error.
+            if ((this.getCustCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ep(this, new GetCustCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getCustCompleted(this, new GetCustCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -474,10 +474,10 @@ namespace DrataBex.WSCust {
         /// Runs on the captured context.
         /// </summary>
         private void OnGetSitesOperationCompleted(object arg) {
-            // With eq null, the outcome is discarded.
-            if ((this.eq != null)) {
+            // With getSitesCompleted null, the outcome is discarded.
+            if ((this.getSitesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eq(this, new GetSitesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getSitesCompleted(this, new GetSitesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -521,10 +521,10 @@ namespace DrataBex.WSCust {
         /// Runs after success, failure or cancellation.
         /// </summary>
         private void OnGetSitesWithFilterOperationCompleted(object arg) {
-            // With er null, the reply and any error are dropped.
-            if ((this.er != null)) {
+            // With getSitesWithFilterCompleted null, the reply and any error are dropped.
+            if ((this.getSitesWithFilterCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.er(this, new GetSitesWithFilterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getSitesWithFilterCompleted(this, new GetSitesWithFilterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -566,10 +566,10 @@ namespace DrataBex.WSCust {
         /// Runs on the captured context.
         /// </summary>
         private void OnGetServiceListOperationCompleted(object arg) {
-            // With es null, nothing is reported.
-            if ((this.es != null)) {
+            // With getServiceListCompleted null, nothing is reported.
+            if ((this.getServiceListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.es(this, new GetServiceListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getServiceListCompleted(this, new GetServiceListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -610,10 +610,10 @@ namespace DrataBex.WSCust {
         /// Runs after success, failure or cancellation.
         /// </summary>
         private void OnGetServiceListWithDateOperationCompleted(object arg) {
-            // With et null, the outcome is discarded.
-            if ((this.et != null)) {
+            // With getServiceListWithDateCompleted null, the outcome is discarded.
+            if ((this.getServiceListWithDateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.et(this, new GetServiceListWithDateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getServiceListWithDateCompleted(this, new GetServiceListWithDateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -656,10 +656,10 @@ namespace DrataBex.WSCust {
         /// Runs on the captured context.
         /// </summary>
         private void OnGetServiceListWithDateWithFilterOperationCompleted(object arg) {
-            // With eu null, the reply and any error are dropped.
-            if ((this.eu != null)) {
+            // With getServiceListWithDateWithFilterCompleted null, the reply and any error are dropped.
+            if ((this.getServiceListWithDateWithFilterCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.eu(this, new GetServiceListWithDateWithFilterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getServiceListWithDateWithFilterCompleted(this, new GetServiceListWithDateWithFilterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -701,10 +701,10 @@ namespace DrataBex.WSCust {
         /// Runs after success, failure or cancellation.
         /// </summary>
         private void OnGetServiceDetailOperationCompleted(object arg) {
-            // With ev null, the outcome is lost.
-            if ((this.ev != null)) {
+            // With getServiceDetailCompleted null, the outcome is lost.
+            if ((this.getServiceDetailCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ev(this, new GetServiceDetailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getServiceDetailCompleted(this, new GetServiceDetailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -748,10 +748,10 @@ namespace DrataBex.WSCust {
         /// Runs on the context captured when the call started.
         /// </summary>
         private void OnGetServiceDetailWithFilterOperationCompleted(object arg) {
-            // With ew null, the reply and any error are discarded.
-            if ((this.ew != null)) {
+            // With getServiceDetailWithFilterCompleted null, the reply and any error are discarded.
+            if ((this.getServiceDetailWithFilterCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ew(this, new GetServiceDetailWithFilterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getServiceDetailWithFilterCompleted(this, new GetServiceDetailWithFilterCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -12,87 +12,87 @@ namespace DrataBex.WSCust {
         
         private Credentials credentialsValueField;
         
-        private GetAverageDaysToPayCompletedEventHandler fa;
+        private GetAverageDaysToPayCompletedEventHandler getAverageDaysToPayCompleted;
         
-        private GetLastPaymentDateCompletedEventHandler fb;
+        private GetLastPaymentDateCompletedEventHandler getLastPaymentDateCompleted;
         
-        private GetLatestIssueCompletedEventHandler fc;
+        private GetLatestIssueCompletedEventHandler getLatestIssueCompleted;
         
-        private GetIssueListCompletedEventHandler fd;
+        private GetIssueListCompletedEventHandler getIssueListCompleted;
         
-        private GetCustIssueDetailCompletedEventHandler fe;
+        private GetCustIssueDetailCompletedEventHandler getCustIssueDetailCompleted;
         
-        private GetIssueRouteCombCompletedEventHandler ff;
+        private GetIssueRouteCombCompletedEventHandler getIssueRouteCombCompleted;
         
-        private GetIssueTypeCompletedEventHandler fg;
+        private GetIssueTypeCompletedEventHandler getIssueTypeCompleted;
         
-        private GetServTypeCombCompletedEventHandler fh;
+        private GetServTypeCombCompletedEventHandler getServTypeCombCompleted;
         
-        private GetBillingCycleCombCompletedEventHandler fi;
+        private GetBillingCycleCombCompletedEventHandler getBillingCycleCombCompleted;
         
-        private GetBillToTypesCompletedEventHandler fj;
+        private GetBillToTypesCompletedEventHandler getBillToTypesCompleted;
         
-        private GetAccountTypesCompletedEventHandler fk;
+        private GetAccountTypesCompletedEventHandler getAccountTypesCompleted;
         
-        private GetCustomerTypesCompletedEventHandler fl;
+        private GetCustomerTypesCompletedEventHandler getCustomerTypesCompleted;
         
-        private GetSalesRepsCompletedEventHandler fm;
+        private GetSalesRepsCompletedEventHandler getSalesRepsCompleted;
         
-        private GetTaxJurisdictionsCompletedEventHandler fn;
+        private GetTaxJurisdictionsCompletedEventHandler getTaxJurisdictionsCompleted;
         
-        private GetSuspendReasonsCompletedEventHandler fo;
+        private GetSuspendReasonsCompletedEventHandler getSuspendReasonsCompleted;
         
-        private GetCreditLimitCompletedEventHandler fp;
+        private GetCreditLimitCompletedEventHandler getCreditLimitCompleted;
         
-        private GetCreditCompletedEventHandler fq;
+        private GetCreditCompletedEventHandler getCreditCompleted;
         
-        private GetCreditWarningCompletedEventHandler fr;
+        private GetCreditWarningCompletedEventHandler getCreditWarningCompleted;
         
-        private IsCashOnDemandCompletedEventHandler fs;
+        private IsCashOnDemandCompletedEventHandler isCashOnDemandCompleted;
         
-        private GetCurrenciesCompletedEventHandler ft;
+        private GetCurrenciesCompletedEventHandler getCurrenciesCompleted;
         
-        private GetChangeReasonsCompletedEventHandler fu;
+        private GetChangeReasonsCompletedEventHandler getChangeReasonsCompleted;
         
-        private GetBrokersCompletedEventHandler fv;
+        private GetBrokersCompletedEventHandler getBrokersCompleted;
         
-        private GetExemptionReasonsCompletedEventHandler fw;
+        private GetExemptionReasonsCompletedEventHandler getExemptionReasonsCompleted;
         
-        private GetCompetitorsCompletedEventHandler fx;
+        private GetCompetitorsCompletedEventHandler getCompetitorsCompleted;
         
-        private GetInvoiceActionsCompletedEventHandler fy;
+        private GetInvoiceActionsCompletedEventHandler getInvoiceActionsCompleted;
         
-        private GetDefaultPriceClassesCompletedEventHandler fz;
+        private GetDefaultPriceClassesCompletedEventHandler getDefaultPriceClassesCompleted;
         
-        private GetSurChargesCompletedEventHandler ga;
+        private GetSurChargesCompletedEventHandler getSurChargesCompleted;
         
-        private GetCollectionAgentsCompletedEventHandler gb;
+        private GetCollectionAgentsCompletedEventHandler getCollectionAgentsCompleted;
         
-        private CreateHaulCustomerSurExCompletedEventHandler ek;
+        private CreateHaulCustomerSurExCompletedEventHandler createHaulCustomerSurExCompleted;
         
-        private CreateCustomerIssueCompletedEventHandler el;
+        private CreateCustomerIssueCompletedEventHandler createCustomerIssueCompleted;
         
-        private GetCustomerIssueRoutesCompletedEventHandler em;
+        private GetCustomerIssueRoutesCompletedEventHandler getCustomerIssueRoutesCompleted;
         
-        private GetCustomerIssueSequenceNumbersCompletedEventHandler en;
+        private GetCustomerIssueSequenceNumbersCompletedEventHandler getCustomerIssueSequenceNumbersCompleted;
         
-        private GetWorkOrdersCompletedEventHandler eo;
+        private GetWorkOrdersCompletedEventHandler getWorkOrdersCompleted;
         
-        private GetCustCompletedEventHandler ep;
+        private GetCustCompletedEventHandler getCustCompleted;
         
-        private GetSitesCompletedEventHandler eq;
+        private GetSitesCompletedEventHandler getSitesCompleted;
         
-        private GetSitesWithFilterCompletedEventHandler er;
+        private GetSitesWithFilterCompletedEventHandler getSitesWithFilterCompleted;
         
-        private GetServiceListCompletedEventHandler es;
+        private GetServiceListCompletedEventHandler getServiceListCompleted;
         
-        private GetServiceListWithDateCompletedEventHandler et;
+        private GetServiceListWithDateCompletedEventHandler getServiceListWithDateCompleted;
         
-        private GetServiceListWithDateWithFilterCompletedEventHandler eu;
+        private GetServiceListWithDateWithFilterCompletedEventHandler getServiceListWithDateWithFilterCompleted;
         
-        private GetServiceDetailCompletedEventHandler ev;
+        private GetServiceDetailCompletedEventHandler getServiceDetailCompleted;
         
-        private GetServiceDetailWithFilterCompletedEventHandler ew;
+        private GetServiceDetailWithFilterCompletedEventHandler getServiceDetailWithFilterCompleted;
         
         private System.Threading.SendOrPostCallback CreateHaulCustomerSurExOperationCompleted;
         
@@ -240,99 +240,99 @@ namespace DrataBex.WSCust {
         
         /// <remarks/>
         public event CreateHaulCustomerSurExCompletedEventHandler CreateHaulCustomerSurExCompleted {
-            add { this.ek += value; }
-            remove { this.ek -= value; }
+            add { this.createHaulCustomerSurExCompleted += value; }
+            remove { this.createHaulCustomerSurExCompleted -= value; }
         }
         
         /// <remarks/>
         public event CreateCustomerIssueCompletedEventHandler CreateCustomerIssueCompleted {
-            add { this.el += value; }
-            remove { this.el -= value; }
+            add { this.createCustomerIssueCompleted += value; }
+            remove { this.createCustomerIssueCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetCustomerIssueRoutesCompletedEventHandler GetCustomerIssueRoutesCompleted {
-            add { this.em += value; }
-            remove { this.em -= value; }
+            add { this.getCustomerIssueRoutesCompleted += value; }
+            remove { this.getCustomerIssueRoutesCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetCustomerIssueSequenceNumbersCompletedEventHandler GetCustomerIssueSequenceNumbersCompleted {
-            add { this.en += value; }
-            remove { this.en -= value; }
+            add { this.getCustomerIssueSequenceNumbersCompleted += value; }
+            remove { this.getCustomerIssueSequenceNumbersCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetWorkOrdersCompletedEventHandler GetWorkOrdersCompleted {
-            add { this.eo += value; }
-            remove { this.eo -= value; }
+            add { this.getWorkOrdersCompleted += value; }
+            remove { this.getWorkOrdersCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetCustCompletedEventHandler GetCustCompleted {
-            add { this.ep += value; }
-            remove { this.ep -= value; }
+            add { this.getCustCompleted += value; }
+            remove { this.getCustCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetSitesCompletedEventHandler GetSitesCompleted {
-            add { this.eq += value; }
-            remove { this.eq -= value; }
+            add { this.getSitesCompleted += value; }
+            remove { this.getSitesCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetSitesWithFilterCompletedEventHandler GetSitesWithFilterCompleted {
-            add { this.er += value; }
-            remove { this.er -= value; }
+            add { this.getSitesWithFilterCompleted += value; }
+            remove { this.getSitesWithFilterCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetServiceListCompletedEventHandler GetServiceListCompleted {
-            add { this.es += value; }
-            remove { this.es -= value; }
+            add { this.getServiceListCompleted += value; }
+            remove { this.getServiceListCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetServiceListWithDateCompletedEventHandler GetServiceListWithDateCompleted {
-            add { this.et += value; }
-            remove { this.et -= value; }
+            add { this.getServiceListWithDateCompleted += value; }
+            remove { this.getServiceListWithDateCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetServiceListWithDateWithFilterCompletedEventHandler GetServiceListWithDateWithFilterCompleted {
-            add { this.eu += value; }
-            remove { this.eu -= value; }
+            add { this.getServiceListWithDateWithFilterCompleted += value; }
+            remove { this.getServiceListWithDateWithFilterCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetServiceDetailCompletedEventHandler GetServiceDetailCompleted {
-            add { this.ev += value; }
-            remove { this.ev -= value; }
+            add { this.getServiceDetailCompleted += value; }
+            remove { this.getServiceDetailCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetServiceDetailWithFilterCompletedEventHandler GetServiceDetailWithFilterCompleted {
-            add { this.ew += value; }
-            remove { this.ew -= value; }
+            add { this.getServiceDetailWithFilterCompleted += value; }
+            remove { this.getServiceDetailWithFilterCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetAverageDaysToPayCompletedEventHandler GetAverageDaysToPayCompleted {
             // Since the accessors are written out, the event name cannot be invoked or reset
-            // inside the class; its handlers live only in fa, so any raising or clearing has to go
-            // through that field.
-            add { this.fa += value; }
-            // Removing a handler that was never added leaves fa as it was, and a null value
-            // changes nothing on either add or remove.
-            remove { this.fa -= value; }
+            // inside the class; its handlers live only in getAverageDaysToPayCompleted, so any
+            // raising or clearing has to go through that field.
+            add { this.getAverageDaysToPayCompleted += value; }
+            // Removing a handler that was never added leaves getAverageDaysToPayCompleted as it
+            // was, and a null value changes nothing on either add or remove.
+            remove { this.getAverageDaysToPayCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetLastPaymentDateCompletedEventHandler GetLastPaymentDateCompleted {
             // Adding the same handler twice registers it twice, so it runs twice per completion;
             // each remove then detaches one registration, the most recently added.
-            add { this.fb += value; }
-            remove { this.fb -= value; }
+            add { this.getLastPaymentDateCompleted += value; }
+            remove { this.getLastPaymentDateCompleted -= value; }
         }
         
         /// <remarks/>
@@ -341,160 +341,158 @@ namespace DrataBex.WSCust {
             // and remove. Pointing two events at one field would mix their handler lists, and
             // letting add and remove name different fields would leave handlers that can never be
             // detached.
-            add { this.fc += value; }
-            remove { this.fc -= value; }
+            add { this.getLatestIssueCompleted += value; }
+            remove { this.getLatestIssueCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetIssueListCompletedEventHandler GetIssueListCompleted {
-            add { this.fd += value; }
-            remove { this.fd -= value; }
+            add { this.getIssueListCompleted += value; }
+            remove { this.getIssueListCompleted -= value; }
         }
         
         /// <remarks/>
         public event GetCustIssueDetailCompletedEventHandler GetCustIssueDetailCompleted {
-            add { this.fe += value; }
-            remove { this.fe -= value; }
+            add { this.getCustIssueDetailCompleted += value; }
+            remove { this.getCustIssueDetailCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetIssueRouteCombCompletedEventHandler GetIssueRouteCombCompleted {
-            add { this.ff += value; }
-            remove { this.ff -= value; }
+            add { this.getIssueRouteCombCompleted += value; }
+            remove { this.getIssueRouteCombCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetIssueTypeCompletedEventHandler GetIssueTypeCompleted {
-            add { this.fg += value; }
-            remove { this.fg -= value; }
+            add { this.getIssueTypeCompleted += value; }
+            remove { this.getIssueTypeCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetServTypeCombCompletedEventHandler GetServTypeCombCompleted {
-            add { this.fh += value; }
-            remove { this.fh -= value; }
+            add { this.getServTypeCombCompleted += value; }
+            remove { this.getServTypeCombCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetBillingCycleCombCompletedEventHandler GetBillingCycleCombCompleted {
-            add { this.fi += value; }
-            remove { this.fi -= value; }
+            add { this.getBillingCycleCombCompleted += value; }
+            remove { this.getBillingCycleCombCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetBillToTypesCompletedEventHandler GetBillToTypesCompleted {
-            add { this.fj += value; }
-            remove { this.fj -= value; }
+            add { this.getBillToTypesCompleted += value; }
+            remove { this.getBillToTypesCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetAccountTypesCompletedEventHandler GetAccountTypesCompleted {
-            add { this.fk += value; }
-            remove { this.fk -= value; }
+            add { this.getAccountTypesCompleted += value; }
+            remove { this.getAccountTypesCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetCustomerTypesCompletedEventHandler GetCustomerTypesCompleted {
-            add { this.fl += value; }
-            remove { this.fl -= value; }
+            add { this.getCustomerTypesCompleted += value; }
+            remove { this.getCustomerTypesCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetSalesRepsCompletedEventHandler GetSalesRepsCompleted {
-            add { this.fm += value; }
-            remove { this.fm -= value; }
+            add { this.getSalesRepsCompleted += value; }
+            remove { this.getSalesRepsCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetTaxJurisdictionsCompletedEventHandler GetTaxJurisdictionsCompleted {
-            add { this.fn += value; }
-            remove { this.fn -= value; }
+            add { this.getTaxJurisdictionsCompleted += value; }
+            remove { this.getTaxJurisdictionsCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetSuspendReasonsCompletedEventHandler GetSuspendReasonsCompleted {
-            add { this.fo += value; }
-            remove { this.fo -= value; }
+            add { this.getSuspendReasonsCompleted += value; }
+            remove { this.getSuspendReasonsCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetCreditLimitCompletedEventHandler GetCreditLimitCompleted {
-            add { this.fp += value; }
-            remove { this.fp -= value; }
+            add { this.getCreditLimitCompleted += value; }
+            remove { this.getCreditLimitCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetCreditCompletedEventHandler GetCreditCompleted {
-            add { this.fq += value; }
-            remove { this.fq -= value; }
+            add { this.getCreditCompleted += value; }
+            remove { this.getCreditCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetCreditWarningCompletedEventHandler GetCreditWarningCompleted {
-            add { this.fr += value; }
-            remove { this.fr -= value; }
+            add { this.getCreditWarningCompleted += value; }
+            remove { this.getCreditWarningCompleted -= value; }
         }
 
         /// <remarks/>
         public event IsCashOnDemandCompletedEventHandler IsCashOnDemandCompleted {
-            add { this.fs += value; }
-            remove { this.fs -= value; }
+            add { this.isCashOnDemandCompleted += value; }
+            remove { this.isCashOnDemandCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetCurrenciesCompletedEventHandler GetCurrenciesCompleted {
-            add { this.ft += value; }
-            remove { this.ft -= value; }
+            add { this.getCurrenciesCompleted += value; }
+            remove { this.getCurrenciesCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetChangeReasonsCompletedEventHandler GetChangeReasonsCompleted {
-            add { this.fu += value; }
-            remove { this.fu -= value; }
+            add { this.getChangeReasonsCompleted += value; }
+            remove { this.getChangeReasonsCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetBrokersCompletedEventHandler GetBrokersCompleted {
-            add { this.fv += value; }
-            remove { this.fv -= value; }
+            add { this.getBrokersCompleted += value; }
+            remove { this.getBrokersCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetExemptionReasonsCompletedEventHandler GetExemptionReasonsCompleted {
-            add { this.fw += value; }
-            remove { this.fw -= value; }
+            add { this.getExemptionReasonsCompleted += value; }
+            remove { this.getExemptionReasonsCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetCompetitorsCompletedEventHandler GetCompetitorsCompleted {
-            add { this.fx += value; }
-            remove { this.fx -= value; }
+            add { this.getCompetitorsCompleted += value; }
+            remove { this.getCompetitorsCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetInvoiceActionsCompletedEventHandler GetInvoiceActionsCompleted {
-            add { this.fy += value; }
-            remove { this.fy -= value; }
+            add { this.getInvoiceActionsCompleted += value; }
+            remove { this.getInvoiceActionsCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetDefaultPriceClassesCompletedEventHandler GetDefaultPriceClassesCompleted {
-            add { this.fz += value; }
-            remove { this.fz -= value; }
+            add { this.getDefaultPriceClassesCompleted += value; }
+            remove { this.getDefaultPriceClassesCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetSurChargesCompletedEventHandler GetSurChargesCompleted {
-            // The field names roll over from fz to ga here, but the pairing rule is unchanged: one
-            // field per event, shared only by that event's two accessors.
-            add { this.ga += value; }
-            remove { this.ga -= value; }
+            add { this.getSurChargesCompleted += value; }
+            remove { this.getSurChargesCompleted -= value; }
         }
 
         /// <remarks/>
         public event GetCollectionAgentsCompletedEventHandler GetCollectionAgentsCompleted {
-            add { this.gb += value; }
-            remove { this.gb -= value; }
+            add { this.getCollectionAgentsCompleted += value; }
+            remove { this.getCollectionAgentsCompleted -= value; }
         }
     }
 }

@@ -134,9 +134,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetAverageDaysToPayOperationCompleted(object arg) {
-            if ((this.fa != null)) {
+            if ((this.getAverageDaysToPayCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fa(this, new GetAverageDaysToPayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAverageDaysToPayCompleted(this, new GetAverageDaysToPayCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -165,9 +165,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetLastPaymentDateOperationCompleted(object arg) {
-            if ((this.fb != null)) {
+            if ((this.getLastPaymentDateCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fb(this, new GetLastPaymentDateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getLastPaymentDateCompleted(this, new GetLastPaymentDateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -198,9 +198,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetLatestIssueOperationCompleted(object arg) {
-            if ((this.fc != null)) {
+            if ((this.getLatestIssueCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fc(this, new GetLatestIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getLatestIssueCompleted(this, new GetLatestIssueCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -231,9 +231,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetIssueListOperationCompleted(object arg) {
-            if ((this.fd != null)) {
+            if ((this.getIssueListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fd(this, new GetIssueListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getIssueListCompleted(this, new GetIssueListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -260,9 +260,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetCustIssueDetailOperationCompleted(object arg) {
-            if ((this.fe != null)) {
+            if ((this.getCustIssueDetailCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fe(this, new GetCustIssueDetailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getCustIssueDetailCompleted(this, new GetCustIssueDetailCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -287,9 +287,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetIssueRouteCombOperationCompleted(object arg) {
-            if ((this.ff != null)) {
+            if ((this.getIssueRouteCombCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ff(this, new GetIssueRouteCombCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getIssueRouteCombCompleted(this, new GetIssueRouteCombCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -314,9 +314,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetIssueTypeOperationCompleted(object arg) {
-            if ((this.fg != null)) {
+            if ((this.getIssueTypeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fg(this, new GetIssueTypeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getIssueTypeCompleted(this, new GetIssueTypeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -341,9 +341,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetServTypeCombOperationCompleted(object arg) {
-            if ((this.fh != null)) {
+            if ((this.getServTypeCombCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fh(this, new GetServTypeCombCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getServTypeCombCompleted(this, new GetServTypeCombCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -368,9 +368,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetBillingCycleCombOperationCompleted(object arg) {
-            if ((this.fi != null)) {
+            if ((this.getBillingCycleCombCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fi(this, new GetBillingCycleCombCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getBillingCycleCombCompleted(this, new GetBillingCycleCombCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -393,9 +393,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetBillToTypesOperationCompleted(object arg) {
-            if ((this.fj != null)) {
+            if ((this.getBillToTypesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fj(this, new GetBillToTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getBillToTypesCompleted(this, new GetBillToTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -418,9 +418,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetAccountTypesOperationCompleted(object arg) {
-            if ((this.fk != null)) {
+            if ((this.getAccountTypesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fk(this, new GetAccountTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAccountTypesCompleted(this, new GetAccountTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -445,9 +445,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetCustomerTypesOperationCompleted(object arg) {
-            if ((this.fl != null)) {
+            if ((this.getCustomerTypesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fl(this, new GetCustomerTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getCustomerTypesCompleted(this, new GetCustomerTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -472,9 +472,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetSalesRepsOperationCompleted(object arg) {
-            if ((this.fm != null)) {
+            if ((this.getSalesRepsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fm(this, new GetSalesRepsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getSalesRepsCompleted(this, new GetSalesRepsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -499,9 +499,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetTaxJurisdictionsOperationCompleted(object arg) {
-            if ((this.fn != null)) {
+            if ((this.getTaxJurisdictionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fn(this, new GetTaxJurisdictionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getTaxJurisdictionsCompleted(this, new GetTaxJurisdictionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -526,9 +526,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetSuspendReasonsOperationCompleted(object arg) {
-            if ((this.fo != null)) {
+            if ((this.getSuspendReasonsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fo(this, new GetSuspendReasonsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getSuspendReasonsCompleted(this, new GetSuspendReasonsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -557,9 +557,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetCreditLimitOperationCompleted(object arg) {
-            if ((this.fp != null)) {
+            if ((this.getCreditLimitCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fp(this, new GetCreditLimitCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getCreditLimitCompleted(this, new GetCreditLimitCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -679,9 +679,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetCreditOperationCompleted(object arg) {
-            if ((this.fq != null)) {
+            if ((this.getCreditCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fq(this, new GetCreditCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getCreditCompleted(this, new GetCreditCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -710,9 +710,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnGetCreditWarningOperationCompleted(object arg) {
-            if ((this.fr != null)) {
+            if ((this.getCreditWarningCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fr(this, new GetCreditWarningCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getCreditWarningCompleted(this, new GetCreditWarningCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -774,9 +774,9 @@ namespace DrataBex.WSCust {
         }
         
         private void OnIsCashOnDemandOperationCompleted(object arg) {
-            if ((this.fs != null)) {
+            if ((this.isCashOnDemandCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.fs(this, new IsCashOnDemandCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.isCashOnDemandCompleted(this, new IsCashOnDemandCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
