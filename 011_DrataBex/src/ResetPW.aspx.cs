@@ -51,10 +51,10 @@ namespace DrataBex
                 WS_OPRegistration operations = new WS_OPRegistration();
                 operations.CredentialsValue = new DrataBex.OPRegistration.Credentials();
                 operations.CredentialsValue.publicAuthKey = CommonUtilities.superSecretKey;
-                bool ResetError = operations.EmailResetedPassword(sCompCode, lblEmail.Text
+                bool passwordEmailed = operations.EmailResetedPassword(sCompCode, lblEmail.Text
                   , CommonUtilities.GetCompanySetting((DataTable)Session["CompSetting"], "Email Header")
                   , CommonUtilities.GetCompanySetting((DataTable)Session["CompSetting"], "Email Footer"));
-                if(ResetError)
+                if(passwordEmailed)
                     {
                     Server.Transfer("PWResetFinish.aspx", false);
                     return;
