@@ -41,17 +41,17 @@ namespace DrataBex.OnlineBin {
                 comp.CredentialsValue = new WSUserComp.Credentials();
                 comp.CredentialsValue.publicAuthKey = CommonUtilities.superSecretKey;
 
-                var paylist = new WS_PayByCC();
-                paylist.CredentialsValue = new WSPayByCC.Credentials();
-                paylist.CredentialsValue.publicAuthKey = CommonUtilities.superSecretKey;
+                var paymentService = new WS_PayByCC();
+                paymentService.CredentialsValue = new WSPayByCC.Credentials();
+                paymentService.CredentialsValue.publicAuthKey = CommonUtilities.superSecretKey;
 
 
                 string[] companies;
-                bool canada = false;
+                bool unitedStates = false;
 
                 if (binOrder != null && binOrder.CustomerNumber > 0) {
                     companies = new[] { sCompanyCode };
-                    canada = binOrder.CountryCode == 1;
+                    unitedStates = binOrder.CountryCode == 1;
                 }
                 else {
                     companies = onlineBin.GetCompanies();
@@ -65,20 +65,20 @@ namespace DrataBex.OnlineBin {
 
                     var compInfo = comp.GetCompInfo(companies[0]);
                     if (compInfo.Rows.Count > 0) {
-                        canada = (Int32)compInfo.Rows[0]["SY03_COUN"] == 1;
+                        unitedStates = (Int32)compInfo.Rows[0]["SY03_COUN"] == 1;
                     }
                 }
 
                 //State / Province list
-                DataTable acctsPayable = paylist.GetStatesProvincesForComp(companies[0], "");
-                acctsPayable.DefaultView.RowFilter = "SY08_COUN = 0";
+                DataTable statesAndProvinces = paymentService.GetStatesProvincesForComp(companies[0], "");
+                statesAndProvinces.DefaultView.RowFilter = "SY08_COUN = 0";
 
-                ddlState.DataSource = acctsPayable.DefaultView;
+                ddlState.DataSource = statesAndProvinces.DefaultView;
                 ddlState.DataTextField = "SY08_NAME";
                 ddlState.DataValueField = "SY08_CODE";
 
-                if (canada) {
-                    acctsPayable.DefaultView.RowFilter = "SY08_COUN = 1";
+                if (unitedStates) {
+                    statesAndProvinces.DefaultView.RowFilter = "SY08_COUN = 1";
                     lblState.Text = "State: ";
                     lblZipCode.Text = "Zip Code: ";
                     txtZip.Attributes.Add("placeholder", "88888-8888");
@@ -86,7 +86,7 @@ namespace DrataBex.OnlineBin {
                     revPostalCode.ErrorMessage = "Invalid Zip Code";
                 }
                 else {
-                    acctsPayable.DefaultView.RowFilter = "SY08_COUN = 0";
+                    statesAndProvinces.DefaultView.RowFilter = "SY08_COUN = 0";
                     lblState.Text = "Province: ";
                     lblZipCode.Text = "Postal Code: ";
                     txtZip.Attributes.Add("placeholder", "A1A 1A1");
