@@ -241,8 +241,8 @@ namespace DrataBex
             }
 
 
-            var x = regi.UpdateReminderAndAnswer(sCompanyCode, sEmail, ddlReminder.SelectedItem.Value, txtAnswer.Text, CommonUtilities.GetCompanySetting((DataTable)Session["CompSetting"], "Email Header"), CommonUtilities.GetCompanySetting((DataTable)Session["CompSetting"], "Email Footer"));
-            if (x)
+            var updated = regi.UpdateReminderAndAnswer(sCompanyCode, sEmail, ddlReminder.SelectedItem.Value, txtAnswer.Text, CommonUtilities.GetCompanySetting((DataTable)Session["CompSetting"], "Email Header"), CommonUtilities.GetCompanySetting((DataTable)Session["CompSetting"], "Email Footer"));
+            if (updated)
             {
                 MessageBox.Show("Your reminder question and answer have been updated successfully.");
             }
