@@ -485,7 +485,7 @@ namespace DrataBex.OnlineBin
         protected void gvPaymentSummary_DataBound(object sender, EventArgs e)
         {
             // Saves the summed amount for the checkout postback, which charges this stored figure.
-            ViewState["PaymentAmount"] = (object)_summaryTotal;
+            ViewState["PaymentAmount"] = _summaryTotal;
         }
 
         protected void rfvAgree_ServerValidate(object source, System.Web.UI.WebControls.ServerValidateEventArgs args)
