@@ -232,7 +232,7 @@ namespace TxInterface
             int width2 = (int)(gcsc[colIndex].Width * WidthCompensation);
             if (width2 > 0)
             {
-              RectangleF rectangle2 = new RectangleF(x, TopMargin + (rowIndex - pageInfo.startRow + 1) * (PrintFont.SizeInPoints + kVerticalCellLeeway), (int)width2, PrintFont.SizeInPoints + kVerticalCellLeeway);
+              RectangleF rectangle2 = new RectangleF(x, TopMargin + (rowIndex - pageInfo.startRow + 1) * (PrintFont.SizeInPoints + kVerticalCellLeeway), width2, PrintFont.SizeInPoints + kVerticalCellLeeway);
               width = rectangle2.Width;
                 height = rectangle2.Height;
                 x_cordinate = rectangle2.X;
@@ -329,12 +329,12 @@ namespace TxInterface
           PageWidth = ThePrintDocument.DefaultPageSettings.PaperSize.Width;
           PageHeight = ThePrintDocument.DefaultPageSettings.PaperSize.Height;
         }
-        BottomMargin = (int)ThePrintDocument.DefaultPageSettings.Margins.Bottom;
+        BottomMargin = ThePrintDocument.DefaultPageSettings.Margins.Bottom;
         // Pagination is computed once, on the first call, and later pages reuse it. TopMargin
         // keeps one row height above the grid for the page number.
         if(!preSetFlag)
         {
-          TopMargin = (int)ThePrintDocument.DefaultPageSettings.Margins.Top + (int)(PrintFont.SizeInPoints + kVerticalCellLeeway);
+          TopMargin = ThePrintDocument.DefaultPageSettings.Margins.Top + (int)(PrintFont.SizeInPoints + kVerticalCellLeeway);
           doPreCalculations();
           preSetFlag = true;
         }

@@ -56,7 +56,7 @@ namespace TxInterface
 
                  // The underlying value goes in as unmasked text, so the control applies its own
                  // mask instead of reusing the grid's formatted string.
-                 MaskedEditCtrl.UnMaskedText = ((DataView)this.DataGridView.DataSource)[rowIndex][this.OwningColumn.DataPropertyName].ToString() as String;
+                 MaskedEditCtrl.UnMaskedText = ((DataView)this.DataGridView.DataSource)[rowIndex][this.OwningColumn.DataPropertyName].ToString();
 
                 }
             }

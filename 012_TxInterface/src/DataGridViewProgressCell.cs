@@ -127,7 +127,7 @@ namespace TxInterface
             {
                 // The bar is inset 2 px. Over 100% it is clamped to the full width minus 4.
                 // Example: 0.5 in a 100 px cell gives 0.5 * 100 - 4 = 46 px.
-                g.FillRectangle(drawBrush, cellBounds.X + 2, cellBounds.Y + 2, percent > 1 ? cellBounds.Width - 4 : Convert.ToInt32((float)(percent * cellBounds.Width) - 4), cellBounds.Height - 4);
+                g.FillRectangle(drawBrush, cellBounds.X + 2, cellBounds.Y + 2, percent > 1 ? cellBounds.Width - 4 : Convert.ToInt32(percent * cellBounds.Width - 4), cellBounds.Height - 4);
                 g.DrawString(sText, cellStyle.Font, cellForeground, cellBounds.X + 6, cellBounds.Y + 2);
             }
             else

@@ -210,7 +210,7 @@ namespace TxInterface
 			{
 				foreach (DataRowView drv in _dv)
 				{
-					drv["Selected"] = (bool)Selected;
+					drv["Selected"] = Selected;
 				}
 			}
 		}

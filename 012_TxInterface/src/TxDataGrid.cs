@@ -762,7 +762,7 @@ namespace TxInterface
 								CellFormatEventArgs cfe = new CellFormatEventArgs(ht.Row, ht.Column, bmytrace);
 								if(bc.CellFormatHandler != null)
 								{
-									bc.CellFormatHandler((object) bc, cfe);
+									bc.CellFormatHandler(bc, cfe);
 									bmytrace = cfe.UnEditable;
 								}
 								if(!bmytrace)
@@ -1039,7 +1039,7 @@ namespace TxInterface
 						// reaching the grid.
 						if(keyData == Keys.Space)
 						{
-							((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).DroppedDown = true;
+							((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.DroppedDown = true;
 							return true;
 						}
 						else if (keyData == Keys.Up || keyData == Keys.Down)
@@ -1047,36 +1047,36 @@ namespace TxInterface
 							// With the list open, Up and Down move the selection within it,
 							// stopping at the first and last item. With the list closed, they go
 							// to the grid.
-							if(((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).DroppedDown)
+							if(((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.DroppedDown)
 							{
-								int initialIndex = ((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).SelectedIndex;
+								int initialIndex = ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.SelectedIndex;
 								int numberRecords = 0;
 								// The item count is taken from a DataTable source, then a DataView
 								// source, then the Items list.
-								if(((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).DataSource is DataTable)
+								if(((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.DataSource is DataTable)
 								{
-									numberRecords = ((DataTable) ((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).DataSource).Rows.Count;
+									numberRecords = ((DataTable) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.DataSource).Rows.Count;
 								}
-								else if(((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).DataSource is DataView)
+								else if(((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.DataSource is DataView)
 								{
-									numberRecords = ((DataView) ((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).DataSource).Count;
+									numberRecords = ((DataView) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.DataSource).Count;
 								}
 								else
 								{
-									numberRecords = ((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).Items.Count;
+									numberRecords = ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.Items.Count;
 								}
 								if(keyData == Keys.Up)
 								{
 									if(initialIndex >= 1)
 									{
-										((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).SelectedIndex--;
+										((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.SelectedIndex--;
 									}
 								}
 								else if(keyData == Keys.Down)
 								{
 									if(initialIndex < numberRecords - 1)
 									{
-										((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).SelectedIndex++;
+										((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.SelectedIndex++;
 									}
 								}
 								return true;
@@ -1087,10 +1087,10 @@ namespace TxInterface
 							// Leaving an open list with Tab, Left or Right first marks the cell as
 							// being edited and writes the combo text into the column. The key then
 							// carries on to the grid.
-							if(((ComboBox) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).DroppedDown)
+							if(((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.DroppedDown)
 							{
-								string lastValue = ((Control) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox).Text;
-								this.ColumnStartedEditing((Control) ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox);
+								string lastValue = ((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox.Text;
+								this.ColumnStartedEditing(((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).ColumnComboBox);
 								((ComboBoxColumn) this.TableStyles[y].GridColumnStyles[this.CurrentCell.ColumnNumber]).DirectAssignValue(lastValue);
 							}
 						}

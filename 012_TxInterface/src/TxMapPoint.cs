@@ -316,7 +316,7 @@ namespace TxInterface
 			}
 			
 			_m_bVerbose = bSavedVerbose;
-			MapPoint.DataSet dsNew = (MapPoint.DataSet) _m_curMap.DataSets.AddPushpinSet(strName);
+			MapPoint.DataSet dsNew = _m_curMap.DataSets.AddPushpinSet(strName);
 			
 			if (dsNew == null)
 			{

@@ -290,8 +290,8 @@ namespace TxInterface {
                 label.DayCounter = day;
                 label.WeekCounter = week;
                 label.Location = new System.Drawing.Point(
-                        (int)(location.X + (day * daySize)),
-                        (int)(location.Y + (week * daySize))
+                        location.X + (day * daySize),
+                        location.Y + (week * daySize)
                         );
                 // Cells are named "<MonthName>_<two-digit day>_<year>". SetSelectedDate,
                 // ClearDateContent, AddDateContent, SetDateColour and SetDatePattern rebuild this
@@ -573,7 +573,7 @@ namespace TxInterface {
             _monthName = GetMonthName(month);
             // The first of the next month minus one day gives the month length, for example 29 for
             // a leap-year February.
-            _numberOfDays = (int)(monthStart.AddMonths(1).AddDays(-1).Day);
+            _numberOfDays = monthStart.AddMonths(1).AddDays(-1).Day;
             _startingDayOfWeek = monthStart.DayOfWeek;
             CreateCalendar();
         }
