@@ -758,14 +758,14 @@ namespace TxInterface
 							{
 								// The column's CellFormatHandler can mark the cell read-only
 								// through UnEditable, and only then is the click ignored.
-								bool bmytrace=false;
-								CellFormatEventArgs cfe = new CellFormatEventArgs(ht.Row, ht.Column, bmytrace);
+								bool unEditable=false;
+								CellFormatEventArgs cfe = new CellFormatEventArgs(ht.Row, ht.Column, unEditable);
 								if(bc.CellFormatHandler != null)
 								{
 									bc.CellFormatHandler(bc, cfe);
-									bmytrace = cfe.UnEditable;
+									unEditable = cfe.UnEditable;
 								}
-								if(!bmytrace)
+								if(!unEditable)
 								{
 									try
 									{

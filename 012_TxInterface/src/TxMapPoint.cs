@@ -29,11 +29,11 @@ namespace TxInterface
 
 		public delegate void OnRequestVolumeHandler(object sender, TxMapPoint.OnRequestVolumeEventArgs e);
 
-		private TxMapPoint.OnRequestVolumeHandler bf;
+		private TxMapPoint.OnRequestVolumeHandler _onRequestVolume;
 		public event TxMapPoint.OnRequestVolumeHandler OnRequestVolume
 		{
-			add { bf += value;}
-			remove { bf -= value;}
+			add { _onRequestVolume += value;}
+			remove { _onRequestVolume -= value;}
 		}
 		public class OnRequestVolumeEventArgs : EventArgs
 		{
@@ -1023,12 +1023,12 @@ namespace TxInterface
 				else
 					_ucRouteStats.Stops = ActiveMap.ActiveRoute.Waypoints.Count.ToString();
 
-				if (bf != null)
+				if (_onRequestVolume != null)
 				{
 					OnRequestVolumeEventArgs args = new OnRequestVolumeEventArgs("", 0);
 					// Handlers fill strVolume and nMins in the args. With several handlers, the
 					// last write is what is shown.
-					bf(this, args);
+					_onRequestVolume(this, args);
 					_ucRouteStats.Yards = args.strVolume;
 					_ucRouteStats.RouteTime = args.nMins;
 					_ucRouteStats.ShowVolume(true);
