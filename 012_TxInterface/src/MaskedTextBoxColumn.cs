@@ -453,8 +453,7 @@ namespace TxInterface
         }
         private bool ValidateTextForDecimal()
         {
-            bool result = Regex.IsMatch(TextBox.Text, @"^(-?\d{0," + _maxWholeNum.ToString() + @"}\.?|-?\d{0," + _maxWholeNum.ToString() + @"}\.\d{0," + _maxDecimalNum.ToString() + @"})$");
-            return result;
+            return Regex.IsMatch(TextBox.Text, @"^(-?\d{0," + _maxWholeNum.ToString() + @"}\.?|-?\d{0," + _maxWholeNum.ToString() + @"}\.\d{0," + _maxDecimalNum.ToString() + @"})$");
         }
         private bool ValidateTextForPhoneNumber()
         {
@@ -480,8 +479,7 @@ namespace TxInterface
         }
         private bool ValidateTextForInteger()
         {
-            bool result = Regex.IsMatch(TextBox.Text, @"^(-?\d{0," + _maxWholeNum.ToString() + @"})$");
-            return result;
+            return Regex.IsMatch(TextBox.Text, @"^(-?\d{0," + _maxWholeNum.ToString() + @"})$");
         }
         private bool ValidateTextForTime()
         {

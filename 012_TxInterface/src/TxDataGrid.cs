@@ -1511,8 +1511,7 @@ namespace TxInterface
 			}
 			protected override Type[] CreateNewItemTypes()
 			{
-				Type[] types = new Type[]{typeof(TableStylesCollection)};
-				return types;
+				return new Type[]{typeof(TableStylesCollection)};
 			}
 		}
 	}

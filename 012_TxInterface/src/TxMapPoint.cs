@@ -1246,8 +1246,7 @@ namespace TxInterface
 					// Symbols.Add must read it before the next one.
 					b.Save(path, ImageFormat.Bmp);
 
-					MapPoint.Symbol s = ActiveMap.Symbols.Add(path);
-					return s;
+					return ActiveMap.Symbols.Add(path);
 				}
 			}
 			catch (Exception)
