@@ -477,7 +477,7 @@ namespace TxInterface
 				// valid, and call number n is 10000 + n - 1.
 				if ((short) pushType > 9999)
 				{
-					Pin.Symbol = _nSymbols[(short)pushType - 10000];
+					Pin.Symbol = _nSymbols[(short)pushType - (short)PushPinType.CustomPushpin];
 				}
 				else if ((short) pushType != 0)
 				{
@@ -683,9 +683,9 @@ namespace TxInterface
 				try
 				{	//cast as pushpin
 					push = (MapPoint.Pushpin) result;
-					// ShowFindDialog returns either a Pushpin or a Location. This raw 57 does not
+					// ShowFindDialog returns either a Pushpin or a Location. This raw Default does not
 					// go through GetDefaultPushpinByID.
-					push.Symbol = 57;
+					push.Symbol = (short)PushPinType.Default;
 					GetCoordinates(push.Location, ref dLat, ref dLong);
 				}//try
 				catch
@@ -757,7 +757,7 @@ namespace TxInterface
 					}//try
 				}//if
 				
-				push.Symbol = GetDefaultPushpinByID( 57 );
+				push.Symbol = GetDefaultPushpinByID( (int)PushPinType.Default );
 				push.Name = strName;
 				_m_curMap.Saved = true;
 				return push;
@@ -1148,7 +1148,7 @@ namespace TxInterface
 
 			if ((short) ppt > 9999)
 			{
-				short position = _nSymbols[(short)ppt - 10000];
+				short position = _nSymbols[(short)ppt - (short)PushPinType.CustomPushpin];
 				dsCur.Symbol = position;
 			}
 			else if ((short) ppt != 0)
@@ -1218,7 +1218,7 @@ namespace TxInterface
 			
 			// A failed icon still takes a slot, holding the symbol for Default (57), so later
 			// numbers keep their index.
-			return GetDefaultPushpinByID(57);	//All failed, return default
+			return GetDefaultPushpinByID((int)PushPinType.Default);	//All failed, return default
 		}
 
 		/// <summary>
