@@ -1214,7 +1214,7 @@ namespace TxInterface
 			MapPoint.Symbol mySym = _LoadPushpin(pushpinNum, ref il);
 
 			if (mySym != null)		//Successfully added
-				return (short)mySym.ID;
+				return mySym.ID;
 			
 			// A failed icon still takes a slot, holding the symbol for Default (57), so later
 			// numbers keep their index.
