@@ -871,7 +871,7 @@ namespace TxObjects
         public DataSet GetCustomersList(bool bIncludeSites, string strTableName)
         {
             // A customer and site number of 0 means no limit to one customer or site.
-            return GetCustomersList((int)0, (int)0, bIncludeSites, strTableName);
+            return GetCustomersList(0, 0, bIncludeSites, strTableName);
         }
 
         /// <summary>

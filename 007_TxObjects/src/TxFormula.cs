@@ -132,7 +132,7 @@ namespace TxObjects {
             if (csExpr.Length > 0) {
                 // Tokens are split on single spaces only, so "2*MR" with no spaces becomes one
                 // token and is then classed as a variable.
-                int iSpacePos = ((int)(csExpr.IndexOf((string)" ")));
+                int iSpacePos = csExpr.IndexOf(" ");
                 if (iSpacePos == -1) {
                     // The expression contains only one symbol.
                     csSym = csExpr;
