@@ -145,8 +145,7 @@ namespace TxObjects
  		                            AND cm19date.cm19_actv = rate.cm19_actv AND cm19date.maxdate = rate.cm19_effd ) cc
  		                            ON cm05.cm05_cust = cc.cm19_cust AND cm05.cm05_site = cc.cm19_site AND cm05.cm05_serv = cc.cm19_serv AND '" + actv + @"' = cc.cm19_actv 
                             WHERE SP01_ZERO = 1 OR SP01_ZERO = 0 AND ISNULL(CM19_RATE, CM12_RATE) <> 0 ";
-            DataView dv = db_COMP.GetDataView(sqlPart2, "Surcharge");
-            return dv;
+            return db_COMP.GetDataView(sqlPart2, "Surcharge");
         }
 
         public struct CallService

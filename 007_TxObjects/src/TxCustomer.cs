@@ -1211,8 +1211,7 @@ namespace TxObjects
 
             // Static method, so it opens its own connection to the default company database.
             Database melterenDB = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP, true);
-            int iItems = (int)melterenDB.ExecuteScalar(SQL);
-            return iItems;
+            return (int)melterenDB.ExecuteScalar(SQL);
         }
 
         /// <summary>

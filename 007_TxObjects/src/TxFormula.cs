@@ -236,9 +236,7 @@ namespace TxObjects {
         }
 
         private int TokenCount() {
-            int count = SymbolTable.Count;
-
-            return count;
+            return SymbolTable.Count;
         }
 
         private bool GetNextToken() {

@@ -479,8 +479,7 @@ namespace TxObjects
             Database dbMELTEREN_DATA = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_DATA, true);
             // When no WEEKCODE row matches, ExecuteScalar usually returns null, and calling
             // ToString on it would throw. This uses the DATA database, not COMP.
-            string result = dbMELTEREN_DATA.ExecuteScalar("SELECT WEEKCODE_DESC FROM WEEKCODE WHERE WEEKCODE_CODE = " + this._weekCode.ToString()).ToString();
-            return result;
+            return dbMELTEREN_DATA.ExecuteScalar("SELECT WEEKCODE_DESC FROM WEEKCODE WHERE WEEKCODE_CODE = " + this._weekCode.ToString()).ToString();
         }
 
         public string GetAssignedContainerList()
@@ -506,10 +505,7 @@ namespace TxObjects
                 TxMessageDialog.Show("The database object sql command did not complete successfully.", "Database Error");
             }
 
-            string result2 = result.TrimEnd(',');
-            string result3 = result2.TrimStart(' ');
-                
-            return result3;
+            return result.TrimEnd(',').TrimStart(' ');
         }
 
     }

@@ -584,9 +584,7 @@ namespace TxObjects
 		public int GetNumberOfServices()
 		{
 			// COUNT(*) returns an int, so the cast holds. With no services it returns 0.
-			int iCount = (int)dbMELTEREN_COMP.ExecuteScalar("SELECT COUNT(*) AS ServiceCount FROM cm05p WHERE CM05P_CUST = " + _custNumber + " AND CM05P_SITE = " + _number);
-
-			return iCount;
+			return (int)dbMELTEREN_COMP.ExecuteScalar("SELECT COUNT(*) AS ServiceCount FROM cm05p WHERE CM05P_CUST = " + _custNumber + " AND CM05P_SITE = " + _number);
 		}
 
 		public int getOnlyService()

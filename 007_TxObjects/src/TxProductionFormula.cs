@@ -288,8 +288,7 @@ namespace TxObjects
 
         private int TokenCount()
         {
-            int iCount = SymbolTable.Count;
-            return iCount;
+            return SymbolTable.Count;
         }
 
         private void GetNextToken()

@@ -1720,8 +1720,7 @@ namespace TxObjects
 		public string GetWeekCodeDescription()
 		{
 			Database data = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_DATA, true);
-			string description = data.ExecuteScalar("SELECT WEEKCODE_DESC FROM WEEKCODE WHERE WEEKCODE_CODE = " + _weekCode.ToString()).ToString();
-			return description;
+			return data.ExecuteScalar("SELECT WEEKCODE_DESC FROM WEEKCODE WHERE WEEKCODE_CODE = " + _weekCode.ToString()).ToString();
 		}
 		/// <summary>
 		/// Gets all of the assigned container unit numbers in a formatted string.

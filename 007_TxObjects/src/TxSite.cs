@@ -680,8 +680,7 @@ namespace TxObjects {
             string sql = "SELECT COUNT(*) AS ServiceCount FROM cm05 WHERE CM05_CUST = " + _custNumber +
                 " AND CM05_SITE = " + _number.ToString() + " AND CM05_EDTE is null";
             // COUNT(*) always returns one int row, so the direct cast does not meet DBNull.
-            int val = (int)dbMELTEREN_COMP.ExecuteScalar(sql);
-            return val;
+            return (int)dbMELTEREN_COMP.ExecuteScalar(sql);
         }
 
         public static int getNextAvailableServiceNumber(int custNum, int siteNum) {
@@ -843,8 +842,7 @@ namespace TxObjects {
                                                           User.strDataBase_COMP,
                                                           true);
             // COUNT(*) returns a single int, so the cast is direct.
-            int count = (int)dbMELTEREN_COMP.ExecuteScalar(sSQL);
-            return count;
+            return (int)dbMELTEREN_COMP.ExecuteScalar(sSQL);
         }
 
         public int GetNextSite() {

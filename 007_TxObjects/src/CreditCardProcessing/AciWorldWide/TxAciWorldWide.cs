@@ -82,8 +82,7 @@ namespace TxObjects.CreditCardProcessing.AciWorldWide
             {
                 response.EnsureSuccessStatusCode();
                 string jsonContent = await response.Content.ReadAsStringAsync();
-                var resultObject = JsonConvert.DeserializeObject<CreateCheckoutResponse>(jsonContent);
-                return resultObject;
+                return JsonConvert.DeserializeObject<CreateCheckoutResponse>(jsonContent);
             }
         }
 
@@ -99,8 +98,7 @@ namespace TxObjects.CreditCardProcessing.AciWorldWide
             {
                 response.EnsureSuccessStatusCode();
                 string jsonContent = await response.Content.ReadAsStringAsync();
-                var resultObject = JsonConvert.DeserializeObject<TokenStatusResponse>(jsonContent);
-                return resultObject;
+                return JsonConvert.DeserializeObject<TokenStatusResponse>(jsonContent);
             }
         }
 

@@ -99,8 +99,7 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
         }
 
         public async Task<TxPaymentResponse> ReversePaymentAsync(int transactionId) {
-            var response = await this.ReversePaymentAsync(transactionId, 0).ConfigureAwait(false);
-            return response;
+            return await this.ReversePaymentAsync(transactionId, 0).ConfigureAwait(false);
         }
         public async Task<TxPaymentResponse> ReversePaymentAsync(int transactionId, decimal amount) {
             ReversePaymentRequest reversePaymentRequest = new ReversePaymentRequest() {
@@ -113,8 +112,7 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
                 reversePaymentRequest.BaseAmountToRefund = amount;
             }
             ReversePaymentResponse response = await this._securePayClient.ReversePaymentAsync(reversePaymentRequest).ConfigureAwait(false);
-            var txResponse = new TxPaymentResponse(response);
-            return txResponse;
+            return new TxPaymentResponse(response);
         }
 
         public async Task<decimal> GetConvenienceFeeAsync(decimal amount, string creditCardCode) {
@@ -124,8 +122,7 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
             if (_paymentMethods.ContainsKey(creditCardCode)) {
                 paymentMethod = _paymentMethods[creditCardCode];
             }
-            var convenienceFee = await this.GetConvenienceFeeAsync(paymentMethod, amount).ConfigureAwait(false);
-            return convenienceFee;
+            return await this.GetConvenienceFeeAsync(paymentMethod, amount).ConfigureAwait(false);
         }
         public async Task<decimal> GetConvenienceFeeAsync(PaymentMethod paymentMethod, decimal amount) {
             var getConvRequest = new GetConvenienceFeeRequest() {
@@ -152,8 +149,7 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
             if (gettokenResponse.isSuccessful) {
                 paymentMethod = gettokenResponse.TokenDetails.PaymentMethod;
             }
-            var convenienceFee = await this.GetConvenienceFeeAsync(paymentMethod, amount).ConfigureAwait(false);
-            return convenienceFee;
+            return await this.GetConvenienceFeeAsync(paymentMethod, amount).ConfigureAwait(false);
         }
         public async Task<TxPaymentResponse> MakePaymentAsync(string token, decimal amount, string accountNumber, decimal? expectedFee = null) {
             // With no expected fee given, it is looked up from the token's payment method. If
@@ -204,8 +200,7 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
                 }
             };
             MakePaymentResponse response = await this._securePayClient.MakeBlindPaymentAsync(mpr).ConfigureAwait(false);
-            var txResponse = new TxPaymentResponse(response);
-            return txResponse;
+            return new TxPaymentResponse(response);
         }
 
         public async Task<string> GetNewCardUrl(string returnUrl = null, HashSet<PaymentMethod> paymentMethods = null) {
@@ -238,23 +233,19 @@ namespace TxObjects.CreditCardProcessing.GlobalPayment {
             return iframeUrl;
         }
         public async Task<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse> GenerateTokenAsync(TxObjects.CreditCardProcessing.GlobalPayment.TxTokenRequest tokenRequest) {
-            var result = await this.GenerateTokenAsync(tokenRequest, CancellationToken.None);
-            return result;
+            return await this.GenerateTokenAsync(tokenRequest, CancellationToken.None);
         }
         public async Task<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse> GenerateTokenAsync(TxObjects.CreditCardProcessing.GlobalPayment.TxTokenRequest tokenRequest, CancellationToken cancellationToken) {
             // Changes the caller's Card in place to use this instance's merchant credentials.
             tokenRequest.Card.Credential = this._merchantCredentials;
             var response = await this._securePayClient.GetTokenAsync(tokenRequest.Card).ConfigureAwait(false);
-            TxTokenResponse txResponse = new TxTokenResponse(tokenRequest.Id, tokenRequest.CompanyCode, tokenRequest.IsTempCard, response);
-            return txResponse;
+            return new TxTokenResponse(tokenRequest.Id, tokenRequest.CompanyCode, tokenRequest.IsTempCard, response);
         }
         public async Task<IEnumerable<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse>> GenerateTokensAsync(List<TxTokenRequest> tokenRequests, IProgress<bool> progress = null, int maxConcurrentRequests = 0, int minDelayBetweenRequests = 0) {
-            var result = await this.GenerateTokensAsync(tokenRequests, CancellationToken.None, progress, maxConcurrentRequests, minDelayBetweenRequests).ConfigureAwait(false);
-            return result;
+            return await this.GenerateTokensAsync(tokenRequests, CancellationToken.None, progress, maxConcurrentRequests, minDelayBetweenRequests).ConfigureAwait(false);
         }
         public async Task<IEnumerable<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse>> GenerateTokensAsync(List<TxTokenRequest> tokenRequests, CancellationToken cancellationToken, int maxConcurrentRequests = 0, int minDelayBetweenRequests = 0) {
-            var result = await this.GenerateTokensAsync(tokenRequests, cancellationToken, null, maxConcurrentRequests, minDelayBetweenRequests).ConfigureAwait(false);
-            return result;
+            return await this.GenerateTokensAsync(tokenRequests, cancellationToken, null, maxConcurrentRequests, minDelayBetweenRequests).ConfigureAwait(false);
         }
         public async Task<IEnumerable<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse>> GenerateTokensAsync(List<TxTokenRequest> tokenRequests, CancellationToken cancellationToken, IProgress<bool> progress, int maxConcurrentRequests = 0, int minDelayBetweenRequests = 0) {
             ConcurrentBag<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse> tokenResponses = new ConcurrentBag<TxObjects.CreditCardProcessing.GlobalPayment.TxTokenResponse>();

@@ -39,8 +39,7 @@ namespace TxObjects.Scaling.Hardware.Cameras.Axis
         {
             // The caption replaces any TextString in the config; it is only drawn if the config's
             // Text is 1.
-            var image = await _cameraApi.GetJpgImage(_imageConfig, text);
-            return image;
+            return await _cameraApi.GetJpgImage(_imageConfig, text);
         }
 
 
@@ -48,8 +47,7 @@ namespace TxObjects.Scaling.Hardware.Cameras.Axis
         public override  async Task<byte[]> GetImage()
         {
             // Sends the stored config as is, including any TextString it holds.
-            var image = await _cameraApi.GetJpgImage(_imageConfig);
-            return image;
+            return await _cameraApi.GetJpgImage(_imageConfig);
         }
     }
 }
