@@ -349,7 +349,7 @@ namespace TxObjects
                     " Please wait until it is completed to do a credit check." + "\n",
                     "Security", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 
-                return -1;
+                return TxAccount.CreditNotCalculated;
             }
 
 
