@@ -360,7 +360,7 @@ namespace TxObjects
             _lastName = "";
             _address = "";
             _city = "";
-            _stateProvince = _globalPayment ? "" : txComp.CountryCode == 0 ? "AB" : "AL";
+            _stateProvince = _globalPayment ? "" : txComp.CountryEnum == TxCompany.CompanyCountry.Canada ? "AB" : "AL";
             _zipPostalCode = "";
             _country = "";
             _phoneNumber = "";
@@ -400,7 +400,7 @@ namespace TxObjects
             _lastName = "";
             _address = "";
             _city = "";
-            _stateProvince = _globalPayment ? "" : txComp.CountryCode == 0 ? "AB" : "AL";
+            _stateProvince = _globalPayment ? "" : txComp.CountryEnum == TxCompany.CompanyCountry.Canada ? "AB" : "AL";
             _zipPostalCode = "";
             _country = "";
             _phoneNumber = "";

@@ -751,13 +751,13 @@ namespace TxObjects.CreditCardProcessing
                         {
                             iCharge.Customer.Country = info.Country != null && info.Address != null && info.Address != ""
                                 ? (info.Country.ToUpper() == "USA" ? "840" : "124")
-                                : (txComp.CountryCode == 0 ? "124" : "840");
+                                : (txComp.CountryEnum == TxCompany.CompanyCountry.Canada ? "124" : "840");
                         }
                         else
                         {
                             iCharge.Customer.Country = info.Country != null && info.Address != null && info.Address != ""
                                 ? (info.Country.ToUpper() == "USA" ? "US" : "CA")
-                                : (txComp.CountryCode == 0 ? "CA" : "US");
+                                : (txComp.CountryEnum == TxCompany.CompanyCountry.Canada ? "CA" : "US");
                         }
                         iCharge.Customer.Phone = info.PhoneNumber;
                         iCharge.TransactionDesc = strDescription;

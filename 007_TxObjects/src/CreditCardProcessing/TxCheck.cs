@@ -377,11 +377,11 @@ namespace TxObjects.CreditCardProcessing
                     //US = 840 canada = 124
                     if ((int)ds.Tables["MERCHANT"].Rows[0]["MERCHANT_GTW"] == 27)
                     {
-                        iCheck.Customer.Country = (info.Country != null ? (info.Country.ToUpper() == "USA" ? "840" : "124") : (txComp.CountryCode == 0 ? "124" : "840"));
+                        iCheck.Customer.Country = (info.Country != null ? (info.Country.ToUpper() == "USA" ? "840" : "124") : (txComp.CountryEnum == TxCompany.CompanyCountry.Canada ? "124" : "840"));
                     }
                     else
                     {
-                        iCheck.Customer.Country = (info.Country != null ? (info.Country.ToUpper() == "USA" ? "US" : "CA") : (txComp.CountryCode == 0 ? "CA" : "US"));
+                        iCheck.Customer.Country = (info.Country != null ? (info.Country.ToUpper() == "USA" ? "US" : "CA") : (txComp.CountryEnum == TxCompany.CompanyCountry.Canada ? "CA" : "US"));
                     }
                     iCheck.Customer.Phone = info.PhoneNumber;
                     iCheck.TransactionDesc = strDescription;
@@ -546,11 +546,11 @@ namespace TxObjects.CreditCardProcessing
                     //US = 840 canada = 124
                     if ((int)ds.Tables["MERCHANT"].Rows[0]["MERCHANT_GTW"] == 27)
                     {
-                        iCheck.Customer.Country = (txComp.CountryCode == 0 ? "124" : "840");
+                        iCheck.Customer.Country = (txComp.CountryEnum == TxCompany.CompanyCountry.Canada ? "124" : "840");
                     }
                     else
                     {
-                        iCheck.Customer.Country = (txComp.CountryCode == 0 ? "CA" : "US");
+                        iCheck.Customer.Country = (txComp.CountryEnum == TxCompany.CompanyCountry.Canada ? "CA" : "US");
                     }
                     iCheck.Customer.Phone = p.PhoneNumber;
                     iCheck.TransactionDesc = strDescription;
