@@ -62,7 +62,7 @@ namespace TxObjects.EmailNotification
                 new Database(User.strServer, User.strUserId, User.strPassWord,
                     string.IsNullOrWhiteSpace(companyCode) ? User.strDataBase_COMP : "MELTEREN_" + companyCode + "_COMP", true);
             TxProgramSetup txProg = new TxProgramSetup();
-            txProg.LoadSettings(513, 513);
+            txProg.LoadSettings(TxProgramSetup.Parameter.NotificationSetting_SendNotification, TxProgramSetup.Parameter.NotificationSetting_SendNotification);
 
             // When this setting is true, the disposal ticket table is never built and %dt is
             // always blanked.
