@@ -66,7 +66,7 @@ namespace TxObjects.EmailNotification
 
             // When this setting is true, the disposal ticket table is never built and %dt is
             // always blanked.
-            bool sendNoTation = txProg.GetBoolParameter(TxProgramSetup.Parameter.NotificationSetting_SendNotification);
+            bool sendNotification = txProg.GetBoolParameter(TxProgramSetup.Parameter.NotificationSetting_SendNotification);
 
             DataView customerView = db.GetDataView("select * from cm03 where cm03_cust = " + Customer, "Customer");
             // Adding a blank row keeps customerView[0] valid. Its fields are DBNull, so ToString
@@ -253,8 +253,8 @@ select * from WorkOrder where logID = {LogID}", "WorkOrder");
                     // Padding to 5 characters keeps Substring(Length - 4) in range for short
                     // numbers. For example, "12" becomes "***12", and the output is twelve
                     // asterisks followed by "**12".
-                    var decodeCouncard = CreditCard.DecodeCardNumber(cardNumber).PadLeft(5, '*');
-                    var finalCardString = "************" + decodeCouncard.Substring(decodeCouncard.Length - 4, 4);
+                    var decodedCardNumber = CreditCard.DecodeCardNumber(cardNumber).PadLeft(5, '*');
+                    var finalCardString = "************" + decodedCardNumber.Substring(decodedCardNumber.Length - 4, 4);
 
                     // The masked card number takes %cc before the customer city/state replacement
                     // below gets to it.
@@ -449,7 +449,7 @@ select * from WorkOrder where logID = {LogID}", "WorkOrder");
                 this[i] = this[i].Replace("%ft", workOrder[0]["finishTime"].ToString().Trim());
                 // The ticket table is built only when both the number and the facility are set.
                 // Quotes are doubled in both before they are placed in the SQL.
-                if (!sendNoTation && !string.IsNullOrWhiteSpace(DisposalTicketNumber) && !string.IsNullOrWhiteSpace(DisposalTicketFacility))
+                if (!sendNotification && !string.IsNullOrWhiteSpace(DisposalTicketNumber) && !string.IsNullOrWhiteSpace(DisposalTicketFacility))
                 {
                     string query = @"select LM02_DSTE, LM02_NUMB, lm01_name, LM02_DATE, lm04_desc, LM02_BQTY, LM02_BUOM, LM02_UCHG, LM02_UCHGUOM, LM02_BAMT from lm02
                         left join lm04 on lm04_code = LM02_MATL
