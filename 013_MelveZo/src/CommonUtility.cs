@@ -2,7 +2,6 @@ using System.Data.SqlClient;
 using System.Data;
 using System;
 using MelveZo.TxLogging;
-using SeldeVex = MelveZo.TxLogging.TxLog;
 
 namespace MelveZo
 {
@@ -153,7 +152,7 @@ namespace MelveZo
                             // The log records the invoice number padded to ten digits, the date,
                             // the first customer in the range and the billing site.
                             string sLogMessage = "Account Inquiry Billing - Invoice Generated: " + iInvLast.ToString("0000000000") + " Invoice Date: " + dtDate.ToShortDateString() + " Customer " + custFrom + " Site " + billingSite;
-                            SeldeVex.WriteEventLog(SeldeVex.LogTypes.GenerateInvoices, sLogMessage, custFrom, billingSite, -1);
+                            TxLog.WriteEventLog(TxLog.LogTypes.GenerateInvoices, sLogMessage, custFrom, billingSite, -1);
                             // Only this single invoice is checked for charges filed under the
                             // wrong period.
                             ValidateInvoicePeriodId(iInvLast, iInvLast, "Account Inquiry Billing - Invoice " + iInvLast.ToString("0000000000"), _m_dbCompany);
@@ -234,13 +233,13 @@ namespace MelveZo
                 // start of a sentence.
                 message += " verified and validated for billing period discrepancies.";
 
-                SeldeVex.WriteEventLog(SeldeVex.LogTypes.GenerateInvoices, message);
+                TxLog.WriteEventLog(TxLog.LogTypes.GenerateInvoices, message);
 
             }
             else
             {
                 message += " passed billing period validation.";
-                SeldeVex.WriteEventLog(SeldeVex.LogTypes.GenerateInvoices, message);
+                TxLog.WriteEventLog(TxLog.LogTypes.GenerateInvoices, message);
             }
         }
         /// <summary>
