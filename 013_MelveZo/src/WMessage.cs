@@ -537,7 +537,7 @@ namespace MelveZo
             // clicked. The second send then tells the host shell that the form has gone. Both are
             // synchronous and run in this order.
             SendMessage(nHandle, 274, SC_CLOSE, 1234);
-            SendMessage(User.MHandler, 32868, 4, 0);
+            SendMessage(User.MHandler, 32868, (int)WIN_WPARAM_TYPE.UPDATE_FRAMEWORK, 0);
         }
 
 
@@ -548,7 +548,7 @@ namespace MelveZo
         public static void SendAutoMailNotice()
         {
             // Synchronous, so this returns only after the host has handled the notice.
-            SendMessage(User.MHandler, 32868, 7, 0);
+            SendMessage(User.MHandler, 32868, (int)WIN_WPARAM_TYPE.AUTO_MAIL_NOTICE, 0);
         }
 
 
