@@ -127,8 +127,8 @@ namespace MelveZo
                         "WHERE (" + containerTypeInstall + ")");
 
             // Connects with the logged-in user's stored credentials against the company database.
-            Database datatix = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP);
-            DataView dvContainer = datatix.GetDataView(sqlString, "Containers");
+            Database db = new Database(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP);
+            DataView dvContainer = db.GetDataView(sqlString, "Containers");
             // The filters narrow the result to one type, size and unit, so only the first row is
             // read. No row at all means the type has no stock and counts as unavailable.
             if (dvContainer.Count == 0 || (decimal.Parse(dvContainer[0]["Available"].ToString()) <= 0))

@@ -88,7 +88,7 @@ namespace MelveZo
             ////All of the sqlizing begins here.
 
             string declareDt = @"declare @dtToday smalldatetime set @dtToday = '" + today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
-            string limitClause = declareDt;
+            string sql = declareDt;
 
             //if we aren't searching (showing the most recent set of records) then we need to be able to
             //limit this.
@@ -99,24 +99,24 @@ namespace MelveZo
                 // without TOP, and every row is returned.
                 if (int.TryParse(limit.Trim(), out topCount))
                 {
-                    limitClause += "SELECT TOP " + topCount + " * FROM";
+                    sql += "SELECT TOP " + topCount + " * FROM";
                 }
                 else
                 {
-                    limitClause += "SELECT * FROM";
+                    sql += "SELECT * FROM";
                 }
             }
             else
             {
-                limitClause += "SELECT * FROM";
+                sql += "SELECT * FROM";
             }
             // This bracket is closed by ") B" at the end, so TOP and ORDER BY apply to the
             // combined customer and prospect rows.
-            limitClause += " (";
+            sql += " (";
 
             //customers and prospects come from different tables, so the where clauses
             //are built once for each of them
-            limitClause += @" SELECT * FROM ( ( ";
+            sql += @" SELECT * FROM ( ( ";
 
             // Service-address mode skips the CUST branch entirely, because only SITE rows are kept
             // in that mode.
@@ -125,68 +125,68 @@ namespace MelveZo
                 // Every branch of both unions must return the same 14 columns in the same order,
                 // because UNION matches columns by position. A column added here must be added to
                 // all six selects.
-                limitClause += " SELECT 'CUST' AS 'Type', CM03_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03_NAME AS 'Description', CM03_ADD1 AS 'Address', CM03_CITY AS 'City', CM03_CDTE AS 'Closed', CM03_SUSDATE AS 'Suspend', CM03_BILLTO, ";
+                sql += " SELECT 'CUST' AS 'Type', CM03_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03_NAME AS 'Description', CM03_ADD1 AS 'Address', CM03_CITY AS 'City', CM03_CDTE AS 'Closed', CM03_SUSDATE AS 'Suspend', CM03_BILLTO, ";
                 // When iHaulIt is 1 or 3, the bill-to label comes from BILLTOTYPES_DESC. Any other
                 // value uses BILLTOTYPES_DESCW.
                 if (User.iHaulIt == 1 || User.iHaulIt == 3)
                 {
-                    limitClause += "BILLTOTYPES_DESC AS Billto, ";
+                    sql += "BILLTOTYPES_DESC AS Billto, ";
                 }
                 else
                 {
-                    limitClause += "BILLTOTYPES_DESCW AS Billto, ";
+                    sql += "BILLTOTYPES_DESCW AS Billto, ";
                 }
-                limitClause += " null as 'Number', null as 'Road'";
+                sql += " null as 'Number', null as 'Road'";
                 // A LEFT join keeps a customer whose bill-to code has no matching type, and its
                 // Billto is then null.
-                limitClause += " FROM CM03 LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03_BILLTO ";
-                limitClause += whereCust;
+                sql += " FROM CM03 LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03_BILLTO ";
+                sql += whereCust;
                 //end CUST
-                limitClause += " ) UNION ALL( ";
+                sql += " ) UNION ALL( ";
             }
 
-            limitClause += @" SELECT 'SITE' AS 'Type', CM04_CUST AS 'Customer', CM04_SITE AS 'Site', null AS 'Service', CM04_NAME AS 'Description', ";
+            sql += @" SELECT 'SITE' AS 'Type', CM04_CUST AS 'Customer', CM04_SITE AS 'Site', null AS 'Service', CM04_NAME AS 'Description', ";
             // When a road is present, the address is built from its parts: number, prefix, road
             // and direction. Otherwise the free-form lines ADD2 to ADD5 are joined. convert to
             // char(10) pads the number with spaces, and rtrim removes that padding.
-            limitClause += " CASE WHEN LEN(LTRIM(CM04_ROAD))> 0 ";
-            limitClause += " THEN rtrim(ISNULL(convert(char(10),cm04.CM04_ANUM),'')) + ' ' + ISNULL(cm04.CM04_SPFX,'') + ' ' + ISNULL(cm04.CM04_ROAD,'') + ' ' + ISNULL(cm04.CM04_NESW,'') ";
-            limitClause += " ELSE ISNULL(cm04.CM04_ADD2, N'') + N' ' + ISNULL(cm04.CM04_ADD3, N'') + N' ' + ISNULL(cm04.CM04_ADD4, N'') + N' ' + ISNULL(cm04.CM04_ADD5, N'') ";
-            limitClause += " END AS 'Address', ";
-            limitClause += " CM04_CITY AS 'City', CM04_EDTE AS 'Closed', CM04_SUSDATE AS 'Suspend', CM03_BILLTO, ";
+            sql += " CASE WHEN LEN(LTRIM(CM04_ROAD))> 0 ";
+            sql += " THEN rtrim(ISNULL(convert(char(10),cm04.CM04_ANUM),'')) + ' ' + ISNULL(cm04.CM04_SPFX,'') + ' ' + ISNULL(cm04.CM04_ROAD,'') + ' ' + ISNULL(cm04.CM04_NESW,'') ";
+            sql += " ELSE ISNULL(cm04.CM04_ADD2, N'') + N' ' + ISNULL(cm04.CM04_ADD3, N'') + N' ' + ISNULL(cm04.CM04_ADD4, N'') + N' ' + ISNULL(cm04.CM04_ADD5, N'') ";
+            sql += " END AS 'Address', ";
+            sql += " CM04_CITY AS 'City', CM04_EDTE AS 'Closed', CM04_SUSDATE AS 'Suspend', CM03_BILLTO, ";
             if (User.iHaulIt == 1 || User.iHaulIt == 3)
             {
-                limitClause += " BILLTOTYPES_DESC AS Billto, ";
+                sql += " BILLTOTYPES_DESC AS Billto, ";
             }
             else
             {
-                limitClause += " BILLTOTYPES_DESCW AS Billto, ";
+                sql += " BILLTOTYPES_DESCW AS Billto, ";
             }
-            limitClause += " CM04_ANUM as 'Number', CM04_ROAD as 'Road'";
+            sql += " CM04_ANUM as 'Number', CM04_ROAD as 'Road'";
 
-            limitClause += " FROM CM04 ";
-            limitClause += " LEFT OUTER JOIN CM03 ON CM04_CUST = CM03_CUST LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03_BILLTO ";
-            limitClause += whereSite;
+            sql += " FROM CM04 ";
+            sql += " LEFT OUTER JOIN CM03 ON CM04_CUST = CM03_CUST LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03_BILLTO ";
+            sql += whereSite;
             //end SITE
-            limitClause += "\t) UNION ALL( ";
+            sql += "\t) UNION ALL( ";
             // A "[C]" prefix marks CM05_COMP = 1. Removing ".00" drops empty decimals, so 2.00
             // shows as 2 while 1.50 is unchanged. When an end date exists, City shows it as
             // mm/dd/yyyy (style 101) followed by the end-code description.
-            limitClause += " SELECT 'SERV' AS 'Type', CM05_CUST AS 'Customer', CM05_SITE AS 'Site', CM05_SERV AS 'Service',  CASE WHEN CM05_COMP = 1 THEN '[C]' ELSE '' END +REPLACE(CONVERT(varchar,CM05_QTY), '.00', '') + ' - ' + REPLACE(CONVERT(varchar,CM05_SIZE), '.00', '') + ' ' + IsNull(CM05_UOM,'') + ' - ' + CD05.CD05_DESC AS 'Description', CM05_NOT1 AS 'Address', CASE WHEN CM05_EDTE IS NULL THEN CM05_NOT2 ELSE CONVERT(CHAR(10), CM05_EDTE, 101) + ' - ' + CD03_DESC END AS 'City', CM05_EDTE AS 'Closed', null as 'Suspend', null as CM03_BILLTO, '' AS BILLTO, ";
+            sql += " SELECT 'SERV' AS 'Type', CM05_CUST AS 'Customer', CM05_SITE AS 'Site', CM05_SERV AS 'Service',  CASE WHEN CM05_COMP = 1 THEN '[C]' ELSE '' END +REPLACE(CONVERT(varchar,CM05_QTY), '.00', '') + ' - ' + REPLACE(CONVERT(varchar,CM05_SIZE), '.00', '') + ' ' + IsNull(CM05_UOM,'') + ' - ' + CD05.CD05_DESC AS 'Description', CM05_NOT1 AS 'Address', CASE WHEN CM05_EDTE IS NULL THEN CM05_NOT2 ELSE CONVERT(CHAR(10), CM05_EDTE, 101) + ' - ' + CD03_DESC END AS 'City', CM05_EDTE AS 'Closed', null as 'Suspend', null as CM03_BILLTO, '' AS BILLTO, ";
 
-            limitClause += " null as 'Number', null as 'Road'";
-            limitClause += " FROM CM05 ";
-            limitClause += " LEFT OUTER JOIN CM03 ON CM05_CUST = CM03_CUST ";
-            limitClause += " LEFT OUTER JOIN CM04 ON ( CM05_CUST = CM04_CUST AND CM05_SITE = CM04_SITE ) ";
-            limitClause += " LEFT OUTER JOIN CD05 ON CM05_TYPE = CD05_CODE ";
-            limitClause += " LEFT OUTER JOIN CD03 ON CM05_ECOD = CD03_CODE ";
-            limitClause += whereServ;
+            sql += " null as 'Number', null as 'Road'";
+            sql += " FROM CM05 ";
+            sql += " LEFT OUTER JOIN CM03 ON CM05_CUST = CM03_CUST ";
+            sql += " LEFT OUTER JOIN CM04 ON ( CM05_CUST = CM04_CUST AND CM05_SITE = CM04_SITE ) ";
+            sql += " LEFT OUTER JOIN CD05 ON CM05_TYPE = CD05_CODE ";
+            sql += " LEFT OUTER JOIN CD03 ON CM05_ECOD = CD03_CODE ";
+            sql += whereServ;
             //end SERV
-            limitClause += @" ) ) NewTable ";
+            sql += @" ) ) NewTable ";
 
             // whereAll is always empty in this method, so the type and closed filter below always
             // starts with WHERE.
-            limitClause += whereAll;
+            sql += whereAll;
 
             //the flags determine which record types (customer, site, service, service addresses)
             //are returned, and whether closed records are left out
@@ -249,7 +249,7 @@ namespace MelveZo
                 }
 
                 //clean up the empty and doubled parts of the where clause
-                limitClause += tempSql.Replace("(  OR", "(").Replace("(  )  AND", "AND").Replace("WHERE  AND", "WHERE");
+                sql += tempSql.Replace("(  OR", "(").Replace("(  )  AND", "AND").Replace("WHERE  AND", "WHERE");
             }
 
             //build the prospect where clauses
@@ -301,9 +301,9 @@ namespace MelveZo
 
             // UNION rather than UNION ALL removes rows that are identical on both sides, and it
             // also removes identical rows within each side.
-            limitClause += "UNION";
+            sql += "UNION";
 
-            limitClause += @" SELECT * FROM ( ( ";
+            sql += @" SELECT * FROM ( ( ";
 
             //begin right side
 
@@ -311,59 +311,59 @@ namespace MelveZo
             {
                 // The nulls are cast to smalldatetime so that these columns have the same type as
                 // Closed and Suspend on the customer side.
-                limitClause += " SELECT 'PCUST' AS 'Type', CM03p_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03p_NAME AS 'Description', CM03p_ADD1 AS 'Address', CM03p_CITY AS 'City',cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', CM03p_BILLTO,";
+                sql += " SELECT 'PCUST' AS 'Type', CM03p_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03p_NAME AS 'Description', CM03p_ADD1 AS 'Address', CM03p_CITY AS 'City',cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', CM03p_BILLTO,";
                 if (User.iHaulIt == 1 || User.iHaulIt == 3)
                 {
                     // Shows the bill-to label with "Prospect" in place of "Customer", so prospect
                     // rows read differently in the grid.
-                    limitClause += " REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
+                    sql += " REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
                 }
                 else
                 {
-                    limitClause += " BILLTOTYPES_DESCW AS Billto, ";
+                    sql += " BILLTOTYPES_DESCW AS Billto, ";
                 }
                 // For PCUST rows, the Number column holds cm03p_custlink instead of a street
                 // number.
-                limitClause += " cm03p_custlink as 'Number', null as 'Road'";
-                limitClause += " FROM CM03p  LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03P_BILLTO ";
-                limitClause += whereCust;
+                sql += " cm03p_custlink as 'Number', null as 'Road'";
+                sql += " FROM CM03p  LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03P_BILLTO ";
+                sql += whereCust;
                 //end PCUST
-                limitClause += " ) UNION ALL( ";
+                sql += " ) UNION ALL( ";
             }
-            limitClause += @" SELECT 'PSITE' AS 'Type', CM04p_CUST AS 'Customer', CM04p_SITE AS 'Site', null AS 'Service', CM04p_NAME AS 'Description', ";
-            limitClause += " CASE WHEN LEN(LTRIM(CM04p_ROAD))> 0 ";
-            limitClause += " THEN rtrim(ISNULL(convert(char(10),cm04p.CM04p_ANUM),'')) + ' ' + ISNULL(cm04p.CM04p_SPFX,'') + ' ' + ISNULL(cm04p.CM04p_ROAD,'') + ' ' + ISNULL(cm04p.CM04p_NESW,'') ";
-            limitClause += " ELSE ISNULL(cm04p.CM04p_ADD2, N'') + N' ' + ISNULL(cm04p.CM04p_ADD3, N'') + N' ' + ISNULL(cm04p.CM04p_ADD4, N'') + N' ' + ISNULL(cm04p.CM04p_ADD5, N'') ";
-            limitClause += " END AS 'Address', ";
-            limitClause += " CM04p_CITY AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', NULL AS CM03p_BILLTO,";
+            sql += @" SELECT 'PSITE' AS 'Type', CM04p_CUST AS 'Customer', CM04p_SITE AS 'Site', null AS 'Service', CM04p_NAME AS 'Description', ";
+            sql += " CASE WHEN LEN(LTRIM(CM04p_ROAD))> 0 ";
+            sql += " THEN rtrim(ISNULL(convert(char(10),cm04p.CM04p_ANUM),'')) + ' ' + ISNULL(cm04p.CM04p_SPFX,'') + ' ' + ISNULL(cm04p.CM04p_ROAD,'') + ' ' + ISNULL(cm04p.CM04p_NESW,'') ";
+            sql += " ELSE ISNULL(cm04p.CM04p_ADD2, N'') + N' ' + ISNULL(cm04p.CM04p_ADD3, N'') + N' ' + ISNULL(cm04p.CM04p_ADD4, N'') + N' ' + ISNULL(cm04p.CM04p_ADD5, N'') ";
+            sql += " END AS 'Address', ";
+            sql += " CM04p_CITY AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', NULL AS CM03p_BILLTO,";
             if (User.iHaulIt == 1 || User.iHaulIt == 3)
             {
-                limitClause += " REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
+                sql += " REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
             }
             else
             {
-                limitClause += " BILLTOTYPES_DESCW AS Billto, ";
+                sql += " BILLTOTYPES_DESCW AS Billto, ";
             }
-            limitClause += " CM04p_ANUM as 'Number', CM04p_ROAD as 'Road'";
-            limitClause += " FROM CM04p ";
-            limitClause += " LEFT OUTER JOIN CM03p ON CM04p_CUST = CM03p_CUST LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03P_BILLTO ";
-            limitClause += whereSite;
+            sql += " CM04p_ANUM as 'Number', CM04p_ROAD as 'Road'";
+            sql += " FROM CM04p ";
+            sql += " LEFT OUTER JOIN CM03p ON CM04p_CUST = CM03p_CUST LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03P_BILLTO ";
+            sql += whereSite;
 
             //end PSITE
-            limitClause += "\t) UNION ALL( ";
+            sql += "\t) UNION ALL( ";
 
-            limitClause += @" SELECT 'PSERV' AS 'Type', CM05p_CUST AS 'Customer', CM05p_SITE AS 'Site', CM05p_SERV AS 'Service', CASE WHEN CM05p_COMP = 1 THEN '[C]' ELSE '' END +REPLACE(CONVERT(varchar,CM05p_QTY), '.00', '') + ' - ' + REPLACE(CONVERT(varchar,CM05p_SIZE), '.00', '') + ' ' + IsNull(CM05p_UOM,'') + ' - ' + CD05.CD05_DESC AS 'Description', null AS 'Address', null AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) as 'Suspend', NULL AS CM03p_BILLTO, '' AS BILLTO, ";
-            limitClause += " null as 'Number', null as 'Road'";
-            limitClause += " FROM CM05p ";
-            limitClause += " LEFT OUTER JOIN CM03p ON CM05p_CUST = CM03p_CUST ";
-            limitClause += " LEFT OUTER JOIN CM04p ON ( CM05p_CUST = CM04p_CUST AND CM05p_SITE = CM04p_SITE ) ";
-            limitClause += " LEFT OUTER JOIN CD05 ON CM05p_TYPE = CD05_CODE ";
-            limitClause += whereServ;
+            sql += @" SELECT 'PSERV' AS 'Type', CM05p_CUST AS 'Customer', CM05p_SITE AS 'Site', CM05p_SERV AS 'Service', CASE WHEN CM05p_COMP = 1 THEN '[C]' ELSE '' END +REPLACE(CONVERT(varchar,CM05p_QTY), '.00', '') + ' - ' + REPLACE(CONVERT(varchar,CM05p_SIZE), '.00', '') + ' ' + IsNull(CM05p_UOM,'') + ' - ' + CD05.CD05_DESC AS 'Description', null AS 'Address', null AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) as 'Suspend', NULL AS CM03p_BILLTO, '' AS BILLTO, ";
+            sql += " null as 'Number', null as 'Road'";
+            sql += " FROM CM05p ";
+            sql += " LEFT OUTER JOIN CM03p ON CM05p_CUST = CM03p_CUST ";
+            sql += " LEFT OUTER JOIN CM04p ON ( CM05p_CUST = CM04p_CUST AND CM05p_SITE = CM04p_SITE ) ";
+            sql += " LEFT OUTER JOIN CD05 ON CM05p_TYPE = CD05_CODE ";
+            sql += whereServ;
 
             //end PSERV
-            limitClause += @" ) ) NewTable ";
+            sql += @" ) ) NewTable ";
 
-            limitClause += whereAll;
+            sql += whereAll;
 
 
             // There is no closed filter on this side, because prospect rows always have a null
@@ -405,15 +405,15 @@ namespace MelveZo
 
                 //There are several occasions where the AND and WHERE conflict, and this pertains
                 //to us building the SQL on the fly.
-                limitClause += tempSql.Replace("(  OR", "(").Replace("(  ) AND", "AND").Replace("WHERE  AND", "WHERE");
+                sql += tempSql.Replace("(  OR", "(").Replace("(  ) AND", "AND").Replace("WHERE  AND", "WHERE");
             }
 
             // The alias B is required because SQL Server needs a name for a derived table. ORDER
             // BY applies to the combined rows.
-            limitClause += ") B";
-            limitClause += " ORDER BY Customer, Site, Service";
+            sql += ") B";
+            sql += " ORDER BY Customer, Site, Service";
 
-            return limitClause;
+            return sql;
         }//End WS_GenericSearch
 
         /// <summary>
@@ -425,66 +425,66 @@ namespace MelveZo
         {
             DateTime today = System.DateTime.Today;
 
-            string temp1 = "";
-            temp1 = "declare @dtToday smalldatetime set @dtToday = '" + today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
+            string sql = "";
+            sql = "declare @dtToday smalldatetime set @dtToday = '" + today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 
-            temp1 += @" SELECT * FROM ( ( ";
+            sql += @" SELECT * FROM ( ( ";
             if (!flagServiceAddresses)
             {
                 // This select returns 13 columns, one fewer than in WS_GenericSearch because there
                 // is no bill-to code column. The PSITE and PSERV selects below must keep the same
                 // count and order.
-                temp1 += " SELECT 'PCUST' AS 'Type', CM03p_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03p_NAME AS 'Description', CM03p_ADD1 AS 'Address', CM03p_CITY AS 'City',cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend',";
+                sql += " SELECT 'PCUST' AS 'Type', CM03p_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03p_NAME AS 'Description', CM03p_ADD1 AS 'Address', CM03p_CITY AS 'City',cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend',";
                 if (User.iHaulIt == 1 || User.iHaulIt == 3)
                 {
-                    temp1 += "REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
+                    sql += "REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
                 }
                 else
                 {
-                    temp1 += "BILLTOTYPES_DESCW AS Billto, ";
+                    sql += "BILLTOTYPES_DESCW AS Billto, ";
                 }
-                temp1 += " cm03p_custlink as 'Number', null as 'Road'";
-                temp1 += " FROM CM03p LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03P_BILLTO ";
-                temp1 += whereCust;
+                sql += " cm03p_custlink as 'Number', null as 'Road'";
+                sql += " FROM CM03p LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03P_BILLTO ";
+                sql += whereCust;
 
                 //end PCUST
-                temp1 += " ) UNION ALL( ";
+                sql += " ) UNION ALL( ";
             }
-            temp1 += @" SELECT 'PSITE' AS 'Type', CM04p_CUST AS 'Customer', CM04p_SITE AS 'Site', null AS 'Service', CM04p_NAME AS 'Description', ";
-            temp1 += " CASE WHEN LEN(LTRIM(CM04p_ROAD))> 0 ";
-            temp1 += " THEN rtrim(ISNULL(convert(char(10),cm04p.CM04p_ANUM),'')) + ' ' + ISNULL(cm04p.CM04p_SPFX,'') + ' ' + ISNULL(cm04p.CM04p_ROAD,'') + ' ' + ISNULL(cm04p.CM04p_NESW,'') ";
-            temp1 += " ELSE ISNULL(cm04p.CM04p_ADD2, N'') + N' ' + ISNULL(cm04p.CM04p_ADD3, N'') + N' ' + ISNULL(cm04p.CM04p_ADD4, N'') + N' ' + ISNULL(cm04p.CM04p_ADD5, N'') ";
-            temp1 += " END AS 'Address', ";
-            temp1 += " CM04p_CITY AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', ";
+            sql += @" SELECT 'PSITE' AS 'Type', CM04p_CUST AS 'Customer', CM04p_SITE AS 'Site', null AS 'Service', CM04p_NAME AS 'Description', ";
+            sql += " CASE WHEN LEN(LTRIM(CM04p_ROAD))> 0 ";
+            sql += " THEN rtrim(ISNULL(convert(char(10),cm04p.CM04p_ANUM),'')) + ' ' + ISNULL(cm04p.CM04p_SPFX,'') + ' ' + ISNULL(cm04p.CM04p_ROAD,'') + ' ' + ISNULL(cm04p.CM04p_NESW,'') ";
+            sql += " ELSE ISNULL(cm04p.CM04p_ADD2, N'') + N' ' + ISNULL(cm04p.CM04p_ADD3, N'') + N' ' + ISNULL(cm04p.CM04p_ADD4, N'') + N' ' + ISNULL(cm04p.CM04p_ADD5, N'') ";
+            sql += " END AS 'Address', ";
+            sql += " CM04p_CITY AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', ";
             if (User.iHaulIt == 1 || User.iHaulIt == 3)
             {
-                temp1 += " REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
+                sql += " REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
             }
             else
             {
-                temp1 += " BILLTOTYPES_DESCW AS Billto, ";
+                sql += " BILLTOTYPES_DESCW AS Billto, ";
             }
-            temp1 += " CM04p_ANUM as 'Number', CM04p_ROAD as 'Road'";
+            sql += " CM04p_ANUM as 'Number', CM04p_ROAD as 'Road'";
             //end PSITE
 
-            temp1 += " FROM CM04p ";
-            temp1 += " LEFT OUTER JOIN CM03p ON CM04p_CUST = CM03p_CUST LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03P_BILLTO ";
-            temp1 += whereSite;
+            sql += " FROM CM04p ";
+            sql += " LEFT OUTER JOIN CM03p ON CM04p_CUST = CM03p_CUST LEFT OUTER JOIN MELTEREN_DATA.dbo.BILLTOTYPES ON BILLTOTYPES_CODE = CM03P_BILLTO ";
+            sql += whereSite;
 
-            temp1 += "\t) UNION ALL( ";
+            sql += "\t) UNION ALL( ";
 
             // Services have no address of their own, so Address and City are null.
-            temp1 += @" SELECT 'PSERV' AS 'Type', CM05p_CUST AS 'Customer', CM05p_SITE AS 'Site', CM05p_SERV AS 'Service', CASE WHEN CM05p_COMP = 1 THEN '[C]' ELSE '' END +REPLACE(CONVERT(varchar,CM05p_QTY), '.00', '') + ' - ' + REPLACE(CONVERT(varchar,CM05p_SIZE), '.00', '') + ' ' + IsNull(CM05p_UOM,'') + ' - ' + CD05.CD05_DESC AS 'Description', null AS 'Address', null AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) as 'Suspend', '' AS BILLTO, ";
-            temp1 += " null as 'Number', null as 'Road'";
-            temp1 += " FROM CM05p ";
-            temp1 += " LEFT OUTER JOIN CM03p ON CM05p_CUST = CM03p_CUST ";
-            temp1 += " LEFT OUTER JOIN CM04p ON ( CM05p_CUST = CM04p_CUST AND CM05p_SITE = CM04p_SITE ) ";
-            temp1 += " LEFT OUTER JOIN CD05 ON CM05p_TYPE = CD05_CODE ";
-            temp1 += whereServ;
+            sql += @" SELECT 'PSERV' AS 'Type', CM05p_CUST AS 'Customer', CM05p_SITE AS 'Site', CM05p_SERV AS 'Service', CASE WHEN CM05p_COMP = 1 THEN '[C]' ELSE '' END +REPLACE(CONVERT(varchar,CM05p_QTY), '.00', '') + ' - ' + REPLACE(CONVERT(varchar,CM05p_SIZE), '.00', '') + ' ' + IsNull(CM05p_UOM,'') + ' - ' + CD05.CD05_DESC AS 'Description', null AS 'Address', null AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) as 'Suspend', '' AS BILLTO, ";
+            sql += " null as 'Number', null as 'Road'";
+            sql += " FROM CM05p ";
+            sql += " LEFT OUTER JOIN CM03p ON CM05p_CUST = CM03p_CUST ";
+            sql += " LEFT OUTER JOIN CM04p ON ( CM05p_CUST = CM04p_CUST AND CM05p_SITE = CM04p_SITE ) ";
+            sql += " LEFT OUTER JOIN CD05 ON CM05p_TYPE = CD05_CODE ";
+            sql += whereServ;
 
             //end PSERV
-            temp1 += @" ) ) NewTable ";
-            temp1 += whereAll;
+            sql += @" ) ) NewTable ";
+            sql += whereAll;
 
             // There is no closed filter here, because prospect Closed values are always null.
             if (flagCust || flagSite || flagServ || flagServiceAddresses)
@@ -524,14 +524,14 @@ namespace MelveZo
 
                 //There are several occasions where the AND and WHERE conflict, and this pertains
                 //to us building the SQL on the fly.
-                temp1 += tempSql.Replace("(  OR", "(").Replace("(  ) AND", "AND").Replace("WHERE  AND", "WHERE");
+                sql += tempSql.Replace("(  OR", "(").Replace("(  ) AND", "AND").Replace("WHERE  AND", "WHERE");
             }
 
             // There is no outer wrapper, so the first "SELECT *" in the text is the one that later
             // receives TOP.
-            temp1 += " ORDER BY Customer, Site, Service ";
+            sql += " ORDER BY Customer, Site, Service ";
 
-            return temp1;
+            return sql;
         }
 
         /// <summary>
