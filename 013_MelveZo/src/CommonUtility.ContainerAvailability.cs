@@ -140,16 +140,11 @@ namespace MelveZo
 
         public static string WS_PerformIntelligentSearch(string search, bool isClose)
         {
-            string querystring = "";
             // The shared static flag must be set before the search runs, because
             // WS_IntelligentSearch runs after it in this method and the flag stays set for later
             // calls.
             flagDisplayClosed = isClose;
-            string query = WS_IntelligentSearch(search);
-            querystring = query;
-
-            return querystring;
-
+            return WS_IntelligentSearch(search);
         }
     }
 }

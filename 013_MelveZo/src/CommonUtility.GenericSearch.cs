@@ -689,9 +689,7 @@ namespace MelveZo
             string strRegex = @"^(\(\d{3}\)(-|\s)?|\d{3}(-|\s)?)?\d{3}(-|\s)?\d{4}$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(strRegex);
 
-            bool blnOK = re.IsMatch(strSearch);
-
-            return blnOK;
+            return re.IsMatch(strSearch);
         }
 
         private static bool WS_IsPartialPhone(string strSearch)
@@ -702,9 +700,7 @@ namespace MelveZo
             string strRegex = @"(^(\d{3}(-|\s)(\d{1,3})?)$)|(^(\(\d{3}\)(-|\s)?(\d{1,3})?(-)?)$)|^(\d{3}-(\d{3}(-(\d{1,3})?)?)?)$|^(d{3}-d{4})$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(strRegex);
 
-            bool blnOK = re.IsMatch(strSearch);
-
-            return blnOK;
+            return re.IsMatch(strSearch);
         }
 
         /// <summary>
@@ -715,17 +711,14 @@ namespace MelveZo
             //customer numbers are made of 1 to 6 digits only
             string regexString = @"^(\d{1,6})$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(regexString);
-            bool formatOK = re.IsMatch(strSearch);
-            return formatOK;
+            return re.IsMatch(strSearch);
         }
         private static bool IsAddress(string strSearch)
         {
             //. is an acceptable character for numbered street names.
             string regexString = "^(\\d+ ([a-zA-Z\\-](\\.)?|(\\d))+(( )*[a-zA-Z]*)*)$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(regexString);
-            bool formatOK = re.IsMatch(strSearch);
-
-            return formatOK;
+            return re.IsMatch(strSearch);
         }
         private static bool IsSpecificAddress(string strSearch)
         {
@@ -742,9 +735,7 @@ namespace MelveZo
             string regexString = @"^((\d{5})(-\d{4})?)$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(regexString);
             // A ZP: prefix is removed before matching, so "zp: 12345-6789" passes.
-            bool formatOK = re.IsMatch(strSearch.ToUpper().Replace("ZP:", "").Trim());
-
-            return formatOK;
+            return re.IsMatch(strSearch.ToUpper().Replace("ZP:", "").Trim());
         }
         private static bool IsPostalCode(string strSearch)
         {
@@ -752,9 +743,7 @@ namespace MelveZo
             // 0B1".
             string regexString = @"^([a-zA-Z]\d[a-zA-Z]( )?\d[a-zA-Z]\d)$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(regexString);
-            bool formatOK = re.IsMatch(strSearch);
-
-            return formatOK;
+            return re.IsMatch(strSearch);
         }
         private static bool IsOldCustomer(string strSearch)
         {
@@ -766,23 +755,20 @@ namespace MelveZo
             // matched by IsService.
             string regexString = @"^((\d)+\.(\d)+)$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(regexString);
-            bool formatOK = re.IsMatch(strSearch);
-            return formatOK;
+            return re.IsMatch(strSearch);
         }
         private static bool IsService(string strSearch)
         {
             string regexString = @"^((\d)+\.(\d)+\.(\d)+)$";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(regexString);
-            bool formatOK = re.IsMatch(strSearch);
-            return formatOK;
+            return re.IsMatch(strSearch);
         }
         private static bool IsEmail(string strSearch)
         {
             // Any text containing an '@' counts as an email.
             string regexString = @"@";
             System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex(regexString);
-            bool formatOK = re.IsMatch(strSearch);
-            return formatOK;
+            return re.IsMatch(strSearch);
         }
         private static bool IsContractNumber(string strSearch)
         {
