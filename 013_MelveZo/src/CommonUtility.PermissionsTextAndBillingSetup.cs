@@ -11,7 +11,8 @@ using System.Text.RegularExpressions;
 namespace MelveZo
 {
     /// <summary>
-    /// Members of CommonUtility that the callers use and no other piece holds.
+    /// Security id ranges and menu permissions, SQL text, parsing and formatting helpers, the
+    /// unbilled inquiry's parameters and the terminal's copies of the billing procedures.
     /// </summary>
     public static partial class CommonUtility
     {
