@@ -298,9 +298,9 @@ end
         /// </summary>
         public bool UpdateCM03TriggerIfNeeded(string sSqlDataBaseName, string sqlFileName)
         {
-            Database u = new Database(User.strServer, User.strUserId, User.strPassWord, sSqlDataBaseName);
+            Database db = new Database(User.strServer, User.strUserId, User.strPassWord, sSqlDataBaseName);
 
-            if (Int32.Parse(u.ExcuteScalar("SELECT count(*) FROM sysobjects WHERE name = 'INSERT_CM03TR_TRIG' AND type = 'TR'").ToString()) > 0)
+            if (Int32.Parse(db.ExcuteScalar("SELECT count(*) FROM sysobjects WHERE name = 'INSERT_CM03TR_TRIG' AND type = 'TR'").ToString()) > 0)
             {
                 UpdateTablesFromFile(sSqlDataBaseName, sqlFileName);
             }
@@ -474,11 +474,11 @@ end
                         if (p > 0) line = line.Substring(0, p).Trim();
 
                         // "CREATE FUNCTION [dbo].[fnA](@x int)" becomes "fna".
-                        string temp = line.ToLower().Replace("create procedure", "").Replace("create function", "").Replace("dbo", "").Replace("[", "").Replace("]", "").Replace(".", "").Replace(" as", "").Trim();
-                        if (!strFNSP.Contains(temp))
+                        string name = line.ToLower().Replace("create procedure", "").Replace("create function", "").Replace("dbo", "").Replace("[", "").Replace("]", "").Replace(".", "").Replace(" as", "").Trim();
+                        if (!strFNSP.Contains(name))
                         {
                             totalFNSP = totalFNSP + 1;
-                            strFNSP = strFNSP + "'" + temp + "',";
+                            strFNSP = strFNSP + "'" + name + "',";
                         }
                     }
                 }
