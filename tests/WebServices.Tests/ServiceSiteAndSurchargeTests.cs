@@ -6,12 +6,12 @@ using Xunit;
 namespace WebServices.Tests
 {
     [Collection("host")]
-    public class CustomerServiceMendTests
+    public class ServiceSiteAndSurchargeTests
     {
         private const string Db = "MELTEREN_WT_COMP";
         private readonly HostFixture _host;
 
-        public CustomerServiceMendTests(HostFixture host)
+        public ServiceSiteAndSurchargeTests(HostFixture host)
         {
             _host = host;
         }

@@ -5,14 +5,14 @@ using Xunit;
 
 namespace WebServices.Tests
 {
-    /// <summary>Routing and portal account jobs (issue 51): a driver's finish, the haulers' daily refresh and a password change.</summary>
+    /// <summary>Routing and portal account jobs: a driver's finish, the haulers' daily refresh and a password change.</summary>
     [Collection("host")]
-    public class RoutingAccountingMendTests
+    public class RoutingAndPortalAccountTests
     {
         private const string Db = "MELTEREN_WT_COMP";
         private readonly HostFixture _host;
 
-        public RoutingAccountingMendTests(HostFixture host)
+        public RoutingAndPortalAccountTests(HostFixture host)
         {
             _host = host;
         }
