@@ -169,9 +169,9 @@ namespace WSCustomer.WSCustomer_Cust {
                     // images
                     if( ( includeImages ) && ( issuesWhere.Length > 0 ) ) {
                         var attachInDB = db_Data.ExecuteScalar( @"SELECT SY03_ATTACHINDB FROM SY03 WHERE SY03_CODE='" + companyCode.Replace( "'", "''" ) + "'" );
-                        bool ehrg = true;
+                        bool imagesInDB = true;
                         if( ( attachInDB != null ) && ( attachInDB != DBNull.Value ) ) {
-                            ehrg = Convert.ToBoolean( attachInDB );
+                            imagesInDB = Convert.ToBoolean( attachInDB );
                         }
 
                         foreach( var issue in issues ) {
@@ -185,7 +185,7 @@ namespace WSCustomer.WSCustomer_Cust {
                                     foreach( DataRowView drv in dvImages ) {
                                         byte[] docAsBytes = null;
 
-                                        if( ehrg ) {
+                                        if( imagesInDB ) {
                                             if( !IsNull( drv[ "SC01P_FILE" ] ) ) {
                                                 docAsBytes = ( byte[] ) drv[ "SC01P_FILE" ];
                                             }

@@ -231,10 +231,10 @@ namespace WSCustomer.WSCustomer_Cust
             // bool.TryParse accepts only "True" or "False", ignoring case and surrounding spaces.
             // Null, empty, "1", "yes" and any other text leave the flag false. So anything
             // unrecognised keeps closed sites excluded.
-            bool.TryParse(includeClosed, out bool iCfg);
+            bool.TryParse(includeClosed, out bool includeClosedSites);
             // Same parsing rule as includeClosed. Any value other than a form of "True" keeps
             // suspended sites excluded.
-            bool.TryParse(includeSuspended, out bool iSfg);
+            bool.TryParse(includeSuspended, out bool includeSuspendedSites);
 
             // A customer number that does not parse as a long (null, empty, letters, or out of
             // range) leaves custNo at 0, so the query asks for customer 0 rather than failing.
@@ -249,8 +249,8 @@ namespace WSCustomer.WSCustomer_Cust
             // "cm04_cust=42". A site whose closed or suspend date is still in the future counts as
             // open. A date equal to or before the current server time excludes the site.
             var filter = string.Join(" AND ", new[] {
-                iCfg ? "" : "(CM04_EDTE is null  or CM04_EDTE > GETDATE())",
-                iSfg ? "" : "(CM04_SUSDATE is null  or CM04_SUSDATE > GETDATE())",
+                includeClosedSites ? "" : "(CM04_EDTE is null  or CM04_EDTE > GETDATE())",
+                includeSuspendedSites ? "" : "(CM04_SUSDATE is null  or CM04_SUSDATE > GETDATE())",
                 "cm04_cust=" + custNo}.Where(text => !string.IsNullOrWhiteSpace(text)));
 
             // Each address part is wrapped in isnull, so one null part becomes an empty string
