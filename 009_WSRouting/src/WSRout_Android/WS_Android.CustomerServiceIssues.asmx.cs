@@ -88,13 +88,13 @@ namespace WSRouting.WSRout_Android
                         string num = getNextSystemCounter("SERVCALL").ToString();
                         DataView rm03 = base.db_Company.GetDataView("SELECT * FROM RM03 INNER JOIN CM03 ON CM03_CUST=RM03_CUST WHERE RM03_LOGID=" + logid, "RM03");
 
-                        object oTemp = (object)base.db_Company.ExecuteScalar("SELECT RM04_FNAM + ' ' + substring(rm04_lnam,1,1) FROM RM04 WHERE RM04_NUMB=" + driver);
+                        object oTemp = base.db_Company.ExecuteScalar("SELECT RM04_FNAM + ' ' + substring(rm04_lnam,1,1) FROM RM04 WHERE RM04_NUMB=" + driver);
                         string driverName = "";
                         if (oTemp != null && oTemp != DBNull.Value)
                             driverName = oTemp.ToString();
 
                         //get urgency
-                        oTemp = (object)base.db_Company.ExecuteScalar("SELECT AN06_URGENCY FROM AN06 WHERE AN06_CSTYPE='" + customerServiceIssueType.Replace("'", "''") + "'");
+                        oTemp = base.db_Company.ExecuteScalar("SELECT AN06_URGENCY FROM AN06 WHERE AN06_CSTYPE='" + customerServiceIssueType.Replace("'", "''") + "'");
                         string urgency = "null";
                         if (oTemp != null && oTemp != DBNull.Value && oTemp.ToString() != "")
                             urgency = "'" + oTemp.ToString().Replace("'", "''") + "'";
@@ -172,13 +172,13 @@ namespace WSRouting.WSRout_Android
                         string num = getNextSystemCounter("SERVCALL").ToString();
                         DataView rm03 = base.db_Company.GetDataView("SELECT * FROM RM03 INNER JOIN CM03 ON CM03_CUST=RM03_CUST WHERE RM03_LOGID=" + logid, "RM03");
 
-                        object oTemp = (object)base.db_Company.ExecuteScalar("SELECT RM04_FNAM + ' ' + substring(rm04_lnam,1,1) FROM RM04 WHERE RM04_NUMB=" + driver);
+                        object oTemp = base.db_Company.ExecuteScalar("SELECT RM04_FNAM + ' ' + substring(rm04_lnam,1,1) FROM RM04 WHERE RM04_NUMB=" + driver);
                         string driverName = "";
                         if (oTemp != null && oTemp != DBNull.Value)
                             driverName = oTemp.ToString();
 
                         //get CS_TYPE
-                        oTemp = (object)base.db_Company.ExecuteScalar("SELECT AN01_VALUE FROM AN01 WHERE AN01_KEY='CS_TYPE'");
+                        oTemp = base.db_Company.ExecuteScalar("SELECT AN01_VALUE FROM AN01 WHERE AN01_KEY='CS_TYPE'");
                         string customerServiceIssueType = "";
                         if (oTemp != null && oTemp != DBNull.Value && oTemp.ToString() != "")
                             customerServiceIssueType = oTemp.ToString();
@@ -186,7 +186,7 @@ namespace WSRouting.WSRout_Android
                             throw new Exception("Autocomplete Customer Service Issue Type not set.  Please set it in OBC settings.");
 
                         //get urgency
-                        oTemp = (object)base.db_Company.ExecuteScalar("SELECT AN01_VALUE FROM AN01 WHERE AN01_KEY='CS_URGENCY'");
+                        oTemp = base.db_Company.ExecuteScalar("SELECT AN01_VALUE FROM AN01 WHERE AN01_KEY='CS_URGENCY'");
                         string urgency = "null";
                         if (oTemp != null && oTemp != DBNull.Value && oTemp.ToString() != "")
                             urgency = "'" + oTemp.ToString().Replace("'", "''") + "'";

@@ -911,14 +911,14 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 				retmessage = "FALSE - error - Loading IBizPay.dll - Details "+ex.Source+ " " + ex.Message;
 				return 0;
 			}
-			int iPaymentMethodRecNum = dvCC21.Find((object)info.CardType);
+			int iPaymentMethodRecNum = dvCC21.Find(info.CardType);
 			string sPaymentMethod = "";
 			string sMemo="";
 			string sGateResp ="";
 			string Adjcode="";
 			string Adjreason="";
 			bool bccfee=(new TxObjects.TxCompany(true,true)).GatewayId==9999;
-			DataView dvCCProcFeeData = (DataView)db_Company.GetDataView(@"
+			DataView dvCCProcFeeData = db_Company.GetDataView(@"
                 SELECT isnull(cm04_applyccprocfee,CM03_APPLYCCPROCFEE) as ccprocfee,cm04_applyccprocfee,isnull(SY03_CCPROCFEERATE,0.00) as SY03_CCPROCFEERATE, 
                     sy03_ccprocfeeglaccount,sy03_ccprocfeeadjreason
                 FROM CM03 
@@ -1210,7 +1210,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 				retmessage = "FALSE - error - Loading IBizPay.dll - Details "+ex.Source+ " " + ex.Message;
 				return 0;
 			}
-			int iPaymentMethodRecNum = dvCC21.Find((object)info.CardType);
+			int iPaymentMethodRecNum = dvCC21.Find(info.CardType);
 			string sPaymentMethod = "";
 			string sGateResp = "";
 			string sMemo="";
@@ -1222,7 +1222,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 			int sGatewayid=new TxCompany(true,true).GatewayId;
 			bccfee=sGatewayid==9999;
 
-			DataView dvCCProcFeeData = (DataView)db_Company.GetDataView(@"
+			DataView dvCCProcFeeData = db_Company.GetDataView(@"
                 SELECT isnull(cm04_applyccprocfee,CM03_APPLYCCPROCFEE) as ccprocfee,cm04_applyccprocfee,isnull(SY03_CCPROCFEERATE,0.00) as SY03_CCPROCFEERATE, 
                     sy03_ccprocfeeglaccount,sy03_ccprocfeeadjreason
                 FROM CM03 
@@ -1627,7 +1627,7 @@ The following invoice transactions were not recorded in Melteren:
 
 				if (invoiceno.Trim()!="O A")
 				{
-					DataView dvCCProcFeeData=(DataView)db_Data.GetDataView(@"
+					DataView dvCCProcFeeData=db_Data.GetDataView(@"
                     SELECT CM03_APPLYCCPROCFEE,isnull(SY03_CCPROCFEERATE,0.00) as SY03_CCPROCFEERATE, sy03_ccprocfeeglaccount
                     FROM CM03 
                     LEFT OUTER JOIN MELTEREN_DATA.DBO.SY03 ON SY03_CODE='" + MelveZo.User.strLoggedInCompanyCode + @"'

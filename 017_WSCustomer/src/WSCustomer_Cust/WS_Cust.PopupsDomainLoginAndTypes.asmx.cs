@@ -347,7 +347,7 @@ namespace WSCustomer.WSCustomer_Cust
 
         private bool IsNull(object value)
         {
-            return value == null || value == (object)DBNull.Value;
+            return value == null || value == DBNull.Value;
         }
 
         private int SaveImage(string companyCode, string image, string sql, bool mustSaveInDB)
