@@ -440,8 +440,7 @@ namespace TxWebService.TxWebBase
         {
             if (IsAuthorized("~~"))
             {
-                var bEmailExist = CheckEmailExistence(sEmailAddress);
-                return bEmailExist;
+                return CheckEmailExistence(sEmailAddress);
             }
             return false;
         }
@@ -486,8 +485,7 @@ namespace TxWebService.TxWebBase
             if (IsAuthorized("~~"))
             {
                 var nSQL = "SELECT isnull(USER_EMAIL, '') as USER_EMAIL FROM [USER] WHERE USER_CODE='WEB_USER'";
-                var Email = (string)db_Data.ExecuteScalar(nSQL);
-                return Email;
+                return (string)db_Data.ExecuteScalar(nSQL);
             }
 
             return null;
@@ -710,8 +708,7 @@ namespace TxWebService.TxWebBase
                 sCompCode = GetEmailCompanyCode(sEmailAddress);
             }
 
-            var doSend = SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
-            return doSend;
+            return SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
 
         }
 
@@ -761,8 +758,7 @@ namespace TxWebService.TxWebBase
                 sCompCode = GetEmailCompanyCode(sEmailAddress);
             }
 
-            var doSend = SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
-            return doSend;
+            return SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
         }
 
         private bool EmailPasswordChanged(string sCompCode, string sEmailAddress, string sHeader, string sFooter)
@@ -791,8 +787,7 @@ namespace TxWebService.TxWebBase
                 sCompCode = GetEmailCompanyCode(sEmailAddress);
             }
 
-            var doSend = SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
-            return doSend;
+            return SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
 
         }
 
@@ -843,8 +838,7 @@ namespace TxWebService.TxWebBase
                 sCompCode = GetEmailCompanyCode(sNewEmail);
             }
 
-            var doSend = SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
-            return doSend;
+            return SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
 
         }
 
@@ -908,8 +902,7 @@ namespace TxWebService.TxWebBase
                 sCompCode = GetEmailCompanyCode(sEmailAddress);
             }
 
-            var doSend = SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
-            return doSend;
+            return SendNetMessage(sCompCode, msg, EmailNotification.DocumentType.Invoice);
         }
         #endregion
     }

@@ -141,8 +141,7 @@ namespace WSVehicle.WSVehicle_PMScheduling
                         ) temp
                     ";
 
-            DataTable ldt = db_Company.GetDataView(strSQL, "PMSCHED").Table;
-            return ldt;
+            return db_Company.GetDataView(strSQL, "PMSCHED").Table;
         }
         #endregion
     }

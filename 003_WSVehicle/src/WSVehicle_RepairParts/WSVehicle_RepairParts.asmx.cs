@@ -171,8 +171,7 @@ namespace WSVehicle.WSVehicle_RepairParts
                       ";
             strSQL = strSQL + "WHERE PT01_NUMBER LIKE '%" + (sPartCode ?? "").Replace("'", "''") + "%'";
 
-            DataTable ldt = db_Company.GetDataView(strSQL, "Parts").Table;
-            return ldt;
+            return db_Company.GetDataView(strSQL, "Parts").Table;
         }
         #endregion
     }

@@ -76,8 +76,7 @@ namespace WSRouting.WSRout_AssignCallToRoute
             // The company database has to be selected before SaveRoutedCall, because every query
             // there goes through db_Company.
             this.InitalizeCompDB(sLoginComp);
-            string ret = this.SaveRoutedCall(int.Parse(route), int.Parse(cust), int.Parse(site), int.Parse(serv), actv, decimal.Parse(lifts));
-            return ret;
+            return this.SaveRoutedCall(int.Parse(route), int.Parse(cust), int.Parse(site), int.Parse(serv), actv, decimal.Parse(lifts));
 
         }
         #endregion

@@ -46,8 +46,7 @@ namespace WSRouting.WSRout_CancelSchedCall
                 return false;
             }
 
-            bool cr = CancelSchedCallCore(DateTime.Parse(routdate), int.Parse(route), decimal.Parse(seq));
-            return cr;
+            return CancelSchedCallCore(DateTime.Parse(routdate), int.Parse(route), decimal.Parse(seq));
         }
 
         [SoapHeader("token", Direction = SoapHeaderDirection.In)]
@@ -78,8 +77,7 @@ namespace WSRouting.WSRout_CancelSchedCall
             }
 
             InitalizeCompDB(sLoginComp);
-            bool cr = CancelSchedCallCore(DateTime.Parse(routdate), int.Parse(route), decimal.Parse(seq));
-            return cr;
+            return CancelSchedCallCore(DateTime.Parse(routdate), int.Parse(route), decimal.Parse(seq));
         }
 
         private bool CancelSchedCallCore(DateTime _routdate, int _route, decimal _seq)

@@ -54,8 +54,7 @@ namespace WSRouting.WSRout_SchedCallIn
                 return "error - " + err.Source + " - " + err.Message;
             }
 
-            string sConfNo = SaveNewCallCore("WEB_USER", DateTime.Parse(date), DateTime.Parse(time), string.IsNullOrEmpty(timeto) ? DateTime.MinValue : DateTime.Parse(timeto), int.Parse(cust), int.Parse(site), int.Parse(serv), decimal.Parse(qty), decimal.Parse(charge), actv, refn, string.IsNullOrEmpty(WO) ? 0 : int.Parse(WO), Data);
-            return sConfNo;
+            return SaveNewCallCore("WEB_USER", DateTime.Parse(date), DateTime.Parse(time), string.IsNullOrEmpty(timeto) ? DateTime.MinValue : DateTime.Parse(timeto), int.Parse(cust), int.Parse(site), int.Parse(serv), decimal.Parse(qty), decimal.Parse(charge), actv, refn, string.IsNullOrEmpty(WO) ? 0 : int.Parse(WO), Data);
         }
 
 

@@ -143,8 +143,7 @@ namespace WSRouting.WSRout_ViewSchedRoutes
                             ORDER BY RM01_NUMB
                             ";
 
-            DataTable dsData = db_Company.GetDataView(strSQL, "SCHEDROUTES").Table;
-            return dsData;
+            return db_Company.GetDataView(strSQL, "SCHEDROUTES").Table;
         }
 
 	}

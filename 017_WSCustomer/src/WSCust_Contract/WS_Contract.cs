@@ -575,8 +575,7 @@ namespace WSCustomer.WSCust_Contract
             if (!IsAuthorized("~~")) { return -1; }
             InitalizeCompDB(sLoginComp);
             TxObjects.Contract.TxContractNote conNote = new TxContractNote(contractId, note, sLoginUser, false);
-            int noteRes = conNote.Save();
-            return noteRes;
+            return conNote.Save();
         }
 
         /// <summary>

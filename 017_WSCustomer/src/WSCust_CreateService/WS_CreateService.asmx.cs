@@ -166,8 +166,7 @@ namespace WSCustomer.WSCust_CreateService
             // The company database must be selected before SaveServCore, because every query there
             // goes through db_Company.
             this.InitalizeCompDB(sLoginComp);
-            string ret = SaveServCore(cust, site, sdte, priceclsid, servicetypeid);
-            return ret;
+            return SaveServCore(cust, site, sdte, priceclsid, servicetypeid);
         }
 
         /// <summary>

@@ -903,8 +903,7 @@ namespace WSCustomer.WSCust_CreateSite
                 return null;
             }
             this.InitalizeCompDB(sLoginComp);   /*initialize the db connection with the company*/
-            DataTable dt = db_Company.GetDataView("SELECT CM03_BILLTO FROM CM03 WHERE CM03_CUST = " + sCust, "BILLTO").Table;
-            return dt;
+            return db_Company.GetDataView("SELECT CM03_BILLTO FROM CM03 WHERE CM03_CUST = " + sCust, "BILLTO").Table;
         }
 
         [WebMethod(Description = @"
