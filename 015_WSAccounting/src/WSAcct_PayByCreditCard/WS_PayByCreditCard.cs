@@ -917,7 +917,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 			string sGateResp ="";
 			string Adjcode="";
 			string Adjreason="";
-			bool bccfee=(new TxObjects.TxCompany(true,true)).GatewayId==9999;
+			bool bccfee=(new TxObjects.TxCompany(true,true)).GatewayId==(int)TxGateWay.GlobalPayment;
 			DataView dvCCProcFeeData = db_Company.GetDataView(@"
                 SELECT isnull(cm04_applyccprocfee,CM03_APPLYCCPROCFEE) as ccprocfee,cm04_applyccprocfee,isnull(SY03_CCPROCFEERATE,0.00) as SY03_CCPROCFEERATE, 
                     sy03_ccprocfeeglaccount,sy03_ccprocfeeadjreason
@@ -1220,7 +1220,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 			bool bccfee=false;
 			decimal ccProcFeeRate=0.00M;
 			int sGatewayid=new TxCompany(true,true).GatewayId;
-			bccfee=sGatewayid==9999;
+			bccfee=sGatewayid==(int)TxGateWay.GlobalPayment;
 
 			DataView dvCCProcFeeData = db_Company.GetDataView(@"
                 SELECT isnull(cm04_applyccprocfee,CM03_APPLYCCPROCFEE) as ccprocfee,cm04_applyccprocfee,isnull(SY03_CCPROCFEERATE,0.00) as SY03_CCPROCFEERATE, 
