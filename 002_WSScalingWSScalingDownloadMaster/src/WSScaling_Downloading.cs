@@ -22,7 +22,7 @@ namespace WSScaling.WSScaling_DownloadMaster
     [ToolboxItem(false)]
     public class WSScaling_Downloading : TxWebService.TxWebBase.TxWebBase
     {
-        private bool bMultiple = false;
+        private bool bBillingSite = false;
         [WebMethod(MessageName = "CreateMasterFile", Description = @"
         <summary>
         Generates Master File and returns it as a byte array.
@@ -44,9 +44,9 @@ namespace WSScaling.WSScaling_DownloadMaster
             TxCompany comp = new TxCompany(true);
             bool billing = comp.WeighItSiteType == 1;
 
-            TxSiteDataTransfer test = new TxSiteDataTransfer(CompCode);
-            test.TransferBillingData(billing, true, facilities, CompList);
-            return test.TransferFileData;
+            TxSiteDataTransfer transfer = new TxSiteDataTransfer(CompCode);
+            transfer.TransferBillingData(billing, true, facilities, CompList);
+            return transfer.TransferFileData;
         }
 
         [SoapHeader("token", Direction = SoapHeaderDirection.In)]
@@ -66,15 +66,15 @@ namespace WSScaling.WSScaling_DownloadMaster
             //Initialize Database and load into Session
             InitalizeCompDB(CompCode);
             TxCompany comp = new TxCompany(true);
-            bMultiple = comp.WeighItSiteType == 1;
+            bBillingSite = comp.WeighItSiteType == 1;
 
-            TxSiteDataTransfer test = new TxSiteDataTransfer(CompCode);
-            test.TransferBillingData(bMultiple, true, "", "'" + (CompCode ?? string.Empty).Replace("'", "''") + "'");
+            TxSiteDataTransfer transfer = new TxSiteDataTransfer(CompCode);
+            transfer.TransferBillingData(bBillingSite, true, "", "'" + (CompCode ?? string.Empty).Replace("'", "''") + "'");
             DataTable dtFile = new DataTable(tableName);
-            if (test.DataSetData.Tables.Contains(tableName))
-                dtFile = test.DataSetData.Tables[tableName];
-            else if (test.DataSetComp.Tables.Contains(tableName))
-                dtFile = test.DataSetComp.Tables[tableName];
+            if (transfer.DataSetData.Tables.Contains(tableName))
+                dtFile = transfer.DataSetData.Tables[tableName];
+            else if (transfer.DataSetComp.Tables.Contains(tableName))
+                dtFile = transfer.DataSetComp.Tables[tableName];
             return dtFile;
         }
 
@@ -93,8 +93,8 @@ namespace WSScaling.WSScaling_DownloadMaster
                 return false;
             //Initialize Database and load into Session
             InitalizeCompDB(CompCode);
-            TxSiteDataMerge test = new TxSiteDataMerge();
-            return test.MergeOnlineScaleData(txTicketTransfer);
+            TxSiteDataMerge merge = new TxSiteDataMerge();
+            return merge.MergeOnlineScaleData(txTicketTransfer);
         }
 
         [WebMethod(MessageName = "TestConnection", Description = @"
@@ -170,8 +170,8 @@ namespace WSScaling.WSScaling_DownloadMaster
                 return false;
             //Initialize Database and load into Session
             InitalizeCompDB(CompCode);
-            TxSiteDataMerge test = new TxSiteDataMerge();
-            int iRowsUpdated = test.MergeLogData(dtTicketLog);
+            TxSiteDataMerge merge = new TxSiteDataMerge();
+            int iRowsUpdated = merge.MergeLogData(dtTicketLog);
             if (iRowsUpdated > 0)
             {
                 return true;
