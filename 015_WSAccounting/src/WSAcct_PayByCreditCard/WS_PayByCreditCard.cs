@@ -844,30 +844,30 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 		{
 			bool sAdjRefNumber = false;
 			decimal dAdjAmount=0.00M;
-			string w="";
-			string x="";
+			string selectedInvoices="";
+			string notFoundInvoices="";
 			foreach(ArrayList row in alSelectedInvc)
 			{
-				w+="'"+row[0].ToString().Trim().Replace("'","''")+"',";
+				selectedInvoices+="'"+row[0].ToString().Trim().Replace("'","''")+"',";
 				if(row[0].ToString().Trim() != "O A")
 				{
 					if(int.Parse(db_Company.ExcuteScalar("select count(*) from dm01 where DM01_INVC = '"+row[0].ToString().Trim().Replace("'","''")+"' and dm01_cust = "+cust+" and dm01_site = "+site).ToString())==0)
 					{
-						x+="'"+row[0].ToString().Trim()+"',";
+						notFoundInvoices+="'"+row[0].ToString().Trim()+"',";
 					}
 				}
 			}
-			if(x!="")
+			if(notFoundInvoices!="")
 			{
-				x=x.Substring(0,x.Length-1);
-				retmessage = "FALSE - error - Can not find invoice "+x+", please review it.";
+				notFoundInvoices=notFoundInvoices.Substring(0,notFoundInvoices.Length-1);
+				retmessage = "FALSE - error - Can not find invoice "+notFoundInvoices+", please review it.";
 				return 0;
 			}
 
-			w=w.Substring(0,w.Length-1);
+			selectedInvoices=selectedInvoices.Substring(0,selectedInvoices.Length-1);
 			string sqlChckInvcTotal=@"
 	SELECT DM01_INVC, IsNull( IsNull(DM01_AMOUNT,0.00) + IsNull(P_TOTALA,0.00) - IsNull(P_TOTALP,0.00),0.00) AS INVTOTAL 
-	FROM (select * from dm01 where DM01_INVC in ("+w+") and dm01_cust = "+cust+" and dm01_site = "+site+@" ) I 
+	FROM (select * from dm01 where DM01_INVC in ("+selectedInvoices+") and dm01_cust = "+cust+" and dm01_site = "+site+@" ) I 
 	LEFT OUTER JOIN (SELECT DM01P_LINK, SUM(DM01P_AMNT) AS P_TOTALA FROM dm01p  WHERE DM01P_TYPE = 'A' GROUP BY DM01P_LINK) P ON (I.DM01_ID=P.DM01P_LINK) 
 	LEFT OUTER JOIN (SELECT DM01P_LINK, SUM(DM01P_AMNT) AS P_TOTALP FROM dm01p  WHERE DM01P_TYPE = 'P' GROUP BY DM01P_LINK) Q ON (I.DM01_ID=Q.DM01P_LINK) ";
 				
@@ -1144,30 +1144,30 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 
 			bool sAdjRefNumber = false;
 			decimal dAdjAmount=0.00M;
-			string w="";
-			string x="";
+			string selectedInvoices="";
+			string notFoundInvoices="";
 			foreach(ArrayList row in alSelectedInvc)
 			{
-				w+="'"+row[0].ToString().Trim().Replace("'","''")+"',";
+				selectedInvoices+="'"+row[0].ToString().Trim().Replace("'","''")+"',";
 				if(row[0].ToString().Trim() != "O A")
 				{
 					if(int.Parse(db_Company.ExcuteScalar("select count(*) from dm01 where DM01_INVC ='"+row[0].ToString().Trim().Replace("'","''")+"' and dm01_cust = "+cust+" and dm01_site = "+site).ToString())==0)
 					{
-						x+="'"+row[0].ToString().Trim()+"',";
+						notFoundInvoices+="'"+row[0].ToString().Trim()+"',";
 					}
 				}
 			}
-			if(x!="")
+			if(notFoundInvoices!="")
 			{
-				x=x.Substring(0,x.Length-1);
-				retmessage = "FALSE - error - Can not find invoice "+x+", please review it.";
+				notFoundInvoices=notFoundInvoices.Substring(0,notFoundInvoices.Length-1);
+				retmessage = "FALSE - error - Can not find invoice "+notFoundInvoices+", please review it.";
 				return 0;
 			}
 
-			w=w.Substring(0,w.Length-1);
+			selectedInvoices=selectedInvoices.Substring(0,selectedInvoices.Length-1);
 			string sqlChckInvcTotal=@"
 	SELECT DM01_INVC, IsNull( IsNull(DM01_AMOUNT,0.00) + IsNull(P_TOTALA,0.00) - IsNull(P_TOTALP,0.00),0.00) AS INVTOTAL 
-	FROM (select * from dm01 where DM01_INVC in ("+w+") and dm01_cust = "+cust+" and dm01_site = "+site+@" ) I 
+	FROM (select * from dm01 where DM01_INVC in ("+selectedInvoices+") and dm01_cust = "+cust+" and dm01_site = "+site+@" ) I 
 	LEFT OUTER JOIN (SELECT DM01P_LINK, SUM(DM01P_AMNT) AS P_TOTALA FROM dm01p  WHERE DM01P_TYPE = 'A' GROUP BY DM01P_LINK) P ON (I.DM01_ID=P.DM01P_LINK) 
 	LEFT OUTER JOIN (SELECT DM01P_LINK, SUM(DM01P_AMNT) AS P_TOTALP FROM dm01p  WHERE DM01P_TYPE = 'P' GROUP BY DM01P_LINK) Q ON (I.DM01_ID=Q.DM01P_LINK) ";	
 			DataSet dsChckInvcTotal = db_Company.GetDataSet(sqlChckInvcTotal);
