@@ -11,7 +11,7 @@ namespace JalreRa.DisposalTickets
 {
 	/// <summary>
 	/// Disposal ticket entry: the state, constructors and controls that the other parts of the
-	/// screen (.cs, .2-.7) share.
+	/// screen (the other dlgAddModifyDisposalTicket.*.cs files) share.
 	/// </summary>
 	public partial class dlgAddModifyDisposalTicket
 	{
