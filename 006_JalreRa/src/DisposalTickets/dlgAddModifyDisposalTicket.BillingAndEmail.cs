@@ -41,8 +41,8 @@ namespace JalreRa.DisposalTickets
 
 			// The facility lookup may change strDispUOMofRate through ref. A missing rate becomes
 			// zero, but the row is still recalculated.
-			if(txFacility.HasDisposalRate(strMaterial,strDispUOMofRate,(DateTime)this.dtTicketDate_ne.Value))
-				dDispRate = txFacility.DisposalRate(strMaterial,ref strDispUOMofRate,(DateTime)this.dtTicketDate_ne.Value);
+			if(txFacility.HasDisposalRate(strMaterial,strDispUOMofRate,this.dtTicketDate_ne.Value))
+				dDispRate = txFacility.DisposalRate(strMaterial,ref strDispUOMofRate,this.dtTicketDate_ne.Value);
 			else
 			{
 				TxMessageDialog.Show("The current facility does not have a default disposal rate for the given material and UOM type '" + strDispUOMofRate + "'.","No Disposal Rate",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -62,7 +62,7 @@ namespace JalreRa.DisposalTickets
 			decimal dDispTotal = 0.00M;
 			// The facility minimum quantity stands in for a zero disposal quantity, so an empty
 			// weight still produces a charge.
-			decimal dMinDispQty = (decimal)txFacility.GetFacilityMinDispQty(drv[DGColNameDispMaterial].ToString(), txFacility.DisposalUOM(drv[DGColNameDispMaterial].ToString(), (DateTime)dtTicketDate_ne.Value), strDispUOM, (DateTime)dtTicketDate_ne.Value);
+			decimal dMinDispQty = txFacility.GetFacilityMinDispQty(drv[DGColNameDispMaterial].ToString(), txFacility.DisposalUOM(drv[DGColNameDispMaterial].ToString(), dtTicketDate_ne.Value), strDispUOM, dtTicketDate_ne.Value);
 			if (dDispQty == 0.00M)
 			{
 				dDispQty = dMinDispQty;
@@ -97,7 +97,7 @@ namespace JalreRa.DisposalTickets
 				string strRateUOM = strBillingUOM;
 				string strRateProcessing = "No Rate";
 
-                decimal dBillingRate = txFacility.BillingRate(iCust, iSite, iServ, strMaterial, (DateTime)dtTicketDate_ne.Value, ref strRateUOM, ref strRateProcessing);
+                decimal dBillingRate = txFacility.BillingRate(iCust, iSite, iServ, strMaterial, dtTicketDate_ne.Value, ref strRateUOM, ref strRateProcessing);
 				// Rate lookup falls back in three stages: first the disposal UOM, then the row's
 				// disposal UOM of rate, then the facility's billing UOM for the material. Each
 				// stage only runs while the result is still "No Rate".
@@ -106,11 +106,11 @@ namespace JalreRa.DisposalTickets
 					if (strRateUOM != drv[DGColNameDispUOMofRate].ToString())
 					{
 						strRateUOM = drv[DGColNameDispUOMofRate].ToString();
-						dBillingRate = txFacility.BillingRate(iCust,iSite,iServ,strMaterial,strRateUOM,(DateTime)dtTicketDate_ne.Value, ref strRateProcessing);
+						dBillingRate = txFacility.BillingRate(iCust,iSite,iServ,strMaterial,strRateUOM,dtTicketDate_ne.Value, ref strRateProcessing);
 					}
 					if (strRateProcessing == "No Rate")
 					{
-						var billingUOM = txFacility.BillingUOM(strMaterial, (DateTime)dtTicketDate_ne.Value);
+						var billingUOM = txFacility.BillingUOM(strMaterial, dtTicketDate_ne.Value);
 						// Skips the billing UOM stage when it would repeat a UOM already tried. It
 						// also needs a conversion from the billing UOM, or the rate could not be
 						// applied to the quantity.
@@ -118,7 +118,7 @@ namespace JalreRa.DisposalTickets
 						{
 							strRateUOM = billingUOM;
 							if (TxUOM.HasConversionFactor(strBillingUOM, strRateUOM))
-								dBillingRate = txFacility.BillingRate(iCust, iSite, iServ, strMaterial, strRateUOM, (DateTime)dtTicketDate_ne.Value, ref strRateProcessing);
+								dBillingRate = txFacility.BillingRate(iCust, iSite, iServ, strMaterial, strRateUOM, dtTicketDate_ne.Value, ref strRateProcessing);
 						}
 						// If every stage fails, the rate UOM is reset to the disposal UOM with a
 						// zero rate, so the quantity conversion below uses a factor of one.
@@ -203,10 +203,10 @@ namespace JalreRa.DisposalTickets
             if (cmbCall1.SelectedIndex == cmbCall2.SelectedIndex && cmbCall1.SelectedIndex > 0)
             {
                 _ = int.TryParse(cmbRoute.SelectedValue.ToString(), out currentRoute);
-                _ = decimal.TryParse(((System.Windows.Forms.ComboBox)cmbCall1).Items[cmbCall1.SelectedIndex].ToString(), out currentCall);
+                _ = decimal.TryParse(cmbCall1.Items[cmbCall1.SelectedIndex].ToString(), out currentCall);
             }
             object givenCapName = null;
-            decimal dWeightCap = txFacility.GetCustomerWeightCap(iCust, iSite, iServ, strMaterial, strBillingUOM, (DateTime)dtTicketDate_ne.Value, currentRoute, currentCall, ref consCapType, ref consCapFrom, out capCount, ref givenCapName);
+            decimal dWeightCap = txFacility.GetCustomerWeightCap(iCust, iSite, iServ, strMaterial, strBillingUOM, dtTicketDate_ne.Value, currentRoute, currentCall, ref consCapType, ref consCapFrom, out capCount, ref givenCapName);
             var compBillingUOM = "";
             decimal compRate = 0.0M;
             if (consCapType == TxFacility.WeightCapConstraintType.MinimumLift)
@@ -367,7 +367,7 @@ namespace JalreRa.DisposalTickets
 					return;
 				}
 
-				decimal dBillingRate = txFacility.BillingRate(iCust,iSite,iServ,strMaterial,strRateUOM,(DateTime)dtTicketDate_ne.Value, ref strRateProcessing);
+				decimal dBillingRate = txFacility.BillingRate(iCust,iSite,iServ,strMaterial,strRateUOM,dtTicketDate_ne.Value, ref strRateProcessing);
 				if (strRateProcessing == "No Rate")
 				{
 					TxMessageDialog.Show("There are no default billing rates for the selected customer, material and UOM type '" + strRateUOM + "'.","No Billing Rate",MessageBoxButtons.OK,MessageBoxIcon.Information);
@@ -498,7 +498,7 @@ namespace JalreRa.DisposalTickets
 			// Ending that edit commits the row so the change check can see it.
 			if(iCountCurrentRows != iCountRowViewRows && iCountRowViewRows > 0) //if there's an extra row in the RowView, we need to end its edit before closing.
 			{
-				System.Data.DataRowView drv = (System.Data.DataRowView)((System.Data.DataView)this.dgMaterials.DataSource)[((System.Data.DataView)this.dgMaterials.DataSource).Count-1];
+				System.Data.DataRowView drv = ((System.Data.DataView)this.dgMaterials.DataSource)[((System.Data.DataView)this.dgMaterials.DataSource).Count-1];
 				drv.EndEdit();
 			}
 
@@ -539,7 +539,7 @@ namespace JalreRa.DisposalTickets
 				bHasChanges = true;
 			if(dgMaterials.CurrentRowIndex > -1)
 			{
-				System.Data.DataRowView drv = (System.Data.DataRowView)((System.Data.DataView)this.dgMaterials.DataSource)[dgMaterials.CurrentRowIndex];
+				System.Data.DataRowView drv = ((System.Data.DataView)this.dgMaterials.DataSource)[dgMaterials.CurrentRowIndex];
 				drv[DGColNameOldNote2] = drv[DGColNameNote2];
 				drv[DGColNameNote2] = txtNote2.Text;
 			}

@@ -269,7 +269,7 @@ namespace JalreRa.DisposalTickets
                     ds.Tables.Remove("MATL");
                 _m_dbCompany.GetTableIntoDataSet(ref ds, "MATL", strSQL);
 
-                ((TxInterface.ComboBoxBase)colMaterial.ColumnComboBox).AutoSort = false;
+                colMaterial.ColumnComboBox.AutoSort = false;
                 colMaterial.DataSource = ds.Tables["MATL"].DefaultView;
                 colMaterial.DisplayMember = "DESCRIPTION";
                 colMaterial.ValueMember = "MATL";
@@ -366,7 +366,7 @@ namespace JalreRa.DisposalTickets
         private void InitCellEvents()
         {
             colMaterial.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColorInactiveCells);
-            ((TxInterface.ComboBox)colMaterial.ColumnComboBox).ComboItemFormatHandler = new ComboItemFormatEventHandler(Material_FormatCombo);
+            colMaterial.ColumnComboBox.ComboItemFormatHandler = new ComboItemFormatEventHandler(Material_FormatCombo);
             colDispQty.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColorInactiveCells);
             colDispUOM.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColorInactiveCells);
             colMaterialRate.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColorInactiveCells);
@@ -412,7 +412,7 @@ namespace JalreRa.DisposalTickets
 
             if (DisposalTickets.Count > 0)
             {
-                dr = (DataRow)DisposalTickets[0];
+                dr = DisposalTickets[0];
 
                 // Disposal Ticket
                 dtTicketDate_ne.Value = (DateTime)dr["LM02_DATE"];

@@ -214,11 +214,11 @@ namespace JalreRa.DisposalTickets
                 // value, or a null, leaves them editable.
                 bool blIsVictoria = ((dgMaterials.DataSource as DataView)[dgMaterials.CurrentRowIndex]["RATETYPE"] != DBNull.Value && ((dgMaterials.DataSource as DataView)[dgMaterials.CurrentRowIndex]["RATETYPE"].ToString() == "V"));
                 colBillingRate.ReadOnly = blIsVictoria;
-                (colBillingRate as TextBoxColumn).MakeCellsUnEditable = blIsVictoria;
+                colBillingRate.MakeCellsUnEditable = blIsVictoria;
                 colTotalBilling.ReadOnly = blIsVictoria;
-                (colTotalBilling as TextBoxColumn).MakeCellsUnEditable = blIsVictoria;
+                colTotalBilling.MakeCellsUnEditable = blIsVictoria;
                 colBillingUOM.ReadOnly = blIsVictoria;
-                (colBillingUOM as TextBoxColumn).MakeCellsUnEditable = blIsVictoria;
+                colBillingUOM.MakeCellsUnEditable = blIsVictoria;
             }
 
             DefaultsSelected();
@@ -479,7 +479,7 @@ namespace JalreRa.DisposalTickets
         {
             if (this.cmbMessages.SelectedIndex >= 0)
             {
-                DataRowView row = (DataRowView)((cmbMessages.DataSource as DataView)[this.cmbMessages.SelectedIndex]);
+                DataRowView row = (cmbMessages.DataSource as DataView)[this.cmbMessages.SelectedIndex];
 
                 if (row["MsgType"].ToString() != "")
                     txtMessages.Text = row["Message"].ToString();

@@ -19,7 +19,7 @@ namespace JalreRa.DisposalTickets
 			// Each grid row becomes a new LM02 row. The old values are written and accepted first,
 			// so they become the row's Original version. The values written after that become
 			// Current, so the row reads as Modified wherever they differ.
-			foreach (System.Data.DataRowView drv in (System.Data.DataView)((System.Windows.Forms.DataGrid)this.dgMaterials).DataSource)
+			foreach (System.Data.DataRowView drv in (System.Data.DataView)this.dgMaterials.DataSource)
 			{
 				// AcceptChanges makes the empty row Unchanged. The assignments below then have a
 				// clean starting state, and SetAdded is allowed, because it only works on an
