@@ -421,22 +421,22 @@ namespace JalreRa.DisposalTickets
                 {
                     if (dr["LM02_IDTE"] != DBNull.Value)
                     {
-                        iStatus = 3;
+                        iStatus = (int)DisposalTicketMode.ModeView;
                     }
                     else
                     {
-                        iStatus = 2;
+                        iStatus = (int)DisposalTicketMode.ModeReceivable;
                     }
                 }
                 else
                 {
                     if (dr["LM02_IDTE"] != DBNull.Value)
                     {
-                        iStatus = 1;
+                        iStatus = (int)DisposalTicketMode.ModePayable;
                     }
                     else
                     {
-                        iStatus = 0;
+                        iStatus = (int)DisposalTicketMode.ModeUpdate;
                     }
                 }
                 
