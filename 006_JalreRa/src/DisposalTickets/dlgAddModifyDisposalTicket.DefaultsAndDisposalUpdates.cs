@@ -270,16 +270,16 @@ namespace JalreRa.DisposalTickets
 				return;
 			}
 		
-			int r = Convert.ToInt32(this.cmbRoute.SelectedValue.ToString());
-			DateTime d = this.dtRouteDate.Value;
-			decimal s = Convert.ToDecimal(this.cmbCall1.Items[this.cmbCall1.SelectedIndex].ToString());
-			decimal f = Convert.ToDecimal(this.cmbCall2.Items[this.cmbCall2.SelectedIndex].ToString());
+			int iRoute = Convert.ToInt32(this.cmbRoute.SelectedValue.ToString());
+			DateTime dtRoute = this.dtRouteDate.Value;
+			decimal dFirstCall = Convert.ToDecimal(this.cmbCall1.Items[this.cmbCall1.SelectedIndex].ToString());
+			decimal dLastCall = Convert.ToDecimal(this.cmbCall2.Items[this.cmbCall2.SelectedIndex].ToString());
 		
 			// Lifts and volume come from the SM01 and RM03 rows for the route and date between the
 			// two sequence numbers, both ends included. Each quantity is weighted by the CM12
 			// activity factor, and volume is converted into the route type's UOM, which is 'YD'
 			// when none is set.
-			string strSQL = "SELECT ISNULL(SUM(LIFTS),0.00) AS TOTALLIFTS, ISNULL(SUM(YARDS),0.00) AS TOTALYARDS, ISNULL(MAX(CD14_VOLUOM),'YD') AS CD14_VOLUOM FROM\r\n(\r\nselect SM01_QTY * CM12_FACT AS LIFTS, \r\ndbo.fn_ConvertUOM(cm05_size, cm05_uom, cd14_voluom)* SM01_QTY * CM12_FACT AS YARDS, cd14_voluom from SM01 \r\nLEFT OUTER JOIN cm12 ON CM12_CODE = SM01_ACTV\r\nLEFT OUTER JOIN CM05 ON CM05_CUST = SM01_CUST AND CM05_SITE = SM01_SITE AND CM05_SERV = SM01_SERV\r\nLEFT OUTER JOIN rm01 ON RM01_NUMB = SM01_ROUT\r\nLEFT OUTER JOIN cd14 ON CD14_CODE = RM01_TYPE\r\nWHERE SM01_ROUT = " + r.ToString() + " AND SM01_DATE = '" + d.ToShortDateString() + "'  \r\nAND SM01_SEQU >= " + s.ToString()+ " AND SM01_SEQU <= " + f.ToString()+ "\r\nUNION ALL\r\nselect RM03_QTY * CM12_FACT AS LIFTS, dbo.fn_ConvertUOM(cm05_size, cm05_uom, cd14_voluom)* RM03_QTY * CM12_FACT AS YARDS, cd14_voluom from RM03 \r\nLEFT OUTER JOIN cm12 ON CM12_CODE = RM03_ACTV\r\nLEFT OUTER JOIN CM05 ON CM05_CUST = RM03_CUST AND CM05_SITE = RM03_SITE AND CM05_SERV = RM03_SERV\r\nLEFT OUTER JOIN rm01 ON RM01_NUMB = RM03_ROUT\r\nLEFT OUTER JOIN cd14 ON CD14_CODE = RM01_TYPE\r\nWHERE RM03_ROUT = " + r.ToString() + " AND RM03_DATE = '" + d.ToShortDateString() + "' \r\nAND RM03_SEQU >= " + s.ToString()+ " AND RM03_SEQU <= " + f.ToString() + " )ROUTSTATS";
+			string strSQL = "SELECT ISNULL(SUM(LIFTS),0.00) AS TOTALLIFTS, ISNULL(SUM(YARDS),0.00) AS TOTALYARDS, ISNULL(MAX(CD14_VOLUOM),'YD') AS CD14_VOLUOM FROM\r\n(\r\nselect SM01_QTY * CM12_FACT AS LIFTS, \r\ndbo.fn_ConvertUOM(cm05_size, cm05_uom, cd14_voluom)* SM01_QTY * CM12_FACT AS YARDS, cd14_voluom from SM01 \r\nLEFT OUTER JOIN cm12 ON CM12_CODE = SM01_ACTV\r\nLEFT OUTER JOIN CM05 ON CM05_CUST = SM01_CUST AND CM05_SITE = SM01_SITE AND CM05_SERV = SM01_SERV\r\nLEFT OUTER JOIN rm01 ON RM01_NUMB = SM01_ROUT\r\nLEFT OUTER JOIN cd14 ON CD14_CODE = RM01_TYPE\r\nWHERE SM01_ROUT = " + iRoute.ToString() + " AND SM01_DATE = '" + dtRoute.ToShortDateString() + "'  \r\nAND SM01_SEQU >= " + dFirstCall.ToString()+ " AND SM01_SEQU <= " + dLastCall.ToString()+ "\r\nUNION ALL\r\nselect RM03_QTY * CM12_FACT AS LIFTS, dbo.fn_ConvertUOM(cm05_size, cm05_uom, cd14_voluom)* RM03_QTY * CM12_FACT AS YARDS, cd14_voluom from RM03 \r\nLEFT OUTER JOIN cm12 ON CM12_CODE = RM03_ACTV\r\nLEFT OUTER JOIN CM05 ON CM05_CUST = RM03_CUST AND CM05_SITE = RM03_SITE AND CM05_SERV = RM03_SERV\r\nLEFT OUTER JOIN rm01 ON RM01_NUMB = RM03_ROUT\r\nLEFT OUTER JOIN cd14 ON CD14_CODE = RM01_TYPE\r\nWHERE RM03_ROUT = " + iRoute.ToString() + " AND RM03_DATE = '" + dtRoute.ToShortDateString() + "' \r\nAND RM03_SEQU >= " + dFirstCall.ToString()+ " AND RM03_SEQU <= " + dLastCall.ToString() + " )ROUTSTATS";
 			DataView dv = _m_dbCompany.GetDataView(strSQL, "Stats");
 			if (dv.Count > 0)
 			{

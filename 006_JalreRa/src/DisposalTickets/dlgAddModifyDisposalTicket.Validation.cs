@@ -463,8 +463,8 @@ namespace JalreRa.DisposalTickets
 			// again as a scalar to read the amount.
 			if(dvTemp.Count==1)
 			{
-				decimal x=(decimal)_m_dbCompany.ExecuteScalar(sSQL);
-				lblCost.Text="$" + x.ToString();
+				decimal dCost=(decimal)_m_dbCompany.ExecuteScalar(sSQL);
+				lblCost.Text="$" + dCost.ToString();
 				return true;
 			}
 			return false;
