@@ -173,7 +173,6 @@ namespace JalreRa.DisposalTickets
             cmbCall1.SelectedIndex = -1;
             cmbCall2.SelectedIndex = -1;
 
-            // SDI-7537/SDI-7724 Request
             cmbCall1.Text = "";
             cmbCall2.Text = "";
 
@@ -264,7 +263,7 @@ namespace JalreRa.DisposalTickets
                     strSQL = @"" + strSQL + @" WHERE LM05b.LM05_ACTIVE=1";
                 }
                 strSQL += " order by ACTIVE desc, CUSTRATE desc, DESCRIPTION";
-                //SDI-5694 Materials Combo Selection Using Sort Order
+                //Materials Combo Selection Using Sort Order
                 if (ds.Tables.Contains("MATL"))
                     ds.Tables.Remove("MATL");
                 _m_dbCompany.GetTableIntoDataSet(ref ds, "MATL", strSQL);
@@ -392,7 +391,6 @@ namespace JalreRa.DisposalTickets
             }
             else
             {
-                // SDI-5122 Use disposal material with normal rates screen coloring not working
                 if(!dv[e.Index]["MATL"].ToString().Equals("{{") && dv[e.Index]["CUSTRATE"] != DBNull.Value && (bool)(dv[e.Index]["CUSTRATE"]))
                 {
                     e.ForeBrush = Brushes.Black;
