@@ -129,8 +129,7 @@ namespace JalreRa.SearchDialog
 			//ie. 386,2,23565, etc.
 			string pattern = @"^(\d{1,6})$";
 			Regex regex = new Regex (pattern);
-			bool _bIsCustomer = regex.IsMatch(strSearch);
-			return _bIsCustomer;
+			return regex.IsMatch(strSearch);
 		}
 
 		private bool IsPhone(string strSearch)
@@ -139,8 +138,7 @@ namespace JalreRa.SearchDialog
 			//ie. (123) 123-1234, 123-123-1234, 123 123-1234, (123)123-1234, 123-1234
 			string pattern = @"^(\(\d{3}\)(-|\s)?|\d{3}(-|\s)?)?\d{3}(-|\s)?\d{4}$";
 			Regex regex = new Regex (pattern);
-			bool _bIsPhone = regex.IsMatch(strSearch);
-			return _bIsPhone;
+			return regex.IsMatch(strSearch);
 		}
 
 		private bool IsPartialPhone(string strSearch)
@@ -149,8 +147,7 @@ namespace JalreRa.SearchDialog
 			//ie. (123, 123), (123-123, (123)-123,
 			string pattern = @"(^(\d{3}(-|\s)(\d{1,3})?)$)|(^(\(\d{3}\)(-|\s)?(\d{1,3})?(-)?)$)|^(\d{3}-(\d{3}(-(\d{1,3})?)?)?)$|^(d{3}-d{4})$";
 			Regex regex = new Regex (pattern);
-			bool _bIsPartialPhone=regex.IsMatch(strSearch);
-			return _bIsPartialPhone;
+			return regex.IsMatch(strSearch);
 		}
 
 		private bool IsAddress (string strSearch)
@@ -177,8 +174,7 @@ namespace JalreRa.SearchDialog
 			//    ADD:7189 Lynwood (Partial Address)
 			string pattern = @"ADD:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsSpecificAddress = Regex.IsMatch (strSearch, pattern, option);
-			return _bIsSpecificAddress;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 	
 		private bool IsSpecificCustAddress(string strSearch)
@@ -188,8 +184,7 @@ namespace JalreRa.SearchDialog
 			//    STN:7189 Lynwood (Partial Address)
 			string pattern = @"STN:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsCustAddress = Regex.IsMatch (strSearch, pattern, option);
-			return _bIsCustAddress;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsZipCode (string strSearch)
@@ -199,8 +194,7 @@ namespace JalreRa.SearchDialog
 			//    99035-1234
 			string pattern = @"^((\d{5})(-\d{4})?)$";
 			Regex regex = new Regex (pattern);
-			bool _bIsZipCode = regex.IsMatch(strSearch.ToUpper().Replace("ZP:", "").Trim());
-			return _bIsZipCode;
+			return regex.IsMatch(strSearch.ToUpper().Replace("ZP:", "").Trim());
 		}
 
  		private bool IsPostalCode (string strSearch)
@@ -210,8 +204,7 @@ namespace JalreRa.SearchDialog
 			//    T2K 6D6
 			string pattern = @"^([a-zA-Z]\d[a-zA-Z]( )?\d[a-zA-Z]\d)$";
 			Regex regex = new Regex (pattern);
-			bool _bIsPostalCode = regex.IsMatch(strSearch);
-			return _bIsPostalCode;
+			return regex.IsMatch(strSearch);
 		}
 
 		private bool IsOldCustomer(string strSearch)
@@ -220,8 +213,7 @@ namespace JalreRa.SearchDialog
 			//ie. OC:1234
 			string pattern = @"OC:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsONumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsONumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsSite(string strSearch)
@@ -230,8 +222,7 @@ namespace JalreRa.SearchDialog
 			//ie. 2.1, 1.23, 20305.1  (not contract)
 			string pattern = @"^((\d)+\.(\d)+)$";
 			Regex regex = new Regex (pattern);
-			bool _bIsSite = regex.IsMatch(strSearch);
-			return _bIsSite;
+			return regex.IsMatch(strSearch);
 		}
 		
 		private bool IsService(string strSearch)
@@ -240,8 +231,7 @@ namespace JalreRa.SearchDialog
 			//ie. 2.1.1, 1.23.23, 20305.3.4  (not contract)
 			string pattern = @"^((\d)+\.(\d)+\.(\d)+)$";
 			Regex regex = new Regex (pattern);
-			bool _bIsService = regex.IsMatch(strSearch);
-			return _bIsService;
+			return regex.IsMatch(strSearch);
 		}
 
 		private bool IsEmail(string strSearch)
@@ -250,8 +240,7 @@ namespace JalreRa.SearchDialog
 			//ie. xxxxx@xxxx.xxx   
 			string pattern = @"@";
 			Regex regex = new Regex (pattern);
-			bool _bIsEmail = regex.IsMatch(strSearch);
-			return _bIsEmail;
+			return regex.IsMatch(strSearch);
 		}
 
 		private bool IsContractNumber(string strSearch)
@@ -260,8 +249,7 @@ namespace JalreRa.SearchDialog
 			//ie. CT:1234
 			string pattern = @"CT:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsCTNumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsCTNumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsPONumber(string strSearch)
@@ -270,8 +258,7 @@ namespace JalreRa.SearchDialog
 			//ie. PO:1234
 			string pattern = @"PO:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsPONumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsPONumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsWorkOrderNumber(string strSearch)
@@ -281,8 +268,7 @@ namespace JalreRa.SearchDialog
 			//    or "WO: 1234"  (with space allowed)
 			string pattern = @"WO:( )?\d*$";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsWONumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsWONumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 		
 		private bool IsWorkOrderText(string strSearch)
@@ -292,8 +278,7 @@ namespace JalreRa.SearchDialog
 			//    or "WO: 1234"  (with space allowed)
 			string pattern = @"WO:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsWONumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsWONumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsServiceCallNumber(string strSearch)
@@ -303,8 +288,7 @@ namespace JalreRa.SearchDialog
 			//    or "SC: 1234"  (with space allowed)
 			string pattern = @"SC:( )?\d*$";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsSCNumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsSCNumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsDisposalTicketNumber(string strSearch)
@@ -313,8 +297,7 @@ namespace JalreRa.SearchDialog
 			//ie. DT:1234
 			string pattern = @"DT:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsDTNumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsDTNumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsInvoiceNumber(string strSearch)
@@ -341,8 +324,7 @@ namespace JalreRa.SearchDialog
 			//ie. CN:1234
 			string pattern = @"CN:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsConNumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsConNumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsCity(string strSearch)
@@ -351,8 +333,7 @@ namespace JalreRa.SearchDialog
 			//ie. CITY:BLUERIVER
 			string pattern = @"CITY:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsCity=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsCity;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsAlphaCode(string strSearch)
@@ -361,8 +342,7 @@ namespace JalreRa.SearchDialog
 			//ie. ALPHA:ZZ325
 			string pattern = @"ALPHA:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsCity=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsCity;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsContainerNumber(string strSearch)
@@ -371,8 +351,7 @@ namespace JalreRa.SearchDialog
 			//ie. CO:1234
 			string pattern = @"CO:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsConNumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsConNumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsChequeNumber(string strSearch)
@@ -381,8 +360,7 @@ namespace JalreRa.SearchDialog
 			//ie. CH:1234
 			string pattern = @"CH:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsChequeNumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsChequeNumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsCreditCardNumber(string strSearch)
@@ -391,8 +369,7 @@ namespace JalreRa.SearchDialog
 			//ie. CC:1234
 			string pattern = @"CC:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsCreditCardNumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsCreditCardNumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsCustomFieldValue(string strSearch)
@@ -401,8 +378,7 @@ namespace JalreRa.SearchDialog
 			//ie. CF:[identifier]:[value]
 			string pattern = @"CF:"; 
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsCustomField=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsCustomField;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsBankAccountNumber(string strSearch)
@@ -411,8 +387,7 @@ namespace JalreRa.SearchDialog
 			//ie. BA:1234
 			string pattern = @"BA:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsBankAccountNumber=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsBankAccountNumber;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsBusinessCode(string strSearch)
@@ -421,8 +396,7 @@ namespace JalreRa.SearchDialog
 			//ie. BU:1234
 			string pattern = @"BU:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsBusinessCode=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsBusinessCode;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsServiceType(string strSearch)
@@ -431,8 +405,7 @@ namespace JalreRa.SearchDialog
 			//ie. ST:1234
 			string pattern = @"ST:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsServiceType=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsServiceType;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsBillingCycle(string strSearch)
@@ -441,8 +414,7 @@ namespace JalreRa.SearchDialog
 			//ie. BI:1234
 			string pattern = @"BI:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsBillingCycle=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsBillingCycle;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsSalesRep(string strSearch)
@@ -451,8 +423,7 @@ namespace JalreRa.SearchDialog
 			//ie. SR:SR1
 			string pattern = @"SR:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsSalesRep=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsSalesRep;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		private bool IsContractNote(string strSearch)
@@ -497,8 +468,7 @@ namespace JalreRa.SearchDialog
 			//ie. NA:1234
 			string pattern = @"NA:";
 			RegexOptions option=RegexOptions.IgnoreCase;
-			bool _bIsCustomerName=Regex.IsMatch (strSearch, pattern, option);
-			return _bIsCustomerName;
+			return Regex.IsMatch (strSearch, pattern, option);
 		}
 
 		#endregion Methods
