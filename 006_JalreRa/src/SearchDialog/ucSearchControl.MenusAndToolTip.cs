@@ -24,16 +24,16 @@ namespace JalreRa.SearchDialog
                         switch ( MelveZo.User.iHaulIt )
                         {
                                 case (int)MelveZo.User.SoftwareType.Haul_iT:
-                                        TxObjects.TxUserPrefs.LoadTableSettings("Search Tool (H)", ((System.Windows.Forms.DataGrid)this.dgSearchResults));
+                                        TxObjects.TxUserPrefs.LoadTableSettings("Search Tool (H)", this.dgSearchResults);
                                         break;
                                 case (int)MelveZo.User.SoftwareType.Weigh_iT:
                                         // A Weigh_iT install whose company type starts with "1"
                                         // also hauls, so it loads the combined "(HW)" grid layout
                                         // instead of "(W)".
-                                        TxObjects.TxUserPrefs.LoadTableSettings((MelveZo.User.sCompanyType.Substring(0,1) == "1" ? "Search Tool (HW)" : "Search Tool (W)"), ((System.Windows.Forms.DataGrid)this.dgSearchResults));
+                                        TxObjects.TxUserPrefs.LoadTableSettings((MelveZo.User.sCompanyType.Substring(0,1) == "1" ? "Search Tool (HW)" : "Search Tool (W)"), this.dgSearchResults);
                                         break;
                                 case (int)MelveZo.User.SoftwareType.Manage_iT:
-                                        TxObjects.TxUserPrefs.LoadTableSettings( "Search Tool (M)", ((System.Windows.Forms.DataGrid)this.dgSearchResults));
+                                        TxObjects.TxUserPrefs.LoadTableSettings( "Search Tool (M)", this.dgSearchResults);
                                         break;
                         }
 
