@@ -571,13 +571,13 @@ namespace JalreRa.SearchDialog
 
 
 
-                this.iCust = (drv["Customer"] != System.DBNull.Value) ? drv["Customer"].ToString().Trim() : "";
+                this.strSelectedCust = (drv["Customer"] != System.DBNull.Value) ? drv["Customer"].ToString().Trim() : "";
 
-                this.iSite = (drv["Site"] != System.DBNull.Value) ? drv["Site"].ToString().Trim() : "";
+                this.strSelectedSite = (drv["Site"] != System.DBNull.Value) ? drv["Site"].ToString().Trim() : "";
 
-                this.iServ = (drv["Service"] != System.DBNull.Value) ? drv["Service"].ToString().Trim() : "";
+                this.strSelectedServ = (drv["Service"] != System.DBNull.Value) ? drv["Service"].ToString().Trim() : "";
 
-                this.iType = drv["Type"].ToString().Trim();
+                this.strSelectedType = drv["Type"].ToString().Trim();
 
             }
 
@@ -615,13 +615,13 @@ namespace JalreRa.SearchDialog
 
                 DataRowView drv = dataView_searchResults[i];
 
-                if (this.iCust.Equals(drv["Customer"].ToString().Trim())
+                if (this.strSelectedCust.Equals(drv["Customer"].ToString().Trim())
 
-                    && this.iSite.Equals(drv["Site"].ToString().Trim())
+                    && this.strSelectedSite.Equals(drv["Site"].ToString().Trim())
 
-                    && this.iServ.Equals(drv["Service"].ToString().Trim())
+                    && this.strSelectedServ.Equals(drv["Service"].ToString().Trim())
 
-                    && this.iType.Equals(drv["Type"].ToString()))
+                    && this.strSelectedType.Equals(drv["Type"].ToString()))
 
                 {
 

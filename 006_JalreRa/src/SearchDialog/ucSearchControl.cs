@@ -313,10 +313,10 @@ namespace JalreRa.SearchDialog
 		/// <summary>
 		/// These start empty and stay empty until a result row supplies values.
 		/// </summary>
-		private string iCust = "";
-		private string iSite = "";
-		private string iServ = "";
-		private string iType = "";
+		private string strSelectedCust = "";
+		private string strSelectedSite = "";
+		private string strSelectedServ = "";
+		private string strSelectedType = "";
 
         private bool flagUseGenericSearch = true;
         /// <summary>
