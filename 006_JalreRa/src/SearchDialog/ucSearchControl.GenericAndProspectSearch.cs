@@ -428,21 +428,21 @@ namespace JalreRa.SearchDialog
 
 					foreach ( var s in searchStrings )
 					{
-						var we = regex.Replace( s, "" );
+						var word = regex.Replace( s, "" );
 
 						search = search.Trim().TrimStart( new char[] { '\"' } );
 						search = search.TrimEnd( new char[] { '\"' } );
 						search = search.Replace( "[", "" ).Replace( "]", "" ).Replace( "+", "" ).ToUpper();
 
-						where1 += " ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters(CM03.CM03_NAME) LIKE '%" + we + "%' ) AND ";
+						where1 += " ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters(CM03.CM03_NAME) LIKE '%" + word + "%' ) AND ";
 
-						where2 += " ( ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters(CM03.CM03_NAME ) LIKE '%" + we + "%'";
-						where2 += " ) OR ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters(CM04.CM04_NAME ) LIKE '%" + we + "%'";
-						where2 += " ) OR ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters( CM04.CM04_MNAM ) LIKE '%" + we + "%' ) ) AND ";
+						where2 += " ( ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters(CM03.CM03_NAME ) LIKE '%" + word + "%'";
+						where2 += " ) OR ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters(CM04.CM04_NAME ) LIKE '%" + word + "%'";
+						where2 += " ) OR ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters( CM04.CM04_MNAM ) LIKE '%" + word + "%' ) ) AND ";
 
-						where3 += " ( ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters( CM03.CM03_NAME) LIKE '%" + we + "%'";
-						where3 += " ) OR ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters( CM04.CM04_NAME) LIKE '%" + we + "%'";
-						where3 += " ) OR ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters( CM04.CM04_MNAM ) LIKE '%" + we + "%' ) ) AND ";
+						where3 += " ( ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters( CM03.CM03_NAME) LIKE '%" + word + "%'";
+						where3 += " ) OR ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters( CM04.CM04_NAME) LIKE '%" + word + "%'";
+						where3 += " ) OR ( MELTEREN_DATA.dbo.fn_RemoveSpecialCharacters( CM04.CM04_MNAM ) LIKE '%" + word + "%' ) ) AND ";
 					}
 					where1 = where1.Remove( where1.Length - 5, 5 );
 					where2 = where2.Remove( where2.Length - 5, 5 );

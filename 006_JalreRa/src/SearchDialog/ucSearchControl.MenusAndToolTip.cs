@@ -568,7 +568,7 @@ namespace JalreRa.SearchDialog
                                                 string conQty = service.ContainerQuantity.ToString();
                                                 string conSize = service.ContainerSize.ToString();
                                                 string units = service.UnitOfMeasure.Description;
-                                                string type1 = service.Type.Description;
+                                                string serviceType = service.Type.Description;
                                                 string startDate = service.StartDate.ToShortDateString();
                                                 string stopDate = service.StopDate.ToShortDateString();
                                                 DateTime stopDateObj = service.StopDate;
@@ -576,7 +576,7 @@ namespace JalreRa.SearchDialog
 
 
                                                 toolTipText += "\n\nService Info:\n";
-                                                toolTipText += conQty + " - " + conSize + " " + units + " - " + type1 + "\n";
+                                                toolTipText += conQty + " - " + conSize + " " + units + " - " + serviceType + "\n";
 
                                                 toolTipText += "Start Date: " + startDate;
                                                 // Stop and bill-through dates are shown only for a

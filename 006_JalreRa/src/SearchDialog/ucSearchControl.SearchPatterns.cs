@@ -67,21 +67,21 @@ namespace JalreRa.SearchDialog
       
 			if ((flagCust == true) || (flagSite == true))
 			{
-				string SearchCriteriaWeightMinusOne = "";
+				string strRowTypeFilter = "";
 				if (whereAll.Length == 0)
-					SearchCriteriaWeightMinusOne = SearchCriteriaWeightMinusOne + " WHERE ";
+					strRowTypeFilter = strRowTypeFilter + " WHERE ";
 				else
-					SearchCriteriaWeightMinusOne = SearchCriteriaWeightMinusOne + " AND ";
+					strRowTypeFilter = strRowTypeFilter + " AND ";
 
-				SearchCriteriaWeightMinusOne = SearchCriteriaWeightMinusOne + " ( ";
+				strRowTypeFilter = strRowTypeFilter + " ( ";
 				if (flagCust == true)
-					SearchCriteriaWeightMinusOne = SearchCriteriaWeightMinusOne + " ( NewTable.Type = 'PCUST' ) ";
+					strRowTypeFilter = strRowTypeFilter + " ( NewTable.Type = 'PCUST' ) ";
 				if (flagSite == true)
-					SearchCriteriaWeightMinusOne = SearchCriteriaWeightMinusOne + " OR ( NewTable.Type = 'PSITE' ) ";
+					strRowTypeFilter = strRowTypeFilter + " OR ( NewTable.Type = 'PSITE' ) ";
 						
-				SearchCriteriaWeightMinusOne = SearchCriteriaWeightMinusOne + " ) ";
+				strRowTypeFilter = strRowTypeFilter + " ) ";
 
-				sqlCmdProspects.CommandText += SearchCriteriaWeightMinusOne.Replace("(  OR", "(")
+				sqlCmdProspects.CommandText += strRowTypeFilter.Replace("(  OR", "(")
                                                                              .Replace("(  ) AND", "AND")
                                                                              .Replace("WHERE  AND", "WHERE");
 			}
