@@ -29,14 +29,14 @@ namespace JalreRa.Service.Snapshot
                     // state; any value opens it as COMPLETE.
                     if (complete.ToString().Length == 0)
                     {
-                        WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.CALLINFO, TxCallInfo.EnumCallStatus.COLLECTED, date, route, Convert.ToDecimal(number));
+                        WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.CALLINFO, TxCallInfo.EnumCallStatus.COLLECTED, date, route, number);
                         // Each detail screen can change the data, so the list is reloaded after it
                         // returns.
                         LoadActivities();
                     }
                     else
                     {
-                        WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.CALLINFO, TxCallInfo.EnumCallStatus.COMPLETE, date, route, Convert.ToDecimal(number));
+                        WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.CALLINFO, TxCallInfo.EnumCallStatus.COMPLETE, date, route, number);
                         LoadActivities();
                     }
                     // Completed activities are handled fully above, so the load-number and call-id
