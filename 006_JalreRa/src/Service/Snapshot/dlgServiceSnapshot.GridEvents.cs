@@ -129,9 +129,9 @@ namespace JalreRa.Service.Snapshot
             if (dgvDisposalTickets.SelectedRows.Count > 0 && e.RowIndex > -1)
             {
                 var rowView = ((DataView)dgvDisposalTickets.DataSource)[dgvDisposalTickets.SelectedRows[0].Index];
-                var lm02 = rowView["LM02_DSTE"].ToString();
+                var facility = rowView["LM02_DSTE"].ToString();
                 var ticketNumber = rowView["Ticket Number"].ToString();
-                WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.DISPOSALTICKET, lm02, ticketNumber);
+                WMessage.SendCommandMessage(WMessage.WIN_WPARAM_TYPE.DISPOSALTICKET, facility, ticketNumber);
                 LoadDisposalTickets();
             }
         }
