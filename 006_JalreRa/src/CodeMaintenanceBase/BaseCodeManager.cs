@@ -43,29 +43,29 @@ namespace JalreRa.CodeMaintenanceBase
             conn = GetConnection();
         }
 
-        public BaseCodeManager(TxInterface.TxDataGrid a, string tablename)
+        public BaseCodeManager(TxInterface.TxDataGrid codeListGrid, string tablename)
             : base(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP, true)
         {
-            _Initialize(a, tablename);
+            _Initialize(codeListGrid, tablename);
         }
 
-        public BaseCodeManager(TxInterface.TxDataGrid a, string tablename, string revenueTable, bool b)
+        public BaseCodeManager(TxInterface.TxDataGrid codeListGrid, string tablename, string revenueTable, bool b)
             : base(User.strServer, User.strUserId, User.strPassWord, User.strDataBase_COMP, true)
         {
             revenueCodeTable = revenueTable;
-            _Initialize(a, tablename);
+            _Initialize(codeListGrid, tablename);
         }
 
-        public BaseCodeManager(TxInterface.TxDataGrid a, string tablename, string strDatabase)
+        public BaseCodeManager(TxInterface.TxDataGrid codeListGrid, string tablename, string strDatabase)
             : base(User.strServer, User.strUserId, User.strPassWord, strDatabase, true)
         {
-            _Initialize(a, tablename);
+            _Initialize(codeListGrid, tablename);
         }
 
 
-        private void _Initialize(TxInterface.TxDataGrid a, string tablename)
+        private void _Initialize(TxInterface.TxDataGrid codeListGrid, string tablename)
         {
-            txdgCodeList = a;
+            txdgCodeList = codeListGrid;
             txdgCodeList.Show();
 
             conn = GetConnection();
