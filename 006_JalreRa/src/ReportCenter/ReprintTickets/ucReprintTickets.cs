@@ -600,7 +600,7 @@ namespace JalreRa.ReportCenter.ReprintTickets
 			DataRowView drv;
 			// hitInfo.Row indexes dv directly. This relies on the grid showing dv unsorted and in
 			// its own order.
-			drv = (DataRowView)dv[hitInfo.Row];
+			drv = dv[hitInfo.Row];
 
       // The reprint target is the row's LF05H_ID, which is the hidden ID column, not the displayed
       // ticket number.

@@ -105,7 +105,7 @@ namespace JalreRa.ReportCenter.VehicleDueForPM
                 System.Data.DataView dvCompUOM = this._m_dbData.GetDataView(selectStrCompUOM, "sy03");
 
                 // With no SY03 row the result is "" and _compUOMDesc keeps its previous value.
-                if ((int)dvCompUOM.Count > 0)
+                if (dvCompUOM.Count > 0)
                 {
                     compUOM = dvCompUOM[0]["SY03_DEF1"].ToString();
                     this._compUOMDesc = dvCompUOM[0]["cd04_desc"].ToString();
