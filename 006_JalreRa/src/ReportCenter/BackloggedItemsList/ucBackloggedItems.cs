@@ -158,8 +158,8 @@ namespace JalreRa.ReportCenter.BackloggedItemsList
                 // the filter is left as it is then.
                 if (cmbAssetType.SelectedValue != null && cmbAssetType.SelectedValue != DBNull.Value)
                 {
-                    string temp = cmbAssetType.SelectedValue.ToString();
-                    if (temp == "")
+                    string strAssetType = cmbAssetType.SelectedValue.ToString();
+                    if (strAssetType == "")
                     {
                         assetDV.RowFilter = ""; //filter cleared
                     }
@@ -167,7 +167,7 @@ namespace JalreRa.ReportCenter.BackloggedItemsList
                     {
                         // Single quotes are doubled so a type code such as O'B still makes a valid
                         // RowFilter expression.
-                        assetDV.RowFilter = "TYPE='" + temp.Replace("'", "''") + "'"; //filter using selected type
+                        assetDV.RowFilter = "TYPE='" + strAssetType.Replace("'", "''") + "'"; //filter using selected type
                     }
                 }
             }
