@@ -12,7 +12,7 @@ namespace TxObjects
     public class TxCreditCardInfo
     {
         // Global Payment
-        readonly bool _globalPayment = new TxCompany(true, true).GatewayId == 9999 ? true : false;
+        readonly bool _globalPayment = new TxCompany(true, true).GatewayId == (int)TxGateWay.GlobalPayment ? true : false;
         private TxGlobalPayment _globalPaymentService = null;
 
         // Global variables

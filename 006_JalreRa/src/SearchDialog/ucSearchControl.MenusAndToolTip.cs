@@ -14,7 +14,7 @@ namespace JalreRa.SearchDialog
                         InitializeConnectionString();
                         // Computed before InitializeSearchList, which reads this flag to decide
                         // whether the credit card search entry is offered.
-                        _bGlobalPaymentGateway = (new TxObjects.TxCompany(true).GatewayId == 9999);
+                        _bGlobalPaymentGateway = (new TxObjects.TxCompany(true).GatewayId == (int)TxObjects.TxGateWay.GlobalPayment);
                         InitializeSearchList();
                         InitializeControlsAndColumnFormatting();
 

@@ -23,7 +23,7 @@ namespace TxObjects.CreditCardProcessing
         /// _globalPaymentService is created and iCharge stays null, so every iCharge use must sit
         /// on the other branch.
         /// </summary>
-        private bool _globalPayment = new TxCompany(true, true).GatewayId == 9999;
+        private bool _globalPayment = new TxCompany(true, true).GatewayId == (int)TxGateWay.GlobalPayment;
         
         private DataTable dtGTWSF;
         private bool bValidSettings;

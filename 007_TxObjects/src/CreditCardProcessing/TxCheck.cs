@@ -17,7 +17,7 @@ namespace TxObjects.CreditCardProcessing
         public bool ValidCCSettings { get { return bValidSettings; } }
         public string CreditCardType { get { return strCCType; } }
         public string ErrorMessage { get { return strError; } }
-        private bool _globalPayment = new TxCompany(true, true).GatewayId == 9999;
+        private bool _globalPayment = new TxCompany(true, true).GatewayId == (int)TxGateWay.GlobalPayment;
         private System.Data.DataSet ds = new System.Data.DataSet();
         private MelveZo.Database db_COMP = new MelveZo.Database(MelveZo.User.strServer, MelveZo.User.strUserId, MelveZo.User.strPassWord, MelveZo.User.strDataBase_COMP, true);
         private MelveZo.Database db_DATA = new MelveZo.Database(MelveZo.User.strServer, MelveZo.User.strUserId, MelveZo.User.strPassWord, MelveZo.User.strDataBase_DATA, true);

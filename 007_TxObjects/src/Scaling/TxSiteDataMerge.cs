@@ -173,7 +173,7 @@ namespace TxObjects.Scaling
                     if (_Init())
                     {
                         TxCompany tx = new TxCompany(true);
-                        _bGlobalPaymentGateway = tx.GatewayId == 9999 ? true : false;
+                        _bGlobalPaymentGateway = tx.GatewayId == (int)TxGateWay.GlobalPayment ? true : false;
 
                         if (tx.WeighItSiteType == 1) // TX_CORPORATION
                             bMergeSuccess = true;
