@@ -9,13 +9,13 @@ namespace JalreRa.Tests
     /// <summary>
     /// Report Center reports run from the tree to the exported PDF, on the installer's tables with
     /// rows the tests insert: the dates and units each report filters by, also on workstations whose
-    /// culture writes dates day first or decimals with a comma (issue 51).
+    /// culture writes dates day first or decimals with a comma.
     /// </summary>
-    public class ReportMendTests : IClassFixture<InstalledFixture>
+    public class ReportDateAndUnitFilterTests : IClassFixture<InstalledFixture>
     {
         private readonly InstalledFixture _fx;
 
-        public ReportMendTests(InstalledFixture fx)
+        public ReportDateAndUnitFilterTests(InstalledFixture fx)
         {
             _fx = fx;
         }
@@ -177,6 +177,7 @@ namespace JalreRa.Tests
             List<string> text = OnWorkstation("de-DE", () => ReportCenterRun.Export(_fx, 7124, o =>
             {
                 o.Find<DateTimePicker>("dtDateFrom").Value = today.AddDays(-20);
+                o.Find<TxInterface.ComboBox>("cmbUOM").SelectedValue = "TN";
                 o.Find<TxInterface.TxMaskedTextBox>("txtMinAmnt").UnMaskedText = 0.25m.ToString(CultureInfo.CurrentCulture);
             }));
 
