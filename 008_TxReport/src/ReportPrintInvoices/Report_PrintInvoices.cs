@@ -762,7 +762,7 @@ namespace TxReport.ReportPrintInvoices
                                                           "from SY03 " +
                                                           "where SY03_CODE = '" + User.strLoggedInCompanyCode.Replace("'", "''") + "'");
 
-            ReportDataSet = (DataSet)dsResults;            
+            ReportDataSet = dsResults;            
             dsResults = null;
 
             GC.Collect();

@@ -69,7 +69,7 @@ namespace TxReport.ReportPrintInvoicesW
             }
 
             
-            bDefaultReport = (bool)TxReport.ReportBase.CustReport.bdefault_ReportPrintInvoicesW;
+            bDefaultReport = TxReport.ReportBase.CustReport.bdefault_ReportPrintInvoicesW;
 
             TopMargin = 500;
             BottomMargin = 0;
@@ -132,7 +132,7 @@ namespace TxReport.ReportPrintInvoicesW
             }
 
 
-            bDefaultReport = (bool)TxReport.ReportBase.CustReport.bdefault_ReportPrintInvoicesW;
+            bDefaultReport = TxReport.ReportBase.CustReport.bdefault_ReportPrintInvoicesW;
 
             TopMargin = 500;
             BottomMargin = 0;

@@ -456,7 +456,7 @@ namespace TxReport.ReportRouteCarryOver
             string completedOnSchedule = GenerateCompletedOnScheduleSQL();
 
 
-            DataSet dsCallList = (DataSet)dbCompany.GetDataSet(callList, "CallList");
+            DataSet dsCallList = dbCompany.GetDataSet(callList, "CallList");
             DataTable dtCallList = dsCallList.Tables["CallList"];
             // Carry over
             double carryOvers = 0, callsCarryOver = 0;

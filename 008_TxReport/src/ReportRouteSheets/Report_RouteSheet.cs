@@ -309,7 +309,7 @@ namespace TxReport.ReportRouteSheets
                     // Blank rows get sequences from 1000000 up so they sort after every real stop;
                     // they carry only route, crew and truck data.
                     dr1["rm03_sequ"] = 1000000 + i;
-                    dr1["rm01_numb"] = (int)_RouteNum;
+                    dr1["rm01_numb"] = _RouteNum;
                     dr1.EndEdit();
                 }
                 missingTable.AcceptChanges();
