@@ -271,17 +271,17 @@ namespace TxReport.ReportRevRebBillCycleBusCode
             
             //DataSet adFrom and adTo acording to PETT ISTO
             DataSet dsPETT = dbCompany.GetDataSet("SELECT * FROM PETT WHERE PETT_ID=" + this._iPeriodId.ToString(), "PETT");
-			DateTime dtOriginalFrom;
+			DateTime dtOriginalTo;
 			
             if (dsPETT.Tables["PETT"].Rows.Count == 1)
             {
                 _dtFrom = (DateTime)dsPETT.Tables["PETT"].Rows[0]["PETT_SDATE"];
                 _dtTo = (DateTime)dsPETT.Tables["PETT"].Rows[0]["PETT_EDATE"];
-				dtOriginalFrom = _dtTo;
+				dtOriginalTo = _dtTo;
 				
 				//Change date to end of month, for drilldown report
-				int day = _dtTo.Month;
-				while (day == _dtTo.Month)
+				int month = _dtTo.Month;
+				while (month == _dtTo.Month)
 				{
 					_dtTo = _dtTo.AddDays(1);
 				}
@@ -293,7 +293,7 @@ namespace TxReport.ReportRevRebBillCycleBusCode
                 return false;
             }
 
-            SetDiscreteParameterValue("dtToTitle", dtOriginalFrom);
+            SetDiscreteParameterValue("dtToTitle", dtOriginalTo);
 
             string strQuery = "";
             GC.Collect();
