@@ -52,8 +52,7 @@ namespace TxReport.ReportCustomerStatement
             {
                 // Each section property reads a fixed position in the layout. The property names
                 // do not follow that position; for example, Section10 is index 2.
-                Section result = this.ReportDefinition.Sections[0];
-                return result;
+                return this.ReportDefinition.Sections[0];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -61,8 +60,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[1];
-                return result;
+                return this.ReportDefinition.Sections[1];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -72,8 +70,7 @@ namespace TxReport.ReportCustomerStatement
             {
                 // Adding or reordering sections in the .rpt shifts these indexes, so every
                 // property after the change must be updated to match.
-                Section result = this.ReportDefinition.Sections[2];
-                return result;
+                return this.ReportDefinition.Sections[2];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -81,8 +78,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[3];
-                return result;
+                return this.ReportDefinition.Sections[3];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -90,8 +86,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[4];
-                return result;
+                return this.ReportDefinition.Sections[4];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -99,8 +94,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[5];
-                return result;
+                return this.ReportDefinition.Sections[5];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -108,8 +102,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[6];
-                return result;
+                return this.ReportDefinition.Sections[6];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -117,8 +110,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[7];
-                return result;
+                return this.ReportDefinition.Sections[7];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -126,8 +118,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[8];
-                return result;
+                return this.ReportDefinition.Sections[8];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -135,8 +126,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[9];
-                return result;
+                return this.ReportDefinition.Sections[9];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -144,8 +134,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[10];
-                return result;
+                return this.ReportDefinition.Sections[10];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -153,8 +142,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[11];
-                return result;
+                return this.ReportDefinition.Sections[11];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -162,8 +150,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                Section result = this.ReportDefinition.Sections[12];
-                return result;
+                return this.ReportDefinition.Sections[12];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -174,8 +161,7 @@ namespace TxReport.ReportCustomerStatement
                 // Parameters are also read by position, in the order they are defined in the .rpt.
                 // Adding or reordering parameters there makes these properties return the wrong
                 // field.
-                IParameterField result = this.DataDefinition.ParameterFields[0];
-                return result;
+                return this.DataDefinition.ParameterFields[0];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -183,8 +169,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[1];
-                return result;
+                return this.DataDefinition.ParameterFields[1];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -192,8 +177,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[2];
-                return result;
+                return this.DataDefinition.ParameterFields[2];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -201,8 +185,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[3];
-                return result;
+                return this.DataDefinition.ParameterFields[3];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -210,8 +193,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[4];
-                return result;
+                return this.DataDefinition.ParameterFields[4];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -219,8 +201,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[5];
-                return result;
+                return this.DataDefinition.ParameterFields[5];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -228,8 +209,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[6];
-                return result;
+                return this.DataDefinition.ParameterFields[6];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -237,8 +217,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[7];
-                return result;
+                return this.DataDefinition.ParameterFields[7];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -248,8 +227,7 @@ namespace TxReport.ReportCustomerStatement
             {
                 // These three parameters are kept by name as they appear in the layout, in
                 // positions 8 to 10.
-                IParameterField result = this.DataDefinition.ParameterFields[8];
-                return result;
+                return this.DataDefinition.ParameterFields[8];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -257,8 +235,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[9];
-                return result;
+                return this.DataDefinition.ParameterFields[9];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -266,8 +243,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[10];
-                return result;
+                return this.DataDefinition.ParameterFields[10];
             }
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
@@ -275,8 +251,7 @@ namespace TxReport.ReportCustomerStatement
         {
             get
             {
-                IParameterField result = this.DataDefinition.ParameterFields[11];
-                return result;
+                return this.DataDefinition.ParameterFields[11];
             }
         }
     }
