@@ -181,15 +181,15 @@ namespace TxReport.ReportCodeListing
 
             Stream file = null;
 
-            if (MelveZo.User.iHaulIt == 1)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
             {
                 file = thisExe.GetManifestResourceStream("TxReport.ReportCodeListing.FieldListing.xml");
             }
-            else if (MelveZo.User.iHaulIt == 2)
+            else if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
             {
                 file = thisExe.GetManifestResourceStream("TxReport.ReportCodeListing.wFieldListing.xml");
             }
-            else if (MelveZo.User.iHaulIt == 3)
+            else if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Manage_iT)
             {
                 file = thisExe.GetManifestResourceStream("TxReport.ReportCodeListing.mFieldListing.xml");
             }

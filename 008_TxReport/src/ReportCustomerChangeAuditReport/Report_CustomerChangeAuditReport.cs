@@ -145,7 +145,7 @@ namespace TxReport.ReportCustomerChangeAuditReport
 
             // When iHaulIt is 2 both halves of the union return a null site; otherwise customer
             // rows use 0 so they stay apart from real site numbers.
-            if (User.iHaulIt == 2)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 strSQL += " SELECT LOG_CUST, null AS LOG_SITE, CM03_NAME AS CM04_NAME, LOG_FNUM, SYSFIELDS_NAME, LOG_REAS, CD12_DESC, ";
 
@@ -171,7 +171,7 @@ namespace TxReport.ReportCustomerChangeAuditReport
 
 
 
-            if ( User.iHaulIt == 2 )
+            if ( User.iHaulIt == (int)User.SoftwareType.Weigh_iT )
             {
                 strSQL += " SELECT LOG_CUST, null as LOG_SITE, CM04_NAME, LOG_FNUM, SYSFIELDS_NAME, LOG_REAS, CD12_DESC, ";
 

@@ -126,7 +126,7 @@ namespace TxReport.ReportCustomerMailLabel
             {
                 strgethwr =  dbDATA.GetDataView(strgetHaulItCompID, "SY03_HWR").Table.Rows[0][0].ToString();
             }
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
                 // A literal "()" means the caller picked no routes. Joining RM02 with an empty IN
                 // list would not be valid SQL.

@@ -508,7 +508,7 @@ namespace TxReport.ReportCustomerMasterList
             {
                 // Haul type 2 turns on the "Weigh It" layout. The Billing and Routing reports do
                 // not get this parameter.
-                if (MelveZo.User.iHaulIt == 2)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
                 {
                     this.SetDiscreteParameterValue("Weigh It", true);
                 }
@@ -830,7 +830,7 @@ namespace TxReport.ReportCustomerMasterList
                     SELECT CM03_CUST, CM03_NAME, CM03_CUSTTYPE, CM03_ADD1, CM03_PHON, CM03_SREP, CM03_CDTE, CM03_CITY, CM03_STAT, ";
                 // Haul types 1 and 3 use one bill-to description column and all others use the W
                 // column. This same rule is repeated in every query below.
-                if (MelveZo.User.iHaulIt == 1 || MelveZo.User.iHaulIt == 3)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT || MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Manage_iT)
                     SqlStr += "BILLTOTYPES_DESC AS CM03_BILLTO, ";
                 else
                     SqlStr += "BILLTOTYPES_DESCW AS CM03_BILLTO, ";
@@ -849,7 +849,7 @@ namespace TxReport.ReportCustomerMasterList
                 // With iHaulIt 1, a site or service filter turns its join into an INNER JOIN, so
                 // customers with no matching site or service drop out. Otherwise the filters stay
                 // in LEFT JOIN conditions and every customer in range is kept.
-                if (MelveZo.User.iHaulIt == 1)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                 {
                     if (SiSelect.Trim().Length > 0)
                         SqlStr = SqlStr + "INNER JOIN cm04 ON CM03_CUST = CM04_CUST " + SiSelect + " ";
@@ -969,7 +969,7 @@ namespace TxReport.ReportCustomerMasterList
                 // customer without a matching site or service drops out of #TBL. Otherwise both
                 // joins stay LEFT OUTER with the site and service filters in their join
                 // conditions, so every customer is kept.
-                if (MelveZo.User.iHaulIt == 1)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                 {
                     if (SiSelect.Trim().Length > 0)
                         SqlStr = SqlStr + "INNER JOIN cm04 ON CM03_CUST = CM04_CUST " + SiSelect + " ";
@@ -1017,7 +1017,7 @@ namespace TxReport.ReportCustomerMasterList
                                 cd09_cust.CD09_DESC AS CUST_TDJU, 
                                 cd07_cust.CD07_DESC AS CUST_SREP, CD11_DESC AS CUST_TYPE,cd03_cust.CD03_DESC AS CUST_SUSREA, ";
 
-                if (MelveZo.User.iHaulIt == 1 || MelveZo.User.iHaulIt == 3)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT || MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Manage_iT)
                     SqlStr += "BILLTOTYPES_DESC AS CUST_BILLTO, ";
                 else
                     SqlStr += "BILLTOTYPES_DESCW AS CUST_BILLTO, ";
@@ -1060,7 +1060,7 @@ namespace TxReport.ReportCustomerMasterList
                                 isnull(CD50.CD50_DESC,'') as SRVCTG, isnull(FC.disp,'') AS DEFFAC, isnull(MAT.disp,'') as DEFMAT, CD56_DESC,
                                 CM03_NATIONAL, CM03_ODUL, ";
 
-                if (MelveZo.User.iHaulIt == 1 || MelveZo.User.iHaulIt == 3)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT || MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Manage_iT)
                     SqlStr += "CASE WHEN CM03_BILLTO = 3 THEN siteCD35.CD35_DESC else custCD35.CD35_DESC end AS CM03_INVACTION, ";
                 else
                     SqlStr += " custCD35.CD35_DESC AS CM03_INVACTION, ";
@@ -1287,7 +1287,7 @@ namespace TxReport.ReportCustomerMasterList
                         CM03_FLD4, CM03_FLD5, CM03_FLD6, CM03_FLD7, CM03_FLD8, CM03_FLD9, CM03_FLD10, CD52_DESC AS CM03_COLLAGNT, cd09_cust.CD09_DESC AS CUST_TDJU, 
                         cd07_cust.CD07_DESC AS CUST_SREP, CD11_DESC AS CUST_TYPE,cd03_cust.CD03_DESC AS CUST_SUSREA, ";
 
-                if (MelveZo.User.iHaulIt == 1 || MelveZo.User.iHaulIt == 3)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT || MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Manage_iT)
                     SqlStr += "BILLTOTYPES_DESC AS CUST_BILLTO, ";
                 else
                     SqlStr += "BILLTOTYPES_DESCW AS CUST_BILLTO, ";
@@ -1324,7 +1324,7 @@ namespace TxReport.ReportCustomerMasterList
                         CM04_CURR, CM04_SREP, cd07_site.CD07_DESC AS SITE_SREP, CP01_PRTPRICE, CP01_CASHONLY, CP01_INTERCO, 
                         CP01_CONFIRM, ARPREFS_DESC as ACNT_TYPE, CP01_LOADCOUNT, CP01_TICKTYPE, CP01_BILLINDV, CP01_PAYTERMS, 
                         CP01_CONTRA, CP01_DMAX, CP01_DMAXUOM, '' as SRVCTG, '' AS DEFFAC, '' as DEFMAT, CD56_DESC, 
-                        CM03_NATIONAL, CM03_ODUL, " + ((MelveZo.User.iHaulIt == 1 || MelveZo.User.iHaulIt == 3) ? "CASE WHEN CM03_BILLTO = 3 THEN siteCD35.CD35_DESC else custCD35.CD35_DESC end" : "custCD35.CD35_DESC") + @" AS CM03_INVACTION, null as CM05_GDTE , CM04_REINSDATE, CM03_GLOB, CM03_INITIALTERM, CM03_RENEWTERM,
+                        CM03_NATIONAL, CM03_ODUL, " + ((MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT || MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Manage_iT) ? "CASE WHEN CM03_BILLTO = 3 THEN siteCD35.CD35_DESC else custCD35.CD35_DESC end" : "custCD35.CD35_DESC") + @" AS CM03_INVACTION, null as CM05_GDTE , CM04_REINSDATE, CM03_GLOB, CM03_INITIALTERM, CM03_RENEWTERM,
                         CM04_STOREDID, CM04_WOCOPIES, CM04_INITIALTERM, CM04_RENEWTERM, CM04_LEED, null as CM05_EFFD,
 						null as CM05_WDFREQ, null as CM05_WDACTV_DESC, null as CM05_WDLIFTS, null as CM05_WDRNUMB, null as CM05_INITIALTERM, 
                         null as CM05_RENEWTERM, cm03_applyccprocfee,cm04_applyccprocfee
@@ -1425,7 +1425,7 @@ namespace TxReport.ReportCustomerMasterList
                 // sites, crossed with every active SP01 schedule. A row is kept when the schedule
                 // charges by default and has no exception, or charges only by inclusion and has
                 // one.
-                if (MelveZo.User.iHaulIt == 1)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                 {
                     if (_selectionType == SelectionTypes.Specific)
                     {
@@ -1690,7 +1690,7 @@ namespace TxReport.ReportCustomerMasterList
                 {
                     // With iHaulIt 1, customers must have a matching site; otherwise the join only
                     // links them and removes none.
-                    if (MelveZo.User.iHaulIt == 1)
+                    if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                         SqlStr += " INNER JOIN (SELECT DISTINCT CM04_CUST AS CUST FROM CM04 ";
                     else
                         SqlStr += " LEFT OUTER JOIN (SELECT DISTINCT CM04_CUST AS CUST FROM CM04 ";
@@ -1709,7 +1709,7 @@ namespace TxReport.ReportCustomerMasterList
                 SqlStr += " LEFT OUTER JOIN cm04 ON CM03_CUST = CM04_CUST ";
                 if (bServ)
                 {
-                    if (MelveZo.User.iHaulIt == 1)
+                    if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                         SqlStr += " INNER JOIN ( SELECT DISTINCT CM05_CUST AS CUST, CM05_SITE FROM CM05 ";
                     else
                         SqlStr += " LEFT OUTER JOIN ( SELECT DISTINCT CM05_CUST AS CUST, CM05_SITE FROM CM05 ";

@@ -518,7 +518,7 @@ routelifts, audit_TotalLifts, FuelCost, productive, total, productivecalltime, c
                     sSite = this._dvCustomers[x]["SITE"].ToString();
                     if (sSite.Length > 0 && !sSite.Equals("0"))
                         sSite = decimal.Parse(sSite, NumberStyles.Number, CultureInfo.CurrentCulture).ToString(CultureInfo.InvariantCulture);
-                    if (MelveZo.User.iHaulIt == 1 && sSite.Length > 0 && !sSite.Equals("0"))
+                    if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT && sSite.Length > 0 && !sSite.Equals("0"))
                         filterCust += " (CM03_CUST = " + sCust + " and CM04_SITE = " + sSite + ") OR";
                     else
                         filterCust += " (CM03_CUST = " + sCust + ") OR";

@@ -18,7 +18,7 @@ namespace TxReport.ReportLEEDValidation
             CrystalReport = new CrystalReport_LEEDValidation();
             // iHaulIt equal to 1 selects the alternate layout; any other value falls back to the
             // standard one.
-            if (MelveZo.User.iHaulIt == 1)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
             {
                 this.ReportFileName = "CrystalReport_HLEEDValidation.rpt";
                 this.ReportDataSet = new Dataset_LEEDValidation();

@@ -76,7 +76,7 @@ namespace TxReport.ReportPrintUnbilledInvoices
             SetDiscreteParameterValue("NumericOrder", bNumericOrder);
 
             // Send fpr IHI textickets.  FXWTSVR-670
-            if (MelveZo.User.iHaulIt == 2)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
             {
                 SetDiscreteParameterValue("WeighIT", true);
             }

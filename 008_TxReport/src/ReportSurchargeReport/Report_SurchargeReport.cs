@@ -36,7 +36,7 @@ namespace TxReport.ReportSurchargeReport
 			base.SetDiscreteParameterValue("Company", (new TxObjects.TxCompany(true)).Name);
 			base.SetDiscreteParameterValue("User", str);
 			base.SetDiscreteParameterValue("IncludeClosedCustomers", this._includeClosedCustomers);
-			if (MelveZo.User.iHaulIt != 1)
+			if (MelveZo.User.iHaulIt != (int)MelveZo.User.SoftwareType.Haul_iT)
 			{
 				sqlStringW = this.GetSqlStringW();
 			}
