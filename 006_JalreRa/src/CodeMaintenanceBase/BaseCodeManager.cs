@@ -991,7 +991,7 @@ namespace JalreRa.CodeMaintenanceBase
                     label = "Route Type: ";
                     break;
                 case "RM04":
-                    if (User.iHaulIt == 3)
+                    if (User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                     {
                         label = "Employee: ";
                     }
@@ -1515,7 +1515,7 @@ namespace JalreRa.CodeMaintenanceBase
                 case "SY05":
                     codedesc = "Invoice Print Parameter";
                     desc = "_type";
-                    if (User.iHaulIt == 2)
+                    if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
                     {
                         lookupDV = GetDataView(@"CREATE TABLE #LINEOPT (LINEOPT_CODE VARCHAR(2), LINEOPT_DESC VARCHAR(50))
                                         INSERT INTO #LINEOPT (LINEOPT_CODE,LINEOPT_DESC) VALUES ('0','Current Sort Order')
@@ -1627,7 +1627,7 @@ namespace JalreRa.CodeMaintenanceBase
                     }
                     break;
                 case "RM04":
-                    if (User.iHaulIt == 3)
+                    if (User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                     {
                         codedesc = "Employee";
                     }
@@ -1745,7 +1745,7 @@ namespace JalreRa.CodeMaintenanceBase
                     fieldslist.Add("CD24_TYPE|1|ORIGIN");
                     lookupDVs.Add(lookupDV);
 
-                    if (User.iHaulIt != 1)
+                    if (User.iHaulIt != (int)User.SoftwareType.Haul_iT)
                     {
                         TxCompany company = new TxCompany(User.strLoggedInCompanyCode);
                         if (company.StandardWeightUnit != ""
@@ -1776,7 +1776,7 @@ namespace JalreRa.CodeMaintenanceBase
                     fieldslist.Add("LM04_UOM|1|CD04");
                     lookupDVs.Add(lookupDV);
 
-                    if (User.iHaulIt != 1)
+                    if (User.iHaulIt != (int)User.SoftwareType.Haul_iT)
                     {
                         TxCompany company = new TxCompany(User.strLoggedInCompanyCode);
                         if (company.StandardWeightUnit != ""
@@ -2063,7 +2063,7 @@ namespace JalreRa.CodeMaintenanceBase
                                 {
                                     valuearray = items.Value.Split('|');
                                     thefield = valuearray[0];
-                                    if (User.iHaulIt == 3)
+                                    if (User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                                     {
                                         mesg = mesg + "Employee Name: '" + thefield + " ";
                                     }
@@ -2278,7 +2278,7 @@ namespace JalreRa.CodeMaintenanceBase
                     switch (dv.Table.TableName)
                     {
                         case "EC01":
-                            if (User.iHaulIt == 3)
+                            if (User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                             {
                                 dedesc = "Employee: '" + thecode + "', Cost Effective Date ";
                             }
@@ -2735,7 +2735,7 @@ namespace JalreRa.CodeMaintenanceBase
 
         public bool IsReadOnly(string tablename)
         {
-            if (User.iHaulIt != 2)
+            if (User.iHaulIt != (int)User.SoftwareType.Weigh_iT)
             {
                 return false;
             }

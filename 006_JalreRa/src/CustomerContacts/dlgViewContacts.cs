@@ -324,7 +324,7 @@ namespace JalreRa.CustomerContacts
 			else
 			{
 				sqltext += "Select CC01.*, CAST(CASE CC01_SHARED WHEN 1 THEN 0 ELSE NULL END AS BIT) AS CC01_COPY,\r\n                    CASE WHEN CM03_CONT is not null then 1 else 0 end as PRIMARYCONT, CAST(CASE WHEN notificationSetting.EN01_LINK IS NULL THEN 0 ELSE 1 END as bit) as notificationSetting from cc01 LEFT OUTER JOIN CM03 ON CM03_CUST = CC01_CUST AND CM03_CONT = CC01_NUM \r\n                    LEFT join\r\n                    (\r\n\t                    select EN01_LINK from en01 group by EN01_LINK\r\n                    ) notificationSetting on notificationSetting.EN01_LINK = CC01_NUM where cc01_cust = " + _iCust.ToString() + " and cc01_site is null ";
-				colShared.MappingName = MelveZo.User.iHaulIt == 1 ? "CC01_SHARED" : "CC01_NOTSHARED";
+				colShared.MappingName = MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT ? "CC01_SHARED" : "CC01_NOTSHARED";
 				colCopy.MappingName = "CC01_NOCOPY";
 			}
 

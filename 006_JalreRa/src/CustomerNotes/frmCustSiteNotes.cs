@@ -138,7 +138,7 @@ namespace JalreRa.CustomerNotes{
                 (User.strLoggedInCompanyCode ?? "").Replace("'", "''") + "' ";
             // When iHaulIt is 2 the join uses the usercomp_profilew column instead of
             // usercomp_profile.
-            if (MelveZo.User.iHaulIt == 2)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
             {
                 strSQL = strSQL.Replace("usercomp_profile", "usercomp_profilew");
             }

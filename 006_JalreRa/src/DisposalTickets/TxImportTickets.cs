@@ -51,7 +51,7 @@ namespace JalreRa.DisposalTickets
             bool fleetmind = false;
 
             //check for Fleetmind
-            if (_company.ToUpper() != MelveZo.User.strLoggedInCompanyCode.ToUpper() && MelveZo.User.iHaulIt == 2) {
+            if (_company.ToUpper() != MelveZo.User.strLoggedInCompanyCode.ToUpper() && MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT) {
                 int rc1 = _m_dbCompany.GetRecordCount("MELTEREN_" + _company + "_COMP.dbo.TR01 WHERE TR01_GPS LIKE 'OBC:%' or tr01_gps like 'FM:%'");
                 int rc2 = _m_dbCompany.GetRecordCount("MELTEREN_DATA.DBO.AN_ROUTE WHERE AN_ROUTE_COMPANY='" + _company + "'");
                 if ((rc1 + rc2) > 0) {

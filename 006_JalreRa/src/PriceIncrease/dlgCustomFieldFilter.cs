@@ -717,7 +717,7 @@ namespace JalreRa.PriceIncrease
         {
             string sql;
 
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
                 sql = @"select *, 
 								case when sy10_fld < 10 then

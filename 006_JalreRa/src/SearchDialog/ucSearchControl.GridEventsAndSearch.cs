@@ -307,7 +307,7 @@ namespace JalreRa.SearchDialog
 
                     // Vehicles appears only when iHaulIt is 2, while the site, service and notes
                     // items below need iHaulIt to be 1.
-                    if (MelveZo.User.iHaulIt == 2)
+                    if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
 
                     {
 
@@ -379,7 +379,7 @@ namespace JalreRa.SearchDialog
 
                     #region Site
 
-                    if (MelveZo.User.iHaulIt == 1)
+                    if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
 
                     {
 
@@ -443,7 +443,7 @@ namespace JalreRa.SearchDialog
 
                     #region ProspectSite
 
-                    if (MelveZo.User.iHaulIt == 1 &&
+                    if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT &&
 
                         MelveZo.CommonUtility.HasMenuPermissions(50902))
 
@@ -457,7 +457,7 @@ namespace JalreRa.SearchDialog
 
                 }
 
-                if ((type == "SERV") && (MelveZo.User.iHaulIt == 1))
+                if ((type == "SERV") && (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT))
 
                 {
 
@@ -501,7 +501,7 @@ namespace JalreRa.SearchDialog
 
                 // Notes are offered for every row type, provided notes access, iHaulIt of 1 and
                 // permission 50907 all hold.
-                if (_bHasNotesAccess && MelveZo.User.iHaulIt == 1
+                if (_bHasNotesAccess && MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT
 
                     && MelveZo.CommonUtility.HasMenuPermissions(50907))
 

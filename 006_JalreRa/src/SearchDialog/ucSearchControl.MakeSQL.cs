@@ -42,7 +42,7 @@ namespace JalreRa.SearchDialog
             {
                 sqlSelect_Search.CommandText += @" SELECT CD03_DESC as 'SuspendReason','CUST' AS 'Type', CM03_CUST AS 'Customer', cast(CM03_CUST as varchar) AS 'Customer_Display', null AS 'Site', null as 'Site_Display', null AS 'Leed', null AS 'Service', CM03_NAME AS 'Name/Description', CM03_ADD1 AS 'Address/Note', CM03_CITY AS 'City/Note', CM03_CDTE AS 'Closed', CM03_SUSDATE AS 'Suspend', CM03_BILLTO, ";
 
-                if (MelveZo.User.iHaulIt == 1)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                 {
                     sqlSelect_Search.CommandText += @" BILLTOTYPES_DESC AS Billto, ";
                 }
@@ -73,7 +73,7 @@ namespace JalreRa.SearchDialog
 
             sqlSelect_Search.CommandText += @" CM04_CITY AS 'City/Note', CM04_EDTE AS 'Closed', CM04_SUSDATE AS 'Suspend', CM03_BILLTO, ";
 
-            if (MelveZo.User.iHaulIt == 1)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
             {
                 sqlSelect_Search.CommandText += @" BILLTOTYPES_DESC AS Billto, ";
             }
@@ -206,7 +206,7 @@ namespace JalreRa.SearchDialog
             {
                 sqlSelect_Search.CommandText += @" SELECT CD03_DESC as 'SuspendReason', 'CUST'  AS 'Type',  CM03_CUST AS 'Customer', cast(CM03_CUST as varchar) AS 'Customer_Display', null AS 'Site', null AS 'Site_Display', null AS 'Leed', null AS 'Service', CM03_NAME AS 'Name/Description', CM03_ADD1 AS 'Address/Note', CM03_CITY AS 'City/Note', CM03_CDTE AS 'Closed', CM03_SUSDATE AS 'Suspend', CM03_BILLTO, ";
 
-                if (MelveZo.User.iHaulIt == 1)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                 {
                     sqlSelect_Search.CommandText += @" BILLTOTYPES_DESC AS Billto, ";
                 }
@@ -340,7 +340,7 @@ namespace JalreRa.SearchDialog
 
             sqlSelect_Search.CommandText += @" CM04_CITY AS 'City/Note', CM04_EDTE AS 'Closed', CM04_SUSDATE AS 'Suspend', CM03_BILLTO, ";
 
-            if (MelveZo.User.iHaulIt == 1)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
             {
                 sqlSelect_Search.CommandText += @" BILLTOTYPES_DESC AS Billto, ";
             }

@@ -94,7 +94,7 @@ namespace JalreRa.SearchDialog
                         searchText.Items.Add("Customer Address = STN:");
                         searchText.Items.Add("Alpha Code = ALPHA:");
                         searchText.Items.Add("Bank Account Number = BA:");
-                        if (MelveZo.User.iHaulIt == 1) {
+                        if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT) {
                                 searchText.Items.Add("Billing Cycle Code = BI:");
                                 // This entry has a trailing space after the colon, unlike the
                                 // others.
@@ -106,7 +106,7 @@ namespace JalreRa.SearchDialog
                         searchText.Items.Add("Container Number = CO:");
                         searchText.Items.Add("Contract Number = CT:");
 
-                        if (MelveZo.User.iHaulIt == 2)
+                        if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
                         {
                              searchText.Items.Add("Contract Note = N:");
                         }
@@ -132,7 +132,7 @@ namespace JalreRa.SearchDialog
                         searchText.Items.Add("Old Customer Number = OC:");
                         searchText.Items.Add("Purchase Order Number = PO:");
                         searchText.Items.Add("Sales Rep Code = SR:");
-                        if (MelveZo.User.iHaulIt == 1) {
+                        if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT) {
                                 searchText.Items.Add("Service Type Code = ST:");
                                 searchText.Items.Add("Work Order Number = WO:");
                         }

@@ -528,10 +528,10 @@ namespace JalreRa.SearchDialog
             // its own column layout. Any value other than 1, 2 or 3 saves nothing.
             switch (User.iHaulIt)
             {
-                case 1:  
+                case (int)User.SoftwareType.Haul_iT:  
                     TxUserPrefs.SaveTableSettings("Search Tool (H)", this.dgSearchResults);
                     break;
-                case 2:
+                case (int)User.SoftwareType.Weigh_iT:
                     // Mode 2 is split again by the first character of the company type. "1" uses
                     // the "(HW)" key and every other type uses "(W)".
                     if (User.sCompanyType.Substring(0, 1) == "1")
@@ -539,7 +539,7 @@ namespace JalreRa.SearchDialog
                     else
                         TxUserPrefs.SaveTableSettings("Search Tool (W)", this.dgSearchResults);
                     break;
-                case 3:
+                case (int)User.SoftwareType.Manage_iT:
                     TxUserPrefs.SaveTableSettings("Search Tool (M)", this.dgSearchResults);
                     break;
             }

@@ -132,13 +132,13 @@ namespace JalreRa.SearchDialog
 			// layouts are not restored. Other values save nothing.
 			switch(MelveZo.User.iHaulIt)
 			{
-				case 1:
+				case (int)MelveZo.User.SoftwareType.Haul_iT:
 					TxObjects.TxUserPrefs.SaveTableSettings("Search Tool Part (H)", this.dgSearchResults);
 					break;
-				case 2:
+				case (int)MelveZo.User.SoftwareType.Weigh_iT:
 					TxObjects.TxUserPrefs.SaveTableSettings(MelveZo.User.sCompanyType.Substring(0,1)=="1" ? "Search Tool Part (HW)" : "Search Tool Part (W)", this.dgSearchResults);
 					break;
-				case 3:
+				case (int)MelveZo.User.SoftwareType.Manage_iT:
 					TxObjects.TxUserPrefs.SaveTableSettings("Search Tool Part (M)", this.dgSearchResults);
 					break;
 			}
@@ -698,13 +698,13 @@ namespace JalreRa.SearchDialog
 			// Same key choice as Dispose; see there.
 			switch(MelveZo.User.iHaulIt)
 			{
-				case 1:
+				case (int)MelveZo.User.SoftwareType.Haul_iT:
 					TxObjects.TxUserPrefs.LoadTableSettings("Search Tool Part (H)", this.dgSearchResults);
 					break;
-				case 2:
+				case (int)MelveZo.User.SoftwareType.Weigh_iT:
 					TxObjects.TxUserPrefs.LoadTableSettings(MelveZo.User.sCompanyType.Substring(0,1)=="1" ? "Search Tool Part (HW)" : "Search Tool Part (W)", this.dgSearchResults);
 					break;
-				case 3:
+				case (int)MelveZo.User.SoftwareType.Manage_iT:
 					TxObjects.TxUserPrefs.LoadTableSettings("Search Tool Part (M)", this.dgSearchResults);
 					break;
 			}

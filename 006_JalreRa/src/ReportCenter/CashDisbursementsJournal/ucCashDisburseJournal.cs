@@ -330,7 +330,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsJournal
 
             // The facility grid is shown only when iHaulIt is 2; otherwise it is hidden and never
             // loaded, so dvFacility stays null.
-            if (User.iHaulIt == 2)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 InitializeDataGridFormatting();
                 InitializeFacilityGrid();

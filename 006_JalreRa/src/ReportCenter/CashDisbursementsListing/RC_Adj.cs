@@ -71,7 +71,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsListing
             }
 
             string sFacility = "";
-            if (User.iHaulIt == 2)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 // Builds a quoted, comma-separated list with single quotes doubled, e.g. codes A
                 // and B'1 give 'A','B''1'. The no-facility row adds '' to the list.
@@ -89,7 +89,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsListing
             {
                 sFacility = sFacility.Substring(0, sFacility.Length - 1);
             }
-            else if (User.iHaulIt == 2)
+            else if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 TxMessageDialog.Show("At least one Facility must be selected to run report", "Adjustment Listing");
                 return false;
@@ -98,7 +98,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsListing
             #region reporting
             // The facility list is passed only when iHaulIt is 2; the two constructor calls
             // otherwise take the same arguments.
-            if (User.iHaulIt == 2)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 CurrentReport = new TxReport.ReportARRebateAdjutJournal.Report_ARRebateAdjustJournal(
                                                 iCustOption, (int)ucParent.udFirstCustomer.Value,

@@ -74,7 +74,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsListing
             // Same quoted facility list as the adjustment listing; it is checked and passed only
             // when iHaulIt is 2.
             string sFacility = "";
-            if (User.iHaulIt == 2)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 foreach (System.Data.DataRowView drv in ucParent.dvFacility)
                 {
@@ -88,7 +88,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsListing
             {
                 sFacility = sFacility.Substring(0, sFacility.Length - 1);
             }
-            else if (User.iHaulIt == 2)
+            else if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 TxMessageDialog.Show("At least one Facility must be selected to run report", "Cash Listing");
                 return false;
@@ -96,7 +96,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsListing
 
             #region reporting
             // The two constructor calls differ only in the trailing facility list.
-            if (User.iHaulIt == 2)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 CurrentReport = new TxReport.ReportCashDisbursementJournal.Report_CashDisbursementJournal(
                         iCustOption, (int)ucParent.udFirstCustomer.Value,

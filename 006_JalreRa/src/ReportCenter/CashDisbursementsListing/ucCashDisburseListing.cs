@@ -701,7 +701,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsListing
             }
             // The facility grid is only loaded when iHaulIt is 2, so dvFacility stays null
             // otherwise. Code that reads it must check that first.
-            if (User.iHaulIt == 2)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 this.InitializeDataGridFormatting();
                 this.InitializeFacilityGrid();

@@ -25,9 +25,9 @@ namespace JalreRa.ReportCenter.Common
                 // a file breaks the lookup.
                 s = _assembly.GetManifestResourceStream("JalreRa.ReportCenter.Common.nReportTable.xml");
             }              
-            else if (MelveZo.User.iHaulIt == 1)
+            else if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                 s = _assembly.GetManifestResourceStream("JalreRa.ReportCenter.Common.ReportTable.xml");
-            else if (MelveZo.User.iHaulIt == 2)
+            else if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
                 s = _assembly.GetManifestResourceStream("JalreRa.ReportCenter.Common.wReportTable.xml");
             else
                 s = _assembly.GetManifestResourceStream("JalreRa.ReportCenter.Common.mReportTable.xml");

@@ -622,11 +622,11 @@ namespace JalreRa.ReportCenter.Common
       {
         myStream = myAssembly.GetManifestResourceStream("JalreRa.ReportCenter.Common.nReportTable.xml");
       }
-      else if (User.iHaulIt == 2)
+      else if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
       {
         myStream = myAssembly.GetManifestResourceStream("JalreRa.ReportCenter.Common.wReportTable.xml");
       }
-      else if (User.iHaulIt == 1)
+      else if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
       {
         myStream = myAssembly.GetManifestResourceStream("JalreRa.ReportCenter.Common.ReportTable.xml");
       }
@@ -712,7 +712,7 @@ namespace JalreRa.ReportCenter.Common
                   {
                     //MELTEREN-5148 Asset Transfer feature is to be removed from DS
                     //          Asset transfers to be made only in the Fuel app
-                    if (User.iHaulIt == 3 && !TxObjects.TxCompanySettings.AssetTransfer && nNode.Attributes["id"].InnerXml.Equals("707"))
+                    if (User.iHaulIt == (int)User.SoftwareType.Manage_iT && !TxObjects.TxCompanySettings.AssetTransfer && nNode.Attributes["id"].InnerXml.Equals("707"))
                     {
                       // Report 707 is left out of the tree when iHaulIt is 3 and company
                       // AssetTransfer is off. The continue also skips j++, which keeps j aligned

@@ -96,7 +96,7 @@ namespace JalreRa.ReportCenter.Downtime
             // The TR01 query has two forms. In one, ACTIVE comes from tr01_active. In the other it
             // comes from fn_AssetRepairable. Both sort active rows first, and both must keep the
             // include, code, disp and active column names the grid and properties rely on.
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
                 sql3 = "SELECT CAST(1 as bit) as include, tr01_numb as code, cast(tr01_numb as varchar) + ' - ' + tr01_desc as disp,  tr01_active as active from tr01 order by active desc, tr01_numb";
             else
                 sql3 = "SELECT CAST(1 as bit) as include, tr01_numb as code, cast(tr01_numb as varchar) + ' - ' + tr01_desc as disp,  dbo.fn_AssetRepairable(TR01_NUMB,'') as active from tr01 order by active desc, tr01_numb";

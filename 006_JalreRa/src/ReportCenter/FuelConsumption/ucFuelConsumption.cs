@@ -153,7 +153,7 @@ namespace JalreRa.ReportCenter.FuelConsumption
             // columns, so it sits at index 4, which every later r[4] relies on. When iHaulIt is 3,
             // the active flag comes from fn_AssetRepairable under the tr01_active alias instead of
             // the stored column.
-            this.dtVehicle = this._m_dbCompany.GetDataSet("select tr01_numb, tr01_type, tr01_desc,  " + (MelveZo.User.iHaulIt == 3 ? "dbo.fn_AssetRepairable(TR01_NUMB,'') as " : "") + "tr01_active from tr01 order by tr01_active desc, tr01_numb", "tr01").Tables[0];
+            this.dtVehicle = this._m_dbCompany.GetDataSet("select tr01_numb, tr01_type, tr01_desc,  " + (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Manage_iT ? "dbo.fn_AssetRepairable(TR01_NUMB,'') as " : "") + "tr01_active from tr01 order by tr01_active desc, tr01_numb", "tr01").Tables[0];
             this.dtVehicle.Columns.Add(new DataColumn("tr01_used", Type.GetType("System.Boolean")));
             this.dtVehicle.DefaultView.AllowNew = false;
             this.dtVehicle.DefaultView.AllowDelete = false;

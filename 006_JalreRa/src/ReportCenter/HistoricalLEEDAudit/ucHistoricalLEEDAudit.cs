@@ -280,7 +280,7 @@ namespace JalreRa.ReportCenter.HistoricalLEEDAudit
 
             // With iHaulIt == 1 sites are shown; otherwise the site column is hidden by giving it
             // width 0.
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
                 colCustNumber.Width = 75;
                 colCustName.Width = 200;
@@ -377,7 +377,7 @@ namespace JalreRa.ReportCenter.HistoricalLEEDAudit
             bCurrentCellChanged = false;
             frmSearchDlg.DisplayCustomer = true;
             frmSearchDlg.DisplayService = false;
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
                 frmSearchDlg.DisplaySite = true;
                 frmSearchDlg.ReturnType = SearchResult.ReturnTypes.CustomerOrSite;

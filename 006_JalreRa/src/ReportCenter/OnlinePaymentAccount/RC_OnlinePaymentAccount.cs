@@ -50,7 +50,7 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
                         int lngDivNumber = 0;
                         if (ucParent.dgSelectCustomers[i, 0] != System.DBNull.Value)
                             lngBookCode = Convert.ToInt32(ucParent.dgSelectCustomers[i, 0]);
-                        if (MelveZo.User.iHaulIt == 1)
+                        if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
                         {
                             if (ucParent.dgSelectCustomers[i, 1] != System.DBNull.Value)
                                 lngDivNumber = Convert.ToInt32(ucParent.dgSelectCustomers[i, 1]);

@@ -110,7 +110,7 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
             JalreRa.SearchDialog.frmSearchDlg.DisplayService = false;
             // Sites can only be picked from the dialog when iHaulIt is 1; the site column is added
             // to the grid only in that case too.
-            JalreRa.SearchDialog.frmSearchDlg.DisplaySite = MelveZo.User.iHaulIt == 1;
+            JalreRa.SearchDialog.frmSearchDlg.DisplaySite = MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT;
             JalreRa.SearchDialog.frmSearchDlg.DoSearch = false;
 
             int iMessage = (int)MelveZo.WMessage.WIN_WPARAM_TYPE.ACCESS_SEARCH_CUST_DLG;
@@ -131,7 +131,7 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
                 DataRow drNewRow = dtTemp.NewRow();
                 drNewRow["cm03_cust"] = srSearchResult.CustomerID;
                 drNewRow["cm03_name"] = srSearchResult.Customer.Name;
-                if (MelveZo.User.iHaulIt == 1 && srSearchResult.SiteID != -1)
+                if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT && srSearchResult.SiteID != -1)
                     drNewRow["cm04_site"] = srSearchResult.SiteID;
                 ((DataView)this.dgSelectCustomers.DataSource).Table.Rows.Add(drNewRow);
                 ((DataView)this.dgSelectCustomers.DataSource).Table.AcceptChanges();
@@ -140,7 +140,7 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
             }
             ((DataView)this.dgSelectCustomers.DataSource).Table.DefaultView[_lastRow]["CM03_CUST"] = srSearchResult.CustomerID;
             ((DataView)this.dgSelectCustomers.DataSource).Table.DefaultView[_lastRow]["CM03_Name"] = srSearchResult.Customer.Name;
-            if (MelveZo.User.iHaulIt == 1 && srSearchResult.SiteID != -1)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT && srSearchResult.SiteID != -1)
             {
                 ((DataView)this.dgSelectCustomers.DataSource).Table.DefaultView[_lastRow]["CM04_SITE"] = srSearchResult.SiteID;
             }
@@ -198,7 +198,7 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
 			// Column order sets the indexes that checkBox writes to: with iHaulIt 1 the name is
 			// column 2 (Cust, Site, Name), otherwise column 1 (Cust, Name).
 			cst1.GridColumnStyles.Add(col1); 
-			if (MelveZo.User.iHaulIt == 1)
+			if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
 			{
 				cst1.GridColumnStyles.Add(col2); 
 			}					
@@ -253,7 +253,7 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
 					dv = _m_dbCompany.GetDataView("select * from cm03 where cm03_cust = " + Convert.ToInt32(col1.TextBox.Text), "cm03");
 					if(dv.Count > 0)
 					{
-						if (MelveZo.User.iHaulIt == 1)
+						if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
 						{
 							this.dgSelectCustomers[iRow,2] = dv[0]["cm03_name"].ToString();
 						}
@@ -305,7 +305,7 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
 			if(this._lastRow != this.dgSelectCustomers.CurrentCell.RowNumber)
 			{						
 				iCustomer = Convert.ToInt32(this.dvSelectCustomers[this._lastRow]["CM03_CUST"]);
-				if(MelveZo.User.iHaulIt == 1)			
+				if(MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)			
 					iSite = Convert.ToInt32(this.dvSelectCustomers[this._lastRow]["CM04_SITE"]);
 				else
 					iSite = 0;
@@ -333,7 +333,7 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
 					case 0:
 					{
 						iCustomer = Convert.ToInt32(this.dvSelectCustomers[this._lastRow]["CM03_CUST"]);
-						if(MelveZo.User.iHaulIt == 1)			
+						if(MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)			
 							iSite = Convert.ToInt32(this.dvSelectCustomers[this._lastRow]["CM04_SITE"]);
 						else
 							iSite = 0;
@@ -378,14 +378,14 @@ namespace JalreRa.ReportCenter.OnlinePaymentAccount
 					case 1:
 					{
 						iCustomer = Convert.ToInt32(this.dvSelectCustomers[this._lastRow]["CM03_CUST"]);
-						if(MelveZo.User.iHaulIt == 1)
+						if(MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
 							iSite = Convert.ToInt32(this.dvSelectCustomers[this._lastRow]["CM04_SITE"]);
 						else
 							iSite = 0;
 
 						// Site checks need a nonzero site, and run only when iHaulIt is 1. A site
 						// of -1 from the lookup is reported and reset to 0.
-						if(MelveZo.User.iHaulIt == 1 && iSite != 0)						
+						if(MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT && iSite != 0)						
 						{
 							if(this._lastRow != this.dgSelectCustomers.CurrentCell.RowNumber || this._lastColumn != this.dgSelectCustomers.CurrentCell.ColumnNumber)
 							{															

@@ -47,7 +47,7 @@ namespace JalreRa.ReportCenter.SalesJournal
             string _facilities = "";
 
             // Only when iHaulIt is 2 is the report filtered by the ticked facilities.
-            if (MelveZo.User.iHaulIt == 2)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
             {
                 foreach (System.Data.DataRowView dr in ucParent.dvFacility)
                 {
@@ -64,13 +64,13 @@ namespace JalreRa.ReportCenter.SalesJournal
             {
                 _facilities = _facilities.Substring(0, _facilities.Length - 1);
             }
-            else if (MelveZo.User.iHaulIt == 2)
+            else if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
             {
                 MelveZo.MessageDialogs.TxMessageDialog.Show("At least one Facility must be selected to run report", "Sales Journal");
                 return false;
             }
 
-            if (MelveZo.User.iHaulIt == 2)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
             {
                 this.CurrentReport = new TxReport.ReportSalesRebateJournal.Report_SalesRebateJournalcs(_period, _startDate, _endDate, _billOrder, ucParent.chkInvAdj.Checked,
                                                                                                           ucParent.chkSeparate.Checked, _facilities);

@@ -321,7 +321,7 @@ namespace JalreRa.ReportCenter.SalesJournal
 
 			// The facility filter exists only when iHaulIt is 2; otherwise the grid is never
 			// loaded and dvFacility stays null.
-			if (MelveZo.User.iHaulIt == 2)
+			if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Weigh_iT)
 			{
 				InitializeDataGridFormatting();
 				InitializeFacilityGrid();

@@ -46,7 +46,7 @@ namespace JalreRa.ReportCenter.SalesListing
 
 			string strFacility = "";
 
-			if (User.iHaulIt == 2)
+			if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
 			{
 				foreach(System.Data.DataRowView drv in ucParent.dvFacility)
 				{
@@ -64,7 +64,7 @@ namespace JalreRa.ReportCenter.SalesListing
 				// Drops the trailing comma: 'A','B', becomes 'A','B'.
 				strFacility = strFacility.Substring(0, strFacility.Length - 1);
 			}
-			else if (User.iHaulIt == 2)
+			else if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
 			{
 				TxMessageDialog.Show("At least one Facility must be selected to run report", "Sales Listing");
 				return false;
@@ -88,7 +88,7 @@ namespace JalreRa.ReportCenter.SalesListing
 			// bSumDetail is true for detail, false for summary.
 			if (ucParent.radSummary.Checked == true)					
 				bSumDetail = false;
-            if (User.iHaulIt == 2)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
             {
                 if (iCust == 1)
                 {

@@ -449,7 +449,7 @@ namespace JalreRa.ReportCenter.SalesListing
 			_LoadCustCodeToGrid("cd11");
 			// The facility grid is only filled and hooked when iHaulIt is 2; otherwise dvFacility
 			// stays null and both facility controls are hidden.
-			if (User.iHaulIt == 2)
+			if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
 			{
 				InitializeDataGridFormatting();
 				InitializeFacilityGrid();

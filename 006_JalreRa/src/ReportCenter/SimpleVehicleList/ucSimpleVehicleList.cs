@@ -76,7 +76,7 @@ namespace JalreRa.ReportCenter.SimpleVehicleList
             // Only iHaulIt values 1 and 3 set a query; any other value leaves it empty.
             String SQL = "";
 
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
                 SQL = @"-- haul-it - display unusable
                         SELECT CAST(1 as bit) as [USE], TR01_NUMB AS CODE, CAST(TR01_NUMB AS NVARCHAR(20)) + ' - ' + TR01_DESC AS DISPLAY, 
@@ -85,7 +85,7 @@ namespace JalreRa.ReportCenter.SimpleVehicleList
                         left outer join cd15 on cd15_code=TR01_REACODE
                         order by active desc, tr01_numb asc";
             }
-            else if (User.iHaulIt == 3)
+            else if (User.iHaulIt == (int)User.SoftwareType.Manage_iT)
             {
                 // Lists only rows with tr01_mi=1, and ACTIVE comes from the repairable check
                 // rather than the stored flag, so unrepairable trucks show red.

@@ -81,7 +81,7 @@ namespace JalreRa.ReportCenter.SurchargeReport
             String sql = "";
             // The two queries return the same three columns. In the else branch, each code takes
             // its newest entry effective on or before today. Every row starts included.
-            if (MelveZo.User.iHaulIt == 1)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
             {
                 sql = "SELECT SP01_ID, SP01_NAME, CAST(1 AS BIT) AS INCLUDE FROM SP01 WHERE SP01_ACTIVE = 1";
             }

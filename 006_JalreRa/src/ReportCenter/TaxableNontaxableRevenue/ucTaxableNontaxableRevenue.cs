@@ -445,7 +445,7 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
 
             // The billing cycle filter is shown and used only when User.iHaulIt is 1. VerifyEntry
             // and the SQL check the same flag.
-            if(User.iHaulIt != 1)
+            if(User.iHaulIt != (int)User.SoftwareType.Haul_iT)
             {
                 dgBillingCycles.Hide();
                 chkIncludeCycle.Hide();
@@ -453,7 +453,7 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
             dtStartDate.Value = DateTime.Today;
             dtEndDate.Value = DateTime.Today;
 
-            if(User.iHaulIt != 1)
+            if(User.iHaulIt != (int)User.SoftwareType.Haul_iT)
             {
                 dgBillingCycles.Hide();
                 chkIncludeCycle.Hide();
@@ -638,7 +638,7 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
             }
 
             _billingCycle = "";
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
                 foreach (DataRow drCycle in dsGrid.Tables["CD17"].Rows)
                 {
@@ -696,7 +696,7 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
 						"LEFT OUTER JOIN CM03 ON CM03_CUST = DM01_CUST\r\n" +
 						"INNER JOIN #CD11 ON ctype = CM03_CUSTTYPE ";
 
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
                 strO = strO + " INNER JOIN (SELECT DISTINCT DM01_CUST AS CUST, DM01_SITE AS SITE from DM01\r\n" +
 						"LEFT OUTER JOIN CM05 C5 ON C5.CM05_CUST = DM01_CUST\r\n" +
@@ -764,7 +764,7 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
 						"LEFT OUTER JOIN CM05 CC5 ON CC5.CM05_CUST = DM01_CUST AND CC5.CM05_SITE = DM01_SITE\r\n"+
                         "WHERE DM01_CUST BETWEEN @custfrom AND @custto ";
                     
-                    if (User.iHaulIt == 1)
+                    if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
                     {
                         // A customer with site 0 takes its cycle from any CM05 row for that
                         // customer (C5). Any other site takes it from the CM05 row for that exact

@@ -142,7 +142,7 @@ namespace JalreRa.ReportCenter.TimeAtDisposalFacility
             // In both queries the column is named TR01_ACTIVE, so the ORDER BY and ColorTrucks
             // work either way. In the else branch its value comes from dbo.fn_AssetRepairable
             // rather than the table column.
-            if (MelveZo.User.iHaulIt == 1)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
             {
                 sql = @"SELECT TR01_NUMB, cast(TR01_NUMB as varchar) + ' - ' + TR01_DESC as TRUCK, TR01_ACTIVE, cast(0 as bit) as [USE]
                             FROM TR01  

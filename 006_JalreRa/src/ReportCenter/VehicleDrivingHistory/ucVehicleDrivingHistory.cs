@@ -44,7 +44,7 @@ namespace JalreRa.ReportCenter.VehicleDrivingHistory
             dtStartDate.Value = dtEndDate.Value = System.DateTime.Today;
 
             // Trucks
-            if (MelveZo.User.iHaulIt == 1)
+            if (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Haul_iT)
             {
                 // For this mode TR01_ACTIVE comes straight from the table; every row starts
                 // included so the report defaults to all vehicles.
@@ -56,7 +56,7 @@ namespace JalreRa.ReportCenter.VehicleDrivingHistory
                 // Here activity comes from fn_AssetRepairable, and mode 3 limits the list to rows
                 // with TR01_MI=1. Active rows sort first in both queries.
                 _dvTrucks = _m_dbCompany.GetDataView(@"SELECT TR01_NUMB, cast(TR01_NUMB as varchar) + '-' + TR01_DESC as TR01_DESC,  dbo.fn_AssetRepairable(TR01_NUMB,'') as TR01_ACTIVE, cast(1 as bit) as TR01_INCLUDE
-                    FROM TR01" + (MelveZo.User.iHaulIt == 3 ? " WHERE TR01_MI=1" : "") + " ORDER BY TR01_ACTIVE DESC, TR01_NUMB", "TR01");
+                    FROM TR01" + (MelveZo.User.iHaulIt == (int)MelveZo.User.SoftwareType.Manage_iT ? " WHERE TR01_MI=1" : "") + " ORDER BY TR01_ACTIVE DESC, TR01_NUMB", "TR01");
             }
 
             // Rows must not be added from the grid, since each row is expected to be a real
