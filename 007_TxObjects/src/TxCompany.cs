@@ -852,7 +852,7 @@ namespace TxObjects
 
             // Access is always granted unless the product flag equals 2. For that product, site
             // types 2 and 1 are granted directly.
-            if (MelveZo.User.iHaulIt != 2 || _siteType == 2)
+            if (MelveZo.User.iHaulIt != (int)MelveZo.User.SoftwareType.Weigh_iT || _siteType == 2)
             {
                 return retVal;
             }

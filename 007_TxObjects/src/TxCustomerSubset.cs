@@ -927,7 +927,7 @@ namespace TxObjects
             {
                 // Only when iHaulIt is 1 are site columns selected. Otherwise a null site and the
                 // customer name are returned, so the result columns have the same names.
-                if (User.iHaulIt == 1)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
                 {
                     strResult += "CM04_SITE, CM04_NAME";
                 }
@@ -945,7 +945,7 @@ namespace TxObjects
             // The service-based query, starting from CM05, is used when User.iHaulIt is 1 or when
             // the subset was saved with SubsetOwn 1. Otherwise the customer-only query, starting
             // from CM03, is built with the W-contract and W-vehicle joins.
-            if (User.iHaulIt == 1 || SubsetOwn == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || SubsetOwn == 1)
             {
                 strSiteFilter = _GetSiteFilter(bIncludeSites, SiteNumber);
                 strServiceFilter = _GetServiceFilter();
@@ -1177,7 +1177,7 @@ namespace TxObjects
 
             // Customer contract dates and cash-on-demand filters apply only when User.iHaulIt is
             // 1; other values skip them even when the Use flags are set.
-            if (User.iHaulIt == 1)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
                 if (UseCustomerContractDate)
                 {
@@ -1220,7 +1220,7 @@ namespace TxObjects
                 // When iHaulIt is 1 or 3 and the customer bills per site (CM03_BILLTO = 3), the
                 // payment record is matched by site. Otherwise it is matched on site 0, the
                 // customer-level record.
-                if (User.iHaulIt == 1 || User.iHaulIt == 3)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                 {
                     // When bShowSites is false, the site test compares the column with itself, so
                     // any site matches. A null CC02_SITE has already been turned into 0 by ISNULL.
@@ -1255,7 +1255,7 @@ LEFT OUTER JOIN (select CC02_CUST, ISNULL(CC02_SITE, 0) as CC02_SITE from CC02 w
                     strWhereClause = " CC02_CUST is null";
                 }
 
-                if (User.iHaulIt == 1 || User.iHaulIt == 3)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                 {
                     // With only ACH selected the join keeps type 'PP' rows; with only card
                     // selected it keeps every other type.
@@ -1292,7 +1292,7 @@ LEFT OUTER JOIN (select CC02_CUST, ISNULL(CC02_SITE, 0) as CC02_SITE from CC02 w
                 strWhereClause = " OPACCESS_CUST is null";
             }
 
-            if (User.iHaulIt == 1 || User.iHaulIt == 3)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
             {
                 // Only access rows for the logged-in company that have been activated and not
                 // deactivated count.

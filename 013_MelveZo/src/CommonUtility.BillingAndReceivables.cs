@@ -226,7 +226,7 @@ namespace MelveZo
         {
             // iHaulIt values 1 and 3 take the full row. Any other value reads the DESCW text
             // aliased as BILLTOTYPES_DESC, so callers see the same column name either way.
-            if (User.iHaulIt == 1 || User.iHaulIt == 3)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
             {
                 return "SELECT * FROM BILLTOTYPES WHERE BILLTOTYPES_CODE IN (1, 2, 3)";
             }

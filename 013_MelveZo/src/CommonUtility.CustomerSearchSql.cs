@@ -90,7 +90,7 @@ namespace MelveZo
             if (!flagServiceAddresses)
             {
                 sql += " SELECT 'CUST' AS 'Type', CM03_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03_NAME AS 'Description', CM03_ADD1 AS 'Address', CM03_CITY AS 'City', CM03_CDTE AS 'Closed', CM03_SUSDATE AS 'Suspend', CM03_BILLTO, ";
-                if (User.iHaulIt == 1 || User.iHaulIt == 3)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                     sql += "BILLTOTYPES_DESC AS Billto, ";
                 else
                     sql += "BILLTOTYPES_DESCW AS Billto, ";
@@ -105,7 +105,7 @@ namespace MelveZo
             sql += " ELSE ISNULL(cm04.CM04_ADD2, N'') + N' ' + ISNULL(cm04.CM04_ADD3, N'') + N' ' + ISNULL(cm04.CM04_ADD4, N'') + N' ' + ISNULL(cm04.CM04_ADD5, N'') ";
             sql += " END AS 'Address', ";
             sql += " CM04_CITY AS 'City', CM04_EDTE AS 'Closed', CM04_SUSDATE AS 'Suspend', CM03_BILLTO, ";
-            if (User.iHaulIt == 1 || User.iHaulIt == 3)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                 sql += " BILLTOTYPES_DESC AS Billto, ";
             else
                 sql += " BILLTOTYPES_DESCW AS Billto, ";
@@ -166,7 +166,7 @@ namespace MelveZo
             if (!flagServiceAddresses)
             {
                 sql += " SELECT 'CUST' AS 'Type', CM03_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03_NAME AS 'Description', CM03_ADD1 AS 'Address', CM03_CITY AS 'City', CM03_CDTE AS 'Closed', CM03_SUSDATE AS 'Suspend', CM03_BILLTO, ";
-                if (User.iHaulIt == 1 || User.iHaulIt == 3)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                     sql += "BILLTOTYPES_DESC AS Billto, ";
                 else
                     sql += "BILLTOTYPES_DESCW AS Billto, ";
@@ -182,7 +182,7 @@ namespace MelveZo
             sql += " ELSE ISNULL(cm04.CM04_ADD2, N'') + N' ' + ISNULL(cm04.CM04_ADD3, N'') + N' ' + ISNULL(cm04.CM04_ADD4, N'') + N' ' + ISNULL(cm04.CM04_ADD5, N'') ";
             sql += " END AS 'Address', ";
             sql += " CM04_CITY AS 'City', CM04_EDTE AS 'Closed', CM04_SUSDATE AS 'Suspend', CM03_BILLTO, ";
-            if (User.iHaulIt == 1 || User.iHaulIt == 3)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                 sql += " BILLTOTYPES_DESC AS Billto, ";
             else
                 sql += " BILLTOTYPES_DESCW AS Billto, ";

@@ -128,7 +128,7 @@ namespace MelveZo
                 sql += " SELECT 'CUST' AS 'Type', CM03_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03_NAME AS 'Description', CM03_ADD1 AS 'Address', CM03_CITY AS 'City', CM03_CDTE AS 'Closed', CM03_SUSDATE AS 'Suspend', CM03_BILLTO, ";
                 // When iHaulIt is 1 or 3, the bill-to label comes from BILLTOTYPES_DESC. Any other
                 // value uses BILLTOTYPES_DESCW.
-                if (User.iHaulIt == 1 || User.iHaulIt == 3)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                 {
                     sql += "BILLTOTYPES_DESC AS Billto, ";
                 }
@@ -154,7 +154,7 @@ namespace MelveZo
             sql += " ELSE ISNULL(cm04.CM04_ADD2, N'') + N' ' + ISNULL(cm04.CM04_ADD3, N'') + N' ' + ISNULL(cm04.CM04_ADD4, N'') + N' ' + ISNULL(cm04.CM04_ADD5, N'') ";
             sql += " END AS 'Address', ";
             sql += " CM04_CITY AS 'City', CM04_EDTE AS 'Closed', CM04_SUSDATE AS 'Suspend', CM03_BILLTO, ";
-            if (User.iHaulIt == 1 || User.iHaulIt == 3)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
             {
                 sql += " BILLTOTYPES_DESC AS Billto, ";
             }
@@ -312,7 +312,7 @@ namespace MelveZo
                 // The nulls are cast to smalldatetime so that these columns have the same type as
                 // Closed and Suspend on the customer side.
                 sql += " SELECT 'PCUST' AS 'Type', CM03p_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03p_NAME AS 'Description', CM03p_ADD1 AS 'Address', CM03p_CITY AS 'City',cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', CM03p_BILLTO,";
-                if (User.iHaulIt == 1 || User.iHaulIt == 3)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                 {
                     // Shows the bill-to label with "Prospect" in place of "Customer", so prospect
                     // rows read differently in the grid.
@@ -336,7 +336,7 @@ namespace MelveZo
             sql += " ELSE ISNULL(cm04p.CM04p_ADD2, N'') + N' ' + ISNULL(cm04p.CM04p_ADD3, N'') + N' ' + ISNULL(cm04p.CM04p_ADD4, N'') + N' ' + ISNULL(cm04p.CM04p_ADD5, N'') ";
             sql += " END AS 'Address', ";
             sql += " CM04p_CITY AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', NULL AS CM03p_BILLTO,";
-            if (User.iHaulIt == 1 || User.iHaulIt == 3)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
             {
                 sql += " REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
             }
@@ -435,7 +435,7 @@ namespace MelveZo
                 // is no bill-to code column. The PSITE and PSERV selects below must keep the same
                 // count and order.
                 sql += " SELECT 'PCUST' AS 'Type', CM03p_CUST AS 'Customer', null AS 'Site', null AS 'Service', CM03p_NAME AS 'Description', CM03p_ADD1 AS 'Address', CM03p_CITY AS 'City',cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend',";
-                if (User.iHaulIt == 1 || User.iHaulIt == 3)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
                 {
                     sql += "REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
                 }
@@ -456,7 +456,7 @@ namespace MelveZo
             sql += " ELSE ISNULL(cm04p.CM04p_ADD2, N'') + N' ' + ISNULL(cm04p.CM04p_ADD3, N'') + N' ' + ISNULL(cm04p.CM04p_ADD4, N'') + N' ' + ISNULL(cm04p.CM04p_ADD5, N'') ";
             sql += " END AS 'Address', ";
             sql += " CM04p_CITY AS 'City', cast(null as smalldatetime) AS 'Closed', cast(null as smalldatetime) AS 'Suspend', ";
-            if (User.iHaulIt == 1 || User.iHaulIt == 3)
+            if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
             {
                 sql += " REPLACE(BILLTOTYPES_DESC, 'Customer', 'Prospect') AS Billto, ";
             }

@@ -303,7 +303,7 @@ namespace MelveZo
                 string siteContainer = " WHERE EXISTS ( SELECT * FROM ci02 WHERE CI02_CUST = CM04_CUST AND CI02_SITE = CM04_SITE AND CI02_UDATE IS NULL AND CI02_UNIT = '" + container + "' ) ";
                 string servContainer = " WHERE EXISTS ( SELECT * FROM ci02 WHERE CI02_CUST = CM05_CUST AND CI02_SITE = CM05_SITE AND CI02_SERV = CM05_SERV AND CI02_UDATE IS NULL AND CI02_UNIT= '" + container + "' ) ";
 
-                if (User.iHaulIt == 1)
+                if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
                     strdata = WS_MakeSQL(custContainer, siteContainer, servContainer, "");
                 else
                     strdata = WS_MakeSQLContainerWeighIt(container);

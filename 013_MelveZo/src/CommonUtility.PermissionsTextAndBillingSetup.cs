@@ -337,7 +337,7 @@ namespace MelveZo
                 cmd = new SqlCommand("INSERT INTO " + table + " (BPRM_TERMID, BPRM_REC, BPRM_CODE, BPRM_DESC, BPRM_IDTE, BPRM_SERVICE, BPRM_PERIOD, BPRM_DISPOSAL, BPRM_MISCTRAN, BPRM_ALL, BPRM_CUST, BPRM_SITE, BPRM_SERV) " +
                     "VALUES (@term, 1, @code, @desc, @idte, 1, 1, 1, 1, 0, 0, 0, 0)", conn);
                 cmd.Parameters.AddWithValue("@term", User.sTerminalID ?? "");
-                cmd.Parameters.AddWithValue("@code", User.iHaulIt == 2 ? "W" : "H");
+                cmd.Parameters.AddWithValue("@code", User.iHaulIt == (int)User.SoftwareType.Weigh_iT ? "W" : "H");
                 cmd.Parameters.AddWithValue("@desc", description ?? "");
                 cmd.Parameters.AddWithValue("@idte", dtDate.Date);
                 cmd.ExecuteNonQuery();

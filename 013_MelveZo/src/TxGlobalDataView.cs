@@ -599,7 +599,7 @@ namespace MelveZo
 					// Only values 1 and 3 use BILLTOTYPES_DESC. Every other value aliases
 					// BILLTOTYPES_DESCW to the same column name, so callers always see
 					// BILLTOTYPES_DESC.
-					if (User.iHaulIt == 1 || User.iHaulIt == 3)
+					if (User.iHaulIt == (int)User.SoftwareType.Haul_iT || User.iHaulIt == (int)User.SoftwareType.Manage_iT)
 					{
 						strSQL = "SELECT BILLTOTYPES_CODE, BILLTOTYPES_DESC FROM BILLTOTYPES WHERE BILLTOTYPES_CODE IN (1, 2, 3)";
 					}

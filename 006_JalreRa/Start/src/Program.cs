@@ -112,11 +112,11 @@ namespace JalreRaHost
 			// SY03_HWR holds the HaulIt, WeighIt and MaintainIt flags as the digits of a three-digit number.
 			User.sCompanyType = nHWR.ToString("000");
 			if ((nHWR / 100) % 10 == 1)
-				User.iHaulIt = 1;
+				User.iHaulIt = (int)User.SoftwareType.Haul_iT;
 			else if ((nHWR / 10) % 10 == 1)
-				User.iHaulIt = 2;
+				User.iHaulIt = (int)User.SoftwareType.Weigh_iT;
 			else
-				User.iHaulIt = 3;
+				User.iHaulIt = (int)User.SoftwareType.Manage_iT;
 
 			// The user's own settings from the user's [USER] row, as TxUser reads them.
 			User.bDisplayPricing = new TxObjects.TxUser(User.strUserId).Pricing;

@@ -284,7 +284,7 @@ select * from WorkOrder where logID = {LogID}", "WorkOrder");
                     // When billto is 1 or 2, or iHaulIt is 2, the mailing tokens come from cm03.
                     // When billto is 3 and iHaulIt is 1, they come from cm04 at line 292. Any
                     // token still left is cleared at line 338.
-                    if ((int)customerView[0]["cm03_billto"] == 1 || (int)customerView[0]["cm03_billto"] == 2 || User.iHaulIt == 2)
+                    if ((int)customerView[0]["cm03_billto"] == 1 || (int)customerView[0]["cm03_billto"] == 2 || User.iHaulIt == (int)User.SoftwareType.Weigh_iT)
                     {
                         this[i] = this[i].Replace("%madd1", customerView[0]["cm03_add1"].ToString().Trim());
                         this[i] = this[i].Replace("%madd2", customerView[0]["cm03_add2"].ToString().Trim());
@@ -345,7 +345,7 @@ select * from WorkOrder where logID = {LogID}", "WorkOrder");
                     sendSiteV = "";
                 }
 
-                if (!string.IsNullOrWhiteSpace(customerView[0]["cm03_billto"].ToString()) && (int)customerView[0]["cm03_billto"] == 3 && User.iHaulIt == 1)
+                if (!string.IsNullOrWhiteSpace(customerView[0]["cm03_billto"].ToString()) && (int)customerView[0]["cm03_billto"] == 3 && User.iHaulIt == (int)User.SoftwareType.Haul_iT)
                 {
                     this[i] = this[i].Replace("%madd1", siteView[0]["cm04_mad1"].ToString().Trim());
                     this[i] = this[i].Replace("%madd2", siteView[0]["cm04_mad2"].ToString().Trim());
