@@ -730,7 +730,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 			string sCardType = "";
 			string sCardNumber = number;
 
-			//	Purpose - TT#824085353: Credit Card FieldVerification and Notification
+			//	Purpose - Credit Card FieldVerification and Notification
 			//	- account setting 'Validate Credit card number' has been made a system level setting
 			if (!MelveZo.User.UseCreditCardFormatVerification)
 			{
@@ -1985,7 +1985,7 @@ The following invoice transactions were not recorded in Melteren:
 
 				if (!string.IsNullOrWhiteSpace(paymentReference))
 				{
-					//	Purpose: TT#822558215 - WebService Payments: New Method to post a Payment
+					//	Purpose: WebService Payments: New Method to post a Payment
 					//  - received reffername exceeds the varchar 50 limit of DM01P_REFR for a transaction. 
 					//    A length validation should be added to the posted reffername value to ensure no error occurs
 					//  - added a length check and truncating variable to reduce duplicates created if the first 50 characters are duplicates
@@ -2061,7 +2061,7 @@ where DM01P_REFN = '" + reff.Replace("'", "''") + "' and dm01p_AMNT = " + amount
 					DataView dvChkInvcTotal = dsChckInvcTotal.Tables[0].DefaultView;
 					foreach (DataRowView rowChkInvcTotal in dvChkInvcTotal)
 					{
-						//	Purpose: TT#822825389 - WebService Payments: Paying on Invoice with Non-Outstanding balance set 9999 OA.
+						//	Purpose: WebService Payments: Paying on Invoice with Non-Outstanding balance set 9999 OA.
 						//  - if payment amount is greater than 0, but the invoice balance is 0, the OA balance is paid
 						//	IF pay amount > 0 AND invoice balance = 0 AND invoice type != OA THEN error
 						if ((decimal)rowChkInvcTotal["INVTOTAL"] <= 0.00M && rowChkInvcTotal["DM01_INVC"].ToString().Trim() != "O A")

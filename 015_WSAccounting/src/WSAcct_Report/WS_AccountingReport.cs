@@ -147,7 +147,7 @@ namespace WSAccounting.WSAcct_Report
             // check ticket id is the customer
             object object_cust = db_Company.ExecuteScalar("select lf05h_cust from lf05h where lf05h_id = " + ticketID);
             if (object_cust == null || Convert.ToInt32(object_cust) != sCust)
-                return null;//IT0048 Fix to provide ticket only to respective customer
+                return null;//Fix to provide ticket only to respective customer
 
             // Get weight ticket setting
             bool showWeightTicket = false;
