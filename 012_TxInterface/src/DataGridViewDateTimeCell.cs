@@ -23,7 +23,7 @@ namespace TxInterface
           // cell.
           DataGridViewDateTimeEditingControl ctl = this.DataGridView.EditingControl as DataGridViewDateTimeEditingControl;
 
-          DataGridViewColumn column = this.OwningColumn as DataGridViewColumn;
+          DataGridViewColumn column = this.OwningColumn;
           if (column is DataGridViewDateTimeColumn)
             {
               // An initial value that does not convert to a date is ignored, and the picker keeps

@@ -27,7 +27,7 @@ namespace TxInterface
           // Get the current value of the cell and make sure that it is displayed
           //   as unmasked if the Mask property is being used.
           DataGridViewMaskedTextBoxColumn MaskedCol;
-          DataGridViewColumn col = this.OwningColumn as DataGridViewColumn;
+          DataGridViewColumn col = this.OwningColumn;
           // Settings are copied only from a masked column. Otherwise the control keeps whatever
           // settings it already has.
           if (col is DataGridViewMaskedTextBoxColumn)
