@@ -457,7 +457,7 @@ namespace TxObjects.Contract
 
                     using (SqlCommand comm = new SqlCommand(contractDelete, conn))
                     {
-                        comm.Parameters.AddWithValue("CONTH_NUMB", string.IsNullOrEmpty(Number) ? (System.Data.SqlTypes.SqlString)SqlString.Null : Number);
+                        comm.Parameters.AddWithValue("CONTH_NUMB", string.IsNullOrEmpty(Number) ? SqlString.Null : Number);
                         // Customer, site, prospect and prospect site values of zero or less are
                         // stored as NULL, the same as a missing value.
                         comm.Parameters.AddWithValue("CONTH_CUST", Customer != null && Customer > 0 ? (System.Data.SqlTypes.SqlInt32)Customer.Value : SqlInt32.Null);
@@ -469,21 +469,21 @@ namespace TxObjects.Contract
                         comm.Parameters.AddWithValue("CONTH_CREATEUSER", string.IsNullOrEmpty(CreateUser) ? MelveZo.User.strUserId : CreateUser);
                         comm.Parameters.AddWithValue("CONTH_CREATIONDATE", Id > 0 && CreationDate != default(DateTime) ? CreationDate : DateTime.Now);
                         comm.Parameters.AddWithValue("CONTH_SALESREP", SalesRep != null ? (System.Data.SqlTypes.SqlInt32)(SalesRep) : SqlInt32.Null);
-                        comm.Parameters.AddWithValue("CONTH_STATUS", string.IsNullOrEmpty(Status) ? (System.Data.SqlTypes.SqlString)SqlString.Null : Status);
-                        comm.Parameters.AddWithValue("CONTH_PONUM", string.IsNullOrEmpty(PoNum) ? (System.Data.SqlTypes.SqlString)SqlString.Null : PoNum);
-                        comm.Parameters.AddWithValue("CONTH_TYPE", string.IsNullOrEmpty(Type) ? (System.Data.SqlTypes.SqlString)SqlString.Null : Type);
+                        comm.Parameters.AddWithValue("CONTH_STATUS", string.IsNullOrEmpty(Status) ? SqlString.Null : Status);
+                        comm.Parameters.AddWithValue("CONTH_PONUM", string.IsNullOrEmpty(PoNum) ? SqlString.Null : PoNum);
+                        comm.Parameters.AddWithValue("CONTH_TYPE", string.IsNullOrEmpty(Type) ? SqlString.Null : Type);
                         comm.Parameters.AddWithValue("CONTH_COMMENTS", string.IsNullOrEmpty(Comments) ? "" : Comments);
                         comm.Parameters.AddWithValue("CONTH_EFFCDATE", StartDate.Date); //effective date is set to the start date
                         comm.Parameters.AddWithValue("CONTH_STARTDATE", StartDate.Date);
                         comm.Parameters.AddWithValue("CONTH_EXPIRYDATE", ExpiryDate != null ? (System.Data.SqlTypes.SqlDateTime)(ExpiryDate.Value.Date) : SqlDateTime.Null);
                         comm.Parameters.AddWithValue("CONTH_GUARANTEEDDATE", GuaranteeDate != null ? (System.Data.SqlTypes.SqlDateTime)(GuaranteeDate.Value.Date) : SqlDateTime.Null);
-                        comm.Parameters.AddWithValue("CONTH_CUSTOMERPRINTNAME", string.IsNullOrEmpty(CustomerPrintName) ? (System.Data.SqlTypes.SqlString)SqlString.Null : CustomerPrintName);
-                        comm.Parameters.AddWithValue("CONTH_CUSTOMERTITLE", string.IsNullOrEmpty(CustomerTitle) ? (System.Data.SqlTypes.SqlString)SqlString.Null : CustomerTitle);
+                        comm.Parameters.AddWithValue("CONTH_CUSTOMERPRINTNAME", string.IsNullOrEmpty(CustomerPrintName) ? SqlString.Null : CustomerPrintName);
+                        comm.Parameters.AddWithValue("CONTH_CUSTOMERTITLE", string.IsNullOrEmpty(CustomerTitle) ? SqlString.Null : CustomerTitle);
                         comm.Parameters.AddWithValue("CONTH_CUSTOMERSIGNDATE", CustomerSignDate != null ? (System.Data.SqlTypes.SqlDateTime)(CustomerSignDate) : SqlDateTime.Null);
                         comm.Parameters.AddWithValue("CONTH_RENEWFROM", RenewFrom != null ? (System.Data.SqlTypes.SqlInt32)(RenewFrom) : SqlInt32.Null);
                         // A print count of zero or less is saved as one copy.
                         comm.Parameters.AddWithValue("CONTH_PRINTCOPIES", PrintCopies <= 0 ? 1 : PrintCopies);
-                        comm.Parameters.AddWithValue("CONTH_APPROVEDBY", string.IsNullOrEmpty(ApprovedBy) ? (System.Data.SqlTypes.SqlString)SqlString.Null : ApprovedBy);
+                        comm.Parameters.AddWithValue("CONTH_APPROVEDBY", string.IsNullOrEmpty(ApprovedBy) ? SqlString.Null : ApprovedBy);
                         comm.Parameters.AddWithValue("CONTH_APPROVEDATE", ApproveDate != null ? (System.Data.SqlTypes.SqlDateTime)(ApproveDate) : SqlDateTime.Null);
                         comm.Parameters.AddWithValue("CONTH_ESTREV", EstimatedRevenue ?? 0m);
                         comm.Parameters.AddWithValue("CONTH_LEGALID", LegalId);
@@ -744,7 +744,7 @@ namespace TxObjects.Contract
                 contract.ProspectSite = contractData[0]["CONTH_PROSSITE"] == DBNull.Value ? (int?)null : (int)contractData[0]["CONTH_PROSSITE"];
                 contract.Comments = contractData[0]["CONTH_COMMENTS"].ToString();
                 contract.SalesRep = contractData[0]["CONTH_SALESREP"] == DBNull.Value ? (int?)null : (int)contractData[0]["CONTH_SALESREP"];
-                contract.PoNum = (contractData[0]["CONTH_PONUM"] == DBNull.Value) ? null : (string)contractData[0]["CONTH_PONUM"].ToString();
+                contract.PoNum = (contractData[0]["CONTH_PONUM"] == DBNull.Value) ? null : contractData[0]["CONTH_PONUM"].ToString();
                 // A renewal is always saved with type R.
                 contract.Type = renew ? "R" : contractData[0]["CONTH_TYPE"].ToString();
                 contract.PrintCopies = (int)contractData[0]["CONTH_PRINTCOPIES"];
@@ -770,11 +770,11 @@ namespace TxObjects.Contract
                     contract.StartDate = (DateTime)contractData[0]["CONTH_STARTDATE"];
                     contract.ExpiryDate = contractData[0]["CONTH_EXPIRYDATE"] == DBNull.Value ? (DateTime?)null : (DateTime)contractData[0]["CONTH_EXPIRYDATE"];
                     contract.GuaranteeDate = contractData[0]["CONTH_GUARANTEEDDATE"] == DBNull.Value ? (DateTime?)null : (DateTime)contractData[0]["CONTH_GUARANTEEDDATE"];
-                    contract.CustomerPrintName = (contractData[0]["CONTH_CUSTOMERPRINTNAME"] == DBNull.Value) ? (string)null : (string)contractData[0]["CONTH_CUSTOMERPRINTNAME"].ToString();
-                    contract.CustomerTitle = (contractData[0]["CONTH_CUSTOMERTITLE"] == DBNull.Value) ? (string)null : (string)contractData[0]["CONTH_CUSTOMERTITLE"].ToString();
+                    contract.CustomerPrintName = (contractData[0]["CONTH_CUSTOMERPRINTNAME"] == DBNull.Value) ? (string)null : contractData[0]["CONTH_CUSTOMERPRINTNAME"].ToString();
+                    contract.CustomerTitle = (contractData[0]["CONTH_CUSTOMERTITLE"] == DBNull.Value) ? (string)null : contractData[0]["CONTH_CUSTOMERTITLE"].ToString();
                     contract.CustomerSignDate = contractData[0]["CONTH_CUSTOMERSIGNDATE"] == DBNull.Value ? (DateTime?)null : (DateTime)contractData[0]["CONTH_CUSTOMERSIGNDATE"];
                     contract.RenewFrom = contractData[0]["CONTH_RENEWFROM"] == DBNull.Value ? (int?)null : (int)contractData[0]["CONTH_RENEWFROM"];
-                    contract.ApprovedBy = (contractData[0]["CONTH_APPROVEDBY"] == DBNull.Value) ? (string)null : (string)contractData[0]["CONTH_APPROVEDBY"].ToString();
+                    contract.ApprovedBy = (contractData[0]["CONTH_APPROVEDBY"] == DBNull.Value) ? (string)null : contractData[0]["CONTH_APPROVEDBY"].ToString();
                     contract.ApproveDate = contractData[0]["CONTH_APPROVEDATE"] == DBNull.Value ? (DateTime?)null : (DateTime)contractData[0]["CONTH_APPROVEDATE"];
                     contract.LegalId = (int)contractData[0]["CONTH_LEGALID"];
                 }

@@ -503,7 +503,7 @@ namespace TxObjects.Contract {
                                                                  (dr["CONTCOL_TYPE"].ToString() == "M" ? " AND CODE='" + dr["CONTCOLA_MATLCODE"].ToString().Replace("'", "''") + "'" : " AND CODE='" + dr["CONTCOLA_ACTICODE"].ToString().Replace("'", "''") + "'")+
                                                                  " AND RATENUM=" + dr["CONTCOL_NUMB"].ToString());
 
-                    if ((int)drSelected.Count() > 0 && (int)drNonSelected.Count() == 0) {
+                    if (drSelected.Count() > 0 && drNonSelected.Count() == 0) {
                         bOK = false;
                     }
                 }
@@ -569,7 +569,7 @@ namespace TxObjects.Contract {
                                                                  (dr["CONTCOL_TYPE"].ToString() == "M" ? " AND CODE='" + dr["CONTCOLA_MATLCODE"].ToString().Replace("'", "''") + "'" : " AND CODE='" + dr["CONTCOLA_ACTICODE"].ToString().Replace("'", "''") + "'") + 
                                                                  " AND RATENUM=" + dr["CONTCOL_NUMB"].ToString());
 
-                    if ((int)drSelected.Count() > 0 && (int)drNonSelected.Count() == 0) {
+                    if (drSelected.Count() > 0 && drNonSelected.Count() == 0) {
                         bOK = false;
                     }
                 }
