@@ -662,14 +662,14 @@ namespace TxObjects
             System.Data.SqlClient.SqlTransaction tran = null;
             try
             {
-                conn = (System.Data.SqlClient.SqlConnection)_fmDB.GetCurrentConnection();
+                conn = _fmDB.GetCurrentConnection();
                 int result = 0;
 
                 if (conn.State != ConnectionState.Closed)
                     conn.Close();
 
                 conn.Open();
-                tran = (System.Data.SqlClient.SqlTransaction)conn.BeginTransaction();
+                tran = conn.BeginTransaction();
 
                 System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(strSql, conn,tran);
                 command.CommandTimeout = 30;

@@ -256,14 +256,14 @@ LEFT OUTER JOIN RM05TMP ON RM03_LOGID = RM05_LOGID
 left outer join rm03a on rm03a_logid = rm03_logid
 WHERE rm03_logid =" + _logID.ToString();
 
-                ds = (System.Data.DataSet)_dbData.GetDataSet(strSQL, "rm03");
+                ds = _dbData.GetDataSet(strSQL, "rm03");
             }
             else
             {
                 if (_callID <= -1)
                 {
                     // initial load
-                    ds = (System.Data.DataSet)_dbData.GetDataSet(@"
+                    ds = _dbData.GetDataSet(@"
                     SELECT *, rm05_rate, CASE WHEN RM05_LOGID IS NOT NULL THEN cast(1 as bit) ELSE cast(0 as bit) END AS ISTEMP 
                     FROM rm03 
                     left outer join rm03a on rm03a_logid=rm03_logid
@@ -274,7 +274,7 @@ WHERE rm03_logid =" + _logID.ToString();
                 }
                 else
                 {
-                    ds = (System.Data.DataSet)_dbData.GetDataSet(@"
+                    ds = _dbData.GetDataSet(@"
                     SELECT *, rm05_rate, CASE WHEN RM05_LOGID IS NOT NULL THEN cast(1 as bit) ELSE cast(0 as bit) END AS ISTEMP 
                     FROM rm03 
                     left outer join rm03a on rm03a_logid=rm03_logid
@@ -556,7 +556,7 @@ WHERE rm03_logid =" + _logID.ToString();
             if (_nCust == -1 || _nSite == -1 || _nServ == -1)
                 return false;
             
-            DataTable dt = ((System.Data.DataSet)_dbData.GetDataSet(SaveNewCallSQL(strUser, true), "rm03")).Tables[0];
+            DataTable dt = _dbData.GetDataSet(SaveNewCallSQL(strUser, true), "rm03").Tables[0];
             if (dt.Rows.Count > 0)
             {
                 _logID = (int)dt.Rows[0][0];
