@@ -1093,8 +1093,8 @@ namespace TxObjects
                 if (odom1 > odom2)
                 {
                     // When MI is not set, odom1 > odom2 is always rejected.
-                    DialogResult result = (DialogResult)(MI ? TxMessageDialog.Show("Start Odometer is less than End Odometer. Do you want to continue?",
-                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No);
+                    DialogResult result = MI ? TxMessageDialog.Show("Start Odometer is less than End Odometer. Do you want to continue?",
+                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No;
                     if (result == DialogResult.No || result == DialogResult.Cancel)
                     {
                         TxMessageDialog.Show("Start Odometer must be less than End Odometer.", "Invalid Odometer");
@@ -1114,8 +1114,8 @@ namespace TxObjects
                 // entry.
                 if (lastOdom > -1 && odom1 < lastOdom)
                 {
-                    DialogResult result = (DialogResult)(MI ? TxMessageDialog.Show(GetOdomDesc(true) + " is less than last Odometer reading.Do you want to continue?",
-                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No);
+                    DialogResult result = MI ? TxMessageDialog.Show(GetOdomDesc(true) + " is less than last Odometer reading.Do you want to continue?",
+                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No;
 
                     if (result == DialogResult.No || result == DialogResult.Cancel)
                     {
@@ -1179,8 +1179,8 @@ namespace TxObjects
                 // from a positive value.
                 if (lastHours > 0 && engineHours < lastHours)
                 {
-                    DialogResult result = (DialogResult)(MI ? TxMessageDialog.Show("The Engine Hours reading is less than last Engine Hours reading. Do you want to continue?",
-                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No);
+                    DialogResult result = MI ? TxMessageDialog.Show("The Engine Hours reading is less than last Engine Hours reading. Do you want to continue?",
+                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No;
                     if (result == DialogResult.No)
                     {
                         string msg = "";
@@ -1280,8 +1280,8 @@ namespace TxObjects
                 int nextOdom = nextTelemtry.Odom;
                 if (odom1 > odom2)
                 {
-                    DialogResult result = (DialogResult)(MI ? TxMessageDialog.Show("Start Odometer is less than End Odometer. Do you want to continue?",
-                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No);
+                    DialogResult result = MI ? TxMessageDialog.Show("Start Odometer is less than End Odometer. Do you want to continue?",
+                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No;
                     if (result == DialogResult.No || result == DialogResult.Cancel)
                     {
                         TxMessageDialog.Show("Start Odometer must be less than End Odometer.", "Invalid Odometer");
@@ -1295,8 +1295,8 @@ namespace TxObjects
                 }
                 if (lastOdom > -1 && odom1 < lastOdom)
                 {
-                    DialogResult result = (DialogResult)(MI ? TxMessageDialog.Show(GetOdomDesc(true) + " is less than last Odometer reading. Do you want to continue?",
-                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No);
+                    DialogResult result = MI ? TxMessageDialog.Show(GetOdomDesc(true) + " is less than last Odometer reading. Do you want to continue?",
+                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No;
 
                     if (result == DialogResult.No || result == DialogResult.Cancel)
                     {
@@ -1350,8 +1350,8 @@ namespace TxObjects
                 decimal zero = 0.00M;
                 if (lastHours > 0 && engineHours < lastHours)
                 {
-                    DialogResult result = (DialogResult)(MI ? TxMessageDialog.Show("The Engine Hours reading is less than last Engine Hours reading. Do you want to continue?",
-                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No);
+                    DialogResult result = MI ? TxMessageDialog.Show("The Engine Hours reading is less than last Engine Hours reading. Do you want to continue?",
+                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No;
                     if (result == DialogResult.No)
                     {
                         string msg = "";
@@ -1441,8 +1441,8 @@ namespace TxObjects
                 decimal nextHours = nextTelemtry.EngineHours;
                 if (lastHours > -1 && engineHours < lastHours)
                 {
-                    DialogResult result = (DialogResult)(MI ? TxMessageDialog.Show("The Engine Hours reading is less than last Engine Hours reading. Do you want to continue?",
-                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No);
+                    DialogResult result = MI ? TxMessageDialog.Show("The Engine Hours reading is less than last Engine Hours reading. Do you want to continue?",
+                        "Warning", MessageBoxButtons.YesNo) : DialogResult.No;
                     // Only No leads to the stricter message. Cancel here falls through without a
                     // second check.
                     if (result == DialogResult.No)
