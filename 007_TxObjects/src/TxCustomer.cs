@@ -1050,8 +1050,7 @@ namespace TxObjects
         public int GetCurrency()
         {
             // Returns 1 on every call; the Currency property read from the row is not consulted.
-            int currencyNumber = 1;
-            return currencyNumber;
+            return 1;
         }
 
         /// <summary>
@@ -1283,8 +1282,7 @@ namespace TxObjects
         public TxSite GetSite(int siteNum)
         {
             // Always a new empty site; the number passed in is not used.
-            TxSite txSite = new TxSite();
-            return txSite;
+            return new TxSite();
         }
 
         /// <summary>

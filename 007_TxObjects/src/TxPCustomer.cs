@@ -643,8 +643,7 @@ namespace TxObjects
 		/// </summary>
 		public int GetNextActiveCustomer()
 		{
-			int returnVal = -1;
-			return returnVal;
+			return -1;
 		}
 
 		/// <summary>
@@ -652,8 +651,7 @@ namespace TxObjects
 		/// </summary>
 		public int GetPreviousCustomer()
 		{
-			int returnVal = -1;
-			return returnVal;
+			return -1;
 		}
 
 		/// <summary>
@@ -661,14 +659,12 @@ namespace TxObjects
 		/// </summary>
 		public int GetPreviousActiveCustomer()
 		{
-			int returnVal = -1;
-			return returnVal;
+			return -1;
 		}
 
 		public TxPSite GetSite(int siteNum)
 		{
-			TxPSite site = new TxPSite();
-			return site;
+			return new TxPSite();
 		}
 	}
 }

@@ -526,8 +526,7 @@ namespace TxObjects {
         }
 
         public string GetMailingAddress() {
-            string address = "";
-            return address;
+            return "";
         }
 
         public string GetBillingAddress() {
@@ -611,8 +610,7 @@ namespace TxObjects {
         }
 
         public int GetCurrency() {
-            int currency = 1;
-            return currency;
+            return 1;
         }
 
         /// <summary>
@@ -846,28 +844,23 @@ namespace TxObjects {
         }
 
         public int GetNextSite() {
-            int nextSite = -1;
-            return nextSite;
+            return -1;
         }
 
         public int GetNextActiveSite() {
-            int nextSite = -1;
-            return nextSite;
+            return -1;
         }
 
         public int GetPreviousSite() {
-            int nextSite = -1;
-            return nextSite;
+            return -1;
         }
 
         public int GetPreviousActiveSite() {
-            int nextSite = -1;
-            return nextSite;
+            return -1;
         }
 
         public TxService GetService(int serviceNum) {
-            TxService service = new TxService();
-            return service;
+            return new TxService();
         }
 
         public static int GetTotalActiveSites() {

@@ -453,8 +453,7 @@ namespace TxObjects
 
         public int GetNextContainer()
         {
-            int ciUnit = 1;
-            return ciUnit;
+            return 1;
         }
 
         public int GetNextActiveContainer()

@@ -182,8 +182,7 @@ namespace TxObjects.CreditCardProcessing.AciWorldWide
                     }
                 }
             }
-            var strTemp = "";
-            return strTemp;
+            return "";
         }
 
         /// <summary>
