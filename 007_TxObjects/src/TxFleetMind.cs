@@ -362,15 +362,15 @@ namespace TxObjects
 
             if ((xObject != null) && (xObject.ToString().Trim() != ""))
             {
-                string c = xObject.ToString();
+                string gps = xObject.ToString();
 
-                if (c.Contains(":"))
+                if (gps.Contains(":"))
                 {
-                    string temp = c.Split(new[] { ':' })[0];
+                    string code = gps.Split(new[] { ':' })[0];
 
                     foreach (parser par in parsers)
                     {
-                        if (TxOBC.GetCode(par.type) == temp)
+                        if (TxOBC.GetCode(par.type) == code)
                         {
                             result = par.type;
                             break;
@@ -394,15 +394,15 @@ namespace TxObjects
 
             if ((xObject != null) && (xObject.ToString().Trim() != ""))
             {
-                string c = xObject.ToString();
+                string gps = xObject.ToString();
 
-                if (c.Contains(":"))
+                if (gps.Contains(":"))
                 {
-                    string temp = c.Split(new[] { ':' })[0];
+                    string code = gps.Split(new[] { ':' })[0];
 
                     foreach (parser par in parsers)
                     {
-                        if (TxOBC.GetCode(par.type) == temp)
+                        if (TxOBC.GetCode(par.type) == code)
                         {
                             result = par.type;
                             break;
@@ -934,9 +934,9 @@ namespace TxObjects
             {
                 // This branch runs before the null check, so a null fmid throws here when the file
                 // interface is off.
-                string temp = fmid.Split(new[] { ':' })[0];
+                string code = fmid.Split(new[] { ':' })[0];
                 string type = "";
-                if(temp.ToUpper()=="FM")
+                if(code.ToUpper()=="FM")
                 {
                     type = "FleetMind";
                 }
