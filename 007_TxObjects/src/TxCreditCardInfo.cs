@@ -969,32 +969,32 @@ namespace TxObjects
             {
                 if (true != _bNewCard)
                 {
-                    string str0 = " SELECT CC02_ID, cast(0 as bit) as tmpCard, CC02_ACTIVE FROM CC02 ";
-                    str0 += " WHERE CC02_CUST = " + _customer;
-                    str0 += (_site > 0) ? " AND CC02_SITE = " + _site : " AND CC02_SITE IS NULL";
-                    str0 += " AND CC02_TYPE = " + (FormatStringForSQL(_cardType)) + " ";
+                    string strSQL = " SELECT CC02_ID, cast(0 as bit) as tmpCard, CC02_ACTIVE FROM CC02 ";
+                    strSQL += " WHERE CC02_CUST = " + _customer;
+                    strSQL += (_site > 0) ? " AND CC02_SITE = " + _site : " AND CC02_SITE IS NULL";
+                    strSQL += " AND CC02_TYPE = " + (FormatStringForSQL(_cardType)) + " ";
                     if (_globalPayment && !string.IsNullOrWhiteSpace(_token))
                     {
-                        str0 += " AND CC02_TOKEN = N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_token) + "' ";
+                        strSQL += " AND CC02_TOKEN = N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_token) + "' ";
                     }
                     else
                     {
-                        str0 += " AND CC02_NUMBER = N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_cardNumber) + "' ";
+                        strSQL += " AND CC02_NUMBER = N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_cardNumber) + "' ";
                     }
-                    str0 += " UNION ALL ";
-                    str0 += " SELECT CC02_TMP_ID, cast(1 as bit) as tmpCard, CAST(0 AS BIT) AS CC02_ACTIVE FROM CC02_TMP ";
-                    str0 += " WHERE CC02_TMP_CUST = " + _customer;
-                    str0 += (_site > 0) ? " AND CC02_TMP_SITE = " + _site : " AND CC02_TMP_SITE IS NULL";
-                    str0 += " AND CC02_TMP_TYPE = " + (FormatStringForSQL(_cardType)) + " ";
+                    strSQL += " UNION ALL ";
+                    strSQL += " SELECT CC02_TMP_ID, cast(1 as bit) as tmpCard, CAST(0 AS BIT) AS CC02_ACTIVE FROM CC02_TMP ";
+                    strSQL += " WHERE CC02_TMP_CUST = " + _customer;
+                    strSQL += (_site > 0) ? " AND CC02_TMP_SITE = " + _site : " AND CC02_TMP_SITE IS NULL";
+                    strSQL += " AND CC02_TMP_TYPE = " + (FormatStringForSQL(_cardType)) + " ";
                     if (_globalPayment && !string.IsNullOrWhiteSpace(_token))
                     {
-                        str0 += " AND CC02_TMP_TOKEN = N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_token) + "' ";
+                        strSQL += " AND CC02_TMP_TOKEN = N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_token) + "' ";
                     }
                     else
                     {
-                        str0 += " AND CC02_TMP_NUMBER = N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_cardNumber) + "' ";
+                        strSQL += " AND CC02_TMP_NUMBER = N'" + TxObjects.Cryptography.CreditCard.EncodeCardNumber(_cardNumber) + "' ";
                     }
-                    System.Data.DataView dvDupe = db.GetDataView(str0, "test");
+                    System.Data.DataView dvDupe = db.GetDataView(strSQL, "test");
                     if (dvDupe.Count > 0)
                     {
                         _new = false;
