@@ -776,7 +776,6 @@ namespace TxObjects.CreditCardProcessing
                         {
                             if (User.MaxUsers > 0) TxMessageDialog.Show(e.Message);
                         }
-                        string x = iCharge.Response.Data.ToString();
                          strError = "Error Code:(" + iCharge.Response.Code + ") - " + iCharge.Response.Text + " " + iCharge.Response.Data.ToString();
                         string mismatch = "mismatch";
                         string declined = "declined";
