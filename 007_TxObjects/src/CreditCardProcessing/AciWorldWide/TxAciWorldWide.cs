@@ -39,7 +39,7 @@ namespace TxObjects.CreditCardProcessing.AciWorldWide
             var strMerchantQuery = string.Format(@"select GATEWAY_URL,MERCHANT_LOGIN,MERCHANT_PASS,MERCHANT_NAME from SY03 
                 left join merchant on merchant.MERCHANT_ID = SY03_MERCHID
                 INNER JOIN GATEWAY ON MERCHANT_GTW = GATEWAY_CODE 
-                where sy03_code = '{0}' and MERCHANT_GTW = {1}", User.strLoggedInCompanyCode.Replace("'", "''"), 9998);
+                where sy03_code = '{0}' and MERCHANT_GTW = {1}", User.strLoggedInCompanyCode.Replace("'", "''"), (int)TxGateWay.AciWorldWide);
             var dvwMerchant = this._dataDatabase.GetDataView(strMerchantQuery, "GATEWAY");
 
             // With no matching merchant, the entity id, base address and authorization header stay

@@ -37,7 +37,7 @@ namespace TxObjects.CreditCardProcessing.TorsaNor
             string sql = $@"select GATEWAY_URL,MERCHANT_LOGIN,MERCHANT_PASS,MERCHANT_NAME from SY03 
                 left join merchant on merchant.MERCHANT_ID = SY03_MERCHID
                 INNER JOIN GATEWAY ON MERCHANT_GTW = GATEWAY_CODE 
-                where sy03_code = '{_companyCode.Replace("'", "''")}' and MERCHANT_GTW = {9997}";
+                where sy03_code = '{_companyCode.Replace("'", "''")}' and MERCHANT_GTW = {(int)TxGateWay.TorsaNor}";
             
             var dv = db.GetDataView(sql, "GATEWAY");
             
