@@ -852,23 +852,23 @@ namespace TxObjects
 
             // Access is always granted unless the product flag equals 2. For that product, site
             // types 2 and 1 are granted directly.
-            if (MelveZo.User.iHaulIt != (int)MelveZo.User.SoftwareType.Weigh_iT || _siteType == 2)
+            if (MelveZo.User.iHaulIt != (int)MelveZo.User.SoftwareType.Weigh_iT || _siteType == (int)WeightItSiteType.BillingAndTicketing)
             {
                 return retVal;
             }
             else
             {
-                if (_siteType == 1) return retVal;
+                if (_siteType == (int)WeightItSiteType.BillingMultipleTicketing) return retVal;
 
                 string strSQL = string.Empty;
 
                 // Only site types 4 and 3 look up a DT01 row, type 'S' and 'B' respectively. Any
                 // other site type leaves the query empty and keeps access granted.
-                if (_siteType == 4)
+                if (_siteType == (int)WeightItSiteType.Ticketing)
                 {
                     strSQL = "SELECT * FROM DT01 WHERE DT01_TYPE = 'S'";
                 }
-                else if (_siteType == 3)
+                else if (_siteType == (int)WeightItSiteType.BillingOneTicketing)
                 {    
                     strSQL = "SELECT * FROM DT01 WHERE DT01_TYPE = 'B'";
                 }

@@ -433,7 +433,7 @@ namespace TxObjects
         {
             TxCreditCardInfo ccinfo = null;
             TxCompany company = new TxCompany(MelveZo.User.strLoggedInCompanyCode);
-            bool bEditingCardFromTransferEnv = (User.iHaulIt == (int)User.SoftwareType.Weigh_iT && new TxCompany(User.strLoggedInCompanyCode).WeighItSiteType == 4);
+            bool bEditingCardFromTransferEnv = (User.iHaulIt == (int)User.SoftwareType.Weigh_iT && new TxCompany(User.strLoggedInCompanyCode).WeighItSiteType == (int)TxCompany.WeightItSiteType.Ticketing);
             string strWhereSite;
             if (site > 0) { strWhereSite = "= " + site; }
             else { strWhereSite = "IS NULL"; site = 0; }
@@ -837,7 +837,7 @@ namespace TxObjects
         {
             if (site <= 0) { site = 0; }
             TxCreditCardInfo ccinfo = new TxCreditCardInfo(customer, site, cardType, cardNumber, expirationMonth, expirationYear, cvv2Data, chargeType, "");
-            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT && new TxCompany(User.strLoggedInCompanyCode).WeighItSiteType == 4)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT && new TxCompany(User.strLoggedInCompanyCode).WeighItSiteType == (int)TxCompany.WeightItSiteType.Ticketing)
             {
                 ccinfo._tempCardTransferEnvironment = true;
             }
@@ -860,7 +860,7 @@ namespace TxObjects
         {
             if (site <= 0) { site = 0; }
             TxCreditCardInfo ccinfo = new TxCreditCardInfo(customer, site, cardType, cardNumber, expirationMonth, expirationYear, "", chargeType, token);
-            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT && new TxCompany(User.strLoggedInCompanyCode).WeighItSiteType == 4)
+            if (User.iHaulIt == (int)User.SoftwareType.Weigh_iT && new TxCompany(User.strLoggedInCompanyCode).WeighItSiteType == (int)TxCompany.WeightItSiteType.Ticketing)
             {
                 ccinfo._tempCardTransferEnvironment = true;
             }

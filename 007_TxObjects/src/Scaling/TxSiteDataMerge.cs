@@ -175,7 +175,7 @@ namespace TxObjects.Scaling
                         TxCompany tx = new TxCompany(true);
                         _bGlobalPaymentGateway = tx.GatewayId == (int)TxGateWay.GlobalPayment ? true : false;
 
-                        if (tx.WeighItSiteType == 1) // TX_CORPORATION
+                        if (tx.WeighItSiteType == (int)TxCompany.WeightItSiteType.BillingMultipleTicketing) // TX_CORPORATION
                             bMergeSuccess = true;
                         else
                         {
