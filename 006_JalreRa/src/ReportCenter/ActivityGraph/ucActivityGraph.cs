@@ -760,7 +760,7 @@ namespace JalreRa.ReportCenter.ActivityGraph
 			}
 			// Moves the current cell to the clicked row so that the highlight in colourCells
 			// follows it.
-			dgFacility.CurrentCell = new DataGridCell((int)e.Row, 0);
+			dgFacility.CurrentCell = new DataGridCell(e.Row, 0);
 			nLastSelectedRow = e.Row;
 		}
 	}

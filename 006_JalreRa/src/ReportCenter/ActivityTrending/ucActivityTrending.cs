@@ -1244,7 +1244,7 @@ namespace JalreRa.ReportCenter.ActivityTrending
 
 		private void col_Include_BoolValueChanged(object sender, TxInterface.BoolValueChangedEventArgs e)
 		{
-			bool bNewVal		= (bool)e.BoolValue;
+			bool bNewVal		= e.BoolValue;
 
 			if(! bNewVal)
 			{
@@ -1373,7 +1373,7 @@ namespace JalreRa.ReportCenter.ActivityTrending
         private void colourCells(object sender, TxInterface.CellFormatEventArgs e) {
             if (e.Row == this.dgFacility.CurrentRowIndex)
             {
-                e.BackBrush = new SolidBrush(Color.FromArgb((int)245, (int)247, (int)179));
+                e.BackBrush = new SolidBrush(Color.FromArgb(245, 247, 179));
             }
 
             DataView dv = (DataView)this.dgFacility.DataSource;

@@ -753,7 +753,7 @@ namespace JalreRa.ReportCenter.CashDisbursementsListing
 		{		
 			// Only an untick clears the header box; ticking a row never ticks it again, even when
 			// every row ends up included.
-			if (e.Row < dvFacility.Count && !(bool) e.BoolValue) 
+			if (e.Row < dvFacility.Count && !e.BoolValue) 
 			{
 				// _bFacility is cleared while the header box is unticked so
 				// chkFacility_CheckedChanged does not reset every row's INCLUDE, which would undo

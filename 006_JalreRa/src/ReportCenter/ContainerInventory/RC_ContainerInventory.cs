@@ -46,16 +46,16 @@ namespace JalreRa.ReportCenter.ContainerInventory
 			if (iSelected > 0) {
 				// Argument order must match the Report_ContainerInventory constructor; the size is
 				// -1 when "- All Sizes -" is chosen, and the yard code is empty for all yards.
-				this.CurrentReport = new Report_ContainerInventory((bool)ucParent.radAll .Checked,
-																   (bool)ucParent.radAssigned.Checked,
-																   (bool)ucParent.radUnassigned.Checked,
-																   (bool)ucParent.chkIncludeUnusable.Checked,
+				this.CurrentReport = new Report_ContainerInventory(ucParent.radAll .Checked,
+																   ucParent.radAssigned.Checked,
+																   ucParent.radUnassigned.Checked,
+																   ucParent.chkIncludeUnusable.Checked,
 																   Convert.ToDecimal(ucParent.cmbContainerSize.SelectedValue),
 																   aSelectedContainers,
-																   (bool)ucParent.chkStyle.Checked,
-																   (bool)ucParent.chkInactiveServices.Checked,
+																   ucParent.chkStyle.Checked,
+																   ucParent.chkInactiveServices.Checked,
 																   ucParent.cmbContainerYard  .SelectedValue.ToString(),
-																   (bool)ucParent.radContainer.Checked);
+																   ucParent.radContainer.Checked);
 				return true;
 			}
 			else {

@@ -56,7 +56,7 @@ namespace JalreRa.ReportCenter.OAInvoices
             // With components null, Dispose skips it and only the base class disposes the child
             // controls.
             this.components = null;
-            this.Parent = (Panel)parent;
+            this.Parent = parent;
             // The panel fills its parent panel at creation. It is sized once here, not resized
             // later.
             this.SetBounds(0, 0, parent.Size.Width, parent.Size.Height);

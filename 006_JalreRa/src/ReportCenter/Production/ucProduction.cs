@@ -885,7 +885,7 @@ namespace JalreRa.ReportCenter.Production
                 this.cmbUOM.SelectedIndex = 0;
             }
             DataView dv;
-            dv = (DataView)_m_dbCompany.GetDataView("SELECT * FROM CD04 WHERE CD04_CODE='KM' OR CD04_CODE='MI'", "CD04");
+            dv = _m_dbCompany.GetDataView("SELECT * FROM CD04 WHERE CD04_CODE='KM' OR CD04_CODE='MI'", "CD04");
             // The miles/kilometres choice is hidden unless both the KM and MI unit codes exist.
             // When it is hidden, the default chosen above still applies.
             if (dv.Count < 2)
@@ -893,7 +893,7 @@ namespace JalreRa.ReportCenter.Production
                 this.cmbUOM.Visible = false;
             }
             DataView dv2;
-            dv2 = (DataView)_m_dbCompany.GetDataView("SELECT CD04_CODE, CD04_DESC FROM cd04 WHERE CD04_ACTIVE = 1 AND ( CD04_TYPE = 1 OR CD04_TYPE = 2 OR CD04_TYPE = 3 )", "cd04");
+            dv2 = _m_dbCompany.GetDataView("SELECT CD04_CODE, CD04_DESC FROM cd04 WHERE CD04_ACTIVE = 1 AND ( CD04_TYPE = 1 OR CD04_TYPE = 2 OR CD04_TYPE = 3 )", "cd04");
             this.cmbUOMCM05.DataSource = dv2;
             dv2.AllowDelete = false;
             this.cmbUOMCM05.DisplayMember = "CD04_DESC";
@@ -919,14 +919,14 @@ namespace JalreRa.ReportCenter.Production
             DataView dv3;
             // Weight units are cd04 type 1 and volume units are type 2, including inactive codes.
             // Type 3 appears only in the service unit list.
-            dv3 = (DataView)_m_dbCompany.GetDataView("select CD04_CODE, CD04_DESC, CD04_ACTIVE from cd04 WHERE cd04_type=1", "cd04");
+            dv3 = _m_dbCompany.GetDataView("select CD04_CODE, CD04_DESC, CD04_ACTIVE from cd04 WHERE cd04_type=1", "cd04");
             cmbWeightUnits.DataSource = dv3;
             cmbWeightUnits.ValueMember = "CD04_CODE";
             cmbWeightUnits.DisplayMember = "CD04_DESC";
 
             //Populate volume UOM combo
             DataView dv4;
-            dv4 = (DataView)_m_dbCompany.GetDataView("select CD04_CODE, CD04_DESC, CD04_ACTIVE from cd04 WHERE cd04_type=2", "cd04");
+            dv4 = _m_dbCompany.GetDataView("select CD04_CODE, CD04_DESC, CD04_ACTIVE from cd04 WHERE cd04_type=2", "cd04");
             cmbVolumeUnits.DataSource = dv4;
             cmbVolumeUnits.ValueMember = "CD04_CODE";
             cmbVolumeUnits.DisplayMember = "CD04_DESC";
