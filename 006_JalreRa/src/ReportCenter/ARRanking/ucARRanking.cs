@@ -53,7 +53,7 @@ namespace JalreRa.ReportCenter.ARRanking
             components = null;
 
             // The panel fills the parent given to it, sized from the parent at construction time.
-            Parent = (Control)parent;
+            Parent = parent;
             SetBounds(0, 0, parent.Size.Width, parent.Size.Height);
 
             // Only warns; the panel still builds and loads afterwards.

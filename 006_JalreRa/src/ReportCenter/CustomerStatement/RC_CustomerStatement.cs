@@ -85,11 +85,11 @@ namespace JalreRa.ReportCenter.CustomerStatement
             DateTime StatementDate = this.ucParent.dtStatementDate.Value;
             int Over = 0;
 
-            if (!((Control)this.ucParent.txtOverDays).Text.Trim().Equals(""))
+            if (!this.ucParent.txtOverDays.Text.Trim().Equals(""))
             {
                 // Blank text leaves Over at 0; text that is not a whole number within the int range
                 // is rejected with a message.
-                if (!int.TryParse(((Control)this.ucParent.txtOverDays).Text, out Over))
+                if (!int.TryParse(this.ucParent.txtOverDays.Text, out Over))
                 {
                     MelveZo.MessageDialogs.TxMessageDialog.Show("Over days must be a whole number.", "Print Statement");
                     return false;
@@ -135,7 +135,7 @@ namespace JalreRa.ReportCenter.CustomerStatement
             }
 
             //collection_agent_code
-            string[] collection_agent_code = ((DataView)((DataGrid)this.ucParent.dgCollectionAgents).DataSource)
+            string[] collection_agent_code = ((DataView)this.ucParent.dgCollectionAgents.DataSource)
                     .Cast<DataRowView>().Where(row => (bool)row["CD52_USED"])
                     .Select(row => row["CD52_CODE"].ToString()).ToArray();
 
@@ -149,7 +149,7 @@ namespace JalreRa.ReportCenter.CustomerStatement
             // When every collection agent is ticked, the list is sent empty, so an empty array
             // means no agent filter rather than no agents; the zero-selection case has already
             // been rejected above.
-            if (collection_agent_code.Length == ((DataView)((DataGrid)this.ucParent.dgCollectionAgents).DataSource).Count)
+            if (collection_agent_code.Length == ((DataView)this.ucParent.dgCollectionAgents.DataSource).Count)
             {
                 collection_agent_code = new string[0];
             }
@@ -158,7 +158,7 @@ namespace JalreRa.ReportCenter.CustomerStatement
 
 
             //suspend_reason_code
-            string[] suspend_reason_code = ((DataView)((DataGrid)this.ucParent.dgSuspendReasons).DataSource)
+            string[] suspend_reason_code = ((DataView)this.ucParent.dgSuspendReasons.DataSource)
                     .Cast<DataRowView>().Where(row => (bool)row["CD03_USED"])
                     .Select(row => row["CD03_CODE"].ToString()).ToArray();
 
@@ -171,7 +171,7 @@ namespace JalreRa.ReportCenter.CustomerStatement
 
             // Same rule as the agents: all reasons ticked becomes an empty array, meaning no
             // suspension filter, so the report keeps its meaning if reasons are added later.
-            if (suspend_reason_code.Length == ((DataView)((DataGrid)this.ucParent.dgSuspendReasons).DataSource).Count)
+            if (suspend_reason_code.Length == ((DataView)this.ucParent.dgSuspendReasons.DataSource).Count)
             {
                 suspend_reason_code = new string[0];
             }

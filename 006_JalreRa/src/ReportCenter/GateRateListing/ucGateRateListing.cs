@@ -167,7 +167,7 @@ namespace JalreRa.ReportCenter.GateRateListing
     {
       // Assumes the data source is the DataView bound on load; an index outside it, or a null
       // expdate, would throw here.
-      DateTime metDate = Convert.ToDateTime(((System.Data.DataView)((System.Windows.Forms.ComboBox)((TxInterface.ComboBox)sender)).DataSource)[e.Index]["expdate"].ToString());
+      DateTime metDate = Convert.ToDateTime(((System.Data.DataView)((TxInterface.ComboBox)sender).DataSource)[e.Index]["expdate"].ToString());
       if (metDate < DateTime.Today)
       {
         e.ForeBrush = Brushes.Red;

@@ -26,7 +26,7 @@ namespace JalreRa.ReportCenter.OrderRecommendation
             // Both filters are reset on every build so selections from an earlier run do not carry
             // over.
             PartType = ""; sqlPartType = "";
-            foreach (DataRowView row in (DataView)((DataGrid)ucParent.dgPartType).DataSource)
+            foreach (DataRowView row in (DataView)ucParent.dgPartType.DataSource)
             {
                 if (Convert.ToBoolean(row["INCLUDE"]))
                 {

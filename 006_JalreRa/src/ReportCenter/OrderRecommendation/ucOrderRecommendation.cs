@@ -226,7 +226,7 @@ namespace JalreRa.ReportCenter.OrderRecommendation {
             }
         private void HighlightPartTypeRows(object sender, CellFormatEventArgs e) {
             // Paints the current row with the same colour the table style uses for selection.
-            if (e.Row == (((DataGrid)dgPartType).CurrentRowIndex)) {
+            if (e.Row == dgPartType.CurrentRowIndex) {
                 e.BackBrush = new SolidBrush(Color.FromArgb(245, 247, 179));
                 }
             // Indexes through DefaultView rather than Rows because the grid shows the view's
