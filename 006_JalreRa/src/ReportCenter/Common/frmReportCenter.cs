@@ -491,11 +491,11 @@ namespace JalreRa.ReportCenter.Common
       else
         if (Args != null && Args.Length > 0)
         {
-          int nID;  //MELTEREN-5277
+          int nID;
 
           // Args[0] can be a TxRCParas whose ReportName holds a numeric id, or any value whose
           // string form is that id. Int32.Parse throws if it is not numeric.
-          if (Args[0].GetType() == typeof(MelveZo.TxRCParas)) //MELTEREN-5277
+          if (Args[0].GetType() == typeof(MelveZo.TxRCParas))
           {
             nID = Int32.Parse(((MelveZo.TxRCParas)Args[0]).ReportName);
           }
@@ -536,8 +536,6 @@ namespace JalreRa.ReportCenter.Common
       // else branch and hide the details.
       if (!strControlName.Trim().Equals("") && !strClassName.Trim().Equals(""))
       {
-        // MELTEREN-460
-        //   added this statement
         e.Node.ForeColor = Color.Blue;
         _ShowReportDetails(false);
         currentClassName = strClassName;
@@ -669,7 +667,6 @@ namespace JalreRa.ReportCenter.Common
             tvReportTable.Nodes.Add(curNode);
             XmlNodeList tmpNodeLst = Node.ChildNodes;
 
-            //MELTEREN-474
             Node.SetAttribute("NodeHandle", "", curNode.Handle.ToString());
 
             if (tmpNodeLst.Count > 0)
@@ -688,7 +685,6 @@ namespace JalreRa.ReportCenter.Common
                     tvReportTable.Nodes[i].Nodes.Add(nCurNode);
                     XmlNodeList nTmpNodeLst = nNode.ChildNodes;
 
-                    //MELTEREN-474
                     nNode.SetAttribute("NodeHandle", "", nCurNode.Handle.ToString());
 
                     if (nTmpNodeLst.Count > 0)
@@ -702,7 +698,6 @@ namespace JalreRa.ReportCenter.Common
                           TreeNode nCurNode2 = new TreeNode(n2Node.Attributes["name"].InnerXml);
                           tvReportTable.Nodes[i].Nodes[j].Nodes.Add(nCurNode2);
 
-                          //MELTEREN-474
                           n2Node.SetAttribute("NodeHandle", "", nCurNode2.Handle.ToString());
                         }
                       }
@@ -710,7 +705,7 @@ namespace JalreRa.ReportCenter.Common
                   }
                   else
                   {
-                    //MELTEREN-5148 Asset Transfer feature is to be removed from DS
+                    //Asset Transfer feature is to be removed from DS
                     //          Asset transfers to be made only in the Fuel app
                     if (User.iHaulIt == (int)User.SoftwareType.Manage_iT && !TxObjects.TxCompanySettings.AssetTransfer && nNode.Attributes["id"].InnerXml.Equals("707"))
                     {
@@ -723,7 +718,6 @@ namespace JalreRa.ReportCenter.Common
                     TreeNode nCurNode = new TreeNode(nNode.Attributes["name"].InnerXml);
                     tvReportTable.Nodes[i].Nodes.Add(nCurNode);
 
-                    //MELTEREN-474
                     nNode.SetAttribute("NodeHandle", "", nCurNode.Handle.ToString());
                   }
 
@@ -864,11 +858,8 @@ namespace JalreRa.ReportCenter.Common
     }
 
 
-    /*----MELTEREN-401----------------------- */
     private void CreateUcByName(string strUcName, string strClassName, bool checkDisplayPricing, int menuID)
     {
-      // MELTEREN-460
-      //  added this try/catch statement  
       try
       {
         // Permissions are checked before anything is created. On refusal, lbl explains why, and
@@ -891,14 +882,10 @@ namespace JalreRa.ReportCenter.Common
           lbl.Visible = false;
         }
 
-        // MELTEREN-534, Part 2
-        //   added this statement
         Type ucType = DllAssembly.GetType(strUcName, true, true);
         
         object ucAssemblyObj;
 
-        // MELTEREN-604
-        //   added this if statement
         if ((RCParam != null) && (tvReportTable.SelectedNode.Text == RCParam.ReportName))
         {
           ucAssemblyObj = Activator.CreateInstance(ucType,
@@ -925,7 +912,6 @@ namespace JalreRa.ReportCenter.Common
         MessageDialogs.TxMessageDialog.Show(e.Message, "Melteren7");
       }
     }
-    /*----MELTEREN-401----------------------- */
 
     private string ShowSaveDialog(string sFilter)
     {
