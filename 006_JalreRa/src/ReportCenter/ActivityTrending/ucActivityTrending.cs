@@ -979,21 +979,21 @@ namespace JalreRa.ReportCenter.ActivityTrending
 		{
 			get
 			{
-				String tmp = "";
+				String facilityCodes = "";
 				// Reads the LM01_DSTE code of every facility row still marked INCLUDE, quoted and
 				// comma-separated, e.g. 'A1','B2'. No facility included gives an empty string.
 				for(int i = 0; i < ((DataView)dgFacility.DataSource).Count; i++)
 				{
                     if((bool)((DataView)dgFacility.DataSource)[i]["INCLUDE"])
 					{
-						if(tmp.Length > 0)
+						if(facilityCodes.Length > 0)
 						{
-							tmp += ",";
+							facilityCodes += ",";
 						}
-						tmp += "'" + ((DataView)dgFacility.DataSource)[i]["LM01_DSTE"].ToString() + "'";
+						facilityCodes += "'" + ((DataView)dgFacility.DataSource)[i]["LM01_DSTE"].ToString() + "'";
 					}
 				}
-				return tmp;
+				return facilityCodes;
 			}
 		}
 

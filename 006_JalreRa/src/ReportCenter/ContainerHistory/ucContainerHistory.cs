@@ -675,68 +675,68 @@ namespace JalreRa.ReportCenter.ContainerHistory
         private ArrayList parseSpecificList(string _specList)
         {
             ArrayList resultList = new ArrayList();
-            string tempString = _specList.TrimStart(new char[] { ',', ' ' });
+            string remainingList = _specList.TrimStart(new char[] { ',', ' ' });
             int commaLoc = 0;
             int arraySize = 0;
 
-            tempString = tempString.TrimEnd(new char[] { ',', ' ' });
-            tempString = tempString.Replace(" ", "");
+            remainingList = remainingList.TrimEnd(new char[] { ',', ' ' });
+            remainingList = remainingList.Replace(" ", "");
 
-            while (tempString.IndexOf(",", 0) != -1)
+            while (remainingList.IndexOf(",", 0) != -1)
             {
-                commaLoc = tempString.IndexOf(",", 0);
+                commaLoc = remainingList.IndexOf(",", 0);
 
                 if (!gSelection.Text.Equals("Container Selection"))
                 {
-                    String strTemp = tempString.Substring(0, commaLoc);
-                    if (testIntValue(strTemp))
+                    String strEntry = remainingList.Substring(0, commaLoc);
+                    if (testIntValue(strEntry))
                     {
                         bool repeatEntry = false;
                         for (int i = 0; i < resultList.Count; i++)
                         {
-                            if (Convert.ToInt32(strTemp) == (int)resultList[i])
+                            if (Convert.ToInt32(strEntry) == (int)resultList[i])
                             {
                                 repeatEntry = true;
                             }
                         }
                         if (!repeatEntry)
-                            resultList.Add(Convert.ToInt32(strTemp));
+                            resultList.Add(Convert.ToInt32(strEntry));
                     }
                 }
                 else
                 {
-                    if (!tempString.Substring(0, commaLoc).Equals(""))
+                    if (!remainingList.Substring(0, commaLoc).Equals(""))
                     {
                         bool repeatEntry = false;
                         for (int i = 0; i < resultList.Count; i++)
                         {
-                            if (tempString.Substring(0, commaLoc).Equals(resultList[i].ToString()))
+                            if (remainingList.Substring(0, commaLoc).Equals(resultList[i].ToString()))
                             {
                                 repeatEntry = true;
                             }
                         }
                         if (!repeatEntry)
-                            resultList.Add(tempString.Substring(0, commaLoc));
+                            resultList.Add(remainingList.Substring(0, commaLoc));
                     }
                 }
-                tempString = tempString.Substring(commaLoc + 1);
+                remainingList = remainingList.Substring(commaLoc + 1);
                 arraySize++;
             }
 
             if (!gSelection.Text.Equals("Container Selection"))
             {
                 bool repeatEntry = false;
-                if (testIntValue(tempString))
+                if (testIntValue(remainingList))
                 {
                     for (int i = 0; i < resultList.Count; i++)
                     {
-                        if (Convert.ToInt32(tempString) == (int)resultList[i])
+                        if (Convert.ToInt32(remainingList) == (int)resultList[i])
                         {
                             repeatEntry = true;
                         }
                     }
                     if (!repeatEntry)
-                        resultList.Add(Convert.ToInt32(tempString));
+                        resultList.Add(Convert.ToInt32(remainingList));
                 }
             }
             else
@@ -744,13 +744,13 @@ namespace JalreRa.ReportCenter.ContainerHistory
                 bool repeatEntry = false;
                 for (int i = 0; i < resultList.Count; i++)
                 {
-                    if (tempString.Equals(resultList[i].ToString()))
+                    if (remainingList.Equals(resultList[i].ToString()))
                     {
                         repeatEntry = true;
                     }
                 }
-                if (!repeatEntry && !tempString.Equals(""))
-                    resultList.Add(tempString);
+                if (!repeatEntry && !remainingList.Equals(""))
+                    resultList.Add(remainingList);
             }
             arraySize++;
 

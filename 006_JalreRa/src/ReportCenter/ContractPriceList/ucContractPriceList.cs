@@ -97,11 +97,11 @@ namespace JalreRa.ReportCenter.ContractPriceList
       {
          get
          {
-            int[] temp = new int[tblSpecificCustomers.DefaultView.Count];
-            for (int i = 0; i < temp.Length; i++)
-               temp[i] = (int) tblSpecificCustomers.DefaultView[i][0];
+            int[] customerNumbers = new int[tblSpecificCustomers.DefaultView.Count];
+            for (int i = 0; i < customerNumbers.Length; i++)
+               customerNumbers[i] = (int) tblSpecificCustomers.DefaultView[i][0];
 
-            return temp;
+            return customerNumbers;
          }
       }
 

@@ -99,10 +99,10 @@ namespace JalreRa.ReportCenter.PartPriceComparison
 
                     // Find returns -1 when the number is not in PT01; the description is then
                     // left blank.
-                    int rff = _dvPT01.Find(Key);
+                    int partRow = _dvPT01.Find(Key);
 
                     _dv[_lastRow]["PT01_NUMBER"] = Key;
-                    _dv[_lastRow]["PT01_DESC"] = rff >= 0 ? _dvPT01[rff]["PT01_DESC"].ToString() : "";
+                    _dv[_lastRow]["PT01_DESC"] = partRow >= 0 ? _dvPT01[partRow]["PT01_DESC"].ToString() : "";
 
                     dgSelectParts.Refresh();
                     dgSelectParts.CurrentCell = new System.Windows.Forms.DataGridCell( _lastRow, 1 );
@@ -171,20 +171,20 @@ namespace JalreRa.ReportCenter.PartPriceComparison
 
                 if (_lastRow >= 0 && _lastRow < _dv.Count && _dv.Count > 0)
                 {
-                    int rff = _dvPT01.Find(_dv[_lastRow]["PT01_NUMBER"].ToString());
+                    int partRow = _dvPT01.Find(_dv[_lastRow]["PT01_NUMBER"].ToString());
 
                     // A typed number that is not in PT01 is blanked, which sends the row into the
                     // delete branch below.
-                    if (_dv[_lastRow]["PT01_NUMBER"].ToString() != "" && rff < 0)
+                    if (_dv[_lastRow]["PT01_NUMBER"].ToString() != "" && partRow < 0)
                     {
                         TxMessageDialog.Show("Part number not found!", "Part Price Comparison");
 
                         _dv[_lastRow]["PT01_NUMBER"] = "";
                         _dv[_lastRow]["PT01_DESC"] = "  ";
                     }
-                    else if (rff >= 0)
+                    else if (partRow >= 0)
                     {
-                        _dv[_lastRow]["PT01_DESC"] = _dvPT01[rff]["PT01_DESC"].ToString();
+                        _dv[_lastRow]["PT01_DESC"] = _dvPT01[partRow]["PT01_DESC"].ToString();
                     }
 
                     // Rows with no part number are removed so the list only holds valid parts;

@@ -1053,9 +1053,9 @@ namespace JalreRa.ReportCenter.PrintInvoices
             {   // There isnt any data to colour
                 return;
             }
-            int n = Convert.ToInt32(((DataView)((TxInterface.ComboBox)sender).DataSource)[e.Index]["ACTIVE"].ToString());
+            int iActive = Convert.ToInt32(((DataView)((TxInterface.ComboBox)sender).DataSource)[e.Index]["ACTIVE"].ToString());
 
-            if (n == 0)
+            if (iActive == 0)
             {
                 e.ForeBrush = Brushes.Red;
             }

@@ -71,15 +71,15 @@ namespace JalreRa.ReportCenter.ServicesByTypeFreq
 			// Week Code
 			//
 			DataRow nr;
-			DataTable o = _m_dbData.GetDataSet("SELECT * FROM WEEKCODE", "WEEKCODE").Tables[0];
-			nr = o.NewRow();
+			DataTable weekCodes = _m_dbData.GetDataSet("SELECT * FROM WEEKCODE", "WEEKCODE").Tables[0];
+			nr = weekCodes.NewRow();
 			nr["WEEKCODE_DESC"] = "- " + "All Weeks" + " -";
 			// The extra first row uses -1 as the "All Weeks" value.
 			nr["WEEKCODE_CODE"] = -1;
 			// It is inserted at index 0 so the combo selects it by default.
-			o.Rows.InsertAt(nr, 0);
+			weekCodes.Rows.InsertAt(nr, 0);
 
-			cmbWeekCode.DataSource = o.DefaultView;
+			cmbWeekCode.DataSource = weekCodes.DefaultView;
 			cmbWeekCode.DisplayMember = "WEEKCODE_DESC"; 
 			cmbWeekCode.ValueMember = "WEEKCODE_CODE";
 
