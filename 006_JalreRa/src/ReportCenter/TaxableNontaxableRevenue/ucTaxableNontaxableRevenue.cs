@@ -667,7 +667,7 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
             // IS NULL); any count above zero blocks the report. It filters by date range, customer
             // type and, where used, billing cycle, but not by the customer number range, so an
             // invoice outside the chosen customers can still block the run.
-            string strO = " DECLARE @date1 smalldatetime, @date2 smalldatetime, @custtype varchar(2000), @temp varchar(2000)\r\n" +
+            string strSQL = " DECLARE @date1 smalldatetime, @date2 smalldatetime, @custtype varchar(2000), @temp varchar(2000)\r\n" +
                         " SET @date1 = '" + dtStartDate.Value.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n" +
                         " SET @date2 = '" + dtEndDate.Value.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'\r\n" +
                         " SET @custtype = '" + _customerType + "'                      \r\n" +
@@ -698,17 +698,17 @@ namespace JalreRa.ReportCenter.TaxableNontaxableRevenue
 
             if (User.iHaulIt == (int)User.SoftwareType.Haul_iT)
             {
-                strO = strO + " INNER JOIN (SELECT DISTINCT DM01_CUST AS CUST, DM01_SITE AS SITE from DM01\r\n" +
+                strSQL = strSQL + " INNER JOIN (SELECT DISTINCT DM01_CUST AS CUST, DM01_SITE AS SITE from DM01\r\n" +
 						"LEFT OUTER JOIN CM05 C5 ON C5.CM05_CUST = DM01_CUST\r\n" +
 						"LEFT OUTER JOIN CM05 CC5 ON CC5.CM05_CUST = DM01_CUST AND CC5.CM05_SITE = DM01_SITE\r\n"+
                         "WHERE CASE WHEN DM01_SITE = 0 THEN ISNULL(c5.cm05_CYCL,'  ') ELSE ISNULL(cc5.CM05_CYCL,'  ') END IN (" + _billingCycle + "))CY ON CY.CUST = DM01_CUST AND CY.SITE = DM01_SITE ";
             }
 
-            strO = strO + " WHERE DM05FTD_ID IS NULL \tDROP TABLE #CD11";
+            strSQL = strSQL + " WHERE DM05FTD_ID IS NULL \tDROP TABLE #CD11";
 
-            int iTest = (int)_m_dbCompany.ExecuteScalar(strO);
+            int iUncalculated = (int)_m_dbCompany.ExecuteScalar(strSQL);
 
-            if (iTest > 0)
+            if (iUncalculated > 0)
             {
                 MessageDialogs.TxMessageDialog.Show("All invoices that meet the criteria must have the tax details calculated to run this report!\n Please revise.", WINDOW_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
