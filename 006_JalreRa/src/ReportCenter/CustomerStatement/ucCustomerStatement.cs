@@ -842,21 +842,21 @@ namespace JalreRa.ReportCenter.CustomerStatement
 			if (this.radCustSite.Checked) ShowFirstLastCustomer(false);
 		}
 
-		private void ShowFirstLastCustomer(bool b)
+		private void ShowFirstLastCustomer(bool bShow)
 		{
-			this.txtOverDays.Enabled = b;
-			this.label3.Visible = b;
-			this.label4.Visible = b;
-			this.udFirstCustomer.Visible = b;
-			this.udLastCustomer.Visible = b;
-			this.dgSelectCustomers.Visible = !b;
-			this.btnSearch.Visible = !b;
+			this.txtOverDays.Enabled = bShow;
+			this.label3.Visible = bShow;
+			this.label4.Visible = bShow;
+			this.udFirstCustomer.Visible = bShow;
+			this.udLastCustomer.Visible = bShow;
+			this.dgSelectCustomers.Visible = !bShow;
+			this.btnSearch.Visible = !bShow;
 			this.chkAccount30Days.Checked = false;
-			this.chkAccount30Days.Enabled = b;
+			this.chkAccount30Days.Enabled = bShow;
 			this.chkOnlyClosedAccount.Checked = false;
-			this.chkOnlyClosedAccount.Enabled = b;
-			this.dgReportByCode.Visible = b;
-			this.chkServicesType.Visible = b;
+			this.chkOnlyClosedAccount.Enabled = bShow;
+			this.dgReportByCode.Visible = bShow;
+			this.chkServicesType.Visible = bShow;
 
 		}
 

@@ -697,13 +697,13 @@ namespace JalreRa.ReportCenter.RevRebBillCycleBusCode
                 rad_Click(null, null);
             }
         }
-        private void _ShowDg( Boolean b )
+        private void _ShowDg( Boolean bShow )
         {
-            this.chkServicesType.Visible = b;
+            this.chkServicesType.Visible = bShow;
             // Clearing the box here runs its handler, which walks dtService; on the first call
             // dtService must already be loaded or the handler fails on null.
             this.chkServicesType.Checked = false;
-            this.dgReportByCode.Visible = b;
+            this.dgReportByCode.Visible = bShow;
         }
 
         private void chkLedgerOnly_CheckedChanged(object sender, EventArgs e)
