@@ -892,19 +892,19 @@ namespace JalreRa.ReportCenter.Production
             {
                 this.cmbUOM.Visible = false;
             }
-            DataView dv2;
-            dv2 = _m_dbCompany.GetDataView("SELECT CD04_CODE, CD04_DESC FROM cd04 WHERE CD04_ACTIVE = 1 AND ( CD04_TYPE = 1 OR CD04_TYPE = 2 OR CD04_TYPE = 3 )", "cd04");
-            this.cmbUOMCM05.DataSource = dv2;
-            dv2.AllowDelete = false;
+            DataView dvServiceUnits;
+            dvServiceUnits = _m_dbCompany.GetDataView("SELECT CD04_CODE, CD04_DESC FROM cd04 WHERE CD04_ACTIVE = 1 AND ( CD04_TYPE = 1 OR CD04_TYPE = 2 OR CD04_TYPE = 3 )", "cd04");
+            this.cmbUOMCM05.DataSource = dvServiceUnits;
+            dvServiceUnits.AllowDelete = false;
             this.cmbUOMCM05.DisplayMember = "CD04_DESC";
             this.cmbUOMCM05.ValueMember = "CD04_CODE";
             // Sorting after binding orders the list by description. It does not change which unit
             // codes are offered.
-            dv2.Sort = "CD04_DESC";
+            dvServiceUnits.Sort = "CD04_DESC";
             string uom = null;
             // Picks the unit whose description is "Yards", ignoring case, as the default. If there
             // is none, the combo keeps its initial selection.
-            foreach (var item in dv2.Cast<DataRowView>().Where(row => row["CD04_DESC"].ToString().Equals("Yards", StringComparison.OrdinalIgnoreCase)).Select(row => row["CD04_CODE"].ToString()).ToList())
+            foreach (var item in dvServiceUnits.Cast<DataRowView>().Where(row => row["CD04_DESC"].ToString().Equals("Yards", StringComparison.OrdinalIgnoreCase)).Select(row => row["CD04_CODE"].ToString()).ToList())
             {
                 uom = item;
                 break;
@@ -916,18 +916,18 @@ namespace JalreRa.ReportCenter.Production
             }
 
             //Populate weight UOM combo
-            DataView dv3;
+            DataView dvWeightUnits;
             // Weight units are cd04 type 1 and volume units are type 2, including inactive codes.
             // Type 3 appears only in the service unit list.
-            dv3 = _m_dbCompany.GetDataView("select CD04_CODE, CD04_DESC, CD04_ACTIVE from cd04 WHERE cd04_type=1", "cd04");
-            cmbWeightUnits.DataSource = dv3;
+            dvWeightUnits = _m_dbCompany.GetDataView("select CD04_CODE, CD04_DESC, CD04_ACTIVE from cd04 WHERE cd04_type=1", "cd04");
+            cmbWeightUnits.DataSource = dvWeightUnits;
             cmbWeightUnits.ValueMember = "CD04_CODE";
             cmbWeightUnits.DisplayMember = "CD04_DESC";
 
             //Populate volume UOM combo
-            DataView dv4;
-            dv4 = _m_dbCompany.GetDataView("select CD04_CODE, CD04_DESC, CD04_ACTIVE from cd04 WHERE cd04_type=2", "cd04");
-            cmbVolumeUnits.DataSource = dv4;
+            DataView dvVolumeUnits;
+            dvVolumeUnits = _m_dbCompany.GetDataView("select CD04_CODE, CD04_DESC, CD04_ACTIVE from cd04 WHERE cd04_type=2", "cd04");
+            cmbVolumeUnits.DataSource = dvVolumeUnits;
             cmbVolumeUnits.ValueMember = "CD04_CODE";
             cmbVolumeUnits.DisplayMember = "CD04_DESC";
 
