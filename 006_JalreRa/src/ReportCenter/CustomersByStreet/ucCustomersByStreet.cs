@@ -110,7 +110,7 @@ namespace JalreRa.ReportCenter.CustomersByStreet
 			colBool.HeaderText="";
 			colBool.Alignment  = System.Windows.Forms.HorizontalAlignment.Left;
 			colBool.SingleClickCheckBoxChange=true;
-			colBool.CellFormatHandler += new CellFormatEventHandler(ColourServiceType2);
+			colBool.CellFormatHandler += new CellFormatEventHandler(ColourStopReasons);
 
 			// TextBoxColumn Style
 			TextBoxColumn col1 = new TextBoxColumn();
@@ -120,7 +120,7 @@ namespace JalreRa.ReportCenter.CustomersByStreet
 			col1.Width = (int)(dgServiceTypes.Width*.88);
 			col1.HeaderText = "Stop Service Reason";
 			col1.MakeCellsUnEditable=true;
-			col1.CellFormatHandler += new CellFormatEventHandler(ColourServiceType2);
+			col1.CellFormatHandler += new CellFormatEventHandler(ColourStopReasons);
 
 			TableStylesCollection tableStyles = new TableStylesCollection();
 			tableStyles.GridColumnStyles.Add(colBool);
@@ -169,7 +169,7 @@ namespace JalreRa.ReportCenter.CustomersByStreet
 			colBool.HeaderText="";
 			colBool.Alignment  = System.Windows.Forms.HorizontalAlignment.Left;
 			colBool.SingleClickCheckBoxChange=true;
-			colBool.CellFormatHandler += new CellFormatEventHandler(ColourServiceType1);
+			colBool.CellFormatHandler += new CellFormatEventHandler(ColourServiceType);
 
 			// TextBoxColumn Style
 			TextBoxColumn col1 = new TextBoxColumn();
@@ -179,7 +179,7 @@ namespace JalreRa.ReportCenter.CustomersByStreet
 			col1.Width = (int)(dgServiceTypes.Width*.88);
 			col1.HeaderText = "Service Type";
 			col1.MakeCellsUnEditable=true;
-			col1.CellFormatHandler += new CellFormatEventHandler(ColourServiceType1);
+			col1.CellFormatHandler += new CellFormatEventHandler(ColourServiceType);
 
 			TableStylesCollection tableStyles = new TableStylesCollection();
 			tableStyles.GridColumnStyles.Add(colBool);
@@ -209,7 +209,7 @@ namespace JalreRa.ReportCenter.CustomersByStreet
 		/// Paints the current row in the selection colour and every other row white. Inactive
 		/// service types get red text; the cast requires cd05_active to be non-null on every row.
 		/// </summary>
-		protected void ColourServiceType1(object sender, TxInterface.CellFormatEventArgs e)
+		protected void ColourServiceType(object sender, TxInterface.CellFormatEventArgs e)
 		{
 			if (e.Row == dgServiceTypes.CurrentRowIndex)
 				e.BackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(245, 247, 179));
@@ -224,7 +224,7 @@ namespace JalreRa.ReportCenter.CustomersByStreet
 		/// The same painting for stop reasons, with red text for reasons whose cd03_active is
 		/// false.
 		/// </summary>
-		protected void ColourServiceType2(object sender, TxInterface.CellFormatEventArgs e)
+		protected void ColourStopReasons(object sender, TxInterface.CellFormatEventArgs e)
 		{
 			if (e.Row == dgStopReasons.CurrentRowIndex)
 				e.BackBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(245, 247, 179));

@@ -111,7 +111,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
 
             // Both columns share one format handler, so the whole row is coloured together: the
             // current row in the selection colour, and inactive types in red.
-            serviceTypeUsedColumnStyle.CellFormatHandler += ColourServiceType1;
+            serviceTypeUsedColumnStyle.CellFormatHandler += ColourServiceType;
 
             var serviceTypeColumnStyle = new TextBoxColumn
                                          {
@@ -123,7 +123,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                                              MakeCellsUnEditable = true
                                          };
 
-            serviceTypeColumnStyle.CellFormatHandler += ColourServiceType1;
+            serviceTypeColumnStyle.CellFormatHandler += ColourServiceType;
 
             var serviceTypeTableStyle = new TableStylesCollection();
 
@@ -177,7 +177,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                                           SingleClickCheckBoxChange = true
                                       };
 
-            areaUsedColumnStyle.CellFormatHandler += ColourServiceType4;
+            areaUsedColumnStyle.CellFormatHandler += ColourArea;
 
             var areaNameColumn = new TextBoxColumn
                                  {
@@ -188,7 +188,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                                      HeaderText = "Area",
                                      MakeCellsUnEditable = true
                                  };
-            areaNameColumn.CellFormatHandler += ColourServiceType4;
+            areaNameColumn.CellFormatHandler += ColourArea;
 
             var areaTableStyle = new TableStylesCollection();
 
@@ -233,7 +233,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                                               SingleClickCheckBoxChange = true
                                           };
 
-            pZipCodeUsedColumnStyle.CellFormatHandler += ColourServiceType3;
+            pZipCodeUsedColumnStyle.CellFormatHandler += ColourZipPostal;
 
             var pZipCodeColumnStyle = new TextBoxColumn
                                       {
@@ -244,7 +244,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                                           HeaderText = "Zip/Postal Code",
                                           MakeCellsUnEditable = true
                                       };
-            pZipCodeColumnStyle.CellFormatHandler += ColourServiceType3;
+            pZipCodeColumnStyle.CellFormatHandler += ColourZipPostal;
 
             var pZipCodeTableStyle = new TableStylesCollection();
 
@@ -287,7 +287,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                                           SingleClickCheckBoxChange = true
                                       };
 
-            cityUsedColumnStyle.CellFormatHandler += ColourServiceType2;
+            cityUsedColumnStyle.CellFormatHandler += ColourCity;
 
             var cityColumnStyle = new TextBoxColumn
                                   {
@@ -298,7 +298,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                                       HeaderText = "City",
                                       MakeCellsUnEditable = true
                                   };
-            cityColumnStyle.CellFormatHandler += ColourServiceType2;
+            cityColumnStyle.CellFormatHandler += ColourCity;
 
             var cityTableStyle = new TableStylesCollection();
 
@@ -328,7 +328,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
         /// Relies on e.Row indexing DefaultView in the same order as the grid shows it; sorting is
         /// switched off on the table style so the two stay in step.
         /// </summary>
-        protected void ColourServiceType1(object sender, CellFormatEventArgs e)
+        protected void ColourServiceType(object sender, CellFormatEventArgs e)
         {
             if (e.Row == dgServiceTypes.CurrentRowIndex)
                 e.BackBrush = new SolidBrush(Color.FromArgb(245, 247, 179));
@@ -338,7 +338,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                 e.ForeBrush = Brushes.Red;
         }
 
-        protected void ColourServiceType2(object sender, CellFormatEventArgs e)
+        protected void ColourCity(object sender, CellFormatEventArgs e)
         {
             if (e.Row == dgCity.CurrentRowIndex)
                 e.BackBrush = new SolidBrush(Color.FromArgb(245, 247, 179));
@@ -346,7 +346,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
                 e.BackBrush = new SolidBrush(Color.White);
         }
 
-        protected void ColourServiceType3(object sender, CellFormatEventArgs e)
+        protected void ColourZipPostal(object sender, CellFormatEventArgs e)
         {
             if (e.Row == dgZipPostal.CurrentRowIndex)
                 e.BackBrush = new SolidBrush(Color.FromArgb(245, 247, 179));
@@ -358,7 +358,7 @@ namespace JalreRa.ReportCenter.ServiceMasterListing
         /// Inactive areas are drawn in red. The column name here differs in case from the query's;
         /// DataRowView column lookup falls back to a case-insensitive match.
         /// </summary>
-        protected void ColourServiceType4(object sender, CellFormatEventArgs e)
+        protected void ColourArea(object sender, CellFormatEventArgs e)
         {
             if (e.Row == dgArea.CurrentRowIndex)
                 e.BackBrush = new SolidBrush(Color.FromArgb(245, 247, 179));
