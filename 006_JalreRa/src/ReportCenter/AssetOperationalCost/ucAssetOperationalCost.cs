@@ -108,7 +108,7 @@ namespace JalreRa.ReportCenter.AssetOperationalCost
             col1.HeaderText = "";
             col1.Alignment = HorizontalAlignment.Left;
             col1.SingleClickCheckBoxChange = true;
-            col1.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourServiceType);
+            col1.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourAssetSelection);
 
             col2.Format = "";
             col2.FormatInfo = null;
@@ -116,7 +116,7 @@ namespace JalreRa.ReportCenter.AssetOperationalCost
             col2.Width = (int)(dgAssetSelection.Width * 0.22);
             col2.HeaderText = "Vehicle";
             col2.MakeCellsUnEditable = true;
-            col2.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourServiceType);
+            col2.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourAssetSelection);
 
             col4.Format = "";
             col4.FormatInfo = null;
@@ -124,7 +124,7 @@ namespace JalreRa.ReportCenter.AssetOperationalCost
             col4.Width = (int)(dgAssetSelection.Width * 0.69);
             col4.HeaderText = "Vehicle Name";
             col4.MakeCellsUnEditable = true;
-            col4.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourServiceType);
+            col4.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourAssetSelection);
 
             tableStyle.GridColumnStyles.Add(col1);
             tableStyle.GridColumnStyles.Add(col2);
@@ -136,7 +136,7 @@ namespace JalreRa.ReportCenter.AssetOperationalCost
             tableStyle.AllowSorting = true;
             dgAssetSelection.TableStyles.Add(tableStyle);
         }
-        protected void ColourServiceType(object sender, TxInterface.CellFormatEventArgs e)
+        protected void ColourAssetSelection(object sender, TxInterface.CellFormatEventArgs e)
         {
             // Uses the same yellow as the table style's SelectionBackColor, so the current row
             // looks selected in every column.

@@ -422,7 +422,7 @@ namespace JalreRa.ReportCenter.ContainerInventory
 			gCon.HeaderText  = "";
 			gCon.Alignment   = HorizontalAlignment.Left;
 			gCon.SingleClickCheckBoxChange = true;
-			gCon.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourServiceType);
+			gCon.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourContainerType);
 
 			colDesc.Format			= "";
 			colDesc.FormatInfo		= null;
@@ -430,7 +430,7 @@ namespace JalreRa.ReportCenter.ContainerInventory
 			colDesc.Width			= (int)(dgTypes.Width * 0.88);
 			colDesc.HeaderText		= "Container Type";
 			colDesc.MakeCellsUnEditable = true;
-			colDesc.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourServiceType);
+			colDesc.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourContainerType);
 
 			dgTB.GridColumnStyles.Add(gCon);
 			dgTB.GridColumnStyles.Add(colDesc);
@@ -472,7 +472,7 @@ namespace JalreRa.ReportCenter.ContainerInventory
 		/// Runs for every cell on each paint; e.Row is a DefaultView index, so it stays correct
 		/// after the user sorts the grid.
 		/// </summary>
-		protected void ColourServiceType(Object sender, TxInterface.CellFormatEventArgs e) {
+		protected void ColourContainerType(Object sender, TxInterface.CellFormatEventArgs e) {
 			/* This is called for all rows/cols on data grid paint, so we check if this the active row, set it's
 			 * colour. In general format, the function is passed a datarow, after which it decides what to
 			 * do with it, so this also allows changing the colour of rows that aren't active as the user

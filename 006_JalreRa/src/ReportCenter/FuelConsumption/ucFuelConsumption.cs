@@ -110,7 +110,7 @@ namespace JalreRa.ReportCenter.FuelConsumption
             ColCheck.HeaderText = "";
             ColCheck.Alignment = HorizontalAlignment.Left;
             ColCheck.SingleClickCheckBoxChange = true;
-            ColCheck.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourServiceType);
+            ColCheck.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourVehicle);
 
             TextBoxColumn ColNumber = new TextBoxColumn();
             ColNumber.Format = "";
@@ -119,7 +119,7 @@ namespace JalreRa.ReportCenter.FuelConsumption
             ColNumber.Width = (int)(dgVehicles.Width * 0.12);
             ColNumber.HeaderText = "Vehicle";
             ColNumber.MakeCellsUnEditable = true;
-            ColNumber.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourServiceType);
+            ColNumber.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourVehicle);
 
             TextBoxColumn ColName = new TextBoxColumn();
             ColName.Format = "";
@@ -128,7 +128,7 @@ namespace JalreRa.ReportCenter.FuelConsumption
             ColName.Width = (int)(dgVehicles.Width * 0.79);
             ColName.HeaderText = "Vehicle Name";
             ColName.MakeCellsUnEditable = true;
-            ColName.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourServiceType);
+            ColName.CellFormatHandler += new TxInterface.CellFormatEventHandler(this.ColourVehicle);
 
             TableStylesCollection TableStyleCers = new TableStylesCollection();
             TableStyleCers.GridColumnStyles.Add(ColCheck);
@@ -168,7 +168,7 @@ namespace JalreRa.ReportCenter.FuelConsumption
             }
         }
 
-        protected void ColourServiceType(Object sender, TxInterface.CellFormatEventArgs e)
+        protected void ColourVehicle(Object sender, TxInterface.CellFormatEventArgs e)
         {
             // set the background colour of the selected row
             if (e.Row == dgVehicles.CurrentRowIndex)

@@ -774,7 +774,7 @@ namespace JalreRa.ReportCenter.Production
 			boolColumn.HeaderText = "";
 			boolColumn.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
             boolColumn.SingleClickCheckBoxChange = true;
-            boolColumn.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourServiceType);
+            boolColumn.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourCriteria);
 
 			TextBoxColumn colRouteCode = new TxInterface.TextBoxColumn();
 			colRouteCode.Format = "";
@@ -783,7 +783,7 @@ namespace JalreRa.ReportCenter.Production
 			colRouteCode.Width = (int)((dgCriteria.Width) * .2);
 			colRouteCode.HeaderText = strCode;
 			colRouteCode.MakeCellsUnEditable = true;
-			colRouteCode.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourServiceType);
+			colRouteCode.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourCriteria);
 			colRouteCode.Alignment = System.Windows.Forms.HorizontalAlignment.Center;
 					
 			TextBoxColumn colRouteDesc = new TxInterface.TextBoxColumn();
@@ -795,7 +795,7 @@ namespace JalreRa.ReportCenter.Production
 			colRouteDesc.MakeCellsUnEditable = false;
 			colRouteDesc.TextBox.MaxLength = 35;
 			colRouteDesc.MakeCellsUnEditable = true;
-			colRouteDesc.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourServiceType);
+			colRouteDesc.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourCriteria);
 					
 			TableStylesCollection TabStyle = new TxInterface.TableStylesCollection();
 			TabStyle.GridColumnStyles.Add(boolColumn);
@@ -837,7 +837,7 @@ namespace JalreRa.ReportCenter.Production
 		/// Paints the current row in the selection colour and every other row white. Rows whose
 		/// Active value is false get red text, and a null Active keeps the default colour.
 		/// </summary>
-		protected void ColourServiceType(object sender, TxInterface.CellFormatEventArgs e)
+		protected void ColourCriteria(object sender, TxInterface.CellFormatEventArgs e)
 		{
 			if(e.Row == dgCriteria.CurrentRowIndex)
 			{

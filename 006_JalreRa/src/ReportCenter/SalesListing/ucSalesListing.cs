@@ -652,7 +652,7 @@ namespace JalreRa.ReportCenter.SalesListing
 			col1.HeaderText = "";
 			col1.Alignment = System.Windows.Forms.HorizontalAlignment.Left;
 			col1.SingleClickCheckBoxChange = true;
-			col1.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourServiceType);
+			col1.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourCustType);
 
 			TxInterface.TextBoxColumn col5 = new TxInterface.TextBoxColumn();
 			col5.Format = "";
@@ -663,7 +663,7 @@ namespace JalreRa.ReportCenter.SalesListing
 			col5.MakeCellsUnEditable = false;
 			col5.TextBox.MaxLength = 35;
 			col5.MakeCellsUnEditable = true;
-			col5.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourServiceType);
+			col5.CellFormatHandler += new TxInterface.CellFormatEventHandler(ColourCustType);
 
 			TxInterface.TableStylesCollection style = new TxInterface.TableStylesCollection();
 			style.GridColumnStyles.Add(col1);
@@ -696,7 +696,7 @@ namespace JalreRa.ReportCenter.SalesListing
 			}
 		}
 
-		protected void ColourServiceType(object sender, TxInterface.CellFormatEventArgs e)
+		protected void ColourCustType(object sender, TxInterface.CellFormatEventArgs e)
 		{
 			// Column 2 is "_active"; its text is compared, so a null value counts as inactive and
 			// paints red. The row check guards against a paint request past the end of the table.
