@@ -273,7 +273,7 @@ namespace JalreRa.CustomerContacts
 		}
 		private void FillDataGridComboBoxes()
 		{
-			((TxInterface.ComboBoxColumn)this.colSalutation).SetAsSalutationsCombo(true);
+			this.colSalutation.SetAsSalutationsCombo(true);
 		}
 
 		private void FillDataGridForContacts(int cust, int site)

@@ -444,8 +444,8 @@ namespace JalreRa.RouteSelection
 				e.BackBrush = new SolidBrush(Color.White);
 			}
 			//T0147 
-			if (((DataView)((System.Windows.Forms.DataGrid)this.dgRoutes).DataSource)[e.Row]["rm01_active"] == System.DBNull.Value || 
-				!(bool) ((DataView)((System.Windows.Forms.DataGrid)this.dgRoutes).DataSource)[e.Row]["rm01_active"])
+			if (((DataView)this.dgRoutes.DataSource)[e.Row]["rm01_active"] == System.DBNull.Value || 
+				!(bool) ((DataView)this.dgRoutes.DataSource)[e.Row]["rm01_active"])
 				e.ForeBrush = new SolidBrush(Color.Red);
 		}
 

@@ -69,7 +69,7 @@ namespace JalreRa.Routing.InsertCallsMulti
 			this.txServ = new TxService(cust,site,serv);
 
 			//figure out the service type
-			string servType = ((TxCode)txServ.Type).Code;
+			string servType = txServ.Type.Code;
 
 			// The "#.00" format drops a leading zero, and isValid parses this text back as the
 			// weekly maximum.
@@ -146,7 +146,7 @@ namespace JalreRa.Routing.InsertCallsMulti
 
 		private void SetDaysAndLifts()
 		{
-			System.Data.DataRowView r = (System.Data.DataRowView)((System.Data.DataView)this.cmbRoute.DataSource)[this.cmbRoute.SelectedIndex];
+			System.Data.DataRowView r = ((System.Data.DataView)this.cmbRoute.DataSource)[this.cmbRoute.SelectedIndex];
 
 			// Unchecking raises CheckedChanged, so the lift total is recalculated for the new
 			// route.
