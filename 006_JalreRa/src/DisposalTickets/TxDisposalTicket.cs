@@ -561,7 +561,7 @@ namespace JalreRa.DisposalTickets
                     {
                         py = (Convert.ToBoolean(drvLeed["LEEDW_PY"]) ? "1" : "0");
                         sqlString += " INSERT INTO LEEDW_BREAKDOWN (LEEDW_TICKETID, LEEDW_MATLID, LEEDW_PERCENT, LEEDW_PY, LEEDW_MATL, LEEDW_OWN\r\n" +
-                                                    "                                        ) VALUES (@ID_LEED, " + drvLeed["LEEDW_MATLID"].ToString().Replace("'","''") + ", " + drvLeed["LEEDW_PERCENT"].ToString().Replace("'", "''") + ", " + py + ", '" + ((TxCode)material).Code.ToString().Replace("'", "''") + "', 1) ";
+                                                    "                                        ) VALUES (@ID_LEED, " + drvLeed["LEEDW_MATLID"].ToString().Replace("'","''") + ", " + drvLeed["LEEDW_PERCENT"].ToString().Replace("'", "''") + ", " + py + ", '" + material.Code.ToString().Replace("'", "''") + "', 1) ";
                     }
                 }
                 
