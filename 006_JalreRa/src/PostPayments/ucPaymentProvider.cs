@@ -18,7 +18,7 @@ namespace JalreRa.PostPayments
 
         public event EventHandler ReceiptReceived;
 
-        protected virtual void OnReceiptReceived(EventArgs e) => this.ReceiptReceived?.Invoke((object)this, e);
+        protected virtual void OnReceiptReceived(EventArgs e) => this.ReceiptReceived?.Invoke(this, e);
 
         /// <summary>
         /// May be null when ReceiptReceived fires without a result, such as after a gateway
