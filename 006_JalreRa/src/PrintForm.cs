@@ -300,43 +300,43 @@ namespace JalreRa
         /// </summary>
         private void DrawControl(Control ctl, Point ptOffset, Graphics g)
         {
-            foreach (Control tmp in ctl.Controls)
+            foreach (Control child in ctl.Controls)
             {
-                if (tmp.Visible && tmp.Enabled)
+                if (child.Visible && child.Enabled)
                 {
-                    Point p = new Point(tmp.Left, tmp.Top);
+                    Point p = new Point(child.Left, child.Top);
                
                     p.Offset(ptOffset.X, ptOffset.Y);
 
-                    if (tmp is GroupBox)
+                    if (child is GroupBox)
                     {
-                        DrawGroupBox((GroupBox)tmp, p, g);
+                        DrawGroupBox((GroupBox)child, p, g);
                     }
-                    else if (tmp is Button)
+                    else if (child is Button)
                     {
-                        DrawButton((Button)tmp, p, g);
+                        DrawButton((Button)child, p, g);
                     }
-                    else if (tmp is TextBox)
+                    else if (child is TextBox)
                     {
-                        DrawTextBox((TextBox)tmp, p, g);
+                        DrawTextBox((TextBox)child, p, g);
                     }
-                    else if (tmp is CheckBox)
+                    else if (child is CheckBox)
                     {
-                        DrawCheckBox((CheckBox)tmp, p, g);
+                        DrawCheckBox((CheckBox)child, p, g);
                     }
-                    else if (tmp is Label)
+                    else if (child is Label)
                     {
-                        DrawLabel((Label)tmp, p, g);
+                        DrawLabel((Label)child, p, g);
                     }
-                    else if (tmp is TxInterface.ComboBox)
+                    else if (child is TxInterface.ComboBox)
                     {
-                        DrawComboBox((TxInterface.ComboBox)tmp, p, g);
+                        DrawComboBox((TxInterface.ComboBox)child, p, g);
                     }
-                    else if (tmp is RadioButton)
+                    else if (child is RadioButton)
                     {
-                        DrawRadioButton((RadioButton)tmp, p, g);
+                        DrawRadioButton((RadioButton)child, p, g);
                     }
-                    DrawControl(tmp, p, g);
+                    DrawControl(child, p, g);
                 }
 
             }
@@ -649,7 +649,7 @@ namespace JalreRa
             }
 
             // Add our event handler
-            toolStrip.ItemClicked += new ToolStripItemClickedEventHandler(toolBar1_Click);
+            toolStrip.ItemClicked += new ToolStripItemClickedEventHandler(toolStrip_ItemClicked);
         }
 
         /// <summary>
@@ -657,18 +657,18 @@ namespace JalreRa
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="eventargs"></param>
-        private void toolBar1_Click(object sender, ToolStripItemClickedEventArgs eventargs)
+        private void toolStrip_ItemClicked(object sender, ToolStripItemClickedEventArgs eventargs)
         {
             // Test if clicked button was our button
             if (eventargs.ClickedItem == myPrintButton)
             {
                 // Display the print dialog
-                PrintDialog PrintDialog1 = new PrintDialog();
+                PrintDialog printDialog = new PrintDialog();
                 // The printer chosen in the dialog is written to this document's settings, so
                 // Print uses it.
-                PrintDialog1.Document = Document;
+                printDialog.Document = Document;
 
-                DialogResult result = PrintDialog1.ShowDialog();
+                DialogResult result = printDialog.ShowDialog();
 
                 // If the result is OK then print the document.
                 if (result == DialogResult.OK)
