@@ -847,11 +847,11 @@ namespace JalreRa.PriceIncrease
 
         private void ShowBetweenControls()
         {
-            bool isEqualTo = cmbEqualTo.Text.Equals("Between");
-            txtFieldValue2.Visible = isEqualTo && txtFieldValue.Visible;
-            cmbFieldValue2.Visible = isEqualTo && cmbFieldValue.Visible;
-            dtFieldValue2.Visible = isEqualTo && dtFieldValue.Visible;
-            lblAnd.Visible = isEqualTo;
+            bool isBetween = cmbEqualTo.Text.Equals("Between");
+            txtFieldValue2.Visible = isBetween && txtFieldValue.Visible;
+            cmbFieldValue2.Visible = isBetween && cmbFieldValue.Visible;
+            dtFieldValue2.Visible = isBetween && dtFieldValue.Visible;
+            lblAnd.Visible = isBetween;
         }
 
         private void ShowValue1()
@@ -1049,8 +1049,8 @@ namespace JalreRa.PriceIncrease
             }
             else if (dgCustomTable.Visible)
             {
-                object row = ((DataView)dgCustomTable.DataSource).Table.Compute("count(CD99_CODE)", "INCLUDE = true");
-                if (row == null || row == DBNull.Value || (int)row == 0)
+                object includedCount = ((DataView)dgCustomTable.DataSource).Table.Compute("count(CD99_CODE)", "INCLUDE = true");
+                if (includedCount == null || includedCount == DBNull.Value || (int)includedCount == 0)
                 {
                     TxMessageDialog.Show("At least one value must be selected.", "Custom Field Filter");
                     return;
