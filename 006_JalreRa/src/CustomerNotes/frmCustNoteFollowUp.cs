@@ -672,16 +672,16 @@ namespace JalreRa.CustomerNotes
 			System.Delegate.Combine(tscbForCheckBox.CellFormatHandler, 
 				new CellFormatEventHandler(ColourNoteType));
 
-			TextBoxColumn tscbForProductNo = new TextBoxColumn();
-			tscbForProductNo.Format ="";
-			tscbForProductNo.FormatInfo = null;
-			tscbForProductNo.MappingName ="notetypes_name";
-			tscbForProductNo.Width = (int)(this.dgNoteTypes.Width * .95);
-			tscbForProductNo.HeaderText ="  Note Type";
-			tscbForProductNo.TextBox.MaxLength = 35;
-			tscbForProductNo.MakeCellsUnEditable = true;
-			tscbForProductNo.CellFormatHandler = (CellFormatEventHandler)
-			System.Delegate.Combine(tscbForProductNo.CellFormatHandler, 
+			TextBoxColumn tscbForNoteTypeName = new TextBoxColumn();
+			tscbForNoteTypeName.Format ="";
+			tscbForNoteTypeName.FormatInfo = null;
+			tscbForNoteTypeName.MappingName ="notetypes_name";
+			tscbForNoteTypeName.Width = (int)(this.dgNoteTypes.Width * .95);
+			tscbForNoteTypeName.HeaderText ="  Note Type";
+			tscbForNoteTypeName.TextBox.MaxLength = 35;
+			tscbForNoteTypeName.MakeCellsUnEditable = true;
+			tscbForNoteTypeName.CellFormatHandler = (CellFormatEventHandler)
+			System.Delegate.Combine(tscbForNoteTypeName.CellFormatHandler, 
 				new CellFormatEventHandler(ColourNoteType));
 
 			TextBoxColumn tscbForId = new TextBoxColumn();
@@ -698,7 +698,7 @@ namespace JalreRa.CustomerNotes
 
 			TableStylesCollection myTS = new TableStylesCollection();
 			myTS.GridColumnStyles.Add(tscbForCheckBox);
-			myTS.GridColumnStyles.Add(tscbForProductNo);
+			myTS.GridColumnStyles.Add(tscbForNoteTypeName);
 			myTS.GridColumnStyles.Add(tscbForId);
 			myTS.MappingName = "notetypes";
 			myTS.RowHeadersVisible = false;
@@ -1372,20 +1372,20 @@ namespace JalreRa.CustomerNotes
 				// screen.
 				DataView dvPurge = this._LoadPurgeDV();
 
-				bool flag = false;
+				bool bNoneDeleted = false;
 				// Deleting a row changes the DataView while the foreach is running over it. So the
 				// loop stops after each delete and starts again from the top until a full pass
 				// deletes nothing. Each delete costs one more scan, so the work grows with the
 				// square of the number of rows.
-				while (!flag) // to control " looped after deletion"
+				while (!bNoneDeleted) // to control " looped after deletion"
 				{
-					flag = true;
+					bNoneDeleted = true;
 					foreach (DataRowView dr in dvPurge)
 					{
 						if (dr["note_purgeflag"].ToString().ToUpper().Equals("TRUE"))
 						{
 							dr.Delete();
-							flag = false;
+							bNoneDeleted = false;
 							PurgeCount ++;
 							break;
 						}
