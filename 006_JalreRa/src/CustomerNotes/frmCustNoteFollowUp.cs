@@ -734,7 +734,7 @@ namespace JalreRa.CustomerNotes
 
 		private string _CurrentNoteTypeQuery(string  NoteTypeName)
 		{
-			string sql = "select distinct notetypes.notetypes_id" +NoteTypeName+" " +
+			return "select distinct notetypes.notetypes_id" +NoteTypeName+" " +
 				"from notetypes  " +
 				"inner join compnote on notetypes.notetypes_id=compnote.compnote_notetype " +
 				"inner join profnote on notetypes.notetypes_id=profnote.profnote_notetype " +
@@ -744,8 +744,6 @@ namespace JalreRa.CustomerNotes
 				"and usercomp.usercomp_company='" +
 				MelveZo.CommonUtility.CheckSingleQuotation(MelveZo.User.strLoggedInCompanyCode) +
 				"' ";
-
-			return sql;
 		}
 
 		private void dgNoteTypes_SizeChanged(object sender, System.EventArgs e)
@@ -1067,10 +1065,8 @@ namespace JalreRa.CustomerNotes
 				// SQL stays valid.
 				notetype = "(99999)";
 			}
-			string additional = " where " + tablename + "_type in " +
+			return " where " + tablename + "_type in " +
 				notetype;
-
-			return additional;
 		}
 
 		private string _BuildWhere(string tablename)
