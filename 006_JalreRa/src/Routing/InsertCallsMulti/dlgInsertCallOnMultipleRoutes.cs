@@ -244,7 +244,7 @@ namespace JalreRa.Routing.InsertCallsMulti
 			if (dv != null && dv.Count > 0)
 			{
 				string rm02Numb = "";
-				string tmpDate = "";
+				string replaceDate = "";
 
 				foreach (System.Data.DataRowView r in dv)
 				{
@@ -253,15 +253,15 @@ namespace JalreRa.Routing.InsertCallsMulti
 
 					rm02Numb = rm02Numb + r["rm02_numb"].ToString();
 
-					if (tmpDate == "")
+					if (replaceDate == "")
                     {
 						// Only the first row's replace date goes into the warning, while every
 						// rm02 number is listed.
-						tmpDate = System.Convert.ToDateTime(r["replacedate"]).ToShortDateString();
+						replaceDate = System.Convert.ToDateTime(r["replacedate"]).ToShortDateString();
 					}
 				}
 
-				DialogResult DR = TxMessageDialog.Show("This service will be automatically routed on "+tmpDate+" for route(s) "+rm02Numb+"\r\nAre you sure you want to route this service?","Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+				DialogResult DR = TxMessageDialog.Show("This service will be automatically routed on "+replaceDate+" for route(s) "+rm02Numb+"\r\nAre you sure you want to route this service?","Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
 				// Any answer other than Yes cancels the save.
 				if (DR != DialogResult.Yes)
