@@ -356,17 +356,13 @@ namespace JalreRa.Routing.InsertCallsMulti
 		/// </summary>
 		private bool WaitforBin( int cust, int site, int serv)
 		{
-			bool retVal = false;
-
 			// check if this service should be routed if a bin survey is in progress
-			retVal = bool.Parse(
+			return bool.Parse(
 				this._m_dbCompany.ExecuteScalar(@"
                 declare @servtype varchar(2) 
                 Select @servtype=CM05_TYPE from Cm05 where CM05_CUST=" + cust.ToString() + @" and CM05_SITE=" + site.ToString() + @" and CM05_SERV=" + serv.ToString() + @" 
                 Select dbo.fn_WaitforBin(" + cust.ToString() + @"," + site.ToString() + @"," + serv.ToString() + @",@servtype)"
 				).ToString());
-
-			return retVal;
 
 		}
 
