@@ -233,7 +233,7 @@ namespace JalreRa.Routing.InsertCallsMulti
 			}
 
 			//check for Linked Customers and warn user
-			TxService txLinkSrv = new TxService(Int32.Parse(cust.ToString()),Int32.Parse(site.ToString()),Int32.Parse(serv.ToString()));
+			TxService txLinkSrv = new TxService(cust,site,serv);
 			string linksql =	@"
                 select * 
                 from rm02
