@@ -67,7 +67,7 @@ namespace JalreRa.ContainerManagement
             // this method. Otherwise that call would wait forever.
             calendarLock.Release();
             tokenLock.Release();
-            _programSetup.LoadSettings(319, 319);
+            _programSetup.LoadSettings(TxProgramSetup.Parameter.ContainerInventoryBufferDays, TxProgramSetup.Parameter.ContainerInventoryBufferDays);
             DateTime toDate = DateTime.Today;
 
             if (_alContainerType.Count > 0)
