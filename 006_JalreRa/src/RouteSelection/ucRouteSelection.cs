@@ -245,13 +245,11 @@ namespace JalreRa.RouteSelection
 			this.dgRoutes.CaptionVisible = false;
 
 			TxInterface.BoolColumn rm01_used = new TxInterface.BoolColumn();
-			//{W0195}
 			rm01_used.MappingName = "rm01_used";
 			rm01_used.NullValue = System.DBNull.Value;
 			rm01_used.FalseValue = false;
 			rm01_used.TrueValue = true;
 			rm01_used.AllowNull = false;
-			//{W0195}
 			rm01_used.Width = (int)(this.dgRoutes.Width * 0.1) - 1;
 			rm01_used.HeaderText = "";
 			rm01_used.Alignment = HorizontalAlignment.Left;
@@ -262,7 +260,6 @@ namespace JalreRa.RouteSelection
 			route_day.Format = "";
 			route_day.FormatInfo = null;
 			route_day.MappingName = "route_dayName";
-			//{W0195}
 			route_day.Width = (int)(this.dgRoutes.Width * 0.2);
 			route_day.HeaderText = "Day";
 			route_day.MakeCellsUnEditable  = true;
@@ -273,7 +270,6 @@ namespace JalreRa.RouteSelection
 			route_num.Format = "";
 			route_num.FormatInfo = null;
 			route_num.MappingName = "route_numb";
-			//{W0195}
 			route_num.Width = (int)(this.dgRoutes.Width * 0.2);
 			route_num.HeaderText = "#";
 			route_num.MakeCellsUnEditable  = true;
@@ -284,7 +280,6 @@ namespace JalreRa.RouteSelection
 			rm01_desc.Format = "";
 			rm01_desc.FormatInfo = null;
 			rm01_desc.MappingName = "rm01_desc";
-			//{W0195}
 			rm01_desc.Width = (int)(this.dgRoutes.Width * 0.45);
 			rm01_desc.HeaderText = "Route Name";
 			rm01_desc.MakeCellsUnEditable  = false;
@@ -360,7 +355,6 @@ namespace JalreRa.RouteSelection
 			// produces.
 			if(sDays.Trim().Equals(""))
 				sDays = "(9)";
-			//S0480
 			string sSQL = "select rm01_numb, rm01_desc, rm01_active, rm01_numb/1000 AS route_day, " +
 				"SUBSTRING(CAST(rm01_numb AS varchar),2,3)AS route_numb from rm01 where " + sTypes +
 				" rm01_numb/1000 in " + sDays + " order by rm01_active desc, rm01_numb";
@@ -368,17 +362,13 @@ namespace JalreRa.RouteSelection
 			{
 				this.dtRoutes = this._m_dbCompany.GetDataSet(sSQL, "rm01").Tables[0];
 				this.dtRoutes.Columns.Add(new System.Data.DataColumn("rm01_used", typeof(bool)));
-				//W0319
 				this.dtRoutes.Columns.Add("route_dayName", typeof(string));
-				//W0195
 				this.dtRoutes.DefaultView.AllowNew = false;
 				this.dtRoutes.DefaultView.AllowDelete = false;
 				this.dgRoutes.DataSource = this.dtRoutes.DefaultView;
-				//W0195
 				foreach(DataRow dr in this.dtRoutes.Rows)
 				{
 					dr["rm01_used"] = false;
-					//W0319
 					if(dr["route_day"] != System.DBNull.Value)
 						dr["route_dayName"] = this._getDayName((int)dr["route_day"]);
 				}
@@ -388,7 +378,6 @@ namespace JalreRa.RouteSelection
 				this.chkRoutes.Checked = false;
 			}
 			catch{}
-			//W0159
 			this._bIgnoreAllClick = true;
 			chkAllRoutes.Checked = (chkMonday.Checked &&
 				chkTuesday.Checked && chkWednesday.Checked &&
@@ -432,7 +421,6 @@ namespace JalreRa.RouteSelection
 
 		protected void ColourServiceType(object sender, TxInterface.CellFormatEventArgs e)
 		{
-			//T0145 
 			if (e.Row == this.dgRoutes.CurrentRowIndex)
 			{
 				// The current row is painted in the same colour as the table style's selection
@@ -443,7 +431,6 @@ namespace JalreRa.RouteSelection
 			{
 				e.BackBrush = new SolidBrush(Color.White);
 			}
-			//T0147 
 			if (((DataView)this.dgRoutes.DataSource)[e.Row]["rm01_active"] == System.DBNull.Value || 
 				!(bool) ((DataView)this.dgRoutes.DataSource)[e.Row]["rm01_active"])
 				e.ForeBrush = new SolidBrush(Color.Red);
