@@ -126,8 +126,8 @@ namespace JalreRa.DVIR
             {
                 // Rows without stored bytes hold a file path, which Explorer opens with its
                 // default handler.
-                String Str1 = drv["DVIRDIMG_NAME"].ToString();
-                System.Diagnostics.Process.Start(@"C:\WINDOWS\EXPLORER.EXE", Str1);
+                String filePath = drv["DVIRDIMG_NAME"].ToString();
+                System.Diagnostics.Process.Start(@"C:\WINDOWS\EXPLORER.EXE", filePath);
             }
         }
         #endregion
