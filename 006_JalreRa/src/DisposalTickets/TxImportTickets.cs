@@ -66,29 +66,29 @@ namespace JalreRa.DisposalTickets
             int nRecord = 0;
             using (MelveZo.StatusDialog.LaunchStatus ld = new MelveZo.StatusDialog.LaunchStatus("Import Disposal Tickets", 0, _dv.Count))
             {
-                foreach (DataRowView m_drTemp in _dv)
+                foreach (DataRowView m_drImportRow in _dv)
                 {
                     nRecord += 1;
-                    ld.MessageText = "Ticket Number: " + m_drTemp["XM02_NUMB"].ToString();
+                    ld.MessageText = "Ticket Number: " + m_drImportRow["XM02_NUMB"].ToString();
                     ld.Progress = nRecord;
                     bOldDup = false;
-                    if (strOldTicket != m_drTemp["XM02_NUMB"].ToString().Trim())
+                    if (strOldTicket != m_drImportRow["XM02_NUMB"].ToString().Trim())
                     {
                         bAllOld = false;
                         bFleetmind = false;
                     }
                     TicketInfo ti = new TicketInfo();
-                    if (m_drTemp["XM02_WONU"] != DBNull.Value)
+                    if (m_drImportRow["XM02_WONU"] != DBNull.Value)
                     {
-                        ti.nWorkOrder = int.Parse(m_drTemp["XM02_WONU"].ToString());
+                        ti.nWorkOrder = int.Parse(m_drImportRow["XM02_WONU"].ToString());
                     }
                     else
                     {
                         ti.nWorkOrder = 0;
                     }
                     ti.strSite = _strFacility;
-                    ti.dLM02_DQTY = decimal.Parse(m_drTemp["XM02_BQTY"].ToString());
-                    ti.dLM02_DAMT = decimal.Parse(m_drTemp["XM02_BAMT"].ToString());
+                    ti.dLM02_DQTY = decimal.Parse(m_drImportRow["XM02_BQTY"].ToString());
+                    ti.dLM02_DAMT = decimal.Parse(m_drImportRow["XM02_BAMT"].ToString());
                     if (ti.dLM02_DQTY != 0)
                     {
                         ti.dLM02_DRATE = ti.dLM02_DAMT / ti.dLM02_DQTY;
@@ -97,14 +97,14 @@ namespace JalreRa.DisposalTickets
                     {
                         ti.dLM02_DRATE = 0;
                     }
-                    ti.strMaterial = m_drTemp["XM02_MATL"].ToString().Trim();
-                    ti.strDUOM = m_drTemp["XM02_BUOM"].ToString().Trim().ToUpper();
-                    ti.strBUOM = m_drTemp["XM02_BUOM"].ToString().Trim().ToUpper();
-                    ti.strTicketNumber = m_drTemp["XM02_NUMB"].ToString().Trim();
-                    ti.dtLM02_DATE = (DateTime)m_drTemp["XM02_DATE"];
-                    if (m_drTemp["XM02_ROUT"] != DBNull.Value)
+                    ti.strMaterial = m_drImportRow["XM02_MATL"].ToString().Trim();
+                    ti.strDUOM = m_drImportRow["XM02_BUOM"].ToString().Trim().ToUpper();
+                    ti.strBUOM = m_drImportRow["XM02_BUOM"].ToString().Trim().ToUpper();
+                    ti.strTicketNumber = m_drImportRow["XM02_NUMB"].ToString().Trim();
+                    ti.dtLM02_DATE = (DateTime)m_drImportRow["XM02_DATE"];
+                    if (m_drImportRow["XM02_ROUT"] != DBNull.Value)
                     {
-                        ti.nRoute = int.Parse(m_drTemp["XM02_ROUT"].ToString());
+                        ti.nRoute = int.Parse(m_drImportRow["XM02_ROUT"].ToString());
                     }
                     else
                     {
@@ -112,9 +112,9 @@ namespace JalreRa.DisposalTickets
                     }
                     if (_isDBF)
                     {
-                        if (m_drTemp["XM02_ROUT"] != DBNull.Value)
+                        if (m_drImportRow["XM02_ROUT"] != DBNull.Value)
                         {
-                            ti.dtRouteDate = (DateTime)m_drTemp["XM02_DATE"];
+                            ti.dtRouteDate = (DateTime)m_drImportRow["XM02_DATE"];
                         }
                         ti.nCallId = 0;
                         ti.dtLM02_TIN = DateTime.MinValue;
@@ -122,43 +122,43 @@ namespace JalreRa.DisposalTickets
                     }
                     else
                     {
-                        if (m_drTemp["XM02_RDATE"] != DBNull.Value)
+                        if (m_drImportRow["XM02_RDATE"] != DBNull.Value)
                         {
-                            ti.dtRouteDate = DateTime.Parse(m_drTemp["XM02_RDATE"].ToString());
+                            ti.dtRouteDate = DateTime.Parse(m_drImportRow["XM02_RDATE"].ToString());
                         }
-                        if (m_drTemp["XM02_CALLID"] != DBNull.Value)
+                        if (m_drImportRow["XM02_CALLID"] != DBNull.Value)
                         {
-                            ti.nCallId = int.Parse(m_drTemp["XM02_CALLID"].ToString());
+                            ti.nCallId = int.Parse(m_drImportRow["XM02_CALLID"].ToString());
                         }
                         else
                         {
                             ti.nCallId = 0;
                         }
 
-                        ti.dtLM02_TIN = (DateTime)m_drTemp["xm02_dtei"];
-                        ti.dtLM02_TOUT = (DateTime)m_drTemp["xm02_dteo"];
+                        ti.dtLM02_TIN = (DateTime)m_drImportRow["xm02_dtei"];
+                        ti.dtLM02_TOUT = (DateTime)m_drImportRow["xm02_dteo"];
                     }
-                    if (m_drTemp["XM02_SEQU"] != DBNull.Value)
+                    if (m_drImportRow["XM02_SEQU"] != DBNull.Value)
                     {
-                        ti.dCALL = decimal.Parse(m_drTemp["XM02_SEQU"].ToString());
+                        ti.dCALL = decimal.Parse(m_drImportRow["XM02_SEQU"].ToString());
                     }
                     else
                     {
                         ti.dCALL = 0.00M;
                     }
-                    ti.strBLAD = m_drTemp["xm02_blad"].ToString();
-                    ti.strPORD = m_drTemp["xm02_pord"].ToString();
-                    ti.strCARR = m_drTemp["xm02_carr"].ToString();
+                    ti.strBLAD = m_drImportRow["xm02_blad"].ToString();
+                    ti.strPORD = m_drImportRow["xm02_pord"].ToString();
+                    ti.strCARR = m_drImportRow["xm02_carr"].ToString();
                     // The LEED weight and its unit are taken only when the billing unit has TxUOM
                     // type 3. Otherwise both are cleared.
-                    ti.bLM02_LEED = System.Convert.ToBoolean(m_drTemp["xm02_leed"]);                    
+                    ti.bLM02_LEED = System.Convert.ToBoolean(m_drImportRow["xm02_leed"]);                    
                     if (ti.bLM02_LEED)
                     {
                         TxObjects.TxUOM uom = new TxObjects.TxUOM(ti.strBUOM);
                         if (uom.Type == 3)
                         {
-                            ti.strLUOM = m_drTemp["XM02_DUOM"].ToString().Trim().ToUpper();
-                            ti.dLM02_LEEDWEIGHT = decimal.Parse(m_drTemp["XM02_DQTY"].ToString());
+                            ti.strLUOM = m_drImportRow["XM02_DUOM"].ToString().Trim().ToUpper();
+                            ti.dLM02_LEEDWEIGHT = decimal.Parse(m_drImportRow["XM02_DQTY"].ToString());
                         }
                         else
                         {
@@ -307,13 +307,13 @@ namespace JalreRa.DisposalTickets
                     {
                         if (ti.bTicketOK)
                         {
-                            string sW_Fcty = m_drTemp["XM02_DSTE"].ToString().Trim();
+                            string sW_Fcty = m_drImportRow["XM02_DSTE"].ToString().Trim();
                             _SaveTicket(ref ti, bPrintBOL, bPrintPO, bPrintCAR, bFleetmind, sW_Fcty, fleetmind);
                         }
                     }
                     // The ticket number is remembered so that the next row can tell whether it
                     // continues the same ticket.
-                    strOldTicket = m_drTemp["XM02_NUMB"].ToString().Trim();
+                    strOldTicket = m_drImportRow["XM02_NUMB"].ToString().Trim();
                 }
             }
             return _dsImport;
