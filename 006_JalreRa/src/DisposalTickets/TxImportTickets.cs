@@ -390,7 +390,7 @@ namespace JalreRa.DisposalTickets
             strRoute = ti.nRoute < 1000 ? "NULL" : ti.nRoute.ToString();
             strRteDate = ti.dtRouteDate == DateTime.MinValue ? "NULL" : "'" + ti.dtRouteDate.ToShortDateString() + "'";
 
-            DataView dv1;
+            DataView dvCalls;
             m_strSQL1 = "DECLARE @date SMALLDATETIME SET @date = '" + ti.dtRouteDate.ToShortDateString() + "' \r\n\t\t        " +
                         "SELECT SEQU, CUST, SITE, SERV\r\n\t\t        FROM (\r\n\t\t\t        SELECT RM03_CUST AS CUST, RM03_SITE AS SITE, RM03_SERV AS SERV,RM03_SEQU AS SEQU\r\n\t\t\t        FROM MELTEREN_" + _company + "_COMP.dbo.RM03\r\n\t\t\t        WHERE RM03_DATE = @date AND RM03_ROUT =" + ti.nRoute.ToString() + " AND RM03_QTY >= 0 AND RM03_SEQU IS NOT NULL\r\n\t\t\t        UNION ALL\r\n\t\t\t        SELECT SM01_CUST AS CUST, SM01_SITE AS SITE, SM01_SERV AS SERV, SM01_SEQU AS SEQU \r\n\t\t\t        FROM MELTEREN_" + _company + "_COMP.dbo.SM01 \r\n\t\t\t        WHERE SM01_DATE = @date AND SM01_ROUT =" + ti.nRoute.ToString() + " AND SM01_SEQU IS NOT NULL\r\n\t\t        ) CALLS ORDER BY SEQU";
             
@@ -398,13 +398,13 @@ namespace JalreRa.DisposalTickets
             // on that route and date. Otherwise both hold the ticket's own sequence.
             if (ti.nRoute != 0 && ti.dCALL == 0)
             {
-                dv1 = _m_dbCompany.GetDataView(m_strSQL1, "CALLS");
-                if (dv1.Count > 0)
+                dvCalls = _m_dbCompany.GetDataView(m_strSQL1, "CALLS");
+                if (dvCalls.Count > 0)
                 {
-                    dv1.Sort = "SEQU";
-                    strSEQBegin = dv1[0]["SEQU"].ToString() == "" ? "NULL" : dv1[0]["SEQU"].ToString();
-                    dv1.Sort = "SEQU DESC";
-                    strSEQEnd = dv1[0]["SEQU"].ToString() == "" ? "NULL" : dv1[0]["SEQU"].ToString();
+                    dvCalls.Sort = "SEQU";
+                    strSEQBegin = dvCalls[0]["SEQU"].ToString() == "" ? "NULL" : dvCalls[0]["SEQU"].ToString();
+                    dvCalls.Sort = "SEQU DESC";
+                    strSEQEnd = dvCalls[0]["SEQU"].ToString() == "" ? "NULL" : dvCalls[0]["SEQU"].ToString();
                 }
                 else
                 {
