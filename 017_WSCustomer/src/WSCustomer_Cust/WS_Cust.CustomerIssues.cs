@@ -332,18 +332,18 @@ namespace WSCustomer.WSCustomer_Cust
 						cmd.Parameters.AddWithValue("@SC01_CUST", (object)Convert.ToInt32(customerNumber));
 						cmd.Parameters.AddWithValue("@SC01_SITE", (siteNumber != null ? (SqlInt32)Convert.ToInt32(siteNumber) : SqlInt32.Null));
 						cmd.Parameters.AddWithValue("@SC01_SERV", (serviceNumber != null ? (SqlInt32)Convert.ToInt32(serviceNumber) : SqlInt32.Null));
-						cmd.Parameters.AddWithValue("@SC01_MISC", (SqlString)(customerName != null ? (SqlString)(customerName) : SqlString.Null));
-						cmd.Parameters.AddWithValue("@SC01_NAME", (SqlString)(callerName != null ? (SqlString)(callerName) : SqlString.Null));
+						cmd.Parameters.AddWithValue("@SC01_MISC", (customerName != null ? (SqlString)(customerName) : SqlString.Null));
+						cmd.Parameters.AddWithValue("@SC01_NAME", (callerName != null ? (SqlString)(callerName) : SqlString.Null));
 						// The same user id is recorded on the issue (SC01_UREC) and on its history
 						// row (@SC02_USER).
 						cmd.Parameters.AddWithValue("@SC01_UREC", (object)MelveZo.User.strUserId);
-						cmd.Parameters.AddWithValue("@SC01_PROB", (SqlString)(callProblem != null ? (SqlString)(callProblem) : SqlString.Null));
-						cmd.Parameters.AddWithValue("@SC01_TYPE", (SqlString)(callType != null ? (SqlString)(callType) : SqlString.Null));
-						cmd.Parameters.AddWithValue("@SC01_URGN", (SqlString)(urgency != null ? (SqlString)(urgency) : SqlString.Null));
+						cmd.Parameters.AddWithValue("@SC01_PROB", (callProblem != null ? (SqlString)(callProblem) : SqlString.Null));
+						cmd.Parameters.AddWithValue("@SC01_TYPE", (callType != null ? (SqlString)(callType) : SqlString.Null));
+						cmd.Parameters.AddWithValue("@SC01_URGN", (urgency != null ? (SqlString)(urgency) : SqlString.Null));
 						cmd.Parameters.AddWithValue("@SC01_CMNT", (object)comment);
 						// The promise date is parsed with the server's current culture.
 						cmd.Parameters.AddWithValue("@SC01_PDTE", (promiseDate != null ? (SqlDateTime)Convert.ToDateTime(promiseDate) : SqlDateTime.Null));
-						cmd.Parameters.AddWithValue("@SC01_PHON", (SqlString)(phoneNumber != null ? (SqlString)(phoneNumber) : SqlString.Null));
+						cmd.Parameters.AddWithValue("@SC01_PHON", (phoneNumber != null ? (SqlString)(phoneNumber) : SqlString.Null));
 						cmd.Parameters.AddWithValue("@SC01_SCHEDULEDCALL", (scheduledCall != null ? (SqlInt32)Convert.ToInt32(scheduledCall) : SqlInt32.Null));
 						cmd.Parameters.AddWithValue("@SC02_USER", (object)MelveZo.User.strUserId);
 

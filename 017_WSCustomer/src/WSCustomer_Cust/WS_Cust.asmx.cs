@@ -818,12 +818,12 @@ namespace WSCustomer.WSCustomer_Cust
                     // mapping as it is, or stored values will change.
                     command.Parameters.AddWithValue("@CM03_NAME", customerName ?? SqlString.Null);
                     command.Parameters.AddWithValue("@CM03_CUSTTYPE", customerType ?? SqlString.Null);
-                    command.Parameters.AddWithValue("@CM03_ADD1", (string.IsNullOrEmpty(customerAddress1) ? (SqlString)SqlString.Null : customerAddress1));
-                    command.Parameters.AddWithValue("@CM03_ADD2", (string.IsNullOrEmpty(customerAddress2) ? (SqlString)SqlString.Null : customerAddress2));
-                    command.Parameters.AddWithValue("@CM03_ADD3", (string.IsNullOrEmpty(customerAddress3) ? (SqlString)SqlString.Null : customerAddress3));
+                    command.Parameters.AddWithValue("@CM03_ADD1", (string.IsNullOrEmpty(customerAddress1) ? SqlString.Null : customerAddress1));
+                    command.Parameters.AddWithValue("@CM03_ADD2", (string.IsNullOrEmpty(customerAddress2) ? SqlString.Null : customerAddress2));
+                    command.Parameters.AddWithValue("@CM03_ADD3", (string.IsNullOrEmpty(customerAddress3) ? SqlString.Null : customerAddress3));
                     command.Parameters.AddWithValue("@CM03_CITY", customerCity ?? SqlString.Null);
                     command.Parameters.AddWithValue("@CM03_STAT", customerState ?? SqlString.Null);
-                    command.Parameters.AddWithValue("@CM03_PZIP", (string.IsNullOrEmpty(customerPostalZipCode) ? (SqlString)SqlString.Null : customerPostalZipCode));
+                    command.Parameters.AddWithValue("@CM03_PZIP", (string.IsNullOrEmpty(customerPostalZipCode) ? SqlString.Null : customerPostalZipCode));
                     command.Parameters.AddWithValue("@CM03_PHON", customerPhoneNumber ?? SqlString.Null);
                     command.Parameters.AddWithValue("@CM03_FAX", customerFaxNumber ?? SqlString.Null);
                     // CM03_CONT is always written as NULL. The contact is attached through the
@@ -832,49 +832,49 @@ namespace WSCustomer.WSCustomer_Cust
                     // The sales rep, bill-to and broker codes are stored as integers. Non-numeric
                     // text throws at this point, even though the lookups above compared them as
                     // strings.
-                    command.Parameters.AddWithValue("@CM03_SREP", (!string.IsNullOrWhiteSpace(customerSalesRepresentativeCode) ? (SqlInt32)Convert.ToInt32(customerSalesRepresentativeCode) : (SqlInt32)SqlInt32.Null));
-                    command.Parameters.AddWithValue("@CM03_AGRE", (string.IsNullOrEmpty(customerContractNumber) ? (SqlString)SqlString.Null : customerContractNumber));
-                    command.Parameters.AddWithValue("@CM03_ADTE", (string.IsNullOrWhiteSpace(customerContractStartDate) ? (SqlString)SqlString.Null : customerContractStartDate));
-                    command.Parameters.AddWithValue("@CM03_XDTE", (string.IsNullOrWhiteSpace(customerContractExpiryDate) ? (SqlString)SqlString.Null : customerContractExpiryDate));
+                    command.Parameters.AddWithValue("@CM03_SREP", (!string.IsNullOrWhiteSpace(customerSalesRepresentativeCode) ? (SqlInt32)Convert.ToInt32(customerSalesRepresentativeCode) : SqlInt32.Null));
+                    command.Parameters.AddWithValue("@CM03_AGRE", (string.IsNullOrEmpty(customerContractNumber) ? SqlString.Null : customerContractNumber));
+                    command.Parameters.AddWithValue("@CM03_ADTE", (string.IsNullOrWhiteSpace(customerContractStartDate) ? SqlString.Null : customerContractStartDate));
+                    command.Parameters.AddWithValue("@CM03_XDTE", (string.IsNullOrWhiteSpace(customerContractExpiryDate) ? SqlString.Null : customerContractExpiryDate));
                     // When no short name is given, one is derived from the customer name by
                     // GetAlphaCode.
                     command.Parameters.AddWithValue("@CM03_ALPH", (string.IsNullOrEmpty(customerAlphaSearch) ? GetAlphaCode(customerName) : customerAlphaSearch));
                     command.Parameters.AddWithValue("@CM03_ICHG", (!string.IsNullOrWhiteSpace(customerPayInterestFlag) ? Convert.ToBoolean(customerPayInterestFlag) : false));
-                    command.Parameters.AddWithValue("@CM03_CDTE", (string.IsNullOrWhiteSpace(customerClosedDate) ? (SqlString)SqlString.Null : customerClosedDate));
-                    command.Parameters.AddWithValue("@CM03_CRED", (!string.IsNullOrWhiteSpace(customerCreditLimit) ? (SqlDecimal)Convert.ToDecimal(customerCreditLimit) : (SqlDecimal)SqlDecimal.Null));
-                    command.Parameters.AddWithValue("@CM03_WARN", (!string.IsNullOrWhiteSpace(customerCreditWarning) ? (SqlDecimal)Convert.ToDecimal(customerCreditWarning) : (SqlDecimal)SqlDecimal.Null));
-                    command.Parameters.AddWithValue("@CM03_CARR", (string.IsNullOrEmpty(deliveryPointCarrier) ? (SqlString)SqlString.Null : deliveryPointCarrier));
-                    command.Parameters.AddWithValue("@CM03_TXJU", (string.IsNullOrEmpty(customerTaxJurisdiction) ? (SqlString)SqlString.Null : customerTaxJurisdiction));
-                    command.Parameters.AddWithValue("@CM03_SUSREA", (string.IsNullOrEmpty(suspendReason) ? (SqlString)SqlString.Null : suspendReason));
-                    command.Parameters.AddWithValue("@CM03_SUSDATE", (string.IsNullOrWhiteSpace(suspendDate) ? (SqlString)SqlString.Null : suspendDate));
+                    command.Parameters.AddWithValue("@CM03_CDTE", (string.IsNullOrWhiteSpace(customerClosedDate) ? SqlString.Null : customerClosedDate));
+                    command.Parameters.AddWithValue("@CM03_CRED", (!string.IsNullOrWhiteSpace(customerCreditLimit) ? (SqlDecimal)Convert.ToDecimal(customerCreditLimit) : SqlDecimal.Null));
+                    command.Parameters.AddWithValue("@CM03_WARN", (!string.IsNullOrWhiteSpace(customerCreditWarning) ? (SqlDecimal)Convert.ToDecimal(customerCreditWarning) : SqlDecimal.Null));
+                    command.Parameters.AddWithValue("@CM03_CARR", (string.IsNullOrEmpty(deliveryPointCarrier) ? SqlString.Null : deliveryPointCarrier));
+                    command.Parameters.AddWithValue("@CM03_TXJU", (string.IsNullOrEmpty(customerTaxJurisdiction) ? SqlString.Null : customerTaxJurisdiction));
+                    command.Parameters.AddWithValue("@CM03_SUSREA", (string.IsNullOrEmpty(suspendReason) ? SqlString.Null : suspendReason));
+                    command.Parameters.AddWithValue("@CM03_SUSDATE", (string.IsNullOrWhiteSpace(suspendDate) ? SqlString.Null : suspendDate));
                     // An empty currency is stored as 1, not NULL.
                     command.Parameters.AddWithValue("@CM03_CURR", (!string.IsNullOrWhiteSpace(currency) ? Convert.ToInt32(currency) : 1));
-                    command.Parameters.AddWithValue("@CM03_FLD1", (string.IsNullOrEmpty(customField1) ? (SqlString)SqlString.Null : customField1));
-                    command.Parameters.AddWithValue("@CM03_FLD2", (string.IsNullOrEmpty(customField2) ? (SqlString)SqlString.Null : customField2));
-                    command.Parameters.AddWithValue("@CM03_FLD3", (string.IsNullOrEmpty(customField3) ? (SqlString)SqlString.Null : customField3));
-                    command.Parameters.AddWithValue("@CM03_FLD4", (string.IsNullOrEmpty(customField4) ? (SqlString)SqlString.Null : customField4));
-                    command.Parameters.AddWithValue("@CM03_FLD5", (string.IsNullOrEmpty(customField5) ? (SqlString)SqlString.Null : customField5));
-                    command.Parameters.AddWithValue("@CM03_FLD6", (string.IsNullOrEmpty(customField6) ? (SqlString)SqlString.Null : customField6));
-                    command.Parameters.AddWithValue("@CM03_FLD7", (string.IsNullOrEmpty(customField7) ? (SqlString)SqlString.Null : customField7));
-                    command.Parameters.AddWithValue("@CM03_FLD8", (string.IsNullOrEmpty(customField8) ? (SqlString)SqlString.Null : customField8));
-                    command.Parameters.AddWithValue("@CM03_FLD10", (string.IsNullOrEmpty(customField10) ? (SqlString)SqlString.Null : customField10));
-                    command.Parameters.AddWithValue("@CM03_OLDCUST", (string.IsNullOrEmpty(oldMelterenCustomerNumber) ? (SqlString)SqlString.Null : oldMelterenCustomerNumber));
-                    command.Parameters.AddWithValue("@CM03_ADD4", (string.IsNullOrEmpty(customerAddress4) ? (SqlString)SqlString.Null : customerAddress4));
-                    command.Parameters.AddWithValue("@CM03_FLD9", (string.IsNullOrEmpty(customField9) ? (SqlString)SqlString.Null : customField9));
-                    command.Parameters.AddWithValue("@CM03_PONUM", (string.IsNullOrEmpty(purchaseOrderNumber) ? (SqlString)SqlString.Null : purchaseOrderNumber));
+                    command.Parameters.AddWithValue("@CM03_FLD1", (string.IsNullOrEmpty(customField1) ? SqlString.Null : customField1));
+                    command.Parameters.AddWithValue("@CM03_FLD2", (string.IsNullOrEmpty(customField2) ? SqlString.Null : customField2));
+                    command.Parameters.AddWithValue("@CM03_FLD3", (string.IsNullOrEmpty(customField3) ? SqlString.Null : customField3));
+                    command.Parameters.AddWithValue("@CM03_FLD4", (string.IsNullOrEmpty(customField4) ? SqlString.Null : customField4));
+                    command.Parameters.AddWithValue("@CM03_FLD5", (string.IsNullOrEmpty(customField5) ? SqlString.Null : customField5));
+                    command.Parameters.AddWithValue("@CM03_FLD6", (string.IsNullOrEmpty(customField6) ? SqlString.Null : customField6));
+                    command.Parameters.AddWithValue("@CM03_FLD7", (string.IsNullOrEmpty(customField7) ? SqlString.Null : customField7));
+                    command.Parameters.AddWithValue("@CM03_FLD8", (string.IsNullOrEmpty(customField8) ? SqlString.Null : customField8));
+                    command.Parameters.AddWithValue("@CM03_FLD10", (string.IsNullOrEmpty(customField10) ? SqlString.Null : customField10));
+                    command.Parameters.AddWithValue("@CM03_OLDCUST", (string.IsNullOrEmpty(oldMelterenCustomerNumber) ? SqlString.Null : oldMelterenCustomerNumber));
+                    command.Parameters.AddWithValue("@CM03_ADD4", (string.IsNullOrEmpty(customerAddress4) ? SqlString.Null : customerAddress4));
+                    command.Parameters.AddWithValue("@CM03_FLD9", (string.IsNullOrEmpty(customField9) ? SqlString.Null : customField9));
+                    command.Parameters.AddWithValue("@CM03_PONUM", (string.IsNullOrEmpty(purchaseOrderNumber) ? SqlString.Null : purchaseOrderNumber));
                     command.Parameters.AddWithValue("@CM03_CONTRACTSIGNED", (!string.IsNullOrEmpty(contractSigned) ? Convert.ToBoolean(contractSigned) : false));
                     // An empty invoice note expiry defaults to today, sent as a short date string
                     // in the server's culture format.
                     command.Parameters.AddWithValue("@CM03_INVNOTEEXPIRES", (string.IsNullOrWhiteSpace(invoiceNoteExpiryDate) ? DateTime.Today.ToShortDateString() : invoiceNoteExpiryDate));
-                    command.Parameters.AddWithValue("@CM03_BILLTO", (!string.IsNullOrEmpty(customerBillTo) ? (SqlInt32)Convert.ToInt32(customerBillTo) : (SqlInt32)SqlInt32.Null));
-                    command.Parameters.AddWithValue("@CM03_EMAIL", (string.IsNullOrEmpty(customerEmail) ? (SqlString)SqlString.Null : customerEmail));
+                    command.Parameters.AddWithValue("@CM03_BILLTO", (!string.IsNullOrEmpty(customerBillTo) ? (SqlInt32)Convert.ToInt32(customerBillTo) : SqlInt32.Null));
+                    command.Parameters.AddWithValue("@CM03_EMAIL", (string.IsNullOrEmpty(customerEmail) ? SqlString.Null : customerEmail));
                     command.Parameters.AddWithValue("@CM03_COD", (!string.IsNullOrEmpty(cashOnDemand) ? Convert.ToBoolean(cashOnDemand) : false));
-                    command.Parameters.AddWithValue("@CM03_BROKE", (!string.IsNullOrEmpty(broker) ? (SqlInt32)Convert.ToInt32(broker) : (SqlInt32)SqlInt32.Null));
-                    command.Parameters.AddWithValue("@CM03_STOREDID", (string.IsNullOrEmpty(storeID) ? (SqlString)SqlString.Null : storeID));
-                    command.Parameters.AddWithValue("@CM03_LOST", (string.IsNullOrEmpty(lostTo) ? (SqlString)SqlString.Null : lostTo));
-                    command.Parameters.AddWithValue("@CM03_EREA", (string.IsNullOrEmpty(exemptionReason) ? (SqlString)SqlString.Null : exemptionReason));
-                    command.Parameters.AddWithValue("@CM03_INVNOTE", (string.IsNullOrEmpty(invoiceNote) ? (SqlString)SqlString.Null : invoiceNote));
-                    command.Parameters.AddWithValue("@CM03_REINSDATE", (string.IsNullOrWhiteSpace(reinstateDate) ? (SqlString)SqlString.Null : reinstateDate));
+                    command.Parameters.AddWithValue("@CM03_BROKE", (!string.IsNullOrEmpty(broker) ? (SqlInt32)Convert.ToInt32(broker) : SqlInt32.Null));
+                    command.Parameters.AddWithValue("@CM03_STOREDID", (string.IsNullOrEmpty(storeID) ? SqlString.Null : storeID));
+                    command.Parameters.AddWithValue("@CM03_LOST", (string.IsNullOrEmpty(lostTo) ? SqlString.Null : lostTo));
+                    command.Parameters.AddWithValue("@CM03_EREA", (string.IsNullOrEmpty(exemptionReason) ? SqlString.Null : exemptionReason));
+                    command.Parameters.AddWithValue("@CM03_INVNOTE", (string.IsNullOrEmpty(invoiceNote) ? SqlString.Null : invoiceNote));
+                    command.Parameters.AddWithValue("@CM03_REINSDATE", (string.IsNullOrWhiteSpace(reinstateDate) ? SqlString.Null : reinstateDate));
                     // The overdue letter flag and global suspend both default to true when empty.
                     // The other flags default to false.
                     command.Parameters.AddWithValue("@CM03_ODUL", (!string.IsNullOrWhiteSpace(overdueLetterFlag) ? Convert.ToBoolean(overdueLetterFlag) : true));
@@ -884,7 +884,7 @@ namespace WSCustomer.WSCustomer_Cust
                     command.Parameters.AddWithValue("@CM03_INITIALTERM", (!string.IsNullOrWhiteSpace(initialTerm) ? Convert.ToInt32(initialTerm) : 0));
                     command.Parameters.AddWithValue("@CM03_RENEWTERM", (!string.IsNullOrWhiteSpace(renewalTerm) ? Convert.ToInt32(renewalTerm) : 0));
                     command.Parameters.AddWithValue("@CM03_CASHACCT", (!string.IsNullOrWhiteSpace(cashAccount) ? Convert.ToBoolean(cashAccount) : false));
-                    command.Parameters.AddWithValue("@CM03_COLLAGNT", (string.IsNullOrEmpty(collectionAgent) ? (SqlString)SqlString.Null : collectionAgent));
+                    command.Parameters.AddWithValue("@CM03_COLLAGNT", (string.IsNullOrEmpty(collectionAgent) ? SqlString.Null : collectionAgent));
                     command.Parameters.AddWithValue("@CM03_GLOB", (!string.IsNullOrWhiteSpace(globalSuspend) ? Convert.ToBoolean(globalSuspend) : true));
                     command.Parameters.AddWithValue("@CM03_ADDVERI", (!string.IsNullOrWhiteSpace(addressVerification) ? Convert.ToBoolean(addressVerification) : false));
                     command.Parameters.AddWithValue("@acctType", (!string.IsNullOrWhiteSpace(accountType) ? Convert.ToInt32(accountType) : 0));
