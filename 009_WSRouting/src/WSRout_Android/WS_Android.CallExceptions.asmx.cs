@@ -522,11 +522,11 @@ namespace WSRouting.WSRout_Android {
                             RedoReason = dr["REDOREASON"].ToString(),
                         };
                         // add in the container list
-                        var q = containerList.Where(con => con.Logid == c.Logid);
+                        var callContainers = containerList.Where(con => con.Logid == c.Logid);
                         // ToList on the filtered sequence yields an empty list for calls with no
                         // matching container, so ContainerList is never null here.
-                        if (q != null)
-                            c.ContainerList = q.ToList();
+                        if (callContainers != null)
+                            c.ContainerList = callContainers.ToList();
                         else
                             c.ContainerList = new List<Container>();
                         // Calls are added in query order, which is SEQUENCE ascending.

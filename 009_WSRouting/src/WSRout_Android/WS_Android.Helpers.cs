@@ -160,9 +160,9 @@ namespace WSRouting.WSRout_Android
                     // Gives the week of the month, 0 to 4, with day 1 to 7 as 0 and day 8 to 14 as
                     // 1. Codes 91 to 94 then map to the first to fourth week of the month, and
                     // days 29 to 31 (index 4) never match.
-                    int date = (RouteDate.Day - 1)/7;
+                    int weekOfMonth = (RouteDate.Day - 1)/7;
                     int wk = week - 91;
-                    if (date != wk)
+                    if (weekOfMonth != wk)
                     {
                         if (rm02_seq - seq == 0d)
                         {
@@ -173,9 +173,9 @@ namespace WSRouting.WSRout_Android
                 }
                 else if (week == 95)
                 {
-                    int date = (RouteDate.Day - 1)/7;
+                    int weekOfMonth = (RouteDate.Day - 1)/7;
                     // Code 95 runs in the first and third week of the month.
-                    if (date != 0 && date != 2)
+                    if (weekOfMonth != 0 && weekOfMonth != 2)
                     {
                         if (rm02_seq - seq == 0d)
                         {
@@ -186,9 +186,9 @@ namespace WSRouting.WSRout_Android
                 }
                 else if (week == 96)
                 {
-                    int date = (RouteDate.Day - 1)/7;
+                    int weekOfMonth = (RouteDate.Day - 1)/7;
                     // Code 96 runs in the second and fourth week of the month.
-                    if (date != 1 && date != 3)
+                    if (weekOfMonth != 1 && weekOfMonth != 3)
                     {
                         if (rm02_seq - seq == 0d)
                         {
@@ -364,8 +364,8 @@ namespace WSRouting.WSRout_Android
             string countStr = @"select count(*) from rm03 inner join rm01 on rm03_rout = rm01_numb where rm03_rout=" +
                               RouteNumb + @" and rm03_date='" + RouteDate.ToShortDateString() +
                               @"' and ceiling(rm03_sequ)>rm03_sequ and rm01_active =1";
-            DataTable calls3 = db_Company.GetDataSet(countStr, "rm03").Tables[0];
-            nCallIn = int.Parse(calls3.Rows[0][0].ToString());
+            DataTable dtCallInCount = db_Company.GetDataSet(countStr, "rm03").Tables[0];
+            nCallIn = int.Parse(dtCallInCount.Rows[0][0].ToString());
             retVal.nCallIn = nCallIn;
             return retVal;
         }

@@ -31,7 +31,7 @@ public partial class WS_Android : TxWebBase
     [SoapHeader("token")]
     public bool WS_SAVEONBOARDWEIGHT(string logid, string weight, string material, string UOM, string qty, string time, string companyCode, LEEDBreakdownItem[] leedItems)
     {
-        bool s = false;
+        bool success = false;
         if (IsAuthorized(companyCode))
         {
             try
@@ -560,10 +560,10 @@ public partial class WS_Android : TxWebBase
                         }
                     }
 
-                    s = true;
+                    success = true;
                 }
                 else
-                    s = true;
+                    success = true;
             }
             catch (Exception ex)
             {
@@ -576,14 +576,14 @@ public partial class WS_Android : TxWebBase
                 p.Add("time", time);
                 p.Add("companyCode", companyCode);
                 this.Log(ex.ToString(), "WS_SAVEONBOARDWEIGHT", p);
-                s = false;
+                success = false;
             }
         }
         else
         {
             this.Log("Invalid Authorization key or no company code.", "WS_SAVEONBOARDWEIGHT", null);
         }
-        return s;
+        return success;
     }
 
     [WebMethod(
@@ -596,7 +596,7 @@ public partial class WS_Android : TxWebBase
     [SoapHeader("token")]
     public bool WS_SAVELEED(LEEDBreakdownItem[] leedItems, string companyCode)
     {
-        bool s = false;
+        bool success = false;
         if (IsAuthorized(companyCode))
         {
             try
@@ -621,7 +621,7 @@ public partial class WS_Android : TxWebBase
                         db_Company.ExecuteSqlNonQuery(sql2);
                     }
                 }
-                s = true;
+                success = true;
             }
             catch (Exception ex)
             {
@@ -649,7 +649,7 @@ public partial class WS_Android : TxWebBase
         {
             this.Log("Invalid Authorization key or no company code.", "WS_SAVELEED", null);
         }
-        return s;
+        return success;
     }
 
         [WebMethod(
@@ -665,7 +665,7 @@ public partial class WS_Android : TxWebBase
         [SoapHeader("token")]
     public bool WS_SAVEUNFINISHEDCALLS(string[] logids, string truck, string routeDate, string route, string companyCode)
     {
-        bool s = false;
+        bool success = false;
 
         if (IsAuthorized(companyCode))
         {
@@ -679,7 +679,7 @@ public partial class WS_Android : TxWebBase
                             " + long.Parse(truck).ToString() + ",'" + routeDate.Replace("'", "''") + "','A'," + long.Parse(route).ToString() + "," + long.Parse(logid).ToString() + ",'" + DateTime.Now.ToString("MM/dd/yyyy hh:mm tt") + "')";
                     db_Company.ExcuteSqlNonQuery(sql);
                 }
-                s = true;
+                success = true;
             }
             catch(Exception ex)
             {
@@ -690,14 +690,14 @@ public partial class WS_Android : TxWebBase
                 p.Add("route", route);
                 p.Add("companyCode", companyCode);
                 this.Log(ex.ToString(), "WS_SAVEUNFINISHEDCALLS", p);
-                s = false;
+                success = false;
             }
         }
         else
         {
             this.Log("Invalid Authorization key or no company code.", "WS_SAVEUNFINISHEDCALLS", null);
         }
-        return s;
+        return success;
     }
 
 }

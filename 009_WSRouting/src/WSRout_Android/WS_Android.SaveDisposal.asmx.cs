@@ -556,17 +556,17 @@ namespace WSRouting.WSRout_Android
                             }
                         }
 
-                        DataView rx = db_Company.GetDataView(@"  SELECT TOP 1 LM05_CUOM,LM05_MINQTY
+                        DataView dvDisposalMin = db_Company.GetDataView(@"  SELECT TOP 1 LM05_CUOM,LM05_MINQTY
                                 FROM LM05
                                 WHERE LM05_DSTE = '" + facilityCode.Replace("'", "''") + "' AND LM05_MATL = '" + material.Replace("'", "''") + "' AND LM05_EFFD <= '" + saveTime + @"' 
                                 ORDER BY LM05_EFFD DESC", "DisposalMin");
 
 
-                        if (rx.Count > 0 && !string.IsNullOrEmpty(rx[0]["LM05_MINQTY"].ToString()))
+                        if (dvDisposalMin.Count > 0 && !string.IsNullOrEmpty(dvDisposalMin[0]["LM05_MINQTY"].ToString()))
                         {
-                            decimal minqty = ((decimal)rx[0]["LM05_MINQTY"]);
+                            decimal minqty = ((decimal)dvDisposalMin[0]["LM05_MINQTY"]);
                             decimal minConv;
-                            if (TxUOM.HasConversionFactor(rx[0]["LM05_CUOM"].ToString(), uom, false, out minConv))
+                            if (TxUOM.HasConversionFactor(dvDisposalMin[0]["LM05_CUOM"].ToString(), uom, false, out minConv))
                                 minqty *= minConv;
                             if (Convert.ToDecimal(txt_Qty) < minqty)
                                 txt_Qty = minqty.ToString("0.##");
