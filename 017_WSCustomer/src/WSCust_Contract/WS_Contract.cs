@@ -257,15 +257,15 @@ namespace WSCustomer.WSCust_Contract
 
             if (ret < 0)
             {
-                var retine = (ret * -1).ToString().PadLeft(4, '0').ToCharArray();
+                var errorFlags = (ret * -1).ToString().PadLeft(4, '0').ToCharArray();
 
-                if (retine[0] == '1') { sErrorMessage += "The Prospect/Customer Name is required \n"; }
+                if (errorFlags[0] == '1') { sErrorMessage += "The Prospect/Customer Name is required \n"; }
 
-                if (retine[1] == '1') { sErrorMessage += "The Prospect/Customer phone is invalid \n"; }
+                if (errorFlags[1] == '1') { sErrorMessage += "The Prospect/Customer phone is invalid \n"; }
 
-                if (retine[2] == '1') { sErrorMessage += "The Prospect/Customer fax is invalid \n"; }
+                if (errorFlags[2] == '1') { sErrorMessage += "The Prospect/Customer fax is invalid \n"; }
 
-                if (retine[3] == '1') { sErrorMessage += "The Prospect/Customer email is invalid \n"; }
+                if (errorFlags[3] == '1') { sErrorMessage += "The Prospect/Customer email is invalid \n"; }
 
                 var err = new ErrorLogger();
                 err.Write("Error creating prospect.");
@@ -398,19 +398,19 @@ namespace WSCustomer.WSCust_Contract
 
             if (ret < 0)
             {
-                var retine = (ret * -1).ToString().PadLeft(6, '0').ToCharArray();
+                var errorFlags = (ret * -1).ToString().PadLeft(6, '0').ToCharArray();
 
-                if (retine[0] == '1') { sErrorMessage += "Prospect/Customer does not exist.\n"; }
+                if (errorFlags[0] == '1') { sErrorMessage += "Prospect/Customer does not exist.\n"; }
 
-                if (retine[1] == '1') { sErrorMessage += "One of the Prospect ID and Customer ID must be great thean 0, the other one must be equal to 0.\n"; }
+                if (errorFlags[1] == '1') { sErrorMessage += "One of the Prospect ID and Customer ID must be great thean 0, the other one must be equal to 0.\n"; }
 
-                if (retine[2] == '1') { sErrorMessage += "The Site Name is required \n"; }
+                if (errorFlags[2] == '1') { sErrorMessage += "The Site Name is required \n"; }
 
-                if (retine[3] == '1') { sErrorMessage += "The Site phone is invalid \n"; }
+                if (errorFlags[3] == '1') { sErrorMessage += "The Site phone is invalid \n"; }
 
-                if (retine[4] == '1') { sErrorMessage += "The Site fax is invalid \n"; }
+                if (errorFlags[4] == '1') { sErrorMessage += "The Site fax is invalid \n"; }
 
-                if (retine[5] == '1') { sErrorMessage += "The Site is invalid \n"; }
+                if (errorFlags[5] == '1') { sErrorMessage += "The Site is invalid \n"; }
 
                 var err = new ErrorLogger();
                 err.Write("Error creating prospect site.");
@@ -514,19 +514,19 @@ namespace WSCustomer.WSCust_Contract
 
             if (ret < 0)
             {
-                var retine = (ret * -1).ToString().PadLeft(6, '0').ToCharArray();
+                var errorFlags = (ret * -1).ToString().PadLeft(6, '0').ToCharArray();
 
-                if (retine[0] == '1') { sErrorMessage += "Prospect/Customer does not exist.\n"; }
+                if (errorFlags[0] == '1') { sErrorMessage += "Prospect/Customer does not exist.\n"; }
 
-                if (retine[1] == '1') { sErrorMessage += "One of the Prospect ID and Customer ID must be great thean 0, the other one must be equal to 0.\n"; }
+                if (errorFlags[1] == '1') { sErrorMessage += "One of the Prospect ID and Customer ID must be great thean 0, the other one must be equal to 0.\n"; }
 
-                if (retine[2] == '1') { sErrorMessage += "The Site Name is required \n"; }
+                if (errorFlags[2] == '1') { sErrorMessage += "The Site Name is required \n"; }
 
-                if (retine[3] == '1') { sErrorMessage += "The Site phone is invalid \n"; }
+                if (errorFlags[3] == '1') { sErrorMessage += "The Site phone is invalid \n"; }
 
-                if (retine[4] == '1') { sErrorMessage += "The Site fax is invalid \n"; }
+                if (errorFlags[4] == '1') { sErrorMessage += "The Site fax is invalid \n"; }
 
-                if (retine[5] == '1') { sErrorMessage += "The Site is invalid \n"; }
+                if (errorFlags[5] == '1') { sErrorMessage += "The Site is invalid \n"; }
 
                 var err = new ErrorLogger();
                 err.Write("Error creating prospect site.");

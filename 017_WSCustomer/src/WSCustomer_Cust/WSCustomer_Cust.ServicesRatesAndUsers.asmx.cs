@@ -364,7 +364,7 @@ ORDER BY CM19_ACTV, CM19_EFFD DESC
             {
                 try
                 {
-                    var tmp = db_Data.GetDataView(@"
+                    var dvUsers = db_Data.GetDataView(@"
                         select isnull(user_code,'') as user_code, 
                             isnull(user_fname,'') as user_fname,
                             isnull(user_lname,'') as user_lname,
@@ -377,19 +377,19 @@ ORDER BY CM19_ACTV, CM19_EFFD DESC
                         left outer join (select * from pgmacc where pgmacc_menuid=110600)pgmacc on pgmacc_profile=USERCOMP_PROFILE
                         where usercomp_company='" + (companyCode ?? "").Replace("'", "''") + @"'", "USER");
 
-                    if (tmp != null)
+                    if (dvUsers != null)
                     {
-                        foreach (DataRowView rw in tmp)
+                        foreach (DataRowView rw in dvUsers)
                         {
-                            var temp = new LoginUser();
-                            temp.code = rw["user_code"].ToString();
-                            temp.firstName = rw["user_fname"].ToString();
-                            temp.lastName = rw["user_lname"].ToString();
-                            temp.password = rw["user_pass"].ToString();
-                            temp.active = Convert.ToBoolean(rw["user_active"]);
-                            temp.loginUser = Convert.ToBoolean(rw["loginuser"]);
-                            temp.email = rw["user_email"].ToString();
-                            ret.Add(temp);
+                            var user = new LoginUser();
+                            user.code = rw["user_code"].ToString();
+                            user.firstName = rw["user_fname"].ToString();
+                            user.lastName = rw["user_lname"].ToString();
+                            user.password = rw["user_pass"].ToString();
+                            user.active = Convert.ToBoolean(rw["user_active"]);
+                            user.loginUser = Convert.ToBoolean(rw["loginuser"]);
+                            user.email = rw["user_email"].ToString();
+                            ret.Add(user);
                         }
                     }
                 }
@@ -420,16 +420,16 @@ ORDER BY CM19_ACTV, CM19_EFFD DESC
             {
                 try
                 {
-                    var tmp = db_Data.GetDataView(@"SELECT MAILGROUPS_ID,MAILGROUPS_NAME FROM MAILGROUPS", "MAILGROUPS");
+                    var dvMailGroups = db_Data.GetDataView(@"SELECT MAILGROUPS_ID,MAILGROUPS_NAME FROM MAILGROUPS", "MAILGROUPS");
                     
-                    if (tmp != null && tmp.Count > 0)
+                    if (dvMailGroups != null && dvMailGroups.Count > 0)
                     {
-                        foreach (DataRowView rw in tmp)
+                        foreach (DataRowView rw in dvMailGroups)
                         {
-                            var temp = new MailGroup();
-                            temp.id = Convert.ToInt32(rw["MAILGROUPS_ID"]);
-                            temp.name = rw["MAILGROUPS_NAME"].ToString();
-                            ret.Add(temp);
+                            var mailGroup = new MailGroup();
+                            mailGroup.id = Convert.ToInt32(rw["MAILGROUPS_ID"]);
+                            mailGroup.name = rw["MAILGROUPS_NAME"].ToString();
+                            ret.Add(mailGroup);
                         }
                     }
                 }

@@ -46,8 +46,8 @@ namespace WSCustomer.WSCustomer_Cust
 
                     MelveZo.User.sTerminalID = "W_" + (userCode.Length > 8 ? userCode.Substring(0, 8) : userCode);
 
-                    object temp = db_Data.ExecuteScalar("SELECT SY03_CREDITLIMIT FROM SY03 WHERE SY03_CODE='" + (companyCode ?? "").Replace("'", "''") + "'");
-                    bool enableCreditCheck = (temp == null || temp == DBNull.Value) ? false : Convert.ToBoolean(temp);
+                    object creditLimitFlag = db_Data.ExecuteScalar("SELECT SY03_CREDITLIMIT FROM SY03 WHERE SY03_CODE='" + (companyCode ?? "").Replace("'", "''") + "'");
+                    bool enableCreditCheck = (creditLimitFlag == null || creditLimitFlag == DBNull.Value) ? false : Convert.ToBoolean(creditLimitFlag);
 
                     if (enableCreditCheck)
                     {
@@ -656,10 +656,10 @@ namespace WSCustomer.WSCustomer_Cust
 
                             //select the ID
                             int noteIndex = note.id;
-                            object temp = this.db_Company.ExecuteScalar(sql);
-                            if (temp != null)
+                            object insertedNoteId = this.db_Company.ExecuteScalar(sql);
+                            if (insertedNoteId != null)
                             {
-                                noteIndex = Convert.ToInt32(temp);
+                                noteIndex = Convert.ToInt32(insertedNoteId);
                             }
 
                             CSIssueNote newNote = new CSIssueNote();
