@@ -108,26 +108,26 @@ namespace WSComm.WSComm_CustSearch
             DataTable dtProspect = new DataTable("ProspectSearch");
             DataTable dtCreditCard = new DataTable("CreditCard");
             DataSet ds_comm = null;
-            string result;
-            string result2;
-            string result3;
+            string customerSearchSql;
+            string prospectSearchSql;
+            string genericSearchSql;
 
             dtCreditCard = CreditCardBankNumberSearch(search);
             if (dtCreditCard != null && dtCreditCard.Rows.Count > 0)
                 return dtCreditCard;
 
-            result = MelveZo.CommonUtility.WS_PerformIntelligentSearch(search, closedcust);
-            if (!result.Equals("Nothing") && !result.Equals(""))
+            customerSearchSql = MelveZo.CommonUtility.WS_PerformIntelligentSearch(search, closedcust);
+            if (!customerSearchSql.Equals("Nothing") && !customerSearchSql.Equals(""))
             {
-                ds_comm = this.db_Company.GetDataSet(result, "CUSTDATA");
+                ds_comm = this.db_Company.GetDataSet(customerSearchSql, "CUSTDATA");
                 dtCust = ds_comm.Tables[0];
             }
 
-            result2 = "";
-            result2 = MelveZo.CommonUtility.WS_IntelligentSearchProspect(search);
-            if (!result2.Equals("Nothing") && !result2.Equals(""))
+            prospectSearchSql = "";
+            prospectSearchSql = MelveZo.CommonUtility.WS_IntelligentSearchProspect(search);
+            if (!prospectSearchSql.Equals("Nothing") && !prospectSearchSql.Equals(""))
             {
-                ds_comm = this.db_Company.GetDataSet(result2, "PROSDATA");
+                ds_comm = this.db_Company.GetDataSet(prospectSearchSql, "PROSDATA");
                 dtProspect = ds_comm.Tables[0];
 
                 if (dtProspect != null && dtProspect.Rows.Count > 0)
@@ -136,12 +136,12 @@ namespace WSComm.WSComm_CustSearch
                 }
             }
 
-            if (result2.Equals("Nothing") || result2.Equals(""))
+            if (prospectSearchSql.Equals("Nothing") || prospectSearchSql.Equals(""))
             {
-                if (result.Equals("Nothing") || result.Equals(""))
+                if (customerSearchSql.Equals("Nothing") || customerSearchSql.Equals(""))
                 {
-                    result3 = MelveZo.CommonUtility.WS_GenericSearch(search, limit);
-                    ds_comm = this.db_Company.GetDataSet(result3, "GENDATA");
+                    genericSearchSql = MelveZo.CommonUtility.WS_GenericSearch(search, limit);
+                    ds_comm = this.db_Company.GetDataSet(genericSearchSql, "GENDATA");
                     dtCust = ds_comm.Tables[0];
                 }
             }
