@@ -294,8 +294,8 @@ namespace TxWebService.TxWebBase
 
 			//convert the RouteAssist app version formatted like v.9.8.765 to 98765:
 			string appVersionCurrent = verison;
-			string izCurrentVersion = Regex.Replace(appVersionCurrent, "[^0-9]", "");
-			int currentVersion = Convert.ToInt32(izCurrentVersion);
+			string currentVersionDigits = Regex.Replace(appVersionCurrent, "[^0-9]", "");
+			int currentVersion = Convert.ToInt32(currentVersionDigits);
 
 			int appVersionMostRecent = -1;
 			object inDataBase = db_Data.ExecuteScalar("SELECT TRUXSYS_VALUE FROM TRUXSYS WHERE TRUXSYS_KEY='ANDROID_APK_VERSION'");  
@@ -310,7 +310,7 @@ namespace TxWebService.TxWebBase
 
 			if (txClientVersion < appVersionMostRecent)
 			{
-				warningMessage = "RouteAssist verison of this tablet (" + izCurrentVersion + ") doesn't match the most recent version of RouteAssist in the fleet (" + appVersionMostRecent + "). Please update this tablet to version " + inDataBase.ToString();
+				warningMessage = "RouteAssist verison of this tablet (" + currentVersionDigits + ") doesn't match the most recent version of RouteAssist in the fleet (" + appVersionMostRecent + "). Please update this tablet to version " + inDataBase.ToString();
 				return false;
 			}
 			else if (txClientVersion <= webServiceVersion)
