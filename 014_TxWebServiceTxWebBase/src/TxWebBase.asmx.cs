@@ -335,7 +335,7 @@ namespace TxWebService.TxWebBase
                 int haulItCount = Convert.ToInt32(db_Data.ExecuteScalar(query));
                 // 1 marks a HaulIt company and 2 marks any other company, including one with no
                 // sy03 row.
-                MelveZo.User.iHaulIt = haulItCount > 0 ? 1 : 2;
+                MelveZo.User.iHaulIt = haulItCount > 0 ? (int)MelveZo.User.SoftwareType.Haul_iT : (int)MelveZo.User.SoftwareType.Weigh_iT;
 
                 // The company type is SY03_HWR itself (HaulIt, WeighIt and MaintainIt digits), as the desktop start sets it.
                 System.Data.SqlClient.SqlCommand cmdType = new System.Data.SqlClient.SqlCommand("select SY03_HWR from sy03 where sy03_code = @code");
