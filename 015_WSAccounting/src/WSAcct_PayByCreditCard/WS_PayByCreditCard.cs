@@ -523,9 +523,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 				PaymentMethod.ACH,
 				PaymentMethod.CHECKING
 			});
-			var tkn = glob.GetNewCardUrl(returnUrl, methods).Result;
-
-			return tkn;
+			return glob.GetNewCardUrl(returnUrl, methods).Result;
 		}
 
 		/// <summary>
@@ -551,9 +549,7 @@ namespace WSAccounting.WSAcct_PayByCreditCard
 				PaymentMethod.MASTERCARD,
 				PaymentMethod.AMEX
 			});
-			var tkn = glob.GetNewCardUrl(returnUrl, methods).Result;
-
-			return tkn;
+			return glob.GetNewCardUrl(returnUrl, methods).Result;
 		}
 
 		/// <summary>
