@@ -1886,9 +1886,9 @@ The following invoice transactions were not recorded in Melteren:
 			foreach (string row in InputSplitRows)
 			{
 				string[] SplitValues = row.Split(sSeperatorCol);
-				ArrayList sTemp=new ArrayList();
-				sTemp.AddRange(SplitValues);
-				alReturn.Add(sTemp);
+				ArrayList alRowValues=new ArrayList();
+				alRowValues.AddRange(SplitValues);
+				alReturn.Add(alRowValues);
 			}
 
 			return alReturn;
