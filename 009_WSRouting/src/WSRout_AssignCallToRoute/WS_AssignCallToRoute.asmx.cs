@@ -48,9 +48,7 @@ namespace WSRouting.WSRout_AssignCallToRoute
 
             // Route, cust, site and serv must be whole numbers and lifts a decimal; malformed
             // input throws FormatException instead of returning an "error - " string.
-            string ret = this.SaveRoutedCall(int.Parse(route), int.Parse(cust), int.Parse(site), int.Parse(serv), actv, decimal.Parse(lifts));
-
-            return ret;
+            return this.SaveRoutedCall(int.Parse(route), int.Parse(cust), int.Parse(site), int.Parse(serv), actv, decimal.Parse(lifts));
         }
 
         [WebMethod(Description=@"

@@ -126,9 +126,7 @@ namespace WSRouting.WSRout_CancelSchedCall
             }
             catch (ApplicationException err)
             {
-                string s = err.Source + " - " + err.Message;
-
-                return s;
+                return err.Source + " - " + err.Message;
             }
 
 
