@@ -322,9 +322,7 @@ Validation required, should be within 1 year from (Today)
 
             string sql = @"SELECT cm12.*,DEFAULTUNIT_DESC FROM cm12 LEFT JOIN MELTEREN_DATA.DBO.DEFAULTUNIT on DEFAULTUNIT_CODE = CM12_UNIT " + (hasRate ? " WHERE CM12_RATE <> 0 " : "") + " order by cm12_active desc, cm12_desc asc";
 
-            DataTable dt = db_Company.GetDataView(sql, "cm12").Table;
-
-            return dt;
+            return db_Company.GetDataView(sql, "cm12").Table;
         }
 
         [WebMethod(Description = @"
