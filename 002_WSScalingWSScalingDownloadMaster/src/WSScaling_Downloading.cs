@@ -42,7 +42,7 @@ namespace WSScaling.WSScaling_DownloadMaster
             InitalizeCompDB(CompCode);
             //TransferData as Billing or Non-Billing as selected
             TxCompany comp = new TxCompany(true);
-            bool billing = comp.WeighItSiteType == 1;
+            bool billing = comp.WeighItSiteType == (int)TxCompany.WeightItSiteType.BillingMultipleTicketing;
 
             TxSiteDataTransfer transfer = new TxSiteDataTransfer(CompCode);
             transfer.TransferBillingData(billing, true, facilities, CompList);
@@ -66,7 +66,7 @@ namespace WSScaling.WSScaling_DownloadMaster
             //Initialize Database and load into Session
             InitalizeCompDB(CompCode);
             TxCompany comp = new TxCompany(true);
-            bBillingSite = comp.WeighItSiteType == 1;
+            bBillingSite = comp.WeighItSiteType == (int)TxCompany.WeightItSiteType.BillingMultipleTicketing;
 
             TxSiteDataTransfer transfer = new TxSiteDataTransfer(CompCode);
             transfer.TransferBillingData(bBillingSite, true, "", "'" + (CompCode ?? string.Empty).Replace("'", "''") + "'");
