@@ -243,7 +243,7 @@ namespace TxReport.ReportRouteInStreetSequence
 
             foreach (DataRow row in dtSummary.Rows)
             {
-                string str = row["ADDRESS"].ToString();
+                string strAddress = row["ADDRESS"].ToString();
                 // These are unboxing casts, which throw InvalidCastException unless the columns
                 // hold Int32.
                 int intRouteNumb = (int)row["RM02_NUMB"]; 
@@ -255,7 +255,7 @@ namespace TxReport.ReportRouteInStreetSequence
                 // street', so the address must end with a space followed by the street text.
                 string dbCommand = "  select distinct CASE WHEN (CHARINDEX(' ', LTRIM(RTRIM(CM04_ADD2)), 0)>0) THEN LEFT(CM04_ADD2, CHARINDEX(' ', CM04_ADD2, 0)) ELSE '' END " +
                     " AS ADDRESSNUM\r\n" +
-                    "                        from (select * from cm04 where LTRIM(RTRIM(CM04_ADD2)) like '% " + MelveZo.CommonUtility.CheckSingleQuotation(str) +
+                    "                        from (select * from cm04 where LTRIM(RTRIM(CM04_ADD2)) like '% " + MelveZo.CommonUtility.CheckSingleQuotation(strAddress) +
                     "' and CM04_CITY='"+ MelveZo.CommonUtility.CheckSingleQuotation(strCmp04City) + "') CM04  \r\n" +
                     "                        left outer join cm03 on CM03_CUST=CM04_CUST\r\n" +
                     "                        left outer join cm05 on CM05_CUST=CM04_CUST and CM05_SITE=CM04_SITE\r\n" +
@@ -272,7 +272,7 @@ namespace TxReport.ReportRouteInStreetSequence
                                 "\t\t\t                    case when CM04_NESW IS NULL THEN '' else CM04_NESW + ' ' end + \r\n" +
                                 "                                case when CM04_UNIT IS NULL THEN '' else cast(CM04_UNIT as nvarchar(10)) end as varchar(40)), '') \r\n" +
                     
-                    "                                    like '% " + MelveZo.CommonUtility.CheckSingleQuotation(str) +
+                    "                                    like '% " + MelveZo.CommonUtility.CheckSingleQuotation(strAddress) +
                     "' and CM04_CITY='" + MelveZo.CommonUtility.CheckSingleQuotation(strCmp04City) + "') CM04 \r\n" +
                     "                        left outer join cm03 on CM03_CUST=CM04_CUST\r\n" +
                     "                        left outer join cm05 on CM05_CUST=CM04_CUST and CM05_SITE=CM04_SITE\r\n" +
@@ -282,21 +282,21 @@ namespace TxReport.ReportRouteInStreetSequence
 
 
                 DataTable dtEachSummary = dbCompany.GetDataSet(dbCommand, "address", conn).Tables[0];
-                string str11 = "";
+                string strAddressNumbers = "";
                 foreach (DataRow rowEachSummary in dtEachSummary.Rows)
                 {
                     // A blank number becomes a "*" placeholder, and every token is followed by one
                     // space.
                     if (!rowEachSummary["ADDRESSNUM"].ToString().Trim().Equals(""))
-                        str11 = str11 + rowEachSummary["ADDRESSNUM"].ToString() + " ";
-                    else str11 = str11 + "* ";
+                        strAddressNumbers = strAddressNumbers + rowEachSummary["ADDRESSNUM"].ToString() + " ";
+                    else strAddressNumbers = strAddressNumbers + "* ";
 
 
                 }
-                str11 = sorting(str11);
+                strAddressNumbers = sorting(strAddressNumbers);
                 // The sorted string ends with a space, so Split yields one trailing empty entry
                 // and Length - 1 is the token count.
-                string[] strSplit =  str11.Split(' ');
+                string[] strSplit =  strAddressNumbers.Split(' ');
                 // DISTINCT and the tokens dropped by sorting can leave fewer tokens than ADDCOUNT,
                 // and the gap is filled with "*". E.g. ADDCOUNT 4 and "10 12 " give "10 12 * * ".
                 // With more tokens than ADDCOUNT, nothing is added.
@@ -305,10 +305,10 @@ namespace TxReport.ReportRouteInStreetSequence
                     for (int i = 0; i <
                         (intCnt - (strSplit.Length - 1)); i++)
                     {
-                        str11 = str11 + "* ";
+                        strAddressNumbers = strAddressNumbers + "* ";
                     }
                 }
-                row["ADDRESSNUMBER"] = str11;
+                row["ADDRESSNUMBER"] = strAddressNumbers;
             }
             conn.Close();
             // Marks the filled ADDRESSNUMBER values as unchanged rather than as pending edits.
