@@ -60,11 +60,11 @@ namespace TxReport.ReportOAInvoices
 			if(User.sCompanyType.Substring(0,2) == "01")
 				bShowSite = false;
 
-			string str = User.strUserId + " " + DateTime.Today.ToShortDateString() 
+			string strUserInfo = User.strUserId + " " + DateTime.Today.ToShortDateString() 
 				+ " " + DateTime.Now.ToShortTimeString();
 
 			SetDiscreteParameterValue("companyName",new TxCompany(true).Name);
-			SetDiscreteParameterValue("userIdField",str);
+			SetDiscreteParameterValue("userIdField",strUserInfo);
 			SetDiscreteParameterValue("customerRange",strCustRange);
 			SetDiscreteParameterValue("customerType",strCustTypes);	
 			SetDiscreteParameterValue("sortOrder",strSortOrder);
