@@ -626,9 +626,9 @@ namespace TxReport.ReportRouteSheets
 
 
             // The route header row goes in as table RM01 beside the stop data for the report.
-            DataTable t1 = dsRoute.Table.Copy();
-            t1.TableName = "RM01";
-            aSheetData.Tables.Add(t1);
+            DataTable dtRouteHeader = dsRoute.Table.Copy();
+            dtRouteHeader.TableName = "RM01";
+            aSheetData.Tables.Add(dtRouteHeader);
 
             ReportDataSet = aSheetData;
             return true;
