@@ -239,7 +239,7 @@ namespace TxReport.ReportActivityTrending
 			string sComp;
 			sComp = "MELTEREN_" + me.Code + "_COMP.dbo.";
 
-            string a = "SELECT * FROM (\r\n"+
+            string strSQL = "SELECT * FROM (\r\n"+
 								"\t\t\t\t\t\t\t\t\t\t  SELECT LF05H_ID, LF05H_NUMB, LF05H_CLOSED,CASE WHEN LF05H_INBOUND = 1 THEN LF05H_DTEI ELSE LF05H_DTEO END AS TicketDate ,\r\n" +
 								"\t\t\t\t\t\t\t\t\t\t  LF05H_FCTY, LF05H_CASH, LF05H_INBOUND,   LF05H_CUST, LF05H_VOID,  LF05H_SUOM, '  '+CM03_NAME as CM03_NAME,LM01_NAME, C.* FROM\r\n"+
 								"\t\t\t\t\t\t\t\t\t\t(\tSELECT  LF05H_ID AS ID , LF05D_MATL,LF05D_BUOM,  LF05D_TUOM,LF05D_RATE,LF05D_WEII,LF05D_WEIO,\r\n" +
@@ -266,51 +266,51 @@ namespace TxReport.ReportActivityTrending
                                             "\t\t\t\t\t\t\t\t\t\t\tcase when c.cd04_code is not null then lf05d_tuom else '  ' end as cuom,";
 		if(ifilter == (int)FilterType.Group)
 		{
-			a += " groupname_id, groupname_desc  ";
+			strSQL += " groupname_id, groupname_desc  ";
 		}
 		else
 		{
-			a += " 0 as groupname_id, '' as groupname_desc ";
+			strSQL += " 0 as groupname_id, '' as groupname_desc ";
 		}
-		a += "\tFROM (SELECT * FROM " + sComp + "LF05H WHERE LF05H_VOID=0)LF05H \tLEFT OUTER JOIN " + sComp + "LF05D ON LF05H_ID = LF05D_LINK \tLEFT OUTER JOIN " + sComp + "LM04 ON LF05D_MATL = LM04_CODE " + 
+		strSQL += "\tFROM (SELECT * FROM " + sComp + "LF05H WHERE LF05H_VOID=0)LF05H \tLEFT OUTER JOIN " + sComp + "LF05D ON LF05H_ID = LF05D_LINK \tLEFT OUTER JOIN " + sComp + "LM04 ON LF05D_MATL = LM04_CODE " + 
 			"   left outer join " + sComp + "lm01 on lm01_dste = lf05h_fcty " +
 			"   LEFT OUTER JOIN " + sComp + "CP01 ON LF05H_CUST = CP01_CUST " +
 			"   left outer join  " + sComp + "lm06 on lm06_uom2 ='" + me.StandardWeightUnit + "' and lm06_uom1 = (CASE WHEN LF05H_INBOUND = 0 AND ISNULL(CP01_CONFIRM,0) = 1 AND ISNULL(LF05D_CQTY,0.0) <> 0.0 then isnull(lf05d_cuom, lf05h_suom) else lf05h_suom end) ";
 		
 		if(_reportValue == 2)
 		{
-			a += " inner join (select * from  " + sComp + "cd04 where cd04_type = 2)v on lf05d_tuom = v.cd04_code ";
+			strSQL += " inner join (select * from  " + sComp + "cd04 where cd04_type = 2)v on lf05d_tuom = v.cd04_code ";
 		}
 		else
 		{
-			a += " left outer join (select * from  " + sComp + "cd04 where cd04_type = 2)v on lf05d_tuom = v.cd04_code ";
+			strSQL += " left outer join (select * from  " + sComp + "cd04 where cd04_type = 2)v on lf05d_tuom = v.cd04_code ";
 		}		
 		if(_reportValue == 3)
 		{
-			a += " inner join (select * from  " + sComp + "cd04 where cd04_type = 3)c on lf05d_tuom = c.cd04_code ";
+			strSQL += " inner join (select * from  " + sComp + "cd04 where cd04_type = 3)c on lf05d_tuom = c.cd04_code ";
 		}
 		else
 		{
-			a += " left outer join (select * from  " + sComp + "cd04 where cd04_type = 3)c on lf05d_tuom = c.cd04_code ";
+			strSQL += " left outer join (select * from  " + sComp + "cd04 where cd04_type = 3)c on lf05d_tuom = c.cd04_code ";
 		}
-		a += " left outer join  " + sComp + "cd04 w on w.cd04_code = lf05h_suom"; 
+		strSQL += " left outer join  " + sComp + "cd04 w on w.cd04_code = lf05h_suom"; 
 		
 		if(_byCustomer && ifilter==(int)FilterType.Group)
 		{
-			a += " INNER JOIN  " + sComp + "RG04 ON RG04_CUST = LF05H_CUST ";
-			a += " INNER JOIN(SELECT * FROM MELTEREN_DATA.DBO.GROUPNAMES WHERE GROUPNAME_ID IN (";
-			a += specificGroup;
-			a += ") )GROUPNAMES ON RG04_GRPID = GROUPNAME_ID ";
+			strSQL += " INNER JOIN  " + sComp + "RG04 ON RG04_CUST = LF05H_CUST ";
+			strSQL += " INNER JOIN(SELECT * FROM MELTEREN_DATA.DBO.GROUPNAMES WHERE GROUPNAME_ID IN (";
+			strSQL += specificGroup;
+			strSQL += ") )GROUPNAMES ON RG04_GRPID = GROUPNAME_ID ";
 		}
 		else if(ifilter==(int)FilterType.Group)
 		{
-			a += " INNER  JOIN  " + sComp + "RG01 ON RG01_MATL = LF05D_MATL ";
-			a += " INNER JOIN(SELECT * FROM MELTEREN_DATA.DBO.GROUPNAMES WHERE GROUPNAME_ID IN (";
-			a += specificGroup;
-			a += ") )GROUPNAMES ON RG01_GRPID = GROUPNAME_ID ";
+			strSQL += " INNER  JOIN  " + sComp + "RG01 ON RG01_MATL = LF05D_MATL ";
+			strSQL += " INNER JOIN(SELECT * FROM MELTEREN_DATA.DBO.GROUPNAMES WHERE GROUPNAME_ID IN (";
+			strSQL += specificGroup;
+			strSQL += ") )GROUPNAMES ON RG01_GRPID = GROUPNAME_ID ";
 		}
 			
-		a += "\t)C \tINNER JOIN  " + sComp + "LF05H ON C.ID = LF05H_ID \tLEFT OUTER JOIN " + sComp + "LM01 ON LF05H_FCTY = LM01_DSTE \tLEFT OUTER JOIN " + sComp + "CM03 ON CM03_CUST = LF05H_CUST \tLEFT OUTER JOIN (SELECT * FROM  " + sComp + "CD02 WHERE CD02_TYPE = 'P')CD02 ON CD02_CODE = LF05H_PAYT )Activity  ";
+		strSQL += "\t)C \tINNER JOIN  " + sComp + "LF05H ON C.ID = LF05H_ID \tLEFT OUTER JOIN " + sComp + "LM01 ON LF05H_FCTY = LM01_DSTE \tLEFT OUTER JOIN " + sComp + "CM03 ON CM03_CUST = LF05H_CUST \tLEFT OUTER JOIN (SELECT * FROM  " + sComp + "CD02 WHERE CD02_TYPE = 'P')CD02 ON CD02_CODE = LF05H_PAYT )Activity  ";
 			
 			
 			string query = "";
@@ -389,8 +389,8 @@ namespace TxReport.ReportActivityTrending
 			}
 
 			SetDiscreteParameterValue("Selection", _selection);
-			a += query;
-			aDataSetMaterial = dbCompany.GetDataSet(a, "Trend");
+			strSQL += query;
+			aDataSetMaterial = dbCompany.GetDataSet(strSQL, "Trend");
 			this.ReportDataSet = aDataSetMaterial;
 			return true;
 		}
