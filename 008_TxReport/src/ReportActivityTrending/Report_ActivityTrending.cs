@@ -224,7 +224,7 @@ namespace TxReport.ReportActivityTrending
 			{
 				SetDiscreteParameterValue("By Material",  _bMaterial);
 			}
-			else if(!_byCustomer && ifilter == 4)
+			else if(!_byCustomer && ifilter == (int)FilterType.Group)
 			{
 				SetDiscreteParameterValue("By Material",  true);		
 			}
