@@ -88,7 +88,7 @@ namespace TxReport.ReportRepairCostByClassOrReason
       SetDiscreteParameterValue("detailName2", detailName2);
       SetDiscreteParameterValue("daterange", start.ToShortDateString() + " - " + end.ToShortDateString());
 
-      DataSet temp = new DataSet();
+      DataSet dsRepairs = new DataSet();
 
       string col = "";
       string detailCol = "";
@@ -404,15 +404,15 @@ namespace TxReport.ReportRepairCostByClassOrReason
 	                DETAIL_DESC2";
 
       part_1 = MelveZo.CommonUtility.UnionQuery(part_start, part_1, part_end, _companies, true);
-      dbCompany.GetTableIntoDataSet(temp, "REPAIRS", part_1);
+      dbCompany.GetTableIntoDataSet(dsRepairs, "REPAIRS", part_1);
 
-      if (!temp.Tables.Contains("REPAIRS") || temp.Tables["REPAIRS"] == null || temp.Tables["REPAIRS"].Rows.Count == 0)
+      if (!dsRepairs.Tables.Contains("REPAIRS") || dsRepairs.Tables["REPAIRS"] == null || dsRepairs.Tables["REPAIRS"].Rows.Count == 0)
       {
         MelveZo.MessageDialogs.TxMessageDialog.Show("No records found to report.", "No Records", MessageBoxButtons.OK);
         return false;
       }
 
-      this.ReportDataSet = temp;
+      this.ReportDataSet = dsRepairs;
       return true;
     }
     #endregion
