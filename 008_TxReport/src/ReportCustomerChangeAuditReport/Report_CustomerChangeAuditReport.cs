@@ -107,15 +107,15 @@ namespace TxReport.ReportCustomerChangeAuditReport
             }
             else
             {
-                string tmp = "";
+                string strUsers = "";
                 foreach ( string usr in _users )
                 {
-                    tmp += ", " + usr;
+                    strUsers += ", " + usr;
                 }
 
                 // Substring(2) removes the leading ", " from the joined list; an empty _users list
-                // throws here because tmp is then shorter than two characters.
-                SetDiscreteParameterValue("UserList", "[ USERS: " + tmp.Substring(2) + " ]");
+                // throws here because strUsers is then shorter than two characters.
+                SetDiscreteParameterValue("UserList", "[ USERS: " + strUsers.Substring(2) + " ]");
             }
 
             string strLogTable = company.Code + "_LOG";
