@@ -146,10 +146,10 @@ namespace TxReport.ReportServicesByTypeFrequency
 					// are left out. For example, on the 31st of a month it sums the 2nd through
 					// the 30th.
 					string cmd2="select sum(sm01_qty) from sm01 where sm01_cust="+cust+" and sm01_site="+site+" and sm01_serv="+serv+" and sm01_date < '"+DateTime.Today.ToShortDateString()+"' and sm01_date > '"+DateTime.Today.AddDays(-30).ToShortDateString()+"'";
-					System.Data.DataTable tempdt=dbCompany.GetDataSet(cmd2,"sum").Tables[0];
+					System.Data.DataTable dtSum=dbCompany.GetDataSet(cmd2,"sum").Tables[0];
 					// SUM returns NULL when no usage rows match, which is reported as zero.
-					string temp=(tempdt.Rows[0][0].Equals(DBNull.Value))?"0":tempdt.Rows[0][0].ToString();					
-					double count=double.Parse(temp);
+					string strSum=(dtSum.Rows[0][0].Equals(DBNull.Value))?"0":dtSum.Rows[0][0].ToString();					
+					double count=double.Parse(strSum);
 					row["SM01_QTYSUM"]=count;
 					// The previous keys advance only on a new service, so a run of repeats is
 					// compared against its first row.
