@@ -329,12 +329,12 @@ namespace TxReport.ReportCustomersByStreet
 			/***************************************************************/
 
 			string tempWhereCustomerFilters ="";
-			string temp1 = "";
+			string tempWhereCustomerType = "";
 			string tempWhereSSFilters = "";
 
 			if (!_cmbCustomerType.Equals(""))
 			{
-				temp1 += "cm03.CM03_CUSTTYPE = '" + _cmbCustomerType.Replace("'", "''") + "'";
+				tempWhereCustomerType += "cm03.CM03_CUSTTYPE = '" + _cmbCustomerType.Replace("'", "''") + "'";
 			}
 
 			if (!_cmbBusinessCode.Equals(""))
@@ -344,13 +344,13 @@ namespace TxReport.ReportCustomersByStreet
 
 			// add up the where clause options that are needed
 
-			if (!temp1.Equals("") && !tempWhereCustomerFilters.Equals(""))
+			if (!tempWhereCustomerType.Equals("") && !tempWhereCustomerFilters.Equals(""))
 			{
-				tempWhereSSFilters += "(" + temp1 + " AND " + tempWhereCustomerFilters + ")";
+				tempWhereSSFilters += "(" + tempWhereCustomerType + " AND " + tempWhereCustomerFilters + ")";
 			}
 			else
 			{
-				tempWhereSSFilters += temp1 + tempWhereCustomerFilters;
+				tempWhereSSFilters += tempWhereCustomerType + tempWhereCustomerFilters;
 			}
 
 			if (!tempWhereSSFilters.Equals(""))
