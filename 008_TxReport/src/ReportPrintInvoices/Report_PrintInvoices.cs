@@ -732,22 +732,22 @@ namespace TxReport.ReportPrintInvoices
             {
                 dsResults.Tables["DM05"].DefaultView.RowFilter = "DM05_RECTYPE = 'B'";
                 dsResults.Tables["DM05"].DefaultView.Sort = "DM05_LINK,DM05_SSIT,DM05_CODE,DM05_TDTE DESC";
-                DateTime dd = DateTime.MinValue;
-                int ll = 0; //invoice link
+                DateTime date = DateTime.MinValue;
+                int link = 0; //invoice link
                 int site = 0;
                 string code = "";
                 int stype = 0;
                 for(int i = 0; i < dsResults.Tables["DM05"].DefaultView.Count; i++)
                 {
-                    if(((int)dsResults.Tables["DM05"].DefaultView[i]["DM05_LINK"] == ll) && ((int)dsResults.Tables["DM05"].DefaultView[i]["DM05_SSIT"] == site)  && (dsResults.Tables["DM05"].DefaultView[i]["DM05_CODE"].ToString() == code))
+                    if(((int)dsResults.Tables["DM05"].DefaultView[i]["DM05_LINK"] == link) && ((int)dsResults.Tables["DM05"].DefaultView[i]["DM05_SSIT"] == site)  && (dsResults.Tables["DM05"].DefaultView[i]["DM05_CODE"].ToString() == code))
                     {
-                        dsResults.Tables["DM05"].DefaultView[i]["DM05_TDTE"] = dd;
+                        dsResults.Tables["DM05"].DefaultView[i]["DM05_TDTE"] = date;
                         dsResults.Tables["DM05"].DefaultView[i]["DM05_SERV"] = stype;
                     }
                     else
                     {
-                        dd = (System.DateTime)dsResults.Tables["DM05"].DefaultView[i]["DM05_TDTE"];
-                        ll = (int)dsResults.Tables["DM05"].DefaultView[i]["DM05_LINK"];
+                        date = (System.DateTime)dsResults.Tables["DM05"].DefaultView[i]["DM05_TDTE"];
+                        link = (int)dsResults.Tables["DM05"].DefaultView[i]["DM05_LINK"];
                         site = (int)dsResults.Tables["DM05"].DefaultView[i]["DM05_SSIT"];
                         stype = (int)dsResults.Tables["DM05"].DefaultView[i]["DM05_SERV"];
                         code = dsResults.Tables["DM05"].DefaultView[i]["DM05_CODE"].ToString();
