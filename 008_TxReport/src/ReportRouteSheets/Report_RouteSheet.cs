@@ -684,11 +684,11 @@ namespace TxReport.ReportRouteSheets
         /// </summary>
         private string _GetSchedule(string strCust, string strSite, string strServ)
         {
-            DataView dr = dbCompany.GetDataView("SELECT RM02_NUMB FROM rm02 WHERE rm02_cust='" + _SqlQuote(strCust) + "' and rm02_site='" + _SqlQuote(strSite) + "' and rm02_serv='" + _SqlQuote(strServ) + "'", "RESULTS");
-            if (dr.Count > 0)
+            DataView dvRoutes = dbCompany.GetDataView("SELECT RM02_NUMB FROM rm02 WHERE rm02_cust='" + _SqlQuote(strCust) + "' and rm02_site='" + _SqlQuote(strSite) + "' and rm02_serv='" + _SqlQuote(strServ) + "'", "RESULTS");
+            if (dvRoutes.Count > 0)
             {
                 string strDAYSOFWEEK = "";
-                foreach (DataRow d in dr.Table.Rows)
+                foreach (DataRow d in dvRoutes.Table.Rows)
                 {
                     if (d["rm02_numb"].ToString()[0] == '1')
                     {
