@@ -90,10 +90,10 @@ namespace TxReport.ReportRouteSheets
 					group by CD14_DESC,CD14_BLANKRECNUM,CD14_VOLUOM,RM01_DESC,driv_name,help_name,TR01_NUMB,TR01_DESC,RM01_NUMB,rm01_fac,rm01_matl,LM01_NAME,LM04_DESC";
 
 
-            System.Data.DataView dsRoute = dbCompany.GetDataView(strSQL, "RM01");
+            System.Data.DataView dvRoute = dbCompany.GetDataView(strSQL, "RM01");
             // Indexing row 0 needs the route query to return at least one row; an unknown route
             // number throws here.
-            _nBlank = (int)dsRoute[0]["CD14_BLANKRECNUM"];
+            _nBlank = (int)dvRoute[0]["CD14_BLANKRECNUM"];
 
 
             // Build up sql statements
@@ -299,13 +299,13 @@ namespace TxReport.ReportRouteSheets
 
                     dr1["rm03_date"] = _ScheduleDate;
                     dr1["rm03_rout"] = _RouteNum;
-                    dr1["rm01_desc"] = dsRoute[0]["RM01_DESC"];
-                    dr1["drivername"] = dsRoute[0]["drivername"];
-                    dr1["helpername"] = dsRoute[0]["helpername"];
+                    dr1["rm01_desc"] = dvRoute[0]["RM01_DESC"];
+                    dr1["drivername"] = dvRoute[0]["drivername"];
+                    dr1["helpername"] = dvRoute[0]["helpername"];
                     // A route row with no truck leaves the truck column null.
-                    dr1["rm01_truk"] = dsRoute[0]["rm01_truk"];
-                    dr1["tr01_desc"] = dsRoute[0]["tr01_desc"];
-                    dr1["cd14_desc"] = dsRoute[0]["cd14_desc"];
+                    dr1["rm01_truk"] = dvRoute[0]["rm01_truk"];
+                    dr1["tr01_desc"] = dvRoute[0]["tr01_desc"];
+                    dr1["cd14_desc"] = dvRoute[0]["cd14_desc"];
                     // Blank rows get sequences from 1000000 up so they sort after every real stop;
                     // they carry only route, crew and truck data.
                     dr1["rm03_sequ"] = 1000000 + i;
@@ -320,11 +320,11 @@ namespace TxReport.ReportRouteSheets
             string strUOM = "Yards:";
             // strUOMCode is the route's volume unit; stop units that differ from it are converted
             // through LM06.
-            string strUOMCode = dsRoute[0]["cd14_voluom"].ToString();
+            string strUOMCode = dvRoute[0]["cd14_voluom"].ToString();
             {
-                if (dsRoute.Count > 0)
+                if (dvRoute.Count > 0)
                 {
-                    DataView dv1 = dbCompany.GetDataSet("SELECT * FROM CD04 WHERE CD04_CODE='" + _SqlQuote(dsRoute[0]["cd14_voluom"].ToString()) + "' ", "RouteSheet").Tables[0].DefaultView;
+                    DataView dv1 = dbCompany.GetDataSet("SELECT * FROM CD04 WHERE CD04_CODE='" + _SqlQuote(dvRoute[0]["cd14_voluom"].ToString()) + "' ", "RouteSheet").Tables[0].DefaultView;
                     if (dv1.Count > 0)
                     {
                         strUOM = dv1[0]["cd04_desc"].ToString().Trim().ToUpper() + ":";
@@ -626,7 +626,7 @@ namespace TxReport.ReportRouteSheets
 
 
             // The route header row goes in as table RM01 beside the stop data for the report.
-            DataTable dtRouteHeader = dsRoute.Table.Copy();
+            DataTable dtRouteHeader = dvRoute.Table.Copy();
             dtRouteHeader.TableName = "RM01";
             aSheetData.Tables.Add(dtRouteHeader);
 
