@@ -162,39 +162,39 @@ namespace TxReport.ReportRevRebBillCycleBusCode
             SetDiscreteParameterValue("bFromPeriodclose", _bFromPeriodClose);
             SetDiscreteParameterValue("ShowServiceType", _bShowServiceType);
             
-            bool nReportBy = true;
+            bool bIsByBillingCycle = true;
             if (_nReportBy == 0)
             {
-                nReportBy = true;
+                bIsByBillingCycle = true;
                 SetDiscreteParameterValue("TopGroupPara", 0);
                 SetDiscreteParameterValue("TopGroupPara", 0, "TopGroupSum");
                 SetDiscreteParameterValue("TopGroupPara", 0, "SummaryByCycBusi");
             }
             else if(_nReportBy ==1)
             {
-                nReportBy = false;
+                bIsByBillingCycle = false;
                 SetDiscreteParameterValue("TopGroupPara", 0);
                 SetDiscreteParameterValue("TopGroupPara", 0, "TopGroupSum");
                 SetDiscreteParameterValue("TopGroupPara", 0, "SummaryByCycBusi");
             }
             else if (_nReportBy == 2)
             {
-                nReportBy = false;
+                bIsByBillingCycle = false;
                 SetDiscreteParameterValue("TopGroupPara", 2);
                 SetDiscreteParameterValue("TopGroupPara", 2, "TopGroupSum");
                 SetDiscreteParameterValue("TopGroupPara", 2, "SummaryByCycBusi");
             }
             else if (_nReportBy == 3)    // Customer by Billing Cycle and Business Segment
             {
-                nReportBy = true;
+                bIsByBillingCycle = true;
                 SetDiscreteParameterValue("TopGroupPara", 3);
                 SetDiscreteParameterValue("TopGroupPara", 3, "TopGroupSum");
                 SetDiscreteParameterValue("TopGroupPara", 3, "SummaryByCycBusi");
             }
             SetDiscreteParameterValue("nReportType", _nReportBy);
 
-            SetDiscreteParameterValue("IsByBillingCycle", nReportBy);
-            SetDiscreteParameterValue("IsByBillingCycle", nReportBy, "SummaryByCycBusi");
+            SetDiscreteParameterValue("IsByBillingCycle", bIsByBillingCycle);
+            SetDiscreteParameterValue("IsByBillingCycle", bIsByBillingCycle, "SummaryByCycBusi");
 
             // check for the Facility Query --> this will change the business code and billiing cycle code for the query
             if (User.sCompanyType.Substring(0, 1) != "0")
