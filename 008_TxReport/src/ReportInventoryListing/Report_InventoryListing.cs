@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using TxReport.ReportBase;
 using System.Data;
+using System.Data.SqlClient;
 using TxObjects;
 using MelveZo;
 
@@ -82,10 +83,11 @@ namespace TxReport.ReportInventoryListing
                             left join CD46 on PT01_TYPE= CD46_CODE ";
 
 
+            SqlCommand cmd = new SqlCommand();
             string sqlwhere = "";
             if (_PartType != "All")
             {
-                sqlwhere += "PT01_TYPE in (" + _PartType + ")";
+                sqlwhere += "PT01_TYPE in (" + _AddListParameters(cmd, "@type", _PartType) + ")";
                 if (_PartType.Contains("***"))
                 {
                     sqlwhere = "(" + sqlwhere + " or PT01_TYPE is null or PT01_TYPE='')";
@@ -95,7 +97,7 @@ namespace TxReport.ReportInventoryListing
             {
                 if (sqlwhere == "")
                 {
-                    sqlwhere += "A.PT03_LOC in (" + _Location + ")";
+                    sqlwhere += "A.PT03_LOC in (" + _AddListParameters(cmd, "@loc", _Location) + ")";
                     if (_Location.Contains("***"))
                     {
                         sqlwhere = "(" + sqlwhere + " or A.PT03_LOC is null)";
@@ -106,10 +108,10 @@ namespace TxReport.ReportInventoryListing
                     if (_Location.Contains("***"))
                     {
 
-                        sqlwhere += " and (A.PT03_LOC in (" + _Location + ") or A.PT03_LOC is null)";
+                        sqlwhere += " and (A.PT03_LOC in (" + _AddListParameters(cmd, "@loc", _Location) + ") or A.PT03_LOC is null)";
                     }
                     else
-                        sqlwhere += " and A.PT03_LOC in (" + _Location + ")";
+                        sqlwhere += " and A.PT03_LOC in (" + _AddListParameters(cmd, "@loc", _Location) + ")";
                 }
             }
 
@@ -136,7 +138,8 @@ namespace TxReport.ReportInventoryListing
             }
             sqlinit += sqlwhere;
 
-            DataSet dsdb = dbCompany.GetDataSet(sqlinit, "PT01");
+            cmd.CommandText = sqlinit;
+            DataSet dsdb = _GetDataSet(cmd, "PT01");
             ReportDataSet = dsdb;
             return true;
         }
