@@ -1,14 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
 namespace JalreRa.Tests
 {
     /// <summary>
-    /// Report Center reports run from the tree to the exported PDF, on the installer's tables with
-    /// rows the tests insert: the dates and units each report filters by, also on workstations whose
+    /// Report Center reports run from the tree (or, with no tree entry, from their report class) to the
+    /// exported PDF, on the installer's tables with rows the tests insert: the dates and units each report filters by, also on workstations whose
     /// culture writes dates day first or decimals with a comma.
     /// </summary>
     public class ReportDateAndUnitFilterTests : IClassFixture<InstalledFixture>
@@ -37,6 +38,17 @@ namespace JalreRa.Tests
             {
                 CultureInfo.CurrentCulture = current;
             }
+        }
+
+        /// <summary>A report with no tree entry, built by its report class under the company's login: the strings of its exported PDF.</summary>
+        private List<string> Export(Func<TxReport.ReportBase.TxReport> report)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "jalrera_report_" + Guid.NewGuid().ToString("N") + ".pdf");
+            using (_fx.Login())
+                Assert.True(report().ExportReportToDiskPDF(file));
+            List<string> text = ReportCenterDesk.PdfText(File.ReadAllBytes(file));
+            File.Delete(file);
+            return text;
         }
 
         /// <summary>A gate rate contract and its rate that both end today are still in force all day.</summary>
@@ -160,6 +172,22 @@ namespace JalreRa.Tests
 
             Assert.NotNull(text);
             Assert.Contains("C-651", text);
+        }
+
+        /// <summary>On a workstation that writes dates day first, the inventory listing counts what was received by the date.</summary>
+        [Fact]
+        public void InventoryListing_DayFirstWorkstation_CountsThePartsReceivedByTheDate()
+        {
+            DateTime day = new DateTime(2026, 4, 30);
+            Comp("INSERT INTO CD38 (CD38_CODE, CD38_DESC, CD38_NONINV) VALUES ('DFS', 'Day first stores', 0)");
+            Comp("INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_ACTIVE) VALUES ('DF-41', 'Cab air filter', 1)");
+            Comp("INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_LOC) VALUES ('DF-41', 'R', @p0, 5, 4.00, 'DFS')", day.AddDays(-10));
+
+            // The workstation writes 30 April 2026 as 30/04/2026.
+            List<string> text = OnWorkstation("en-GB", () => Export(() => new TxReport.ReportInventoryListing.Report_InventoryListing(
+                "All", "All", "'DFS'", "Day first stores", false, day, false, "PartType", false)));
+            Assert.Contains("DF-41", text);
+            Assert.Contains("5.00", text);
         }
 
         [Fact]

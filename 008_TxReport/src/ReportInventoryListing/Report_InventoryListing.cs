@@ -71,12 +71,12 @@ namespace TxReport.ReportInventoryListing
 
 
             //Database pull and subsequent replacement of datasource
-            string sqlinit = @" Select PT01_NUMBER, PT01_DESC as PT01_NAME,PT01_MIN,PT01_MAX,PT01_OQTY,dbo.FN_AVGCOST('" + _dtAsOfDate.ToShortDateString() + @"',pt01_number) as PT01_AVGCOST,isnull(CD38.CD38_DESC,' No Part Location ') as PT01_LOC,
+            string sqlinit = @" Select PT01_NUMBER, PT01_DESC as PT01_NAME,PT01_MIN,PT01_MAX,PT01_OQTY,dbo.FN_AVGCOST(@asOf,pt01_number) as PT01_AVGCOST,isnull(CD38.CD38_DESC,' No Part Location ') as PT01_LOC,
 	                            A.PT03_QOH as PT01_QOH,PT01_ACTIVE, isnull(CD46_DESC,' No Part Type ') as PartType,PT01_TYPE,PT03_LOC  
                             from PT01 
                             left join (	SELECT PT03_PARTID, PT03_LOC, isnull(sum(isnull(PT03_QTY,0.00)),0.00) as PT03_QOH
 			                            FROM PT03  
-			                            WHERE ((PT03_TYPE = 'A' and PT03_LOC is not null) OR PT03_TYPE='R') and  PT03_DATE <'" + _dtAsOfDate.AddDays(1).ToShortDateString() + @"' 
+			                            WHERE ((PT03_TYPE = 'A' and PT03_LOC is not null) OR PT03_TYPE='R') and  PT03_DATE <@dayAfter 
 			                            group by PT03_PARTID, PT03_LOC
 		                               ) A on A.PT03_PARTID=PT01.PT01_NUMBER
                             left join CD38 on A.PT03_LOC=CD38.CD38_CODE
@@ -139,6 +139,8 @@ namespace TxReport.ReportInventoryListing
             sqlinit += sqlwhere;
 
             cmd.CommandText = sqlinit;
+            cmd.Parameters.AddWithValue("@asOf", _dtAsOfDate.Date);
+            cmd.Parameters.AddWithValue("@dayAfter", _dtAsOfDate.Date.AddDays(1));
             DataSet dsdb = _GetDataSet(cmd, "PT01");
             ReportDataSet = dsdb;
             return true;
