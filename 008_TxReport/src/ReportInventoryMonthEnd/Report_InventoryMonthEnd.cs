@@ -49,6 +49,8 @@ namespace TxReport.ReportInventoryMonthEnd
             SetDiscreteParameterValue("User", MelveZo.User.strUserId + " " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
             SetDiscreteParameterValue("isSummary", _isSummary);
 
+            SqlCommand cmd = new SqlCommand();
+            SqlCommand cmdSummary = new SqlCommand();
             string strFilter1 = "";
             string strFilter2 = "";
             string strFilter3 = "";
@@ -56,17 +58,18 @@ namespace TxReport.ReportInventoryMonthEnd
 
             if (_Location != "All")
             {
-                strFilter1 = " and CD38_CODE in (" + _Location + ") ";
+                strFilter1 = " and CD38_CODE in (" + _AddListParameters(cmd, "@loc", _Location) + ") ";
+                _AddListParameters(cmdSummary, "@loc", _Location);
             }
 
             if (_Vehicle != "All")
             {
-                strFilter2 = " and TR01_NUMB in (" + _Vehicle + ") ";
+                strFilter2 = " and TR01_NUMB in (" + _AddListParameters(cmd, "@truck", _Vehicle) + ") ";
             }
 
             if (_Container != "All")
             {
-                strFilter3 = " and CI01_UNIT in (" + _Container + ") ";
+                strFilter3 = " and CI01_UNIT in (" + _AddListParameters(cmd, "@cont", _Container) + ") ";
             }
 
             strFilter4 = @" -- Normal Purchase, Receive and Adjustment
@@ -147,7 +150,8 @@ namespace TxReport.ReportInventoryMonthEnd
                     where PT03_TYPE in ('A','R') and PT03_DATE>='" + _dtFrom.ToShortDateString() + @"' and PT03_DATE<='" + _dtTo.ToShortDateString() + @"'
                     order by IsNonINV,IsDirect, LOC,AssetSort,Asset,  TransDate";
 
-            DataSet ds1 = dbCompany.GetDataSet(strFilter4, "Inventory");
+            cmd.CommandText = strFilter4;
+            DataSet ds1 = _GetDataSet(cmd, "Inventory");
 
             string strFilter5 = @"-- Normal Purchase, Receive and Adjustment
 			        Select A.LOC,cast(0 as bit) as IsDirect, cast(0 as bit) as IsNonInv,A.TotalCost as MonthEnd, isnull(B.TotalCost,0) as MonthBegin,isnull(A.Used_RO,0)-isnull(B.Used_RO,0) as TotalUsed_RO,isnull(A.Used_NotRO,0)-isnull(B.Used_NotRO,0) as TotalUsed_NotRO,isnull(A.Received,0)-isnull(B.Received,0) as TotalReceived 
@@ -238,7 +242,9 @@ namespace TxReport.ReportInventoryMonthEnd
 			        )B on isnull(A.LOC,'')=isnull(B.LOC,'')  ";
 
 
-            dbCompany.GetTableIntoDataSet(ref ds1, "Summary", strFilter5, 300);
+            cmdSummary.CommandText = strFilter5;
+            cmdSummary.CommandTimeout = 300;
+            dbCompany.GetTableIntoDataSet(ref ds1, "Summary", cmdSummary);
             ReportDataSet = ds1;
 
             return true;
