@@ -190,6 +190,21 @@ namespace JalreRa.Tests
             Assert.Contains("5.00", text);
         }
 
+        /// <summary>On a workstation that writes dates day first, the inventory month end lists what was received in the dates.</summary>
+        [Fact]
+        public void InventoryMonthEnd_DayFirstWorkstation_ListsThePartsReceivedInTheDates()
+        {
+            DateTime day = new DateTime(2026, 4, 20);
+            Comp("INSERT INTO CD38 (CD38_CODE, CD38_DESC, CD38_NONINV) VALUES ('DFM', 'Month end stores', 0)");
+            Comp("INSERT INTO PT01 (PT01_NUMBER, PT01_DESC, PT01_ACTIVE) VALUES ('DF-42', 'Fuel filter', 1)");
+            Comp("INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_LOC, PT03_PO) VALUES ('DF-42', 'R', @p0, 3, 20.00, 'DFM', 'PO-DF42')", day);
+
+            // The workstation writes 5 April 2026 as 05/04/2026, which read month first is 4 May.
+            List<string> text = OnWorkstation("en-GB", () => Export(() => new TxReport.ReportInventoryMonthEnd.Report_InventoryMonthEnd(
+                "'DFM'", "All", "All", new DateTime(2026, 4, 5), new DateTime(2026, 4, 30), false)));
+            Assert.Contains("PO#:PO-DF42", text);
+        }
+
         [Fact]
         public void Variance_OnACommaDecimalWorkstation_ListsTheConfirmedShortfallAboveTheMinimum()
         {

@@ -105,8 +105,8 @@ namespace TxReport.ReportInventoryMonthEnd
                     left outer join TR01 on RO01_TRUK= TR01_NUMB
                     left outer join CI01 on CI01_UNIT= RO01_CONT
                     left outer join CD38 on PT03.PT03_LOC=CD38_CODE
-                    where PT03.PT03_TYPE in ('A','R') and ((RO03.RO03_ROID is null and PT03.PT03_DATE>='" + _dtFrom.ToShortDateString() + @"' and PT03.PT03_DATE<='" + _dtTo.ToShortDateString() + @"' ) or 
-                          (RO03.RO03_ROID is not null and RO01.RO01_EDTE is not null and RO01.RO01_EDTE>='" + _dtFrom.ToShortDateString() + @"' and RO01.RO01_EDTE<='" + _dtTo.ToShortDateString() + @"' )) " + strFilter1 + @" 
+                    where PT03.PT03_TYPE in ('A','R') and ((RO03.RO03_ROID is null and PT03.PT03_DATE>=@from and PT03.PT03_DATE<=@to ) or 
+                          (RO03.RO03_ROID is not null and RO01.RO01_EDTE is not null and RO01.RO01_EDTE>=@from and RO01.RO01_EDTE<=@to )) " + strFilter1 + @" 
 
                     Union All
 
@@ -123,7 +123,7 @@ namespace TxReport.ReportInventoryMonthEnd
                     left outer join TR01 on RO01_TRUK= TR01_NUMB
                     left outer join CI01 on CI01_UNIT= RO01_CONT
                     left outer join CD38 on PT03_LOC=CD38_CODE
-                    where PT03_TYPE in ('D') and PT03_DATE>='" + _dtFrom.ToShortDateString() + @"' and PT03_DATE<='" + _dtTo.ToShortDateString() + @"' 
+                    where PT03_TYPE in ('D') and PT03_DATE>=@from and PT03_DATE<=@to 
 
                     Union All
                     --Non_inv should not affected by Location filter
@@ -138,7 +138,7 @@ namespace TxReport.ReportInventoryMonthEnd
                     left outer join RO01 on RO03_ROID=RO01_ID
                     left outer join TR01 on RO01_TRUK= TR01_NUMB
                     left outer join CI01 on CI01_UNIT= RO01_CONT
-                    where RO01_EDTE>='" + _dtFrom.ToShortDateString() + @"' and RO01_EDTE<='" + _dtTo.ToShortDateString() + @"'
+                    where RO01_EDTE>=@from and RO01_EDTE<=@to
 
                     Union All
                     --Non_Inv created by order/receive and purchase
@@ -147,10 +147,12 @@ namespace TxReport.ReportInventoryMonthEnd
                     from PT03
                     inner join CD38 on PT03_LOC=CD38_CODE and CD38_NONINV=1
                     left outer join PT01 on PT03_PARTID= PT01_NUMBER
-                    where PT03_TYPE in ('A','R') and PT03_DATE>='" + _dtFrom.ToShortDateString() + @"' and PT03_DATE<='" + _dtTo.ToShortDateString() + @"'
+                    where PT03_TYPE in ('A','R') and PT03_DATE>=@from and PT03_DATE<=@to
                     order by IsNonINV,IsDirect, LOC,AssetSort,Asset,  TransDate";
 
             cmd.CommandText = strFilter4;
+            cmd.Parameters.AddWithValue("@from", _dtFrom.Date);
+            cmd.Parameters.AddWithValue("@to", _dtTo.Date);
             DataSet ds1 = _GetDataSet(cmd, "Inventory");
 
             string strFilter5 = @"-- Normal Purchase, Receive and Adjustment
@@ -162,7 +164,7 @@ namespace TxReport.ReportInventoryMonthEnd
                         left outer join RO03 on PT03.PT03_ROPARTSID=RO03_ID
                         left outer join RO01 on RO03_ROID=RO01_ID
                         left outer join CD38 on PT03_LOC=CD38_CODE
-                        where PT03_TYPE in ('A','R') and ((RO03_ROID is null and PT03_DATE<='" + _dtTo.ToShortDateString() + "') or (RO03_ROID is not null and RO01_EDTE is not null and RO01_EDTE<='" + _dtTo.ToShortDateString() + "'))" + strFilter1 + @" 
+                        where PT03_TYPE in ('A','R') and ((RO03_ROID is null and PT03_DATE<=@to) or (RO03_ROID is not null and RO01_EDTE is not null and RO01_EDTE<=@to))" + strFilter1 + @" 
                         group by CD38_CODE,CD38_DESC
 			        )A
 			        left outer join 
@@ -172,7 +174,7 @@ namespace TxReport.ReportInventoryMonthEnd
                         left outer join RO03 on PT03.PT03_ROPARTSID=RO03_ID
                         left outer join RO01 on RO03_ROID=RO01_ID
                         left outer join CD38 on PT03_LOC=CD38_CODE
-                        where PT03_TYPE in ('A','R') and ((RO03_ROID is null and PT03_DATE<'" + _dtFrom.ToShortDateString() + "') or (RO03_ROID is not null and RO01_EDTE is not null and RO01_EDTE<'" + _dtFrom.ToShortDateString() + "'))" + strFilter1 + @" 
+                        where PT03_TYPE in ('A','R') and ((RO03_ROID is null and PT03_DATE<@from) or (RO03_ROID is not null and RO01_EDTE is not null and RO01_EDTE<@from))" + strFilter1 + @" 
                         group by CD38_CODE,CD38_DESC
 			        )B on isnull(A.LOC,'')=isnull(B.LOC,'') 
 
@@ -187,14 +189,14 @@ namespace TxReport.ReportInventoryMonthEnd
                         Select '' as LOC,sum(PT03_QTY*PT03_COST) as TotalCost 
                         from PT03
                         left outer join CD38 on PT03_LOC=CD38_CODE
-                        where PT03_TYPE in ('D') and PT03_DATE<='" + _dtTo.ToShortDateString() + "' " + @"
+                        where PT03_TYPE in ('D') and PT03_DATE<=@to " + @"
 			        )A
 			        left outer join 
 			        (
                         Select '' as LOC,sum(PT03_QTY*PT03_COST) as TotalCost 
                         from PT03
                         left outer join CD38 on PT03_LOC=CD38_CODE
-                        where PT03_TYPE in ('D') and PT03_DATE<'" + _dtFrom.ToShortDateString() + "' " + @"			
+                        where PT03_TYPE in ('D') and PT03_DATE<@from " + @"			
 			        )B on isnull(A.LOC,'')=isnull(B.LOC,'') 
 
 
@@ -211,13 +213,13 @@ namespace TxReport.ReportInventoryMonthEnd
                             from RO03 
                             inner join CD38 on RO03_LOC=CD38_CODE and CD38_NONINV=1
                             left outer join RO01 on RO03_ROID=RO01_ID
-                            where RO01_EDTE<='" + _dtTo.ToShortDateString() + @"' and RO03_PT03ID =-1
+                            where RO01_EDTE<=@to and RO03_PT03ID =-1
                             Union ALL
                             --Non_Inv created by order/receive and purchase, No repoair order link to it
                             Select CD38_CODE+'-'+CD38_DESC as LOC, PT03_QTY*PT03_COST as TotalCost
                             from PT03
                             inner join CD38 on PT03_LOC=CD38_CODE and CD38_NONINV=1
-                            where PT03_TYPE in ('A','R')  and PT03_DATE<='" + _dtTo.ToShortDateString() + "' " + @"
+                            where PT03_TYPE in ('A','R')  and PT03_DATE<=@to " + @"
                         )C
                         group by LOC
 			        )A
@@ -230,19 +232,21 @@ namespace TxReport.ReportInventoryMonthEnd
                             from RO03 
                             inner join CD38 on RO03_LOC=CD38_CODE and CD38_NONINV=1
                             left outer join RO01 on RO03_ROID=RO01_ID
-                            where RO01_EDTE<'" + _dtFrom.ToShortDateString() + @"' and RO03_PT03ID =-1
+                            where RO01_EDTE<@from and RO03_PT03ID =-1
                             Union ALL
                             --Non_Inv created by order/receive and purchase, No repoair order link to it
                             Select CD38_CODE+'-'+CD38_DESC as LOC, PT03_QTY*PT03_COST as TotalCost
                             from PT03
                             inner join CD38 on PT03_LOC=CD38_CODE and CD38_NONINV=1
-                            where PT03_TYPE in ('A','R')  and PT03_DATE<'" + _dtFrom.ToShortDateString() + "' " + @"
+                            where PT03_TYPE in ('A','R')  and PT03_DATE<@from " + @"
                         )C
                         group by LOC
 			        )B on isnull(A.LOC,'')=isnull(B.LOC,'')  ";
 
 
             cmdSummary.CommandText = strFilter5;
+            cmdSummary.Parameters.AddWithValue("@from", _dtFrom.Date);
+            cmdSummary.Parameters.AddWithValue("@to", _dtTo.Date);
             cmdSummary.CommandTimeout = 300;
             dbCompany.GetTableIntoDataSet(ref ds1, "Summary", cmdSummary);
             ReportDataSet = ds1;
