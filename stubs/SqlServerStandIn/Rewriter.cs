@@ -125,7 +125,8 @@ namespace SqlServerStandIn
                 if (!_vars.TryGetValue(v, out object val)) throw new SqlError(137, "Must declare the scalar variable \"" + v + "\".", 15);
                 // T-SQL names a variable in any case; SQLite binds a parameter by its exact spelling.
                 SqliteParameter known = ps.FirstOrDefault(x => x.ParameterName.Equals(v, StringComparison.OrdinalIgnoreCase));
-                if (known == null) ps.Add(new SqliteParameter(v, ToSqlite(val)));
+                // A date given as text ('1/15/2024') compares as our datetime text, as a date literal does.
+                if (known == null) ps.Add(new SqliteParameter(v, ToSqlite(val is string text && DateLiteral.IsMatch(text) && ToDate(text) is DateTime date ? DateText(date) : val)));
                 else t[i] = new Tok('w', known.ParameterName);
             }
             return Tok.Join(t);
