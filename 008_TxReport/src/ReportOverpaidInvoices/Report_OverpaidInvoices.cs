@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 
 using System.Data;
+using System.Data.SqlClient;
 
 using TxRpt = TxReport.ReportBase;
 using TxUtil = MelveZo;
@@ -48,21 +49,22 @@ namespace TxReport.ReportOverpaidInvoices
 
 
 
+			SqlCommand cmd = new SqlCommand();
 			string strRange = "";
 			string strFilter = "";
 			switch (_type)
 			{
 				case SelectionType.InvoiceDate:
 					strRange = "Invoice Date " + _strFrom + " to " + _strTo;
-					strFilter = "DM01_DATE between " + _strFrom + " and " + _strTo;
+					strFilter = "DM01_DATE between " + _AddListParameters(cmd, "@from", _strFrom) + " and " + _AddListParameters(cmd, "@to", _strTo);
 					break;
 				case SelectionType.InvoiceNumber:
 					strRange = "Invoice Numbers " + _strFrom + " to " + _strTo;
-					strFilter = "DM01_INVC between " + _strFrom + " and " + _strTo;
+					strFilter = "DM01_INVC between " + _AddListParameters(cmd, "@from", _strFrom) + " and " + _AddListParameters(cmd, "@to", _strTo);
 					break;
 				case SelectionType.CustomerNumber:
 					strRange = "Customers " + _strFrom + " to " + _strTo;
-					strFilter = "DM01_CUST between " + _strFrom + " and " + _strTo;
+					strFilter = "DM01_CUST between " + _AddListParameters(cmd, "@from", _strFrom) + " and " + _AddListParameters(cmd, "@to", _strTo);
 					break;
 			}
 			SetDiscreteParameterValue("Selection", strRange);
@@ -82,7 +84,8 @@ namespace TxReport.ReportOverpaidInvoices
 							"where DM01_AMOUNT > 0 and BALANCE < 0\r\n" +
 							"order by DM01_CUST, DM01_SITE";
 
-			DataSet ds = dbCompany.GetDataSet(strSql, "DM01");
+			cmd.CommandText = strSql;
+			DataSet ds = _GetDataSet(cmd, "DM01");
 			this.ReportDataSet = ds;
 			return true;
 		}
