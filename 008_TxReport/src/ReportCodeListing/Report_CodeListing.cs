@@ -519,6 +519,10 @@ namespace TxReport.ReportCodeListing
                         SQLCommand = SQLCommand + " '' AS desc" + k.ToString() + ",";
                     }
                     SQLCommand = SQLCommand.Trim(new char[] { ',' }) + " FROM " + TableName;
+                    if (TableName.StartsWith("cd45"))
+                    {
+                        SQLCommand += " left outer join cd44 on cd45.cd45_comp = cd44.cd44_code";
+                    }
                     if (_codestatus != 0 && !SpecialCodes.Contains(TableName.ToLower()))
                     {
                         if (TableName.Contains("MELTEREN_DATA.dbo.cccodes"))
@@ -526,10 +530,6 @@ namespace TxReport.ReportCodeListing
                             TableName = "MELTEREN_DATA.dbo.cccodes.cccodes";
                         }
                         SQLCommand = SQLCommand + " where " + TableName + "_active = " + (_codestatus == 1 ? "1" : _codestatus == 2 ? "0" : "1").ToString();
-                    }
-                    if (TableName.StartsWith("cd45"))
-                    {
-                        SQLCommand += " left outer join cd44 on cd45.cd45_comp = cd44.cd44_code";
                     }
 
                     SQLCommand += ") E ";
