@@ -84,6 +84,28 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void OutsideVendorCosts_AnOrderWithTwoVendorLines_CountsItsPartsOnce()
+        {
+            DateTime today = DateTime.Today;
+            Comp("INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_MI, TR01_ACTIVE) VALUES (814, 'Packer 814', 1, 1)");
+            Comp("INSERT INTO CD41 (CD41_CODE, CD41_DESC, CD41_OUT) VALUES ('BODY', 'Body shop', 1)");
+            Comp("INSERT INTO VE01 (VE01_CODE, VE01_NAME, VE01_ACTIVE) VALUES ('WELD', 'Weld Works', 1), ('GLAS', 'Glass Co', 1)");
+            // Repair order 8141: a 30.00 part, welding for 250.00 and a windscreen for 100.00.
+            Comp("INSERT INTO RO01 (RO01_NUMBER, RO01_TRUK, RO01_DESC, RO01_SDTE, RO01_REPSITE) VALUES (8141, 814, 'Body repair', @p0, 'BODY')", today);
+            Comp("INSERT INTO RO03 (RO03_ROID, RO03_PART, RO03_QTY, RO03_UCOST, RO03_TCOST) SELECT RO01_ID, 'HNG-84', 1, 30.00, 30.00 FROM RO01 WHERE RO01_NUMBER = 8141");
+            Comp("INSERT INTO RO05 (RO05_ROID, RO05_RSITE, RO05_COST, RO05_DESC) SELECT RO01_ID, 'WELD', 250.00, 'Weld the body' FROM RO01 WHERE RO01_NUMBER = 8141");
+            Comp("INSERT INTO RO05 (RO05_ROID, RO05_RSITE, RO05_COST, RO05_DESC) SELECT RO01_ID, 'GLAS', 100.00, 'Windscreen' FROM RO01 WHERE RO01_NUMBER = 8141");
+
+            List<string> text = ReportCenterRun.Pdf(_fx, 7145, o => ReportCenterDesk.TickAll(o, "use"));
+            // The order's vendor lines add up to 250.00 + 100.00 and its parts once: 380.00.
+            decimal total = 0;
+            for (int i = 0; i + 1 < text.Count; i++)
+                if (text[i] == "RO01_NUMBER:" && text[i + 1] == "8141")
+                    total += decimal.Parse(text[text.IndexOf("RO05_COST:", i) + 1], System.Globalization.CultureInfo.InvariantCulture);
+            Assert.Equal(380m, total);
+        }
+
+        [Fact]
         public void OrderRecommendation_NamesTheLastReceiptsVendorOfAPartOrderedAgain()
         {
             DateTime today = DateTime.Today;

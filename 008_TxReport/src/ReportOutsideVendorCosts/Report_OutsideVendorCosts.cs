@@ -57,6 +57,8 @@ namespace TxReport.ReportOutsideVendorCosts
                 SET @date1 = '" + _dtFrom.ToShortDateString() + @"'
                 SET @date2 = '" + _dtTo.ToShortDateString() + "' ";
 
+            // The order's parts total (RO03) is added to its first vendor line only, so an order
+            // with several vendor lines counts its parts once.
             var strSQL = @" SELECT 
 	                RO01_NUMBER, 
 	                RO01_SDTE, 
@@ -65,7 +67,7 @@ namespace TxReport.ReportOutsideVendorCosts
 	                CD40_DESC, 
 	                TR01_DESC, 
 	                RO05_DESC, 
-	                isnull(RO05_COST,0) -isnull(RO05_WARRCRED,0) + isnull(RO03_TCOST,0) as RO05_COST,
+	                isnull(RO05_COST,0) -isnull(RO05_WARRCRED,0) + case when ROW_NUMBER() OVER (PARTITION BY RO01_ID ORDER BY RO05_ID) = 1 then isnull(RO03_TCOST,0) else 0 end as RO05_COST,
 	                RO03_TCOST, 
 	                RO05_RSITE, 
 	                VE01_NAME,
