@@ -40,10 +40,14 @@ namespace TxReport.ReportVehicleUsageHistory
 
             // Three sources are stacked with UNION ALL under the same column names. Only route
             // runs carry a start odometer and HAULIT = 1. Only repair orders with no ro01_vdate
-            // are included. The date filter and sort apply to the combined rows, and BETWEEN
-            // includes both end dates. Rows on the same date show the higher odometer first, then
-            // the higher engine hours.
-            string strSQL = @" SELECT * 
+            // are included. The date filter and sort apply to the combined rows; the dates go in
+            // as yyyyMMdd, read the same under any language, and the filter takes the whole days
+            // from the start date through the end date. Rows on the same date show the higher
+            // odometer first, then the higher engine hours.
+            string strSQL = @" DECLARE @dateStart datetime, @dateAfterEnd datetime
+                            SET @dateStart = '" + _start.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"'
+                            SET @dateAfterEnd = '" + _end.AddDays(1).ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"'
+                            SELECT * 
                             FROM (
                             SELECT ME01_TRUK AS VEHICLE, ME01_DATE AS [DATE],  
                                 ME01_ENDHOUR AS ENGINEHOURS, NULL AS STARTODOM, ME01_ENDODOM AS ENDODOM, CAST(ME01_FUEL AS VARCHAR(50)) + ' ' + ME01_FUOM AS FUEL, 
@@ -67,7 +71,7 @@ namespace TxReport.ReportVehicleUsageHistory
 		                    LEFT OUTER JOIN PM01 ON PM01_ID=RO01_PM
 		                    WHERE RO01_TRUK=" + _vehicle.ToString() + @" and ro01_vdate is null
                         ) A
-                        WHERE [DATE] BETWEEN '" + _start.ToShortDateString() + "' AND '" + _end.ToShortDateString() + @"'
+                        WHERE [DATE] >= @dateStart AND [DATE] < @dateAfterEnd
                         ORDER BY [DATE] DESC, ENDODOM DESC, ENGINEHOURS DESC";
 
             DataSet tempDataSet = new DataSet();
