@@ -84,6 +84,32 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_DATA", "DELETE FROM MAILSERVER");
         }
 
+        [Fact]
+        public void CustomersByStreet_StoppedServices_ListsOnlyTheTickedStopReasons()
+        {
+            ReportCenterRun.Allow(_fx, 7104);
+            _fx.Run("MELTEREN_DATA", "INSERT INTO [USER] (USER_CODE, USER_PRICING) VALUES ('jtuser', 1)");
+            Comp("INSERT INTO CD03 (CD03_CODE, CD03_DESC, CD03_ACTIVE) VALUES ('MV', 'Moved away', 1), ('PR', 'Price', 1)");
+            Comp("INSERT INTO CD05 (CD05_CODE, CD05_DESC, CD05_ACTIVE) VALUES ('CP', 'Compactor', 1)");
+            Comp("INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (4111, 'Moved Cafe'), (4112, 'Price Shopper')");
+            Comp("INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME, CM04_ANUM, CM04_ROAD) VALUES (4111, 1, 'Cafe Yard', 3, 'Oak St'), (4112, 1, 'Shop Yard', 7, 'Oak St')");
+            // Both compactors stopped five days ago, one because the customer moved, one over price.
+            Comp("INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_QTY, CM05_EDTE, CM05_ECOD) VALUES (4111, 1, 1, 'CP', 1, @p0, 'MV'), (4112, 1, 1, 'CP', 1, @p0, 'PR')", System.DateTime.Today.AddDays(-5));
+            using (ReportCenterDesk desk = new ReportCenterDesk(_fx, 7104))
+            {
+                JalreRa.ReportCenter.CustomersByStreet.ucCustomersByStreet options = (JalreRa.ReportCenter.CustomersByStreet.ucCustomersByStreet)desk.Options;
+                options.radStoppedOnly.Checked = true;
+                desk.Options.Find<CheckBox>("checkBox1").Checked = false;
+                options.dtService.Select("CD05_CODE = 'CP'")[0]["cd05_used"] = true;
+                // Only the "moved away" reason stays ticked.
+                options.dtStop.Select("CD03_CODE = 'PR'")[0]["cd03_used"] = false;
+
+                List<string> preview = desk.Preview();
+                Assert.Contains(preview, row => row.Contains("|4111|"));
+                Assert.DoesNotContain(preview, row => row.Contains("|4112|"));
+            }
+        }
+
         /// <summary>
         /// The tick lists of Customers by Price Class and Zone, Vehicle Driving History and Vehicle
         /// Master List keep their two columns: the options open without the column-size message.

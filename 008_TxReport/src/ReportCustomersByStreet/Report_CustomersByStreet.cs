@@ -182,11 +182,9 @@ namespace TxReport.ReportCustomersByStreet
 				}
 
 				// stop codes next
-				for (int i = 0; i < _arrayServiceTypes.Count; i++)
+				for (int i = 0; i < _arrayStopReasons.Count; i++)
 				{
-					// This loop reads the service type list, not the stop reason list, so tempStop
-					// repeats the same CM05_TYPE conditions as tempSTypes.
-					tempStop += "cm05.CM05_TYPE = '" + _arrayServiceTypes[i].ToString().Replace("'", "''") + "' OR ";
+					tempStop += "cm05.CM05_ECOD = '" + _arrayStopReasons[i].ToString().Replace("'", "''") + "' OR ";
 				}
 
 				// trim off the extra OR characters and add parenthesis
