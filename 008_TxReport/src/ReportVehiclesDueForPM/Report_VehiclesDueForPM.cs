@@ -260,17 +260,16 @@ namespace TxReport.ReportVehiclesDueForPM
                 }
                 else
                 {
-                    // For containers, days and hours are both tested with <= 0. This hours
-                    // expression does not match the progressHours column: on a rollover it
-                    // computes RO01_HOUR - (HOURRO + current). The filtered rows can therefore
-                    // disagree with the hours shown on the report.
+                    // For containers, days and hours are both tested with <= 0. The hours
+                    // expression is the progressHours column's: on a rollover it computes
+                    // (HOURRO - RO01_HOUR) + current, so the filter agrees with the hours shown.
                     vehicleSQLWhere += @"  AND ( (pm01_days - ISNULL(pm01_tdays,0)) - case when ISNULL(datediff(d,isnull(ro01_edte,CI01_PDTE),getdate()),0) < 0 then 0 else ISNULL(datediff(d,isnull(ro01_edte,CI01_PDTE),getdate()),0) end <=0 
                                     OR (pm01_hours - ISNULL(pm01_thours,0)) - case when (ISNULL(CASE WHEN MOSTRECENT.CURRHOUR < ISNULL(RO01_HOUR,0) THEN 
-						                                ISNULL(RO01_HOUR,0) - (ISNULL(ci01_HOURRO,0) + MOSTRECENT.CURRHOUR) 
+						                                (ISNULL(ci01_HOURRO,0) - isnull(ro01_hour,0)) + Mostrecent.CURRHOUR 
 					                                 ELSE MOSTRECENT.CURRHOUR - ISNULL(RO01_HOUR,0) END ,0) < 0) or mostrecent.currhour is null
 	                                then 0 
 	                                else case when ro01_hour is null then isnull(mostrecent.currhour,0) else ISNULL(CASE WHEN MOSTRECENT.CURRHOUR < ISNULL(RO01_HOUR,0) THEN 
-					                                ISNULL(RO01_HOUR,0) - (ISNULL(ci01_HOURRO,0) + MOSTRECENT.CURRHOUR) 
+					                                (ISNULL(ci01_HOURRO,0) - isnull(ro01_hour,0)) + Mostrecent.CURRHOUR 
 				                                ELSE MOSTRECENT.CURRHOUR - ISNULL(RO01_HOUR,0) END ,0) end
 	                                end <= 0 )";
                 }
