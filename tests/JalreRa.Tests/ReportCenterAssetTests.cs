@@ -106,6 +106,38 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void OutsideVendorCosts_OnADayFirstWorkstation_ListsTheOrdersStartedInTheDates()
+        {
+            Comp("INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_MI, TR01_ACTIVE) VALUES (816, 'Packer 816', 1, 1)");
+            Comp("INSERT INTO CD41 (CD41_CODE, CD41_DESC, CD41_OUT) VALUES ('PAINT', 'Paint shop', 1)");
+            Comp("INSERT INTO VE01 (VE01_CODE, VE01_NAME, VE01_ACTIVE) VALUES ('PNT', 'Paint Pros', 1)");
+            // Order 8161 started on 14 March 2026, order 8162 on 10 February 2026.
+            Comp("INSERT INTO RO01 (RO01_NUMBER, RO01_TRUK, RO01_DESC, RO01_SDTE, RO01_REPSITE) VALUES (8161, 816, 'Repaint', @p0, 'PAINT'), (8162, 816, 'Touch up', @p1, 'PAINT')", new DateTime(2026, 3, 14), new DateTime(2026, 2, 10));
+            Comp("INSERT INTO RO05 (RO05_ROID, RO05_RSITE, RO05_COST, RO05_DESC) SELECT RO01_ID, 'PNT', 400.00, 'Paint job ' + CAST(RO01_NUMBER AS varchar(10)) FROM RO01 WHERE RO01_TRUK = 816");
+
+            // The workstation writes 2 March 2026 as 02/03/2026, which read month first is 3 February.
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            List<string> text;
+            try
+            {
+                text = ReportCenterRun.Export(_fx, 7145, o =>
+                {
+                    ReportCenterDesk.TickAll(o, "use");
+                    o.Find<DateTimePicker>("dtRangeFrom").Value = new DateTime(2026, 3, 2);
+                    o.Find<DateTimePicker>("dtRangeTo").Value = new DateTime(2026, 3, 14);
+                });
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+            Assert.NotNull(text);
+            Assert.Contains("Paint job 8161", text);
+            Assert.DoesNotContain("Paint job 8162", text);
+        }
+
+        [Fact]
         public void OrderRecommendation_NamesTheLastReceiptsVendorOfAPartOrderedAgain()
         {
             DateTime today = DateTime.Today;

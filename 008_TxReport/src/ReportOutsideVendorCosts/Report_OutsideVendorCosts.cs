@@ -50,12 +50,12 @@ namespace TxReport.ReportOutsideVendorCosts
             SetDiscreteParameterValue("Vendors", strVendors);
             SetDiscreteParameterValue("PartOnly", _bPartOnly);
 
-            // Dates are written as short-date strings, so SQL Server parses them under its own
-            // date settings; both bounds are inclusive.
+            // Dates are written as yyyyMMdd, which SQL Server reads the same under any language
+            // or date format; both bounds are inclusive.
             var strDates = @"DECLARE @date1 smalldatetime
                 DECLARE @date2 smalldatetime
-                SET @date1 = '" + _dtFrom.ToShortDateString() + @"'
-                SET @date2 = '" + _dtTo.ToShortDateString() + "' ";
+                SET @date1 = '" + _dtFrom.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + @"'
+                SET @date2 = '" + _dtTo.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' ";
 
             // The order's parts total (RO03) is added to its first vendor line only, so an order
             // with several vendor lines counts its parts once.
