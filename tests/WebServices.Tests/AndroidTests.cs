@@ -50,6 +50,20 @@ namespace WebServices.Tests
         }
 
         [Fact]
+        public void RouteIsStartedOnlyForAWellFormedCompanyCodeAsTheTabletsOtherCallsAre()
+        {
+            _host.Execute("MELTEREN_WT_COMP", "INSERT INTO TR03 (TR03_NUMB, TR03_DATE, TR03_STAT) VALUES (1055, '2026-12-14', '1')");
+            string token = _host.AndroidToken();
+            Func<string, string> start = code => _host.CallAs(token, Asmx, Ns, "WS_UPDATEROUTESTATUS", "routeDate", "2026-12-14", "route", "1055", "stopped", "0",
+                "reasonCode", "", "companyCode", code).Value;
+
+            // The token is checked with the company code, as in WS_LOGCALLSTATUS and the tablet's other calls.
+            Assert.Contains("Invalid Company Code", Assert.Throws<InvalidOperationException>(() => start("WT-1")).Message);
+            Assert.Equal("true", start("WT"));
+            Assert.Equal("0", _host.Query("MELTEREN_WT_COMP", "SELECT TR03_STAT FROM TR03 WHERE TR03_NUMB = 1055").Rows[0][0]);
+        }
+
+        [Fact]
         public void DriverFinishesACallAndTheRouteRecordsIt()
         {
             const string db = "MELTEREN_WT_COMP";

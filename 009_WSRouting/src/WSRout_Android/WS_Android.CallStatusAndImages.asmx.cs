@@ -102,7 +102,7 @@ namespace WSRouting.WSRout_Android
         {
             bool retVal = false;
 
-            if (this.IsAuthorized("~~"))
+            if (this.IsAuthorized(companyCode))
             {
                 try
                 {
