@@ -81,5 +81,29 @@ namespace WebServices.Tests
             DataRow ticket = _host.Query(Db, "SELECT LM02_MATL, LM02_DQTY, LM02_DAMT, LM02_BAMT, LM02_CUST, LM02_ROUT FROM LM02 WHERE LM02_NUMB = 'T-4401' AND LM02_DSTE = 'LF44'").Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { "MS44", 3.5m, 148.75m, 210m, 4401, 1044 }, ticket.ItemArray);
         }
+
+        [Fact]
+        public void DisposalTicketWhoseSecondMaterialHasNoRateSavesNothingUntilTheRateIsThere()
+        {
+            _host.Execute(Db, "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE) VALUES ('LF52', 'Creek transfer station', 1)");
+            _host.Execute(Db, "INSERT INTO LM04 (LM04_CODE, LM04_DESC, LM04_ACTIVE) VALUES ('MS52', 'Municipal solid waste', 1), ('CD52', 'Construction debris', 1)");
+            _host.Execute(Db, "INSERT INTO LM05 (LM05_ID, LM05_DSTE, LM05_MATL, LM05_COST, LM05_CUOM, LM05_BILL, LM05_BUOM, LM05_PRICETYPE, LM05_EFFD, LM05_ACTIVE) VALUES (52, 'LF52', 'MS52', 40, 'TN', 55, 'TN', 'F', '2026-01-01', 1)");
+            _host.Execute(Db, "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (5201, 1, 'Pine Street Lofts')");
+            _host.Execute(Db, "INSERT INTO CM05 (CM05_CUST, CM05_SITE, CM05_SERV, CM05_TYPE, CM05_SIZE) VALUES (5201, 1, 1, 'RO', 30)");
+            _host.Execute(Db, "INSERT INTO RM03 (RM03_LOGID, RM03_CUST, RM03_SITE, RM03_SERV, RM03_ROUT, RM03_DATE, RM03_SEQU, RM03_QTY, RM03_ACTV) VALUES (95201, 5201, 1, 1, 1052, '2026-12-14', 1, 1, 'DMP')");
+            Func<string> save = () => _host.CallAs(_host.AndroidToken(), Asmx, Ns, "WS_SAVEDISPOSAL", "ticketNumber", "T-5201", "facilityCode", "LF52", "logid", "95201",
+                "startTime", "2026-12-14 10:00 AM", "endTime", "2026-12-14 10:20 AM", "routeDate", "2026-12-14", "saveTime", "2026-12-14 10:21 AM", "route", "1052",
+                "materials", new[] { "MS52~2~TN", "CD52~1~TN" }, "companyCode", "WT", "bol", "").Value;
+            Func<object[]> saved = () => _host.Query(Db, "SELECT LM02_MATL FROM LM02 WHERE LM02_NUMB = 'T-5201' ORDER BY LM02_MATL").Rows.Cast<DataRow>().Select(r => r[0]).ToArray();
+
+            // The station has no rate for the debris: the ticket is refused as a whole.
+            Assert.Equal("-1", save());
+            Assert.Empty(saved());
+
+            // Once the rate is set up, the tablet's next try saves both materials.
+            _host.Execute(Db, "INSERT INTO LM05 (LM05_ID, LM05_DSTE, LM05_MATL, LM05_COST, LM05_CUOM, LM05_BILL, LM05_BUOM, LM05_PRICETYPE, LM05_EFFD, LM05_ACTIVE) VALUES (53, 'LF52', 'CD52', 30, 'TN', 45, 'TN', 'F', '2026-01-01', 1)");
+            Assert.Equal("T-5201", save());
+            Assert.Equal(new object[] { "CD52", "MS52" }, saved());
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Web;
 using System.Web.Services;
@@ -41,6 +42,8 @@ namespace WSRouting.WSRout_Android
             string[] materials, string companyCode, string bol)
         {
             string ok = "-1";
+            SqlConnection conn = null;
+            SqlTransaction trans = null;
             if (IsAuthorized(companyCode))
             {
                 try
@@ -107,6 +110,10 @@ namespace WSRouting.WSRout_Android
                         tickNum2 = tickNum2.Substring(0, 60);
                     }
 
+                    // The materials are saved in one transaction: when one of them fails, none of them stays saved.
+                    conn = db_Company.GetConnection();
+                    conn.Open();
+                    trans = conn.BeginTransaction();
                     foreach (var item in materials)
                     {
 
@@ -129,7 +136,7 @@ namespace WSRouting.WSRout_Android
                         }
                         string material = split1[0];
                         #region No Duplicates
-                        if (0 < db_Company.GetRecordCount(@"lm02 where lm02_numb='" + ticketNumber.Replace("'", "''") + @"' and lm02_dste='" + facilityCode.Replace("'", "''") + @"' and lm02_matl='" + material.Replace("'", "''") + @"'"))
+                        if (0 < Convert.ToInt32(db_Company.ExecuteScalar(@"select count(*) from lm02 where lm02_numb='" + ticketNumber.Replace("'", "''") + @"' and lm02_dste='" + facilityCode.Replace("'", "''") + @"' and lm02_matl='" + material.Replace("'", "''") + @"'", trans)))
                         {
                             var dHash = new Hashtable();
                             dHash.Add("ticketNumber", ticketNumber);
@@ -144,10 +151,10 @@ namespace WSRouting.WSRout_Android
                             dHash.Add("companyCode", companyCode);
                             dHash.Add("bol", bol);
                             Log("duplicate facility-ticketNumber-material combo found", "WS_SAVEDISPOSAL", dHash);
-                            return ok;
+                            return "-1";
                         }
 
-                        DataView dv = db_Company.GetDataView(@"select * from lm02 where lm02_numb='" + ticketNumber.Replace("'", "''") + @"' and lm02_dste='" + facilityCode.Replace("'", "''") + @"' and lm02_rdate<>'" + routeDate + "'", "lm02");
+                        DataView dv = db_Company.GetDataView(@"select * from lm02 where lm02_numb='" + ticketNumber.Replace("'", "''") + @"' and lm02_dste='" + facilityCode.Replace("'", "''") + @"' and lm02_rdate<>'" + routeDate + "'", "lm02", trans);
                         if (dv.Count > 0)
                         {
                             var dHash = new Hashtable();
@@ -163,13 +170,13 @@ namespace WSRouting.WSRout_Android
                             dHash.Add("companyCode", companyCode);
                             dHash.Add("bol", bol);
                             Log("duplicate facility-ticketNumber found but for 2 different routes...", "WS_SAVEDISPOSAL", dHash);
-                            return ok;
+                            return "-1";
                         }
 
                         #endregion
 
 
-                        DataView tickets = db_Company.GetDataView(@"select top 1 lm02_rdate, lm02_idte from lm02 where lm02_numb='" + ticketNumber.Replace("'", "''") + @"' and lm02_dste='" + facilityCode.Replace("'", "''") + "'", "LM02");
+                        DataView tickets = db_Company.GetDataView(@"select top 1 lm02_rdate, lm02_idte from lm02 where lm02_numb='" + ticketNumber.Replace("'", "''") + @"' and lm02_dste='" + facilityCode.Replace("'", "''") + "'", "LM02", trans);
                         if (tickets != null && tickets.Count > 0)
                         {
                             DataRowView ticket = tickets[0];
@@ -199,7 +206,7 @@ namespace WSRouting.WSRout_Android
                                 dHash.Add("companyCode", companyCode);
                                 dHash.Add("bol", bol);
                                 Log("ticket with same number exists but it's more than a week old...", "WS_SAVEDISPOSAL", dHash);
-                                return ok;
+                                return "-1";
                             }
                             if (!isTNotInvoiced)
                             {
@@ -216,7 +223,7 @@ namespace WSRouting.WSRout_Android
                                 dHash.Add("companyCode", companyCode);
                                 dHash.Add("bol", bol);
                                 Log("existing ticket (facility-ticketNumber) is already invoiced!", "WS_SAVEDISPOSAL", dHash);
-                                return ok;
+                                return "-1";
                             }
                         }
 
@@ -273,7 +280,7 @@ namespace WSRouting.WSRout_Android
                             dHash.Add("companyCode", companyCode);
                             dHash.Add("bol", bol);
                             Log("Facility: " + facilityCode + " does not handle the material: " + material, "WS_SAVEDISPOSAL", dHash);
-                            return ok;
+                            return "-1";
                         }
 
                         TxFacility fac = new TxFacility(facilityCode, false);
@@ -552,7 +559,7 @@ namespace WSRouting.WSRout_Android
                                 dHash.Add("companyCode", companyCode);
                                 dHash.Add("bol", bol);
                                 Log("Couln't find a rate!", "WS_SAVEDISPOSAL", dHash);
-                                return ok;
+                                return "-1";
                             }
                         }
 
@@ -722,8 +729,8 @@ namespace WSRouting.WSRout_Android
                                 cust_code + "," + site_code + "," + serv_code + "," + route + "," + serv_seq + "," + serv_seq + ",'" + material.Replace("'", "''") + "','" + start_date + "'," +
                                 cost + ",1, " + txt_BQty + ", " + buom + ", " + txt_BAmt_db + ", " + bill_db + ", " + cuom_db + ", " + buom + ",'" +
                                 constraintDescription + "', GETDATE(),'" + startTime + "','" + endTime + "'," + ratTyp + "," + RATID + "," + (isLeed ? "1" : "0") + @")";
-                                db_Company.ExecuteSqlNonQuery(querString);
-                                db_Company.ExecuteSqlNonQuery("UPDATE LM02 SET LM02_BLAD='" + tickNum2.Replace("'", "''") + "' WHERE LM02_NUMB='" + ticketNumber.Replace("'", "''") + "' AND LM02_DSTE='" + facilityCode.Replace("'", "''") + "'");
+                                db_Company.ExecuteSqlNonQuery(querString, trans);
+                                db_Company.ExecuteSqlNonQuery("UPDATE LM02 SET LM02_BLAD='" + tickNum2.Replace("'", "''") + "' WHERE LM02_NUMB='" + ticketNumber.Replace("'", "''") + "' AND LM02_DSTE='" + facilityCode.Replace("'", "''") + "'", trans);
                                 ok = ticketNumber;
                             }
                             else
@@ -748,7 +755,7 @@ namespace WSRouting.WSRout_Android
                                     dHash.Add("companyCode", companyCode);
                                     dHash.Add("bol", bol);
                                     Log("route doesn't exist??", "WS_SAVEDISPOSAL", dHash);
-                                    return ok;
+                                    return "-1";
                                 }
 
                                 string querString = @"INSERT INTO LM02(LM02_DSTE, LM02_NUMB, LM02_DATE, LM02_DQTY, LM02_DUOM,
@@ -760,12 +767,13 @@ namespace WSRouting.WSRout_Android
                                     route + "," + dtRoute.Rows[0]["start"].ToString() + "," + dtRoute.Rows[0]["end"].ToString() + ",'" + material.Replace("'", "''") + "','" + routeDate + "'," +
                                     cost + ",1,GETDATE()," + "'" + startTime + "','" + endTime + "',0.00,'" + cuom.Replace("'", "") + "',0)";
 
-                                db_Company.ExecuteSqlNonQuery(querString);
-                                db_Company.ExecuteSqlNonQuery("UPDATE LM02 SET LM02_BLAD='" + tickNum2.Replace("'", "''") + "' WHERE LM02_NUMB='" + ticketNumber.Replace("'", "''") + "' AND LM02_DSTE='" + facilityCode.Replace("'", "''") + "'");
+                                db_Company.ExecuteSqlNonQuery(querString, trans);
+                                db_Company.ExecuteSqlNonQuery("UPDATE LM02 SET LM02_BLAD='" + tickNum2.Replace("'", "''") + "' WHERE LM02_NUMB='" + ticketNumber.Replace("'", "''") + "' AND LM02_DSTE='" + facilityCode.Replace("'", "''") + "'", trans);
                                 ok = ticketNumber;
                             }
                         }
                     }
+                    trans.Commit();
                 }
                 catch (Exception ex)
                 {
@@ -782,7 +790,15 @@ namespace WSRouting.WSRout_Android
                     dHash.Add("companyCode", companyCode);
                     dHash.Add("bol", bol);
                     Log(ex.ToString(), "WS_SAVEDISPOSAL", dHash);
-                    return ok;
+                    return "-1";
+                }
+                finally
+                {
+                    // Without the commit, disposing the transaction rolls back the materials saved so far.
+                    if (trans != null)
+                        trans.Dispose();
+                    if (conn != null)
+                        conn.Dispose();
                 }
 
             }
