@@ -33,6 +33,8 @@ namespace WebServices.Tests
         private readonly string _root;
         public string Root { get { return _root; } }
         public string SqlServer { get { return _sqlServer; } }
+        /// <summary>The services' own folder on the server (their application root).</summary>
+        public string Site { get { return Path.Combine(_work, "site"); } }
 
         /// <summary>A vendor's authentication code, sent in the header when set (vendor mode).</summary>
         public string AuthCode;

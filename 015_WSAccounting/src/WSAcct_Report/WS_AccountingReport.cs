@@ -58,8 +58,12 @@ namespace WSAccounting.WSAcct_Report
             if (!IsAuthorized("~~"))
                 return null;
 
-            string rootFolder = documentRoot;
+            string rootFolder = Path.GetFullPath(documentRoot);
             string destFolder = "_invoices\\";
+
+            // The PDFs stay inside the web service's own folder
+            if (!rootFolder.StartsWith(HttpContext.Current.Request.PhysicalApplicationPath, StringComparison.OrdinalIgnoreCase))
+                return null;
 
             // Ensure destination directory exists
             string destinationDir = rootFolder + destFolder + DateTime.Now.ToString("yyyy_MM_dd") + "\\";
@@ -122,7 +126,7 @@ namespace WSAccounting.WSAcct_Report
             {
                 sb.Append(hash[i].ToString("X2"));
             }
-            string destinationFile = documentRoot + "_invoices\\" + DateTime.Now.ToString("yyyy_MM_dd") + "\\" + sb.ToString() + ".pdf";
+            string destinationFile = rootFolder + destFolder + DateTime.Now.ToString("yyyy_MM_dd") + "\\" + sb.ToString() + ".pdf";
             report.ExportReportToDiskPDF(destinationFile);
 
             return DateTime.Now.ToString("yyyy_MM_dd") + "/" + sb.ToString();
