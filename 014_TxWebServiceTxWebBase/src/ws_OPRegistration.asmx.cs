@@ -525,7 +525,7 @@ namespace TxWebService.TxWebBase
 
                 var CurrentPassword = dt.Rows[0]["OPACCOUNT_PW"].ToString();
                 var DecryptedPassword = CommonUtil.DecryptString(CurrentPassword);
-                var OnlyPassword = DecryptedPassword.Substring(0, DecryptedPassword.IndexOf("-"));
+                var OnlyPassword = DecryptedPassword.Substring(0, DecryptedPassword.Length - ("-" + sOldEmail).Length);
                 var NewPasswordEncrypt = CommonUtil.EnCodePW(OnlyPassword, sNewEmail);
                 var sFinalSQL = "UPDATE OPACCOUNT SET OPACCOUNT_PW='" + SqlEscape(NewPasswordEncrypt) + "',  OPACCOUNT_EMAIL='" + SqlEscape(sNewEmail) + "' WHERE OPACCOUNT_EMAIL='" + SqlEscape(sOldEmail) + "'";
 
