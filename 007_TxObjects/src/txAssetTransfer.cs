@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Collections;
 using System.Windows.Forms;
 using MelveZo;
@@ -1680,9 +1681,13 @@ namespace TxObjects
 		{
 			_m_dbCompany = new Database(User.strServer, User.strUserId, User.strPassWord, "melteren_" + comp + "_comp");
 
-			string strSql = "Select * from\r\n                            (\r\n                            select PM01_CODE,isnull(RO01_TRUK,0) as RO01_TRUK,isnull(RO01_CONT,'') as RO01_CONT,RO01_SDTE, isnull(RO01_ODOM,0) as ODOM, isnull(RO01_HOUR,0) as [Hour], \r\n                            row_number() over (partition by PM01_CODE,ro01_truk,RO01_CONT order by ro01_sdte desc,RO01_ODOM desc,RO01_HOUR desc) as [rank] \r\n                            from RO01\r\n                            inner join PM01 on RO01_PM=PM01_ID and PM01_ACTIVE=1\r\n                            where (RO01_ODOM is not null or RO01_HOUR is not null or RO01_EDTE is not null) and RO01_VDATE IS NULL " + (container == "" ? "and RO01_TRUK=" + vehicle.ToString() : "and RO01_CONT='" + container + "'") + " and PM01_CODE='" + PM + "'\r\n                            )X\r\n                            where [rank]=1 and RO01_SDTE<'" + DateTime.Now.AddDays(1).ToShortDateString() + "'";
-			
-			DataView dv = _m_dbCompany.GetDataView(strSql, "Latest PM");
+			string strSql = "Select * from\r\n                            (\r\n                            select PM01_CODE,isnull(RO01_TRUK,0) as RO01_TRUK,isnull(RO01_CONT,'') as RO01_CONT,RO01_SDTE, isnull(RO01_ODOM,0) as ODOM, isnull(RO01_HOUR,0) as [Hour], \r\n                            row_number() over (partition by PM01_CODE,ro01_truk,RO01_CONT order by ro01_sdte desc,RO01_ODOM desc,RO01_HOUR desc) as [rank] \r\n                            from RO01\r\n                            inner join PM01 on RO01_PM=PM01_ID and PM01_ACTIVE=1\r\n                            where (RO01_ODOM is not null or RO01_HOUR is not null or RO01_EDTE is not null) and RO01_VDATE IS NULL " + (container == "" ? "and RO01_TRUK=" + vehicle.ToString() : "and RO01_CONT=@CONT") + " and PM01_CODE=@PM\r\n                            )X\r\n                            where [rank]=1 and RO01_SDTE<'" + DateTime.Now.AddDays(1).ToShortDateString() + "'";
+			SqlCommand cmd = new SqlCommand(strSql);
+			cmd.Parameters.AddWithValue("@CONT", container);
+			cmd.Parameters.AddWithValue("@PM", PM);
+			DataSet ds = new DataSet();
+			_m_dbCompany.GetTableIntoDataSet(ds, "Latest PM", cmd);
+			DataView dv = ds.Tables["Latest PM"].DefaultView;
             if (dv.Count > 0)
 			{
                 ResetLatestPMInfo(PM.Replace("'", "''"), int.Parse(dv[0]["RO01_TRUK"].ToString()), dv[0]["RO01_CONT"].ToString().Replace("'", "''"), DateTime.Parse(dv[0]["RO01_SDTE"].ToString()), comp,

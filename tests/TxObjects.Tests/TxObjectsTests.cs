@@ -149,5 +149,36 @@ namespace TxObjects.Tests
             Assert.False(TxUserPrefs.LoadTableSettings("Search Tool (H)", grid));
             Assert.Equal(new[] { "CM03_NAME", "CM03_PHON" }, grid.TableStyles[0].GridColumnStyles.Cast<System.Windows.Forms.DataGridColumnStyle>().Select(c => c.MappingName));
         }
+
+        private static bool _assetTables;
+
+        /// <summary>The asset transfer tables of MELTEREN_DATA, made once: company T7 is no test company.</summary>
+        private void AssetTransferTables()
+        {
+            if (_assetTables)
+                return;
+            _sql.Exec("MELTEREN_DATA", @"
+                CREATE TABLE SY03 (SY03_CODE nvarchar(2), SY03_TEST bit);
+                CREATE TABLE AT01 (AT01_VID int, AT01_CID nvarchar(10), AT01_COMP nvarchar(2), AT01_STARTDATE datetime, AT01_ENDDATE datetime,
+                    AT01_STARTODOM decimal(12,2), AT01_ENDODOM decimal(12,2), AT01_STARTHOUR decimal(12,2), AT01_ENDHOUR decimal(12,2));
+                CREATE TABLE AT03 (AT03_PMCODE nvarchar(10), AT03_VID int, AT03_CID nvarchar(10), AT03_ODOM decimal(12,2), AT03_HOUR decimal(12,2), AT03_PMDATE datetime, AT03_COMP nvarchar(2));
+                INSERT INTO SY03 VALUES ('T7', 0);");
+            _assetTables = true;
+        }
+
+        [Fact]
+        public void Latest_PM_of_a_container_whose_number_has_an_apostrophe_is_recorded()
+        {
+            AssetTransferTables();
+            _sql.Exec("MELTEREN_T7_COMP", @"
+                CREATE TABLE PM01 (PM01_ID int, PM01_CODE nvarchar(10), PM01_ACTIVE bit);
+                CREATE TABLE RO01 (RO01_PM int, RO01_TRUK int, RO01_CONT nvarchar(10), RO01_SDTE datetime, RO01_EDTE datetime, RO01_ODOM decimal(12,2), RO01_HOUR decimal(12,2), RO01_VDATE datetime);
+                INSERT INTO PM01 VALUES (1, 'LUBE', 1);
+                INSERT INTO RO01 VALUES (1, NULL, 'O''NEIL 4', '2026-03-02', '2026-03-02', NULL, 812, NULL);");
+
+            new TxAssetTransfer().UpdateLatestPMInfo("LUBE", 0, "O'NEIL 4", "T7");
+
+            Assert.Equal(1, new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_DATA").GetRecordCount("AT03 WHERE AT03_PMCODE = 'LUBE' AND AT03_CID = 'O''NEIL 4' AND AT03_HOUR = 812 AND AT03_COMP = 'T7'"));
+        }
     }
 }
