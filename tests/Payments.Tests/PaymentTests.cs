@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
 using MelveZo;
 using TxObjects;
 using TxObjects.CreditCardProcessing;
 using TxObjects.CreditCardProcessing.GlobalPayment;
+using TxObjects.CreditCardProcessing.TorsaNor;
 using Xunit;
 
 namespace Payments.Tests
@@ -128,6 +133,42 @@ namespace Payments.Tests
             Assert.True(voided);
             Assert.Contains("1028", again.ErrorMessage);
             Assert.Equal("0", LoggedApproval(again.LogID));
+        }
+
+        [Fact]
+        public void TorsaNor_TokenPollingOfAPageNeverCompleted_EndsWhenThePageIsClosed()
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (HttpListener gateway = new HttpListener())
+            {
+                gateway.Prefixes.Add(url);
+                gateway.Start();
+                // The customer never completes the hosted card page: every poll answers Pending.
+                Task.Run(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            HttpListenerContext context = gateway.GetContext();
+                            byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"transactionStatus\":0}");
+                            context.Response.OutputStream.Write(body, 0, body.Length);
+                            context.Response.Close();
+                        }
+                    }
+                    catch (Exception) { }
+                });
+                using (CancellationTokenSource closed = new CancellationTokenSource(1000))
+                {
+                    var poll = new TxTorsaNor(new TxCredentials(url, "key")).GetTokenResponseAsync(Guid.NewGuid(), -1, closed.Token);
+
+                    Assert.True(poll.Wait(20000), "polling went on after the page was closed");
+                    Assert.Equal(global::TorsaNor.TorsaNorPollPaymentResponseTransactionStatus.Pending, poll.Result.TransactionStatus);
+                }
+            }
         }
     }
 }

@@ -22,6 +22,7 @@ namespace JalreRa.PostPayments
         private Microsoft.Web.WebView2.WinForms.WebView2 wbBrowser;
         private readonly TxTorsaNor _torsaNor = new TxTorsaNor((string)null);
         private readonly HashSet<PaymentMethod> _paymentMethods = new HashSet<PaymentMethod>();
+        private readonly System.Threading.CancellationTokenSource _polling = new System.Threading.CancellationTokenSource();
 
         public ucTorsaNor(HashSet<PaymentMethod> paymentMethods)
         {
@@ -92,9 +93,11 @@ namespace JalreRa.PostPayments
                         return;
                     polling = true;
 
-                    // Passing -1 here gives no timeout the shown code can confirm; a null response
-                    // is handled below as a failed receipt.
-                    var pollingResponse = await _torsaNor.GetTokenResponseAsync(Guid.Parse(newCardResponse.Guid), -1);
+                    // Polling ends when this control is disposed (the page closed unfinished), and
+                    // nothing is raised then; a null response is handled below as a failed receipt.
+                    var pollingResponse = await _torsaNor.GetTokenResponseAsync(Guid.Parse(newCardResponse.Guid), -1, _polling.Token);
+                    if (_polling.IsCancellationRequested)
+                        return;
 
                     if (pollingResponse != null)
                     {
@@ -152,6 +155,8 @@ namespace JalreRa.PostPayments
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                _polling.Cancel();
             if (disposing && components != null)
                 components.Dispose();
             base.Dispose(disposing);

@@ -63,7 +63,7 @@ namespace TxObjects.CreditCardProcessing.TorsaNor
             _privateKey = credentials.PrivateKey;
         }
         
-        public async Task<TorsaNorPollPaymentResponse> GetTokenResponseAsync(Guid callerTransactionId, int delay = -1)
+        public async Task<TorsaNorPollPaymentResponse> GetTokenResponseAsync(Guid callerTransactionId, int delay = -1, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
         {
             TorsaNorPollPaymentResponse response = null;
             
@@ -72,10 +72,10 @@ namespace TxObjects.CreditCardProcessing.TorsaNor
             await System.Threading.Tasks.Task.Delay(700).ConfigureAwait(false);
 
             int failures = 0;
-            // Polls until a non-pending status arrives or five calls have thrown. There is no time
-            // limit, so a gateway that keeps answering Pending keeps this loop running
-            // indefinitely.
-            while ((response == null || response.TransactionStatus == TorsaNorPollPaymentResponseTransactionStatus.Pending) && failures < 5)
+            // Polls until a non-pending status arrives, five calls have thrown or the caller
+            // cancels (the page's control does when it is closed). A gateway that keeps answering
+            // Pending keeps this loop running until then.
+            while ((response == null || response.TransactionStatus == TorsaNorPollPaymentResponseTransactionStatus.Pending) && failures < 5 && !cancellationToken.IsCancellationRequested)
             {
                 try
                 {
@@ -99,7 +99,8 @@ namespace TxObjects.CreditCardProcessing.TorsaNor
             }
             
             // Returns null if every attempt threw. It can also return a response that is still
-            // Pending only if a failure happened after that response arrived.
+            // Pending only if a failure happened after that response arrived, or the caller
+            // cancelled.
             return response;
         }
 
