@@ -689,11 +689,11 @@ namespace TxObjects
                             _rollover_enginehour_period = true;
                         }
                     }                     
-                    if (odom > decimal.Parse(_endodom) && dt.ToShortDateString() != _enddate)
+                    if (enginehour > decimal.Parse(_endenginehour) && dt.ToShortDateString() != _enddate)
                     {
-						if(!validateodom)
+						if(!validateenginehour)
 						{
-							DialogResult dlgresult = TxMessageDialog.Show("The Odometer reading should be less than " + _endodom + ". Do you want to continue?", "Warning", MessageBoxButtons.YesNo);
+							DialogResult dlgresult = TxMessageDialog.Show("The Engine Hour reading should be less than " + _endenginehour + ". Do you want to continue?", "Warning", MessageBoxButtons.YesNo);
 							if (dlgresult == DialogResult.No)
 							{
 								return false;
@@ -701,7 +701,7 @@ namespace TxObjects
 						}
 						else
 						{
-                            TxMessageDialog.Show("The Odometer reading must be less than " + _endodom , "Warning");
+                            TxMessageDialog.Show("The Engine Hour reading must be less than " + _endenginehour , "Warning");
 							return false;
 						}
                     }

@@ -180,5 +180,19 @@ namespace TxObjects.Tests
 
             Assert.Equal(1, new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_DATA").GetRecordCount("AT03 WHERE AT03_PMCODE = 'LUBE' AND AT03_CID = 'O''NEIL 4' AND AT03_HOUR = 812 AND AT03_COMP = 'T7'"));
         }
+
+        [Fact]
+        public void Engine_hours_above_the_transfer_periods_end_reading_are_refused()
+        {
+            AssetTransferTables();
+            // Truck 31 was in company T7 from 5 January to 20 February, leaving with 5000 miles and 400 engine hours.
+            _sql.Exec("MELTEREN_DATA", "INSERT INTO AT01 VALUES (31, NULL, 'T7', '2026-01-05', '2026-02-20', 1000, 5000, 100, 400)");
+            TxAssetTransfer transfer = new TxAssetTransfer();
+            DateTime reading = new DateTime(2026, 2, 1);
+            Assert.True(transfer.AssetInCompany(31, "", reading, "T7", true));
+
+            Assert.True(transfer.ValidateMeterReadingsInPeriod(31, "", reading, true, 3000, true, 300));
+            Assert.False(transfer.ValidateMeterReadingsInPeriod(31, "", reading, true, 3000, true, 450));
+        }
     }
 }
