@@ -512,8 +512,8 @@ namespace TxObjects
                             || targetLogoff > sourceLogon && targetLogoff < sourceLogoff)
                         {
                             overlapInFl09 = true;
+                            break;
                         }
-                        break;
                     }
 
                 }

@@ -194,5 +194,28 @@ namespace TxObjects.Tests
             Assert.True(transfer.ValidateMeterReadingsInPeriod(31, "", reading, true, 3000, true, 300));
             Assert.False(transfer.ValidateMeterReadingsInPeriod(31, "", reading, true, 3000, true, 450));
         }
+
+        [Fact]
+        public void Logon_overlap_with_an_interval_past_the_first_other_one_is_merged_to_the_routes_truck()
+        {
+            _sql.Exec("MELTEREN_T7_COMP", @"
+                CREATE TABLE FL09 (FL09_DATE datetime, FL09_ROUT int, FL09_DRIV int, FL09_TRUK int, FL09_ODOM int, FL09_START bit, FL09_RDATE datetime, FL09_ENGHOUR decimal(10,2), FL09_FUEL decimal(10,2), FL09_FUOM nvarchar(5));
+                CREATE TABLE RM01 (RM01_NUMB int, RM01_TRUK int, RM01_DRIV int);
+                CREATE TABLE TR03 (TR03_NUMB int, TR03_DATE datetime, TR03_TRUK int, TR03_DRIV int);
+                CREATE TABLE RM03 (RM03_LOGID int, RM03_DATE datetime, RM03_ROUT int);
+                CREATE TABLE RM03A (RM03A_LOGID int, RM03A_STIM datetime, RM03A_ETIM datetime, RM03A_SODO int, RM03A_EODO int);
+                INSERT INTO RM01 VALUES (5, 11, 7);
+                INSERT INTO FL09 VALUES ('2026-03-02 07:00', 5, 7, 11, 1000, 1, '2026-03-02', 0, 0, 'L'), ('2026-03-02 09:00', 5, 7, 11, 1040, 0, '2026-03-02', 0, 0, 'L');
+                INSERT INTO FL09 VALUES ('2026-03-02 10:00', 5, 7, 12, 2000, 1, '2026-03-02', 0, 0, 'L'), ('2026-03-02 12:00', 5, 7, 12, 2030, 0, '2026-03-02', 0, 0, 'L');
+                INSERT INTO FL09 VALUES ('2026-03-02 11:00', 5, 7, 11, 1040, 1, '2026-03-02', 0, 0, 'L'), ('2026-03-02 13:00', 5, 7, 11, 1090, 0, '2026-03-02', 0, 0, 'L');");
+            // The parser plug-ins the constructor loads are not needed to mend the logon table.
+            TxFleetMind fleetMind = (TxFleetMind)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(TxFleetMind));
+
+            // truck 12 (10:00-12:00) overlaps truck 11's second logon (11:00-13:00), not its first (07:00-09:00)
+            fleetMind.FixFL09Overlaps(new DateTime(2026, 3, 2), 5);
+
+            DataView log = new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_T7_COMP").GetDataView("SELECT FL09_TRUK, FL09_START, FL09_DATE FROM FL09 ORDER BY FL09_DATE", "FL09");
+            Assert.Equal(new[] { "11 True 07:00", "11 False 13:00" }, log.Cast<DataRowView>().Select(r => r["FL09_TRUK"] + " " + r["FL09_START"] + " " + ((DateTime)r["FL09_DATE"]).ToString("HH:mm")).ToArray());
+        }
     }
 }
