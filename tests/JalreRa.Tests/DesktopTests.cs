@@ -172,5 +172,24 @@ namespace JalreRa.Tests
                 }
             }
         }
+
+        [Fact]
+        public void DisposalTicketEmail_NamesTheCustomersCityAndState()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_CITY, CM03_STAT) VALUES (4001, 'Mill Co', 'Springfield', 'IL')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (4001, 1, 'Mill Yard')");
+            using (_fx.Login())
+            {
+                // as the ticket entry builds it for the ticket's customer
+                TxObjects.EmailNotification.MessageTransform message = new TxObjects.EmailNotification.MessageTransform { "Ticket for %cn", "%cn, %cc: ticket %dn" };
+                message.Customer = 4001;
+                message.Site = 1;
+                message.DisposalTicketNumbers = new System.Collections.Generic.List<string> { "T-88" };
+
+                message.SubstituteData();
+
+                Assert.Equal("Mill Co, Springfield IL: ticket T-88", message[1]);
+            }
+        }
     }
 }

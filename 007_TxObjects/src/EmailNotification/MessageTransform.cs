@@ -202,7 +202,8 @@ select * from WorkOrder where logID = {LogID}", "WorkOrder");
                 }
 
                 // The empty schema plus a blank row keeps creditCard[0] readable. Its %pd, %pa,
-                // %cc and %au values then come out blank or as a zero amount.
+                // %au (and, in a payment message, %cc) values then come out blank or as a zero
+                // amount.
                 creditCard = db.GetDataView($"select TOP 0 CCLOG_PDATE, CCLOG_AMNT, CC02_NUMBER, CCLOG_ACODE  from cclog left join cc02 on CC02_ID = CCLOG_CC02ID", "CreditCard");
                 creditCard.AddNew();
             }
@@ -256,11 +257,11 @@ select * from WorkOrder where logID = {LogID}", "WorkOrder");
                     var decodedCardNumber = CreditCard.DecodeCardNumber(cardNumber).PadLeft(5, '*');
                     var finalCardString = "************" + decodedCardNumber.Substring(decodedCardNumber.Length - 4, 4);
 
-                    // The masked card number takes %cc before the customer city/state replacement
-                    // below gets to it.
+                    // In a payment message %cc is the card: the masked number here, or blank
+                    // below. In any other message it is left for the customer city/state.
                     this[i] = this[i].Replace("%cc", finalCardString);
                 }
-                else
+                else if (CreditCardLogId > -1 || PaymentDate != null)
                 {
                     this[i] = this[i].Replace("%cc", "");
                 }
