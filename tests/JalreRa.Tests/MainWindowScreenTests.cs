@@ -320,6 +320,18 @@ namespace JalreRa.Tests
             });
         }
 
+        /// <summary>A calendar disposed before it was ever shown (its Load never ran).</summary>
+        [Fact]
+        public void ContainerCalendar_DisposedUnshownIsDisposed()
+        {
+            AsUser(() =>
+            {
+                ContainerManagement.dlgContainerAvailabilityCalendar calendar = new ContainerManagement.dlgContainerAvailabilityCalendar();
+                calendar.Dispose();
+                Assert.True(calendar.IsDisposed);
+            });
+        }
+
         [Fact]
         public void Contacts_NewSiteContactIsSavedWithItsOwnNumber()
         {

@@ -13,10 +13,14 @@ namespace JalreRa.ContainerManagement
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override async void Dispose(bool disposing)
         {
-            await tokenLock.WaitAsync();
-            cancellationTokenSource.Cancel();
-            await calendarLock.WaitAsync();
-            tokenLock.Release();
+            // Before Load the semaphores are not yet released, so waiting on them would never end.
+            if (_loaded)
+            {
+                await tokenLock.WaitAsync();
+                cancellationTokenSource.Cancel();
+                await calendarLock.WaitAsync();
+                tokenLock.Release();
+            }
 
             if (disposing && (components != null))
             {

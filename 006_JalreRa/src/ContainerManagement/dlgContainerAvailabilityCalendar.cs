@@ -47,6 +47,12 @@ namespace JalreRa.ContainerManagement
         /// </summary>
         private readonly SemaphoreSlim tokenLock = new SemaphoreSlim(0, 1);
 
+        /// <summary>
+        /// Set when Load has released both semaphores. Until then no load runs, and Dispose has
+        /// nothing to wait for.
+        /// </summary>
+        private bool _loaded = false;
+
         public dlgContainerAvailabilityCalendar()
         {
             InitializeComponent();
@@ -67,6 +73,7 @@ namespace JalreRa.ContainerManagement
             // this method. Otherwise that call would wait forever.
             calendarLock.Release();
             tokenLock.Release();
+            _loaded = true;
             _programSetup.LoadSettings(TxProgramSetup.Parameter.ContainerInventoryBufferDays, TxProgramSetup.Parameter.ContainerInventoryBufferDays);
             DateTime toDate = DateTime.Today;
 
