@@ -32,12 +32,12 @@ namespace JalreRa.ReportCenter.PreAuthorizedPaymentCustomers
 
         public override bool BuildPrintReport()
         {
-            // Sorts the rows by the formatted account key, such as 123-0007, before they reach the
-            // report.
             DataView data = (DataView)ucParent.dgPP.DataSource;
-            data.Sort = "Account";
             if (isValid())
             {
+                // Sorts the rows by the formatted account key, such as 123-0007, before they reach
+                // the report.
+                data.Sort = "Account";
                 // The report receives the current Include Inactive state along with the rows.
                 Report_PreAuthorizedPaymentCustomers report = new Report_PreAuthorizedPaymentCustomers(data, ucParent.chkInactive.Checked);
                 CurrentReport = report;
