@@ -1339,7 +1339,7 @@ namespace nsoftware.core
             header.a(ibp31d.a(ibp31d.a(ibp31d.a(ibp31d.a(", uri=\""), b1()), ibp31d.a("\""))));
             header.a(ibp31d.a(ibp31d.a(ibp31d.a(ibp31d.a(", nonce=\""), nonce), ibp31d.a("\""))));
             byte[] count = toHex(ibp31au.a(nonceCount = nonceCount + 1, 4));
-            header.a(ibp31d.a(ibp31d.a(ibp31d.a(""), ibp31au.b(count))));
+            header.a(ibp31d.a(ibp31d.a(ibp31d.a(", nc="), ibp31au.b(count))));
             ibp31d clientNonce = cnonce.g("*") ? ibp31d.a(cnonce.a(1)) : cnonce;
             header.a(ibp31d.a(ibp31d.a(ibp31d.a(ibp31d.a(", cnonce=\""), clientNonce), ibp31d.a("\""))));
             header.a(ibp31d.a(ibp31d.a(ibp31d.a(ibp31d.a(", response=\""), computeDigestResponse(clientNonce)), ibp31d.a("\""))));
