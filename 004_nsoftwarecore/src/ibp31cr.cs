@@ -2319,9 +2319,12 @@ namespace nsoftware.core
                     break;
                 
                 case 4: 
-                    if (!response.c().e("TRANSACTION APPROVED\r\n"))
+                    if (response.c().e("TRANSACTION APPROVED\r\n"))
                     {
                         base.c(0, ibp31d.a("0"));
+                    }
+                    else
+                    {
                         base.c(0, ibp31d.a("1"));
                     }
                     base.c(1, response.c());
