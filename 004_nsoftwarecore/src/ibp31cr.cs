@@ -973,7 +973,7 @@ namespace nsoftware.core
             int result = 0;
             int context = 0;
             int timeout = bt();
-            string response = ibp31d.a(ibp31dh.d);
+            IntPtr response = IntPtr.Zero;
             System.Text.StringBuilder parameters = new System.Text.StringBuilder();
             if (timeout == 0)
             {
@@ -1003,7 +1003,7 @@ namespace nsoftware.core
                 string message = "Error submitting PayFlow Pro transaction.";
                 ((ibp31ff)this).f(new ibp31cz(result, ibp31d.a(message)));
             }
-            base.n = ibp31d.a((string) response.Clone());
+            base.n = ibp31d.a(System.Runtime.InteropServices.Marshal.PtrToStringAnsi(response) ?? "");
             ibp31fx.pfproCompleteTransaction(response);
             result = ibp31fx.pfproDestroyContext(context);
             if (result != 0)

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 
 
@@ -21,13 +22,13 @@ namespace nsoftware.core {
 		/// the string it sends.
 		/// </summary>
 		[DllImport("pfpro.dll", EntryPoint = "pfproSubmitTransaction", CharSet = CharSet.Ansi)]
-		public static extern int pfproSubmitTransaction ( int hCtx, string pszRequest, int uiLen, ref string pszResult);
+		public static extern int pfproSubmitTransaction ( int hCtx, string pszRequest, int uiLen, ref IntPtr pszResult);
 
 		/// <summary>
 		/// Takes the result string that pfproSubmitTransaction returned through pszResult.
 		/// </summary>
 		[DllImport("pfpro.dll", EntryPoint = "pfproCompleteTransaction", CharSet = CharSet.Ansi)]
-		public static extern void pfproCompleteTransaction ( string pszResult);
+		public static extern void pfproCompleteTransaction ( IntPtr pszResult);
 
 		[DllImport("pfpro.dll", EntryPoint = "pfproDestroyContext", CharSet = CharSet.Ansi)]
 		public static extern int pfproDestroyContext ( int hCtx);
