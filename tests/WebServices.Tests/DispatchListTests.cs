@@ -58,9 +58,11 @@ namespace WebServices.Tests
             Func<string, string> route = lifts => _host.Call("WSRouting/WS_AssignCallToRoute.asmx", "http://www.melteren.com", "CreateRoutedCallForComp",
                 "sLoginComp", "WT", "sLoginUser", "WEB_USER", "route", "2810", "cust", "2801", "site", "1", "serv", "1", "actv", "X28", "lifts", lifts).Value;
 
-            Assert.Equal("1", route("2"));
-            DataRow stop = _host.Query(Db, "SELECT RM02_NUMB, RM02_SEQU, RM02_CUST, RM02_SITE, RM02_SERV, RM02_QTY, RM02_ACTV FROM RM02 WHERE RM02_CUST = 2801").Rows.Cast<DataRow>().Single();
-            Assert.Equal(new object[] { 2810, 4m, 2801, 1, 1, 2m, "X28" }, stop.ItemArray);
+            string callId = route("2");
+            DataRow stop = _host.Query(Db, "SELECT RM02_NUMB, RM02_SEQU, RM02_CUST, RM02_SITE, RM02_SERV, RM02_QTY, RM02_ACTV, RM02_ID FROM RM02 WHERE RM02_CUST = 2801").Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { 2810, 4m, 2801, 1, 1, 2m, "X28" }, stop.ItemArray.Take(7).ToArray());
+            // The call ID that the method documents: the new row's RM02_ID.
+            Assert.Equal(stop["RM02_ID"].ToString(), callId);
 
             // The lifts already on routes count against the service's maximum: 2 + 3 is over 4.
             Assert.Equal("error - 5 exceeds service's max lifts!", route("3"));

@@ -100,10 +100,11 @@ namespace WSRouting.WSRout_AssignCallToRoute
             // when the route is empty, e.g. sequences 1 to 7 give 8.
             strSQL = "declare @last_seq decimal\r\n" +
                        "                       select @last_seq =  isnull(MAX(rm02_sequ)+1,1) from rm02 where RM02_NUMB = " + _route.ToString() + "\r\n" +
-                       "                       INSERT INTO RM02 VALUES(" + _route.ToString() + ",@last_seq," + _cust.ToString() + "," + _site.ToString() + "," + _serv.ToString() + "," + _lifts.ToString() + ",'" + (_actv ?? "").Replace("'", "''") + "')";
+                       "                       INSERT INTO RM02 VALUES(" + _route.ToString() + ",@last_seq," + _cust.ToString() + "," + _site.ToString() + "," + _serv.ToString() + "," + _lifts.ToString() + ",'" + (_actv ?? "").Replace("'", "''") + "')\r\n" +
+                       "                       SELECT SCOPE_IDENTITY()";
             try
             {
-                this.db_Company.ExcuteSqlNonQuery(strSQL, ref result);
+                result = Convert.ToInt32(this.db_Company.ExecuteScalar(strSQL));
             }
             catch (Exception e)
             {
