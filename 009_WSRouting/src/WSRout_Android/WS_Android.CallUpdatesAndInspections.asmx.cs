@@ -36,7 +36,7 @@ namespace WSRouting.WSRout_Android
         public List<Call> WS_UPDATECALLS(string companyCode, string date, string route, string[] logids)
         {
             List<Call> CallList = new List<Call>();
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {
@@ -113,7 +113,7 @@ namespace WSRouting.WSRout_Android
         public List<Truck> WS_UPDATEINSPECTIONLISTSTATUS(string companyCode, string[] truckNumbers)
         {
             List<Truck> TruckList = new List<Truck>();
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {
@@ -195,7 +195,7 @@ namespace WSRouting.WSRout_Android
         public List<InspectionListHeader> WS_GETINSPECTIONLISTHEADERS(string companyCode, string[] truckNumbers)
         {
             List<InspectionListHeader> iih_List = new List<InspectionListHeader>();
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {
@@ -245,7 +245,7 @@ namespace WSRouting.WSRout_Android
         public List<InspectionListDetail> WS_GETINSPECTIONLISTDETAILS(string companyCode, string issueListHeaderID)
         {
             List<InspectionListDetail> dvList = new List<InspectionListDetail>();
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {
@@ -302,7 +302,7 @@ namespace WSRouting.WSRout_Android
             result.TRUXID = -1;
             result.LocalID = dvir.LocalID;
             result.Details = new List<DVIRDetail>();
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {
@@ -444,7 +444,7 @@ namespace WSRouting.WSRout_Android
         public bool WS_SAVEDVIRDETAILIMAGE(string companyCode, DVIRDetailImage img)
         {
             bool bResult = true;
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {

@@ -277,7 +277,7 @@ namespace WSRouting.WSRout_Android
             bool results = false;
 
             //Validate the company
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {
@@ -334,7 +334,7 @@ namespace WSRouting.WSRout_Android
         {
             bool results = true;
             //Validate the company
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 InitalizeCompDB(companyCode);
                 foreach (directMessage message in messages)
@@ -379,7 +379,7 @@ namespace WSRouting.WSRout_Android
         {
             bool results = true;
             //Validate the company
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 InitalizeCompDB(companyCode);
                 foreach (directMessage message in messages)
@@ -440,7 +440,7 @@ namespace WSRouting.WSRout_Android
             directMessage[] messages = null;
 
             //Validate the company
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {

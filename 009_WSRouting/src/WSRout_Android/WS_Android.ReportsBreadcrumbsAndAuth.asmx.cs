@@ -36,7 +36,7 @@ namespace WSRouting.WSRout_Android
 
 
             #region Check Token Authentication
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 #endregion
                 try
@@ -121,7 +121,7 @@ namespace WSRouting.WSRout_Android
             returnval.report = null;
             TxReport.ReportRouteSheets.Report_RouteSheet rep = null;
 
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {
@@ -236,7 +236,7 @@ namespace WSRouting.WSRout_Android
         {
             bool returnval = false;
             #region Check Token Authentication
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 #endregion
                 try
@@ -291,7 +291,7 @@ namespace WSRouting.WSRout_Android
                 }
             }
 
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 try
                 {
@@ -408,7 +408,7 @@ namespace WSRouting.WSRout_Android
         public void WS_SAVEBREADCRUMB(string companyCode, List<GPSItem> GPSItems)
         {
             #region Check Token Authentication
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 #endregion
                 try
@@ -468,7 +468,7 @@ namespace WSRouting.WSRout_Android
         public void WS_SAVECONTAINERGPS(string companyCode, List<ContainerGPS> GPSItems)
         {
             #region Check Token Authentication
-            if (IsAuthorized("~~"))
+            if (IsAuthorized(companyCode))
             {
                 #endregion
                 try
