@@ -116,22 +116,12 @@ namespace JalreRa.Tests
             Comp("INSERT INTO RO05 (RO05_ROID, RO05_RSITE, RO05_COST, RO05_DESC) SELECT RO01_ID, 'PNT', 400.00, 'Paint job ' + CAST(RO01_NUMBER AS varchar(10)) FROM RO01 WHERE RO01_TRUK = 816");
 
             // The workstation writes 2 March 2026 as 02/03/2026, which read month first is 3 February.
-            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
-            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
-            List<string> text;
-            try
+            List<string> text = ReportCenterRun.OnWorkstation("en-GB", () => ReportCenterRun.Export(_fx, 7145, o =>
             {
-                text = ReportCenterRun.Export(_fx, 7145, o =>
-                {
-                    ReportCenterDesk.TickAll(o, "use");
-                    o.Find<DateTimePicker>("dtRangeFrom").Value = new DateTime(2026, 3, 2);
-                    o.Find<DateTimePicker>("dtRangeTo").Value = new DateTime(2026, 3, 14);
-                });
-            }
-            finally
-            {
-                System.Globalization.CultureInfo.CurrentCulture = culture;
-            }
+                ReportCenterDesk.TickAll(o, "use");
+                o.Find<DateTimePicker>("dtRangeFrom").Value = new DateTime(2026, 3, 2);
+                o.Find<DateTimePicker>("dtRangeTo").Value = new DateTime(2026, 3, 14);
+            }));
             Assert.NotNull(text);
             Assert.Contains("Paint job 8161", text);
             Assert.DoesNotContain("Paint job 8162", text);

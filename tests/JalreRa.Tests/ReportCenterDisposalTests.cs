@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Windows.Forms;
 using Xunit;
 
@@ -80,22 +79,13 @@ namespace JalreRa.Tests
         {
             DateTime batchDay = new DateTime(2024, 3, 14);
             Comp("INSERT INTO IT01 (IT01_CUST, IT01_SITE, IT01_SERV, IT01_DQTY, IT01_BQTY, IT01_DATE, IT01_NUMB, IT01_SITENAME, IT01_REJECTED, IT01_USER, IT01_BATCHNUM, IT01_BATCHTIME) VALUES (8203, 1, 1, 2, 2, @p0, 'IMP-8203', 'Rowan Yard', 0, 'jtuser', 8203, @p1)", batchDay, batchDay.AddHours(9));
-            CultureInfo culture = CultureInfo.CurrentCulture;
             // The workstation writes dates day first (14/03/2024).
-            CultureInfo.CurrentCulture = new CultureInfo("en-GB");
-            try
+            List<string> text = ReportCenterRun.OnWorkstation("en-GB", () => ReportCenterRun.Pdf(_fx, 7127, o =>
             {
-                List<string> text = ReportCenterRun.Pdf(_fx, 7127, o =>
-                {
-                    o.Find<DateTimePicker>("dtBatchDateFrom").Value = batchDay;
-                    o.Find<DateTimePicker>("dtBatchDateTo").Value = batchDay;
-                });
-                Assert.Contains("IMP-8203", text);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+                o.Find<DateTimePicker>("dtBatchDateFrom").Value = batchDay;
+                o.Find<DateTimePicker>("dtBatchDateTo").Value = batchDay;
+            }));
+            Assert.Contains("IMP-8203", text);
         }
     }
 }

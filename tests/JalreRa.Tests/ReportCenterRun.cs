@@ -82,6 +82,21 @@ namespace JalreRa.Tests
             return text;
         }
 
+        /// <summary>Runs the step on a workstation whose culture is the one named (dates, decimals).</summary>
+        public static T OnWorkstation<T>(string culture, Func<T> run)
+        {
+            System.Globalization.CultureInfo current = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo(culture);
+            try
+            {
+                return run();
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = current;
+            }
+        }
+
         /// <summary>The named control of the report's options.</summary>
         public static T Find<T>(this Control options, string name) where T : Control
         {

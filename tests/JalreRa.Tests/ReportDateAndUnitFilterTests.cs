@@ -26,20 +26,6 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", sql, values);
         }
 
-        private static T OnWorkstation<T>(string culture, Func<T> run)
-        {
-            CultureInfo current = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo(culture);
-            try
-            {
-                return run();
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = current;
-            }
-        }
-
         /// <summary>A report with no tree entry, built by its report class under the company's login: the strings of its exported PDF.</summary>
         private List<string> Export(Func<TxReport.ReportBase.TxReport> report)
         {
@@ -140,7 +126,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO DM05Z (DM05Z_LINK, DM05Z_REFN, DM05Z_CODE, DM05Z_AMNT) SELECT DM01_ID, 'R0000089311', 'LFEE', 6.75 FROM DM01 WHERE DM01_INVC = '0000089311'");
             Comp("INSERT INTO DM01P (DM01P_LINK, DM01P_TYPE, DM01P_DATE, DM01P_AMNT) SELECT DM01_ID, 'P', @p0, 86.75 FROM DM01 WHERE DM01_INVC = '0000089311'", new DateTime(2026, 3, 14));
             // The workstation writes dates day first (15/03/2026).
-            List<string> text = OnWorkstation("en-GB", () => ReportCenterRun.Pdf(_fx, 7204, uc =>
+            List<string> text = ReportCenterRun.OnWorkstation("en-GB", () => ReportCenterRun.Pdf(_fx, 7204, uc =>
             {
                 JalreRa.ReportCenter.PaidInterestCharge.ucPaidInterestCharge options = (JalreRa.ReportCenter.PaidInterestCharge.ucPaidInterestCharge)uc;
                 options.dtPaymentFrom.Value = new DateTime(2026, 3, 13);
@@ -161,7 +147,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO CONTH (CONTH_NUMB, CONTH_TYPE, CONTH_PROSPECT, CONTH_PROSSITE, CONTH_STATUS, CONTH_STARTDATE) VALUES ('C-651', 'N', 651, 1, 'OB', @p0)", new DateTime(2026, 6, 10));
 
             // The workstation writes 10 June 2026 as 10/06/2026, which read month first is 6 October.
-            List<string> text = OnWorkstation("en-GB", () => ReportCenterRun.Export(_fx, 7285, uc =>
+            List<string> text = ReportCenterRun.OnWorkstation("en-GB", () => ReportCenterRun.Export(_fx, 7285, uc =>
             {
                 JalreRa.ReportCenter.ProspectContractListing.ucProspectContractListing options = (JalreRa.ReportCenter.ProspectContractListing.ucProspectContractListing)uc;
                 options.dtFrom.Value = new DateTime(2026, 6, 10);
@@ -184,7 +170,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_LOC) VALUES ('DF-41', 'R', @p0, 5, 4.00, 'DFS')", day.AddDays(-10));
 
             // The workstation writes 30 April 2026 as 30/04/2026.
-            List<string> text = OnWorkstation("en-GB", () => Export(() => new TxReport.ReportInventoryListing.Report_InventoryListing(
+            List<string> text = ReportCenterRun.OnWorkstation("en-GB", () => Export(() => new TxReport.ReportInventoryListing.Report_InventoryListing(
                 "All", "All", "'DFS'", "Day first stores", false, day, false, "PartType", false)));
             Assert.Contains("DF-41", text);
             Assert.Contains("5.00", text);
@@ -200,7 +186,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO PT03 (PT03_PARTID, PT03_TYPE, PT03_DATE, PT03_QTY, PT03_COST, PT03_LOC, PT03_PO) VALUES ('DF-42', 'R', @p0, 3, 20.00, 'DFM', 'PO-DF42')", day);
 
             // The workstation writes 5 April 2026 as 05/04/2026, which read month first is 4 May.
-            List<string> text = OnWorkstation("en-GB", () => Export(() => new TxReport.ReportInventoryMonthEnd.Report_InventoryMonthEnd(
+            List<string> text = ReportCenterRun.OnWorkstation("en-GB", () => Export(() => new TxReport.ReportInventoryMonthEnd.Report_InventoryMonthEnd(
                 "'DFM'", "All", "All", new DateTime(2026, 4, 5), new DateTime(2026, 4, 30), false)));
             Assert.Contains("PO#:PO-DF42", text);
         }
@@ -217,7 +203,7 @@ namespace JalreRa.Tests
             Comp("INSERT INTO LF05D (LF05D_LINK, LF05D_MATL, LF05D_BQTY, LF05D_BUOM, LF05D_TUOM, LF05D_CQTY, LF05D_CUOM) SELECT LF05H_ID, 'MSW', 4, 'TN', 'TN', 3.5, 'TN' FROM LF05H WHERE LF05H_NUMB = 82051");
 
             // The workstation writes a quarter ton as 0,25 and dates as dd.MM.yyyy.
-            List<string> text = OnWorkstation("de-DE", () => ReportCenterRun.Export(_fx, 7124, o =>
+            List<string> text = ReportCenterRun.OnWorkstation("de-DE", () => ReportCenterRun.Export(_fx, 7124, o =>
             {
                 o.Find<DateTimePicker>("dtDateFrom").Value = today.AddDays(-20);
                 o.Find<TxInterface.ComboBox>("cmbUOM").SelectedValue = "TN";

@@ -99,22 +99,12 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO ME01 (ME01_TRUK, ME01_DATE, ME01_ENDHOUR, ME01_ENDODOM) VALUES (815, @p0, 1510, 46140), (815, @p1, 1420, 44210)",
                 new DateTime(2026, 3, 14, 15, 30, 0), new DateTime(2026, 2, 10));
             // The workstation writes 2 March 2026 as 02/03/2026, which read month first is 3 February.
-            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
-            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
-            System.Collections.Generic.List<string> text;
-            try
+            System.Collections.Generic.List<string> text = ReportCenterRun.OnWorkstation("en-GB", () => ReportCenterRun.Pdf(_fx, 7306, uc =>
             {
-                text = ReportCenterRun.Pdf(_fx, 7306, uc =>
-                {
-                    uc.Find<ComboBox>("cmbVehicle").SelectedValue = 815;
-                    uc.Find<DateTimePicker>("dtStartDate").Value = new DateTime(2026, 3, 2);
-                    uc.Find<DateTimePicker>("dtEndDate").Value = new DateTime(2026, 3, 14);
-                });
-            }
-            finally
-            {
-                System.Globalization.CultureInfo.CurrentCulture = culture;
-            }
+                uc.Find<ComboBox>("cmbVehicle").SelectedValue = 815;
+                uc.Find<DateTimePicker>("dtStartDate").Value = new DateTime(2026, 3, 2);
+                uc.Find<DateTimePicker>("dtEndDate").Value = new DateTime(2026, 3, 14);
+            }));
             Assert.Contains("46140", text);
             Assert.DoesNotContain("44210", text);
         }
