@@ -493,7 +493,11 @@ namespace nsoftware.core
                 }
                 if (end == -1)
                 {
-                    end = header.b() - 1;
+                    end = header.b();
+                    if (header.b(end - 1) == '"')
+                    {
+                        end--;
+                    }
                 }
                 result = ibp31d.a(header.a(start, end));
             }
