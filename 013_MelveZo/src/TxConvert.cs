@@ -44,16 +44,16 @@ namespace MelveZo
         }
 
         /// <summary>
-        /// With no supplied connection string, the server name and user must be set, since Trim is
-        /// called on them; the password is used untrimmed.
+        /// With no supplied connection string, the server name and user are trimmed (an unset one
+        /// counts as empty); the password is used untrimmed.
         /// </summary>
         private String getSqlConnectionString()
         {
             if (sConnectionString == null)
             {
                 return
-                    "server=" + sSqlServerName.Trim() +
-                    ";uid=" + sUser.Trim() + ";pwd=" + sPassWord +
+                    "server=" + (sSqlServerName ?? "").Trim() +
+                    ";uid=" + (sUser ?? "").Trim() + ";pwd=" + sPassWord +
                     ";database=" + sSqlDataBaseName + ";";
             }
             else
@@ -71,8 +71,8 @@ namespace MelveZo
             if (sConnectionString == null)
             {
                 return
-                    "server=" + sSqlServerName.Trim() +
-                    ";uid=" + sUser.Trim() + ";pwd=" + sPassWord +
+                    "server=" + (sSqlServerName ?? "").Trim() +
+                    ";uid=" + (sUser ?? "").Trim() + ";pwd=" + sPassWord +
                     ";database=MELTEREN_DATA;";
             }
             else
