@@ -64,6 +64,18 @@ namespace WebServices.Tests
         }
 
         [Fact]
+        public void DowntimeOfARouteWithNoDriverIsSavedWithoutOne()
+        {
+            _host.Execute("MELTEREN_WT_COMP", "INSERT INTO RM01 (RM01_NUMB) VALUES (1057)");
+            string saved = _host.CallAs(_host.AndroidToken(), Asmx, Ns, "WS_SAVEDOWNTIME", "routeDate", "2026-12-14", "route", "1057", "downtimeCode", "BRK", "truck", "12",
+                "odometer", "1500", "startTime", "2026-12-14 10:00 AM", "endTime", "2026-12-14 10:15 AM", "companyCode", "WT").Value;
+
+            Assert.Equal("true", saved);
+            DataRow downtime = _host.Query("MELTEREN_WT_COMP", "SELECT RM07_REASON, RM07_TIME, RM07_DRIV FROM RM07 WHERE RM07_ROUT = 1057").Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { "BRK", 15, DBNull.Value }, downtime.ItemArray);
+        }
+
+        [Fact]
         public void DriverFinishesACallAndTheRouteRecordsIt()
         {
             const string db = "MELTEREN_WT_COMP";

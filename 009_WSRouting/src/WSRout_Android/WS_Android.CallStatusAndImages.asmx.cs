@@ -489,7 +489,7 @@ namespace WSRouting.WSRout_Android
                         double minuteCount = duration.TotalMinutes;
                         string time = minuteCount.ToString();
 
-                        sql = "insert into rm07(rm07_rdte,rm07_rout,rm07_reason,rm07_time,rm07_truk,rm07_odom,rm07_stime,rm07_etime,rm07_driv) values ('" + SqlText(routeDate) + "'," + SqlNumberOrQuoted(route) + ",'" + downtimeCode.Replace("'", "''") + "'," + time + "," + SqlNumberOrQuoted(truck) + "," + SqlNumberOrQuoted(odometer) + ",'" + SqlText(startTime) + "','" + SqlText(endTime) + "'," + driv.ToString() + ")";
+                        sql = "insert into rm07(rm07_rdte,rm07_rout,rm07_reason,rm07_time,rm07_truk,rm07_odom,rm07_stime,rm07_etime,rm07_driv) values ('" + SqlText(routeDate) + "'," + SqlNumberOrQuoted(route) + ",'" + downtimeCode.Replace("'", "''") + "'," + time + "," + SqlNumberOrQuoted(truck) + "," + SqlNumberOrQuoted(odometer) + ",'" + SqlText(startTime) + "','" + SqlText(endTime) + "'," + (driv == null || driv == DBNull.Value ? "null" : driv.ToString()) + ")";
                         this.db_Company.ExecuteSqlNonQuery(sql);
 
                         retVal = true;
