@@ -31,11 +31,11 @@ namespace WebServices.Tests
 
             Func<string, string, string> schedule = (serv, po) => _host.Call("WSRouting/WS_CreateSchedCallIn.asmx", "http://www.melteren.example", "CreateSchedCallForComp",
                 "sLoginComp", "WT", "sLoginUser", "WEB_USER", "date", "2027-01-12", "time", "09:00", "timeto", "11:00", "cust", "2701", "site", "1", "serv", serv,
-                "qty", "1", "charge", "0", "actv", "X27", "refn", po, "WO", "0", "Data", "Gate code 1234").Value;
+                "qty", "1", "charge", "42.50", "actv", "X27", "refn", po, "WO", "0", "Data", "Gate code 1234").Value;
 
             Assert.Equal("1", schedule("1", "PO-2701"));
-            DataRow call = _host.Query(Db, "SELECT RM03U_LOGID, RM03U_WONU, RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_TIME, RM03U_TIM2, RM03U_ACTV, RM03U_REFN, RM03U_DATA FROM RM03U WHERE RM03U_CUST = 2701").Rows.Cast<DataRow>().Single();
-            Assert.Equal(new object[] { nLogId, 1, 2701, 1, 1, new DateTime(2027, 1, 12, 9, 0, 0), new DateTime(2027, 1, 12, 11, 0, 0), "X27", "PO-2701", "Gate code 1234" }, call.ItemArray);
+            DataRow call = _host.Query(Db, "SELECT RM03U_LOGID, RM03U_WONU, RM03U_CUST, RM03U_SITE, RM03U_SERV, RM03U_TIME, RM03U_TIM2, RM03U_ACTV, RM03U_REFN, RM03U_DATA, RM03U_CHG FROM RM03U WHERE RM03U_CUST = 2701").Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { nLogId, 1, 2701, 1, 1, new DateTime(2027, 1, 12, 9, 0, 0), new DateTime(2027, 1, 12, 11, 0, 0), "X27", "PO-2701", "Gate code 1234", 42.50m }, call.ItemArray);
             Assert.Equal(2, _host.Query(Db, "SELECT SY00_LAST FROM SY00 WHERE SY00_TYPE = 'LASTWO'").Rows[0][0]);
             // The program finds the call by the id the database gave it.
             MelveZo.User.strServer = _host.SqlServer; MelveZo.User.strUserId = "sa"; MelveZo.User.strPassWord = "any"; MelveZo.User.bUseSSPISecurity = false; MelveZo.User.strDataBase_COMP = Db;

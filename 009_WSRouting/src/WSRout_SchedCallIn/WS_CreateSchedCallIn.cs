@@ -139,7 +139,7 @@ namespace WSRouting.WSRout_SchedCallIn
             //Save the call
 
             TxUnassignedCall _call = new TxUnassignedCall();
-            _call.Charge = 0.00M;
+            _call.Charge = _charge;
             _call.Priority = 0;
             _call.Cust = _cust;
             _call.Site = _site;
