@@ -28,10 +28,13 @@ namespace TxReport.ReportCustomerChangeAuditReport
 
         /// <summary>
         /// With this constructor the range and filter fields keep their defaults, so _users and
-        /// _fields stay null and _changeReason is "All".
+        /// _fields stay null, all users and all fields are taken, and _changeReason is "All".
         /// </summary>
         public Report_CustomerChangeAuditReport()
         {
+            _allUsers = true;
+            _allFields = true;
+
             TopMargin = 500; // sets reportobjects to a default position
 
             CrystalReport = new CrystalReport_CustomerChangeAuditReport();
