@@ -72,8 +72,8 @@ namespace TxReport.ReportVehiclesDueForPM
                 // reading. An odometer lower than the last PM reading is treated as a rollover.
                 // Example: odomro 100000, last PM 99000, current 500 gives (100000 - 99000) + 500
                 // = 1500. The result is converted from the vehicle's own unit (tr01_ouom) to @uom.
-                // If there is no PM record, the full current reading counts as progress, and days
-                // are counted from TR01_RDTE.
+                // If there is no PM record, the full current reading, converted the same way,
+                // counts as progress, and days are counted from TR01_RDTE.
                 strSQLFields = @" tr01.tr01_numb, ro01.pm01_id, cast(tr01.tr01_numb as varchar) + '-' + tr01.tr01_desc as vehicle,
                         pm01_code + '-' + pm01_name as pm, pm01_desc, tr01_type, pm01_days as daysInterval, pm01_dist as distanceInterval,
                         pm01_hours as hoursInterval, 
@@ -83,7 +83,7 @@ namespace TxReport.ReportVehiclesDueForPM
                                 (ISNULL(tr01_odomro,0) - isnull(ro01_odom,0)) + mostrecent.currodom
                              ELSE isnull(MOSTRECENT.CURRODOM,0) - ISNULL(RO01_ODOM,0) END, tr01_ouom,@uom) as int) < 0) OR mostrecent.currodom is null
                         then 0 
-                        else case when ro01_odom is null then isnull(mostrecent.currodom,0) else CAST(dbo.fn_ConvertUOM(CASE WHEN isnull(MOSTRECENT.CURRODOM,0) < ISNULL(RO01_ODOM,0) THEN 
+                        else case when ro01_odom is null then CAST(dbo.fn_ConvertUOM(isnull(mostrecent.currodom,0),tr01_ouom,@uom) as int) else CAST(dbo.fn_ConvertUOM(CASE WHEN isnull(MOSTRECENT.CURRODOM,0) < ISNULL(RO01_ODOM,0) THEN 
                                                         (ISNULL(tr01_odomro,0) - isnull(ro01_odom,0)) + mostrecent.currodom
                                                     ELSE isnull(MOSTRECENT.CURRODOM,0) - ISNULL(RO01_ODOM,0) END,tr01_ouom,@uom) as int) end
                         end as progressDistance,
@@ -236,7 +236,7 @@ namespace TxReport.ReportVehiclesDueForPM
                                         (ISNULL(tr01_odomro,0) - isnull(ro01_odom,0)) + mostrecent.currodom
                                      ELSE isnull(MOSTRECENT.CURRODOM,0) - ISNULL(RO01_ODOM,0) END, tr01_ouom,@uom) as int) < 0) OR mostrecent.currodom is null
                                     then 0 
-                                    else case when ro01_odom is null then isnull(mostrecent.currodom,0) else CAST(dbo.fn_ConvertUOM(CASE WHEN isnull(MOSTRECENT.CURRODOM,0) < ISNULL(RO01_ODOM,0) THEN 
+                                    else case when ro01_odom is null then CAST(dbo.fn_ConvertUOM(isnull(mostrecent.currodom,0),tr01_ouom,@uom) as int) else CAST(dbo.fn_ConvertUOM(CASE WHEN isnull(MOSTRECENT.CURRODOM,0) < ISNULL(RO01_ODOM,0) THEN 
                                                                 (ISNULL(tr01_odomro,0) - isnull(ro01_odom,0)) + mostrecent.currodom
                                                             ELSE isnull(MOSTRECENT.CURRODOM,0) - ISNULL(RO01_ODOM,0) END,tr01_ouom,@uom) as int) end
                                     end < 0.00
