@@ -84,6 +84,21 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void AssetOperationalCost_WhileAnotherUsersRunHoldsItsReadings_LeavesThemInPlace()
+        {
+            Comp("INSERT INTO CD04 (CD04_CODE, CD04_DESC, CD04_TYPE, CD04_ACTIVE) VALUES ('KM', 'Kilometres', 4, 1)");
+            Comp("INSERT INTO CD13 (CD13_CODE, CD13_DESC, CD13_ACTIVE) VALUES ('RL', 'Rear Loader', 1)");
+            Comp("INSERT INTO TR01 (TR01_NUMB, TR01_DESC, TR01_TYPE, TR01_MI, TR01_ACTIVE) VALUES (818, 'Packer 818', 'RL', 1, 1)");
+            // Another user's run of the report has loaded its odometer readings and not yet read them.
+            _fx.Run("MELTEREN_DATA", "CREATE TABLE ODOM (TRUCK int, REC_DATE smalldatetime, REC_ODOM decimal(18,2), compCode nvarchar(2))");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO ODOM (TRUCK, REC_DATE, REC_ODOM, compCode) VALUES (818, @p0, 51000, 'TX')", DateTime.Today);
+
+            ReportCenterRun.Pdf(_fx, 7137, o => ReportCenterDesk.TickAll(o, "use"));
+            Assert.Equal(1, Convert.ToInt32(new MelveZo.Database(_fx.Server, "jtuser", "jtpass", "MELTEREN_DATA").ExecuteScalar("SELECT COUNT(*) FROM ODOM")));
+            _fx.Run("MELTEREN_DATA", "DROP TABLE ODOM");
+        }
+
+        [Fact]
         public void OutsideVendorCosts_AnOrderWithTwoVendorLines_CountsItsPartsOnce()
         {
             DateTime today = DateTime.Today;

@@ -135,19 +135,22 @@ namespace TxReport.ReportAssetOperationalCost
             string stEhourTrucks1 = "";
             string stEhourTrucks2 = "";
             string stEhourGroupBy = "";
+            // The scratch tables are temporary tables of this connection's session, so a run by
+            // another user at the same time has its own and cannot drop or refill these.
+            SqlConnection conn = dbCompany.GetConnection();
 
             #region Vehicle
             if (_isVehicle)
             {
-                // ODOM and EHOUR are scratch tables filled by this run. They are dropped first so
+                // #ODOM and #EHOUR are scratch tables filled by this run. They are dropped first so
                 // rows left by an earlier run cannot join into this report, then recreated empty.
-                dbDATA.ExcuteSqlNonQuery(" if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[EHOUR]') and OBJECTPROPERTY(id, N'IsUserTable') = 1)   \r\n" +
-	                                            "drop table EHOUR\r\n" +
-                                            "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[ODOM]') and OBJECTPROPERTY(id, N'IsUserTable') = 1)   \r\n" +
-	                                            "drop table ODOM\r\n\r\n" +
+                dbCompany.ExcuteSqlNonQuery(" if object_id(N'tempdb..#EHOUR') is not null   \r\n" +
+	                                            "drop table #EHOUR\r\n" +
+                                            "if object_id(N'tempdb..#ODOM') is not null   \r\n" +
+	                                            "drop table #ODOM\r\n\r\n" +
 
-                                            "create table ODOM (TRUCK int, REC_DATE smalldatetime, REC_ODOM decimal (18,2), compCode nvarchar(2)) \r\n" +
-                                            "create table EHOUR (TRUCK int, REC_DATE smalldatetime, REC_EHOUR decimal (18,2),compCode nvarchar(2))");
+                                            "create table #ODOM (TRUCK int, REC_DATE smalldatetime, REC_ODOM decimal (18,2), compCode nvarchar(2)) \r\n" +
+                                            "create table #EHOUR (TRUCK int, REC_DATE smalldatetime, REC_EHOUR decimal (18,2),compCode nvarchar(2))", conn);
 
 
                 //create ehour version
@@ -156,14 +159,14 @@ namespace TxReport.ReportAssetOperationalCost
                 "@enddate smalldatetime \r\n                " +
                 "set @startdate = '" + _dtStart.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' \r\n                " +
                 "set @enddate = '" + _dtEnd.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'\r\n\r\n                " +
-                "insert into melteren_data.dbo.ODOM ";
+                "insert into #ODOM ";
                 stEhourContODOM2 = _buildOdomForEHOURTypeSQL();
                 // Readings are loaded for all companies (_allcompanies), while the report itself
                 // runs only for _companies. This way a reading recorded under another company can
                 // still close or open a pair.
                 stEhourContODOM = MelveZo.CommonUtility.UnionQuery(stEhourContODOM1, stEhourContODOM2, "", _allcompanies, true);
                 // ****** EHOUR
-                stEhourConts1 = " insert into melteren_data.dbo.EHOUR ";
+                stEhourConts1 = " insert into #EHOUR ";
                 stEhourConts2 = _buildHoursForEHOURTypeSQL();
                 stEhourConts = MelveZo.CommonUtility.UnionQuery(stEhourConts1, stEhourConts2, "", _allcompanies, true);
 
@@ -258,12 +261,12 @@ namespace TxReport.ReportAssetOperationalCost
 
                 stReportSql = stEhourContODOM + stEhourConts + stEhourCont;
 
-                // All queries run in one call, so the scratch tables must still exist here. They
-                // are dropped only after the data set is read.
-                ReportDataSet = dbCompany.GetDataSet(stReportSql, "rm05");
+                // All queries run in one call on the same connection, so the scratch tables must
+                // still exist here. They are dropped only after the data set is read.
+                ReportDataSet = dbCompany.GetDataSet(stReportSql, "rm05", conn);
 
-                dbDATA.ExcuteSqlNonQuery(" drop table ODOM    " +
-                                     "drop table EHOUR  ");
+                dbCompany.ExcuteSqlNonQuery(" drop table #ODOM    " +
+                                     "drop table #EHOUR  ", conn);
 
             }
             #endregion
@@ -273,14 +276,14 @@ namespace TxReport.ReportAssetOperationalCost
             {
                 // Containers need no odometer table. Only EHOUR is recreated, keyed by container
                 // unit text instead of a truck number.
-                dbDATA.ExcuteSqlNonQuery("if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].[EHOUR]') and OBJECTPROPERTY(id, N'IsUserTable') = 1)  drop table EHOUR  create table melteren_data.dbo.EHOUR (CONT varchar(12), REC_DATE smalldatetime, REC_EHOUR decimal (18,2),compCode nvarchar(2))");
+                dbCompany.ExcuteSqlNonQuery("if object_id(N'tempdb..#EHOUR') is not null  drop table #EHOUR  create table #EHOUR (CONT varchar(12), REC_DATE smalldatetime, REC_EHOUR decimal (18,2),compCode nvarchar(2))", conn);
                 //create ehour version
 
                 stEhourConts1 = "DECLARE @startdate smalldatetime, \r\n                " +
                 "@enddate smalldatetime \r\n                " +
                 "set @startdate = '" + _dtStart.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "' \r\n                " +
                 "set @enddate = '" + _dtEnd.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'\r\n\r\n                " +
-                "insert into melteren_data.dbo.EHOUR ";
+                "insert into #EHOUR ";
                 stEhourConts2 = _buildHoursForEHOURTypeSQL_Cont();
                 stEhourConts = MelveZo.CommonUtility.UnionQuery(stEhourConts1, stEhourConts2, "", _allcompanies, true);
 
@@ -364,13 +367,14 @@ namespace TxReport.ReportAssetOperationalCost
                 // Hour loader first, then the report select, all in one batch.
                 stReportSql = stEhourContODOM + stEhourConts + stEhourCont;
 
-                ReportDataSet = dbCompany.GetDataSet(stReportSql, "rm05");
+                ReportDataSet = dbCompany.GetDataSet(stReportSql, "rm05", conn);
 
-                // EHOUR is dropped only after the data set has been read.
-                dbDATA.ExcuteSqlNonQuery(" drop table EHOUR ");
+                // #EHOUR is dropped only after the data set has been read.
+                dbCompany.ExcuteSqlNonQuery(" drop table #EHOUR ", conn);
 
             }
             #endregion
+            conn.Close();
 
             return true;
         }
@@ -491,7 +495,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "						            REC_DATE as [DATE],\r\n" +
 		        "						            max(REC_ODOM) as ODOM\r\n" +
 		        "					            from \r\n" +
-		        "						            melteren_data.dbo.ODOM\r\n" +
+		        "						            #ODOM\r\n" +
 		        "					            group by \r\n" +
 		        "						            truck,\r\n" +
 		        "						            rec_date\r\n" +
@@ -509,7 +513,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "						            REC_DATE as [DATE], \r\n" +
 		        "						            max(REC_ODOM) as ODOM\r\n" +
 		        "					            from \r\n" +
-		        "						            melteren_data.dbo.ODOM \r\n" +
+		        "						            #ODOM \r\n" +
 		        "					            group by \r\n" +
 		        "						            truck,\r\n" +
 		        "						            rec_date\r\n" +
@@ -517,7 +521,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "			            )OD2 on OD1.TRUCK = OD2.TRUCK and OD1.[ORDER] = OD2.[ORDER] + 1 \r\n" +
                 "                        where OD1.[DATE] between @startdate and @enddate\r\n" +
                 "                    )OD3\r\n" +
-                "                    inner join (Select distinct TRUCK, REC_DATE ,REC_ODOM from melteren_data.dbo.ODOM where compCode = @COMPANYCODE) OD4 on OD4.TRUCK=OD3.TRUK and  OD4.REC_DATE=OD3.[DATE] and OD4.REC_ODOM =OD3.ENDODM\r\n" +
+                "                    inner join (Select distinct TRUCK, REC_DATE ,REC_ODOM from #ODOM where compCode = @COMPANYCODE) OD4 on OD4.TRUCK=OD3.TRUK and  OD4.REC_DATE=OD3.[DATE] and OD4.REC_ODOM =OD3.ENDODM\r\n" +
                 "\r\n                    union\r\n\r\n" +
                 "                    Select EH3.*\r\n" +
                 "                    From\r\n" +
@@ -541,7 +545,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "						            REC_DATE as [DATE], \r\n" +
 		        "						            max(REC_EHOUR) as [HOUR]\r\n" +
 		        "					            from \r\n" +
-		        "						            melteren_data.dbo.EHOUR \r\n" +
+		        "						            #EHOUR \r\n" +
 		        "					            group by \r\n" +
 		        "						            TRUCK, \r\n" +
 		        "						            REC_DATE\r\n" +
@@ -559,7 +563,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "						            REC_DATE as [DATE], \r\n" +
 		        "						            max(REC_EHOUR) as [HOUR]\r\n" +
 		        "					            from \r\n" +
-		        "						            melteren_data.dbo.EHOUR \r\n" +
+		        "						            #EHOUR \r\n" +
 		        "					            group by \r\n" +
 		        "						            TRUCK, \r\n" +
 		        "						            REC_DATE\r\n" +
@@ -567,7 +571,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "			            )EH2 on EH1.TRUCK = EH2.TRUCK and EH1.[ORDER] = EH2.[ORDER]+1 \t\r\n" +
                 "                        where  EH1.[DATE] between @startdate and @enddate\r\n" +
                 "                    )EH3 \r\n" +
-                "                    inner join (Select distinct TRUCK, REC_DATE ,REC_EHOUR from melteren_data.dbo.EHOUR where compCode = @COMPANYCODE)EH4 on EH4.TRUCK=EH3.TRUCK and  EH4.REC_DATE=EH3.[DATE] and EH4.REC_EHOUR =EH3.ENDHOUR\r\n" +
+                "                    inner join (Select distinct TRUCK, REC_DATE ,REC_EHOUR from #EHOUR where compCode = @COMPANYCODE)EH4 on EH4.TRUCK=EH3.TRUCK and  EH4.REC_DATE=EH3.[DATE] and EH4.REC_EHOUR =EH3.ENDHOUR\r\n" +
                 "\r\n" +
 		        "			        union\r\n" +
 		        "			        select \r\n" +
@@ -929,7 +933,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "						            REC_DATE as [DATE], \r\n" +
 		        "						            max(REC_EHOUR) as [HOUR]\r\n" +
 		        "					            from \r\n" +
-		        "						            melteren_data.dbo.EHOUR \r\n" +
+		        "						            #EHOUR \r\n" +
 		        "					            group by \r\n" +
 		        "						            CONT, \r\n" +
 		        "						            REC_DATE\r\n" +
@@ -947,7 +951,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "						            REC_DATE as [DATE], \r\n" +
 		        "						            max(REC_EHOUR) as [HOUR]\r\n" +
 		        "					            from \r\n" +
-		        "						            melteren_data.dbo.EHOUR \r\n" +
+		        "						            #EHOUR \r\n" +
 		        "					            group by \r\n" +
 		        "						            CONT, \r\n" +
 		        "						            REC_DATE\r\n" +
@@ -956,7 +960,7 @@ namespace TxReport.ReportAssetOperationalCost
 		        "			            where \r\n" +
 		        "				            EH1.[DATE] between @startdate and @enddate\r\n" +
                 "                    )EH3\r\n" +
-                "                    inner join (Select distinct CONT, REC_DATE ,REC_EHOUR from melteren_data.dbo.EHOUR where compCode = @COMPANYCODE)EH4 on EH4.CONT=EH3.CONT and EH4.REC_DATE=EH3.[DATE] and EH4.REC_EHOUR =EH3.ENDHOUR\r\n" +
+                "                    inner join (Select distinct CONT, REC_DATE ,REC_EHOUR from #EHOUR where compCode = @COMPANYCODE)EH4 on EH4.CONT=EH3.CONT and EH4.REC_DATE=EH3.[DATE] and EH4.REC_EHOUR =EH3.ENDHOUR\r\n" +
                 "        )P\r\n" +
 		        "        inner join @TRUXDB.dbo.CI01 on CI01_UNIT = CONT ";
             if (!_bAllSelected && _detail)
