@@ -105,6 +105,25 @@ namespace Payments.Tests
         }
 
         [Fact]
+        public void DebitCheck_InTestMode_LogsTheInvoiceUnderItsLog()
+        {
+            TxCreditCardInfo account = TxCreditCardInfo.CreateNewDebitCardInfo(42, 3, "000123456789", "Prairie Bank", "011000015", "Green Acres Farm", "0", false);
+            string auth = "";
+            User.OnLineStatus = false;
+            try
+            {
+                TxCheck check = new TxCheck();
+
+                Assert.True(check.Authorize(account, new List<TxCheck.Invoice> { new TxCheck.Invoice("100236", 15.00m) }, "Invoice 100236", ref auth));
+                Assert.Equal(15.00m, (decimal)_fx.Scalar("SELECT CCLOGI_AMNT FROM CCLOGI WHERE CCLOGI_LINK = @p0", check.LogID));
+            }
+            finally
+            {
+                User.OnLineStatus = true;
+            }
+        }
+
+        [Fact]
         public void GlobalPayment_MakePayment_IsApprovedWithBaseAuthorization()
         {
             User.strLoggedInCompanyCode = "GP";

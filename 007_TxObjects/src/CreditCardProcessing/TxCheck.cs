@@ -212,7 +212,8 @@ namespace TxObjects.CreditCardProcessing
             {
                 strQuery = "DECLARE @cclogID int\r\n" +
                 "INSERT INTO CCLOG (CCLOG_CUST, CCLOG_SITE, CCLOG_TDATE, CCLOG_PDATE, CCLOG_USER, CCLOG_AMNT, CCLOG_APPV, CCLOG_TRANID, CCLOG_ACODE, CCLOG_RCODE, CCLOG_RTEXT, CCLOG_RTRANID, CCLOG_CC02ID" + (ticketId > 0 ? ",CCLOG_INVC" : "") + ") VALUES(" +
-                    iCust.ToString() + "," + iSite.ToString() + ", GETDATE(), GETDATE(),'" + SqlText(MelveZo.User.strUserId) + "'," + dAmount.ToString() + ",'" + strApproved + "','','000000','1','(TESTMODE) This transaction has been approved.','0'," + iId.ToString() + (ticketId > 0 ? ",'" + ticketId + "'" : "") + ")";
+                    iCust.ToString() + "," + iSite.ToString() + ", GETDATE(), GETDATE(),'" + SqlText(MelveZo.User.strUserId) + "'," + dAmount.ToString() + ",'" + strApproved + "','','000000','1','(TESTMODE) This transaction has been approved.','0'," + iId.ToString() + (ticketId > 0 ? ",'" + ticketId + "'" : "") + ");\r\n" +
+                    "SET @cclogID = SCOPE_IDENTITY(); ";
                 foreach (Invoice I in Invoices)
                 {
                     strQuery += "\r\nINSERT INTO CCLOGI(CCLOGI_LINK, CCLOGI_INVC, CCLOGI_AMNT, CCLOGI_CCFEE) VALUES(@cclogID, '" + SqlText(I.invoice) + "', " + I.amount.ToString() + ", " + I.Fee.ToString() + "); ";
