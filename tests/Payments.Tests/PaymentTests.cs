@@ -155,6 +155,33 @@ namespace Payments.Tests
         }
 
         [Fact]
+        public void AciWorldWide_MakePayment_ReturnsTheGatewaysPaymentIdAndResult()
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (HttpListener gateway = new HttpListener())
+            {
+                gateway.Prefixes.Add(url);
+                gateway.Start();
+                Task.Run(() =>
+                {
+                    HttpListenerContext context = gateway.GetContext();
+                    byte[] body = System.Text.Encoding.UTF8.GetBytes("{\"id\":\"8ac7a4a2\",\"result\":{\"code\":\"000.100.110\",\"description\":\"Request successfully processed\"}}");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                });
+
+                var response = new TxObjects.CreditCardProcessing.AciWorldWide.TxAciWorldWide("entity-1", "bearer-1", url).MakePaymentAsync("reg-42", 40.00m, "000042-0003").Result;
+
+                Assert.Empty(response.Errors);
+                Assert.Equal("8ac7a4a2", response.TransactionId);
+                Assert.Equal("000.100.110", response.ResponseCode);
+            }
+        }
+
+        [Fact]
         public void TorsaNor_TokenPollingOfAPageNeverCompleted_EndsWhenThePageIsClosed()
         {
             var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);

@@ -159,7 +159,7 @@ namespace TxObjects.CreditCardProcessing.AciWorldWide
                 response.EnsureSuccessStatusCode();
                 string jsonContent = await response.Content.ReadAsStringAsync();
                 var paymentResponse = JsonConvert.DeserializeObject<PaymentResponse>(jsonContent);
-                return new TxPaymentResponse(new MakePaymentResponse());
+                return new TxPaymentResponse(paymentResponse);
             }
         }
 

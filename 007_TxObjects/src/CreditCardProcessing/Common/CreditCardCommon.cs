@@ -158,6 +158,24 @@ namespace TxObjects.CreditCardProcessing.Common
         /// <summary>
         /// Constructs a new instance of the <see cref="TxPaymentResponse"/> class.
         /// </summary>
+        /// <param name="paymentResponse">Payment response from an ACI Worldwide payment call.</param>
+        public TxPaymentResponse(AciWorldWide.Messages.Payment.PaymentResponse paymentResponse)
+        {
+            Errors = new List<TxError>();
+
+            if (paymentResponse != null)
+            {
+                TransactionId = paymentResponse.Id;
+                if (paymentResponse.Result != null)
+                    ResponseCode = paymentResponse.Result.Code;
+            }
+            else
+                Errors = new List<TxError> { new TxError("-1", "Unknown error occured.") };
+        }
+
+        /// <summary>
+        /// Constructs a new instance of the <see cref="TxPaymentResponse"/> class.
+        /// </summary>
         /// <param name="paymentResponse">Payment response from a <see cref="TorsaNor.TorsaNorVaultResponse"/> call.</param>
         public TxPaymentResponse(global::TorsaNor.TorsaNorVaultResponse paymentResponse, Guid requestId)
         {
