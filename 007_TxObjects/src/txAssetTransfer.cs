@@ -1771,7 +1771,7 @@ namespace TxObjects
 
 		public void UpdateLatestPMProgressiveInfo()
 		{
-            DataView dv = _m_dbData.GetDataView("Select distinct isnull(AT03_VID,0) as VID, isnull(AT03_CID,'') as CID from AT03", "AT03");
+            DataView dv = _m_dbData.GetDataView("Select distinct isnull(AT03_VID,0) as VID, isnull(AT03_CID,'') as CID from " + (_testDB == 0 ? "AT03" : "AT03_Test"), "AT03");
 			foreach(DataRowView rv in dv)
 			{
 				UpdateLatestPMProgressiveInfo((int) rv["VID"],rv["CID"].ToString());
@@ -1784,7 +1784,7 @@ namespace TxObjects
 
             if (dlgResult == DialogResult.Yes)
             {
-                _m_dbData.ExcuteSqlNonQuery("Delete from AT03 ");
+                _m_dbData.ExcuteSqlNonQuery("Delete from " + (_testDB == 0 ? "AT03" : "AT03_Test"));
                 string[] companyArr = GetTransferCompanyCode(true, true);
                 foreach (string comp in companyArr)
                 {

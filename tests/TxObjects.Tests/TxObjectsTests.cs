@@ -196,6 +196,30 @@ namespace TxObjects.Tests
         }
 
         [Fact]
+        public void PM_progress_of_a_test_company_is_figured_from_its_test_tables()
+        {
+            AssetTransferTables();
+            _sql.Exec("MELTEREN_DATA", @"
+                INSERT INTO SY03 VALUES ('T8', 1);
+                CREATE TABLE AT02_Test (AT02_VID int, AT02_CID nvarchar(10), AT02_COMP nvarchar(2), AT02_DATE datetime, AT02_HOUR decimal(12,2), AT02_ODOM decimal(12,2));
+                CREATE TABLE AT03_Test (AT03_PMCODE nvarchar(10), AT03_VID int, AT03_CID nvarchar(10), AT03_ODOM decimal(12,2), AT03_HOUR decimal(12,2), AT03_PMDATE datetime, AT03_COMP nvarchar(2),
+                    AT03_PROGRESSODOM decimal(12,2), AT03_PROGRESSEHOUR decimal(12,2));
+                INSERT INTO AT02_Test (AT02_CID, AT02_COMP, AT02_DATE, AT02_HOUR) VALUES ('C-9', 'T8', '2026-03-01', 950);
+                INSERT INTO AT03_Test (AT03_PMCODE, AT03_CID, AT03_HOUR, AT03_PMDATE, AT03_COMP) VALUES ('LUBE', 'C-9', 800, '2026-02-01', 'T8');");
+            User.strLoggedInCompanyCode = "T8";
+            try
+            {
+                new TxAssetTransfer().UpdateLatestPMProgressiveInfo();
+            }
+            finally
+            {
+                User.strLoggedInCompanyCode = "T7";
+            }
+
+            Assert.Equal(1, new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_DATA").GetRecordCount("AT03_Test WHERE AT03_CID = 'C-9' AND AT03_PROGRESSEHOUR = 150"));
+        }
+
+        [Fact]
         public void Logon_overlap_with_an_interval_past_the_first_other_one_is_merged_to_the_routes_truck()
         {
             _sql.Exec("MELTEREN_T7_COMP", @"
