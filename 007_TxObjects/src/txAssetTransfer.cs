@@ -63,11 +63,11 @@ namespace TxObjects
 						incomp = true;
 						if (rtDv["AT01_StartDate"] != null && rtDv["AT01_StartDate"] != System.DBNull.Value && rtDv["AT01_StartDate"].ToString() != "")
 						{
-                            _startdate = rtDv["AT01_StartDate"].ToString();
+                            _startdate = Convert.ToDateTime(rtDv["AT01_StartDate"]).ToShortDateString();
 						}
 						if (rtDv["AT01_EndDate"] != null && rtDv["AT01_EndDate"] != System.DBNull.Value && rtDv["AT01_EndDate"].ToString() != "")
 						{
-                            _enddate = rtDv["AT01_EndDate"].ToString();
+                            _enddate = Convert.ToDateTime(rtDv["AT01_EndDate"]).ToShortDateString();
 						}
                         else
                         {

@@ -196,6 +196,19 @@ namespace TxObjects.Tests
         }
 
         [Fact]
+        public void Engine_hours_above_the_end_reading_on_the_transfer_periods_last_day_are_accepted()
+        {
+            AssetTransferTables();
+            // Truck 32 left company T7 on 20 February with 400 engine hours; that day's reading may be taken after it left.
+            _sql.Exec("MELTEREN_DATA", "INSERT INTO AT01 VALUES (32, NULL, 'T7', '2026-01-05', '2026-02-20', 1000, 5000, 100, 400)");
+            TxAssetTransfer transfer = new TxAssetTransfer();
+            DateTime lastDay = new DateTime(2026, 2, 20);
+            Assert.True(transfer.AssetInCompany(32, "", lastDay, "T7", true));
+
+            Assert.True(transfer.ValidateMeterReadingsInPeriod(32, "", lastDay, true, 3000, true, 450));
+        }
+
+        [Fact]
         public void PM_progress_of_a_test_company_is_figured_from_its_test_tables()
         {
             AssetTransferTables();
