@@ -260,7 +260,7 @@ namespace TxObjects
             if (index >= 0)
                 return int.Parse(dv[index]["Value"].ToString());
             else
-                return int.Parse(_GetDefault(p));
+                return string.IsNullOrEmpty(_GetDefault(p)) ? 0 : int.Parse(_GetDefault(p));
         }
 
         public decimal GetDecimalParameter(Parameter p)
@@ -270,7 +270,7 @@ namespace TxObjects
             if (index >= 0)
                 return decimal.Parse(dv[index]["Value"].ToString());
             else
-                return decimal.Parse(_GetDefault(p));
+                return string.IsNullOrEmpty(_GetDefault(p)) ? 0 : decimal.Parse(_GetDefault(p));
         }
         
         public string GetStringParameter(Parameter p)
@@ -297,7 +297,7 @@ namespace TxObjects
                     return Convert.ToBoolean(iResult);
             }
             else
-                return Convert.ToBoolean(_GetDefault(p));
+                return !string.IsNullOrEmpty(_GetDefault(p)) && Convert.ToBoolean(_GetDefault(p));
         }
 
         public Color GetColorParameter(Parameter p)
@@ -307,7 +307,7 @@ namespace TxObjects
             if (index >= 0)
                 return Color.FromArgb(int.Parse(dv[index]["Value"].ToString()));
             else
-                return Color.FromArgb(int.Parse(_GetDefault(p)));
+                return Color.FromArgb(string.IsNullOrEmpty(_GetDefault(p)) ? 0 : int.Parse(_GetDefault(p)));
 
         }
 

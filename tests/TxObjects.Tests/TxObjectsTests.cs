@@ -233,6 +233,16 @@ namespace TxObjects.Tests
         }
 
         [Fact]
+        public void Disposal_ticket_PDF_setting_never_saved_reads_as_off()
+        {
+            _sql.Exec("MELTEREN_DATA", "CREATE TABLE DISPATCH (USERCODE varchar(30) NOT NULL, PARAMETER int NOT NULL, VALUE varchar(100) NULL, COMPCODE varchar(2) NOT NULL)");
+            TxProgramSetup setup = new TxProgramSetup();
+            setup.LoadSettings(TxProgramSetup.Parameter.EmailCreateDisposalTicketPDF, TxProgramSetup.Parameter.EmailZipDisposalTicketAttachment);
+
+            Assert.False(setup.GetBoolParameter(TxProgramSetup.Parameter.EmailCreateDisposalTicketPDF));
+        }
+
+        [Fact]
         public void Logon_overlap_with_an_interval_past_the_first_other_one_is_merged_to_the_routes_truck()
         {
             _sql.Exec("MELTEREN_T7_COMP", @"
