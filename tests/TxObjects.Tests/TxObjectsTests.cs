@@ -243,6 +243,23 @@ namespace TxObjects.Tests
         }
 
         [Fact]
+        public void Contract_note_is_kept_when_the_contract_is_saved_and_saved_again()
+        {
+            _sql.Exec("MELTEREN_T7_COMP", "CREATE TABLE LF10H (LF10H_ID int IDENTITY(1,1) PRIMARY KEY, LF10H_CUST int, LF10H_NAME varchar(255), LF10H_CASH varchar(255), LF10H_INBOUND varchar(255), " +
+                "LF10H_NOTE varchar(255), LF10H_SDTE datetime, LF10H_EDTE datetime, LF10H_ORIG varchar(255), LF10H_WSTC varchar(255))");
+            Database comp = new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_T7_COMP");
+            TxContracts contract = TxContracts.CreateNewCustContract(900, "Demolition rates", false, TxContracts.BoundType.Inbound, "Call before delivery",
+                new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), TxContracts.ContractType.CustomerContract, "", "");
+
+            contract.SaveContract();
+            Assert.Equal(1, comp.GetRecordCount("LF10H WHERE LF10H_ID = " + contract.Id + " AND LF10H_NOTE = 'Call before delivery'"));
+
+            contract.Note = "O'Neil signs the tickets";
+            contract.SaveContract();
+            Assert.Equal(1, comp.GetRecordCount("LF10H WHERE LF10H_ID = " + contract.Id + " AND LF10H_NOTE = 'O''Neil signs the tickets'"));
+        }
+
+        [Fact]
         public void Logon_overlap_with_an_interval_past_the_first_other_one_is_merged_to_the_routes_truck()
         {
             _sql.Exec("MELTEREN_T7_COMP", @"
