@@ -1765,7 +1765,7 @@ namespace TxObjects
 			}
 			else
 			{
-                _m_dbData.ExcuteSqlNonQuery("Update " + (_testDB == 0 ? "AT03" : "AT03_Test") + " set AT03_PROGRESSEHOUR=isnull(AT02_Hour,0)-isnull(AT03_Hour,0) From " + (_testDB == 0 ? "AT03" : "AT03_Test") + " left outer join " + (_testDB == 0 ? "AT02" : "AT02_Test") + " on AT03_CID=AT02_CID where AT03_CID='" + CID + "'");
+                _m_dbData.ExcuteSqlNonQuery("Update " + (_testDB == 0 ? "AT03" : "AT03_Test") + " set AT03_PROGRESSEHOUR=isnull(AT02_Hour,0)-isnull(AT03_Hour,0) From " + (_testDB == 0 ? "AT03" : "AT03_Test") + " left outer join " + (_testDB == 0 ? "AT02" : "AT02_Test") + " on AT03_CID=AT02_CID where AT03_CID='" + CID.Replace("'", "''") + "'");
 			}
 		}
 

@@ -217,8 +217,8 @@ namespace TxObjects.Tests
                 CREATE TABLE AT02_Test (AT02_VID int, AT02_CID nvarchar(10), AT02_COMP nvarchar(2), AT02_DATE datetime, AT02_HOUR decimal(12,2), AT02_ODOM decimal(12,2));
                 CREATE TABLE AT03_Test (AT03_PMCODE nvarchar(10), AT03_VID int, AT03_CID nvarchar(10), AT03_ODOM decimal(12,2), AT03_HOUR decimal(12,2), AT03_PMDATE datetime, AT03_COMP nvarchar(2),
                     AT03_PROGRESSODOM decimal(12,2), AT03_PROGRESSEHOUR decimal(12,2));
-                INSERT INTO AT02_Test (AT02_CID, AT02_COMP, AT02_DATE, AT02_HOUR) VALUES ('C-9', 'T8', '2026-03-01', 950);
-                INSERT INTO AT03_Test (AT03_PMCODE, AT03_CID, AT03_HOUR, AT03_PMDATE, AT03_COMP) VALUES ('LUBE', 'C-9', 800, '2026-02-01', 'T8');");
+                INSERT INTO AT02_Test (AT02_CID, AT02_COMP, AT02_DATE, AT02_HOUR) VALUES ('O''HARA 9', 'T8', '2026-03-01', 950);
+                INSERT INTO AT03_Test (AT03_PMCODE, AT03_CID, AT03_HOUR, AT03_PMDATE, AT03_COMP) VALUES ('LUBE', 'O''HARA 9', 800, '2026-02-01', 'T8');");
             User.strLoggedInCompanyCode = "T8";
             try
             {
@@ -229,7 +229,7 @@ namespace TxObjects.Tests
                 User.strLoggedInCompanyCode = "T7";
             }
 
-            Assert.Equal(1, new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_DATA").GetRecordCount("AT03_Test WHERE AT03_CID = 'C-9' AND AT03_PROGRESSEHOUR = 150"));
+            Assert.Equal(1, new Database(User.strServer, User.strUserId, User.strPassWord, "MELTEREN_DATA").GetRecordCount("AT03_Test WHERE AT03_CID = 'O''HARA 9' AND AT03_PROGRESSEHOUR = 150"));
         }
 
         [Fact]
