@@ -130,7 +130,7 @@ namespace JalreRa.Tests
             _fx.Run("MELTEREN_DATA", "INSERT INTO NOTETYPES (NOTETYPES_ACTIVE, NOTETYPES_ID, NOTETYPES_NAME) VALUES (1, 71, 'Call back'), (1, 72, 'Credit')");
             _fx.Run("MELTEREN_DATA", "INSERT INTO COMPNOTE (COMPNOTE_COMPANY, COMPNOTE_NOTETYPE) VALUES ('TX', '71'), ('TX', '72')");
             _fx.Run("MELTEREN_DATA", "INSERT INTO PROFNOTE (PROFNOTE_PROFILE, PROFNOTE_NOTETYPE) VALUES ('71', '71')");
-            _fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) VALUES ('jtuser', 'TX', 71)");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) SELECT 'jtuser', 'TX', 71 WHERE NOT EXISTS (SELECT * FROM USERCOMP WHERE USERCOMP_USER = 'jtuser')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (3001, 'Note Co')");
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (3001, 1, 'Note Yard')");
             // Due today and of the user's note type; due in five days; due today but of a type the user's profile lacks.
@@ -148,6 +148,51 @@ namespace JalreRa.Tests
                     Assert.Equal("Note Yard", note["note_sitename"].ToString().Trim());
                 }
             }
+        }
+
+        /// <summary>
+        /// Lists, on the follow-up listing, the notes of note type 73 (of the user's profile) due
+        /// on the day; the test then works on the listing.
+        /// </summary>
+        private void OnNotesDue(System.DateTime due, System.Action<JalreRa.CustomerNotes.frmCustNoteFollowUp, DataView> job)
+        {
+            _fx.Run("MELTEREN_DATA", "INSERT INTO NOTETYPES (NOTETYPES_ACTIVE, NOTETYPES_ID, NOTETYPES_NAME) SELECT 1, 73, 'Reminder' WHERE NOT EXISTS (SELECT * FROM NOTETYPES WHERE NOTETYPES_ID = 73)");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO COMPNOTE (COMPNOTE_COMPANY, COMPNOTE_NOTETYPE) SELECT 'TX', '73' WHERE NOT EXISTS (SELECT * FROM COMPNOTE WHERE COMPNOTE_NOTETYPE = '73')");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO PROFNOTE (PROFNOTE_PROFILE, PROFNOTE_NOTETYPE) SELECT '71', '73' WHERE NOT EXISTS (SELECT * FROM PROFNOTE WHERE PROFNOTE_NOTETYPE = '73')");
+            _fx.Run("MELTEREN_DATA", "INSERT INTO USERCOMP (USERCOMP_USER, USERCOMP_COMPANY, USERCOMP_PROFILE) SELECT 'jtuser', 'TX', 71 WHERE NOT EXISTS (SELECT * FROM USERCOMP WHERE USERCOMP_USER = 'jtuser')");
+            using (_fx.Login())
+            {
+                using (JalreRa.CustomerNotes.frmCustNoteFollowUp followUp = new JalreRa.CustomerNotes.frmCustNoteFollowUp())
+                {
+                    followUp.Show();
+                    ((DateTimePicker)followUp.Controls.Find("dtRangeFrom", true).Single()).Value = due;
+                    ((DateTimePicker)followUp.Controls.Find("dtRangeTo", true).Single()).Value = due;
+                    ((Button)followUp.Controls.Find("btnRefresh", true).Single()).PerformClick();
+                    job(followUp, (DataView)((DataGrid)followUp.Controls.Find("dgNoteListing", true).Single()).DataSource);
+                }
+            }
+        }
+
+        /// <summary>Deletes the listed note as the Delete button does once the user answers Yes.</summary>
+        private static DataView DeleteNote(JalreRa.CustomerNotes.frmCustNoteFollowUp followUp, DataView notes, int index)
+        {
+            notes.Delete(index);
+            typeof(JalreRa.CustomerNotes.frmCustNoteFollowUp).GetMethod("_Save", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(followUp, new object[] { notes });
+            return (DataView)((DataGrid)followUp.Controls.Find("dgNoteListing", true).Single()).DataSource;
+        }
+
+        [Fact]
+        public void NoteFollowUp_Delete_KeepsTheNoteOfAnotherDate()
+        {
+            // Two notes alike but for the day they were written.
+            System.DateTime due = System.DateTime.Today.AddDays(20);
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (3002, 'Twin Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CN03 (CN03_CUST, CN03_DATE, CN03_USER, CN03_TYPE, CN03_SUBJ, CN03_DATA, CN03_FWUP, CN03_PURG) VALUES (3002, @p0, 'jtuser', 73, 'Ring back', 'About the bin', @p2, 0), (3002, @p1, 'jtuser', 73, 'Ring back', 'About the bin', @p2, 0)", System.DateTime.Today.AddDays(-3), System.DateTime.Today.AddDays(-2), due);
+            OnNotesDue(due, (followUp, notes) =>
+            {
+                DataView left = DeleteNote(followUp, notes, notes.Cast<DataRowView>().ToList().FindIndex(r => (System.DateTime)r["note_date"] == System.DateTime.Today.AddDays(-3)));
+                Assert.Equal(System.DateTime.Today.AddDays(-2), Assert.Single(left.Cast<DataRowView>())["note_date"]);
+            });
         }
 
         [Fact]

@@ -1422,44 +1422,44 @@ namespace JalreRa.CustomerNotes
 					// A DBNull site means a customer note from cn03. Mapping it to 0 sends the row
 					// to the cn03 branch below.
 					int site = dr["note_site"]==System.DBNull.Value?0:(int)dr["note_site"];
-					string date = dr["note_date"].ToString();
+					DateTime date = (DateTime)dr["note_date"];
 
-					string user = MelveZo.CommonUtility.CheckSingleQuotation(dr["note_user"].ToString());
+					string user = dr["note_user"].ToString();
 					int type = (int)dr["note_type"];
 					string fwup = dr["note_fwup"].ToString();
 					// A blank purge value is matched as 0 days.
 					int purg = dr["note_purg"].ToString().Trim().Equals("")?0:(int)dr["note_purg"];
-					// The note text is matched with LIKE, so it is escaped twice: first for
-					// quotes, then for LIKE wildcards. Without the second step, text containing %
-					// or _ could match other notes as well.
-					string data = _EscapeLikePattern(
-						MelveZo.CommonUtility.CheckSingleQuotation(dr["note_data"].ToString()));
-					string subj = MelveZo.CommonUtility.CheckSingleQuotation(dr["note_subj"].ToString());
+					// The note text is matched with LIKE, so it is escaped for LIKE wildcards.
+					// Without this, text containing % or _ could match other notes as well.
+					string data = _EscapeLikePattern(dr["note_data"].ToString());
+					string subj = dr["note_subj"].ToString();
 
 					string sql;
 
-					// The row is found by comparing every column shown except the note date. Two
-					// notes that agree on all of these columns are deleted together.
+					// The row is found by its note date together with the columns shown, so only
+					// this note is deleted.
 					if(site != 0)
 					{
 						sql = "delete from cn04 where cn04_cust=" + cust + 
 							" and cn04_site=" + site + 
-							" and cn04_user='" + user + 
-							"' and cn04_type=" + type + 
+							" and cn04_date=?" +
+							" and cn04_user=?" + 
+							" and cn04_type=" + type + 
 							" and cn04_purg=" + purg + 
-							" and cn04_data LIKE '" + data + 
-							"' and cn04_subj='" + subj + "'";
+							" and cn04_data LIKE ?" + 
+							" and cn04_subj=?";
 					}
 					else
 					{
 						sql = "delete from cn03 where cn03_cust=" + cust +  
-							" and cn03_user='" + user + 
-							"' and cn03_type=" + type + 
+							" and cn03_date=?" +
+							" and cn03_user=?" + 
+							" and cn03_type=" + type + 
 							" and cn03_purg=" + purg +
-							" and cn03_data LIKE '" + data + 
-							"' and cn03_subj='" + subj + "'";
+							" and cn03_data LIKE ?" + 
+							" and cn03_subj=?";
 					}
-					_m_dbCompany.ExcuteSqlNonQuery(sql);
+					_m_dbCompany.ExecuteSqlNonQuery(sql, date, user, data, subj);
 					dr.Delete();
 				}
 			}
