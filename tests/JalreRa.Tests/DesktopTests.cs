@@ -196,6 +196,21 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void NoteFollowUp_NoteWithoutPurgeDays_IsListedAndDeleted()
+        {
+            System.DateTime due = System.DateTime.Today.AddDays(30);
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (3003, 'Keep Co')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM04 (CM04_CUST, CM04_SITE, CM04_NAME) VALUES (3003, 1, 'Keep Yard')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CN04 (CN04_CUST, CN04_SITE, CN04_DATE, CN04_USER, CN04_TYPE, CN04_SUBJ, CN04_DATA, CN04_FWUP) VALUES (3003, 1, @p0, 'jtuser', 73, 'No purge', 'Kept for good', @p1)", System.DateTime.Today.AddDays(-1), due);
+            OnNotesDue(due, (followUp, notes) =>
+            {
+                DataRowView note = Assert.Single(notes.Cast<DataRowView>());
+                Assert.Equal(System.DBNull.Value, note["note_purgedate"]);
+                Assert.Empty(DeleteNote(followUp, notes, 0).Cast<DataRowView>());
+            });
+        }
+
+        [Fact]
         public void DisposalTicketEntry_OffersOnlyTheCompanysOwnActiveFacilities()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO LM01 (LM01_DSTE, LM01_NAME, LM01_ACTIVE, LM01_OWN) VALUES ('OWN1', 'Own Landfill', 1, '1'), ('OTH1', 'Other Transfer', 1, '0'), ('OLD1', 'Closed Pit', 0, '1')");

@@ -902,9 +902,9 @@ namespace JalreRa.CustomerNotes
 			{
 				// A purge date is computed only when note_purg is above zero. Example: a note
 				// dated day D with note_purg 30 gets purge date D+30. It is flagged for purge once
-				// that moment is at or before now. Rows with zero or negative days keep both
+				// that moment is at or before now. Rows with no, zero or negative days keep both
 				// columns null, so they are never flagged.
-				if ((int)dr["note_purg"] > 0)
+				if (dr["note_purg"] != System.DBNull.Value && (int)dr["note_purg"] > 0)
 				{
 					date = (DateTime)dr["note_date"];
 					purge = date.AddDays((int)dr["note_purg"]);
@@ -948,7 +948,7 @@ namespace JalreRa.CustomerNotes
 			{
 				// Same purge date rule as the listing. Only rows flagged true here are removed by
 				// the purge.
-				if ((int)dr["note_purg"] > 0)
+				if (dr["note_purg"] != System.DBNull.Value && (int)dr["note_purg"] > 0)
 				{
 					date = (DateTime)dr["note_date"];
 					purge = date.AddDays((int)dr["note_purg"]);
@@ -1445,7 +1445,7 @@ namespace JalreRa.CustomerNotes
 							" and cn04_date=?" +
 							" and cn04_user=?" + 
 							" and cn04_type=" + type + 
-							" and cn04_purg=" + purg + 
+							" and isnull(cn04_purg,0)=" + purg + 
 							" and cn04_data LIKE ?" + 
 							" and cn04_subj=?";
 					}
@@ -1455,7 +1455,7 @@ namespace JalreRa.CustomerNotes
 							" and cn03_date=?" +
 							" and cn03_user=?" + 
 							" and cn03_type=" + type + 
-							" and cn03_purg=" + purg +
+							" and isnull(cn03_purg,0)=" + purg +
 							" and cn03_data LIKE ?" + 
 							" and cn03_subj=?";
 					}
