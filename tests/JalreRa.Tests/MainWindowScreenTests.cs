@@ -320,6 +320,26 @@ namespace JalreRa.Tests
             });
         }
 
+        /// <summary>Two hook lifts of generic stock and one tracked unit of the same type, size and UOM.</summary>
+        [Fact]
+        public void ContainerCalendar_StockHeldBothAsGenericAndAsUnitsShowsAsOneCount()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_ACTIVE, CD16_UOM) VALUES ('HK', 'Hook lift', 1, 'YD')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD16I (CD16I_TYPE, CD16I_SIZE, CD16I_UOM, CD16I_QTY, CD16I_GENERIC) VALUES ('HK', 15, 'YD', 2, 1)");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM) VALUES ('H1', 'HK', 15, 'YD')");
+            DateTime december = new DateTime(DateTime.Today.Year + 1, 12, 1);
+            AsUser(() =>
+            {
+                ContainerManagement.dlgContainerAvailabilityCalendar calendar = new ContainerManagement.dlgContainerAvailabilityCalendar(december, new ArrayList { new ArrayList { "HK", "15.00", "YD" } });
+                calendar.Show();
+                FlowLayoutPanel last = calendar.Controls.Find("December_31_" + december.Year, true).OfType<FlowLayoutPanel>().Single();
+                for (DateTime until = DateTime.Now.AddSeconds(60); last.Controls.Count == 0 && DateTime.Now < until; Thread.Sleep(50))
+                    Application.DoEvents();
+                Assert.Matches(@"^HK-15(\.00)?YD\(3\)$", Assert.Single(last.Controls.Cast<Control>()).Text);
+                calendar.Close();
+            });
+        }
+
         /// <summary>A calendar disposed before it was ever shown (its Load never ran).</summary>
         [Fact]
         public void ContainerCalendar_DisposedUnshownIsDisposed()

@@ -191,18 +191,18 @@ namespace JalreRa.ContainerManagement
 	                            Inventory int
                             )";
 
-            // Fills #ContainerInventory with the stock of the selected containers and returns a
-            // buffer date. The recursive CTE walks back from today one day at a time, and dates
-            // listed in RM20 do not count. It stops once more than bufferDays days are counted.
-            // With no RM20 dates in range, @BUFFERDATE is today minus 5 days. One RM20 date in
-            // range pushes it back to today minus 6.
+            // Fills #ContainerInventory with the stock of the selected containers, one row per type,
+            // size and UOM, and returns a buffer date. The recursive CTE walks back from today one
+            // day at a time, and dates listed in RM20 do not count. It stops once more than
+            // bufferDays days are counted. With no RM20 dates in range, @BUFFERDATE is today minus
+            // 5 days. One RM20 date in range pushes it back to today minus 6.
             string strQuery = string.Format(@"
                             DECLARE @TODAY DATE;
                             DECLARE @BUFFERDATE DATE;
                             SET @TODAY =  GETDATE();
 
                             insert into #ContainerInventory
-                            select cd16i_type as Type,CD16I_SIZE as Size,CI01_UOM as UOM, ISNULL(Inventory,0) as Inventory FROM
+                            select cd16i_type as Type,CD16I_SIZE as Size,CI01_UOM as UOM, SUM(ISNULL(Inventory,0)) as Inventory FROM
                             (
 	                            select cd16i_type,CD16I_SIZE, CD16I_UOM as CI01_UOM, SUM(CD16I_QTY) as Inventory from cd16i                           
                                 WHERE CD16I_GENERIC = 1 {0}
@@ -214,6 +214,7 @@ namespace JalreRa.ContainerManagement
                                 WHERE ISNULL(CD15_REPAIR,1) = 1 {1}
 	                            group by CI01_TYPE, CI01_SIZE, ISNULL(CI01_UOM,CD16_UOM)
                             )inventory
+                            group by cd16i_type,CD16I_SIZE,CI01_UOM
 
                             ;WITH workingDays
                             AS     
