@@ -340,6 +340,31 @@ namespace JalreRa.Tests
             });
         }
 
+        /// <summary>Front loads first, then carts ticked instead and refreshed.</summary>
+        [Fact]
+        public void ContainerCalendar_RefreshWithAnotherSelectionHoldsOnlyThatSelection()
+        {
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CD16 (CD16_CODE, CD16_DESC, CD16_ACTIVE, CD16_UOM) VALUES ('FR', 'Front load', 1, 'YD'), ('CR', 'Cart', 1, 'YD')");
+            _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CI01 (CI01_UNIT, CI01_TYPE, CI01_SIZE, CI01_UOM) VALUES ('F1', 'FR', 4, 'YD'), ('C1', 'CR', 2, 'YD')");
+            DateTime december = new DateTime(DateTime.Today.Year + 1, 12, 1);
+            AsUser(() =>
+            {
+                ContainerManagement.dlgContainerAvailabilityCalendar calendar = new ContainerManagement.dlgContainerAvailabilityCalendar(december, new ArrayList { new ArrayList { "FR", "4.00", "YD" } });
+                calendar.Show();
+                DataView days = (DataView)typeof(ContainerManagement.dlgContainerAvailabilityCalendar).GetField("_containerAvailability", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(calendar);
+                Func<string, bool> shows = type => calendar.Controls.Find("December_31_" + december.Year, true).OfType<FlowLayoutPanel>().Single().Controls.Cast<Control>().Any(label => label.Text.StartsWith(type + "-"));
+                for (DateTime until = DateTime.Now.AddSeconds(60); !shows("FR") && DateTime.Now < until; Thread.Sleep(50))
+                    Application.DoEvents();
+                foreach (DataRowView row in (DataView)Find<DataGridView>(calendar, "dgvContainers").DataSource)
+                    row.Row["SELECTED"] = row["cd16i_type"].ToString() == "CR";
+                Find<Button>(calendar, "btnRefresh").PerformClick();
+                for (DateTime until = DateTime.Now.AddSeconds(60); !shows("CR") && DateTime.Now < until; Thread.Sleep(50))
+                    Application.DoEvents();
+                Assert.Equal("CR", Assert.Single(days.Cast<DataRowView>())["TYPE"]);
+                calendar.Close();
+            });
+        }
+
         /// <summary>A calendar disposed before it was ever shown (its Load never ran).</summary>
         [Fact]
         public void ContainerCalendar_DisposedUnshownIsDisposed()

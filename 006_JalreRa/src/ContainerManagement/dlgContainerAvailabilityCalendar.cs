@@ -152,6 +152,9 @@ namespace JalreRa.ContainerManagement
             // affect the token this load checks.
             var localCancellationTokenSource = new CancellationTokenSource();
             cancellationTokenSource = localCancellationTokenSource;
+            // Rows and day columns of an earlier load are dropped, so the first day of this load
+            // sets the table afresh.
+            _containerAvailability.Table = new DataTable("Containers");
             DateTime startDate = new DateTime(dtpCalendarDate.Value.Year, _month, 1);
             // The calendar shows the month being loaded.
             txCalendar.InitializeCalendar(startDate.Month, startDate.Year);
