@@ -132,7 +132,7 @@ namespace TxInterface
 				{
 					this.Cursor = Cursors.WaitCursor;
 
-					// A drop on the last row appends after it rather than inserting above it.
+					// A drop on the last row appends the row after it.
 					if (_toRow == Rows.Count - 1)
 						MoveRowToEnd(_fromRow);
 					else
@@ -167,8 +167,8 @@ namespace TxInterface
 
 		/// <summary>
 		/// Copies the values into a new DataRow placed in the table just above the target's table
-		/// position, then removes the original. Earlier references to the old DataRow end up
-		/// detached, and the copy is in the Added state.
+		/// position (just below it when moving down), then removes the original. Earlier references
+		/// to the old DataRow end up detached, and the copy is in the Added state.
 		/// </summary>
 		public void MoveRow(int from, int to)
 		{
@@ -186,7 +186,7 @@ namespace TxInterface
 
 			object[] clone = (object[])fromRow.ItemArray.Clone();
 			toRow.ItemArray = clone;
-			tdv.Table.Rows.InsertAt(toRow, i);
+			tdv.Table.Rows.InsertAt(toRow, (from < to) ? i + 1 : i);
 			tdv.Table.Rows.Remove(fromRow);
 		}
 

@@ -183,5 +183,18 @@ namespace TxInterface.Tests
 
 			Assert.Equal(System.DBNull.Value, view[0]["due"]);
 		}
+
+		[Fact]
+		public void Row_dragged_onto_the_row_below_lands_below_it()
+		{
+			DataView view = Rows();
+			view.Table.Rows.Add("Cole", "5550000000", "3.00", false, "", System.DBNull.Value);
+			TxDataGridViewRowMove grid = new TxDataGridViewRowMove();
+			grid.DataSource = view;
+
+			grid.MoveRow(0, 1);
+
+			Assert.Equal(new object[] { "Bolt", "Acme", "Cole" }, new object[] { view[0]["name"], view[1]["name"], view[2]["name"] });
+		}
 	}
 }
