@@ -503,12 +503,12 @@ namespace TxInterface
                     //the text in the text box, and then set the _currentDate variable
                     DateTime dt = Convert.ToDateTime((txtDate.Text.Trim().Replace("Mon.,", "").Replace("Tue.,", "").Replace("Wed.,", "").Replace("Thu.,", "").Replace("Fri.,", "").Replace("Sat.,", "").Replace("Sun.,", "")));
 
-                    SetDateText(dt);
-
                     bool isDateNew = _currentDate.Date != dt.Date;
 
-                    // Keeps any time of day that was parsed from the text.
+                    // Keeps any time of day that was parsed from the text. SetDateText moves an
+                    // out-of-range date into range, in the text and in _currentDate.
                     _currentDate = dt;
+                    SetDateText(_currentDate);
 
                     if (ValueChanged != null)
                     {

@@ -196,5 +196,21 @@ namespace TxInterface.Tests
 
 			Assert.Equal(new object[] { "Bolt", "Acme", "Cole" }, new object[] { view[0]["name"], view[1]["name"], view[2]["name"] });
 		}
+
+		[Fact]
+		public void Date_typed_past_the_maximum_is_kept_as_the_date_shown()
+		{
+			TxDateTimePicker picker = new TxDateTimePicker();
+			Control box = picker.Controls["txtDate"];
+			box.Text = new System.DateTime(2080, 6, 7).ToShortDateString();
+
+			// Off the user interface thread the out-of-range message goes to the trace instead of a box.
+			System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+			System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+			try { typeof(TxDateTimePicker).GetMethod("txtDate_Leave", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(picker, new object[] { box, System.EventArgs.Empty }); }
+			finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
+
+			Assert.Equal(new System.DateTime(System.DateTime.Today.Year, 6, 7), picker.Value);
+		}
 	}
 }
