@@ -92,13 +92,13 @@ namespace TxInterface
 		}
 		public Color Painted_Background_MouseOver_Color
 		{
-			get {return _m_paintColor;}
-			set {_m_paintColor = value;Refresh();}
+			get {return _m_paintBackColor;}
+			set {_m_paintBackColor = value;Refresh();}
 		}
 		public Color Painted_Background_Color
 		{
-			get {return _m_paintBackColor;}
-			set {_m_paintBackColor = value;Refresh();}
+			get {return _m_paintColor;}
+			set {_m_paintColor = value;Refresh();}
 		}
 
 		public string Tooltip_Text

@@ -37,6 +37,15 @@ namespace TxInterface.Tests
 			}
 		}
 
+		private class HoveredButton : RoundButton
+		{
+			public void PaintHovered(Graphics g)
+			{
+				OnMouseEnter(System.EventArgs.Empty);
+				OnPaint(new PaintEventArgs(g, ClientRectangle));
+			}
+		}
+
 		private static DataView Rows()
 		{
 			DataTable t = new DataTable("T");
@@ -211,6 +220,20 @@ namespace TxInterface.Tests
 			finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
 
 			Assert.Equal(new System.DateTime(System.DateTime.Today.Year, 6, 7), picker.Value);
+		}
+
+		[Fact]
+		public void Round_button_fills_with_the_mouse_over_colour_under_the_mouse()
+		{
+			HoveredButton button = new HoveredButton();
+			button.Painted_Background_MouseOver_Color = Color.Red;
+
+			using (Bitmap b = new Bitmap(button.Width, button.Height))
+			using (Graphics g = Graphics.FromImage(b))
+			{
+				button.PaintHovered(g);
+				Assert.Equal(Color.Red.ToArgb(), b.GetPixel(button.Width / 2, button.Height / 2).ToArgb());
+			}
 		}
 	}
 }
