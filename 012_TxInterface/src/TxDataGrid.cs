@@ -1263,9 +1263,12 @@ namespace TxInterface
 				}
 				SetRow(templateRow, this._dataTable.Rows[toRow-1], this._dataTable.Columns.Count);
 			}
-			// Commits the copied values so they do not stay as pending edits. This also commits
-			// every other pending change in the table, and rows marked deleted are removed.
-			_dataTable.AcceptChanges();
+			// Commits the copied values so they do not stay as pending edits. Only the rows the move
+			// wrote are committed; pending changes elsewhere in the table are kept.
+			for(int i = Math.Min(fromRow, toRow); i <= Math.Max(fromRow, toRow); i++)
+			{
+				this._dataTable.Rows[i].AcceptChanges();
+			}
 		}
 		public void AutoSizeColumns()
 		{

@@ -207,6 +207,22 @@ namespace TxInterface.Tests
 		}
 
 		[Fact]
+		public void Dragging_a_row_keeps_pending_edits_of_rows_it_does_not_move()
+		{
+			DataView view = Rows();
+			view.Table.Rows.Add("Cole", "5550000000", "3.00", false, "", System.DBNull.Value);
+			view.Table.AcceptChanges();
+			TextBoxColumn col = new TextBoxColumn();
+			col.MappingName = "name";
+			Bind(view, col);
+			view[2]["phone"] = "5551111111";
+
+			((TxDataGrid)col.DataGridTableStyle.DataGrid).MoveRowFromTo(0, 1);
+
+			Assert.Equal(DataRowState.Modified, view.Table.Rows[2].RowState);
+		}
+
+		[Fact]
 		public void Date_typed_past_the_maximum_is_kept_as_the_date_shown()
 		{
 			TxDateTimePicker picker = new TxDateTimePicker();
