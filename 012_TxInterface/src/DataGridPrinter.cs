@@ -589,10 +589,15 @@ namespace TxInterface
       public int GetUsedWidth()
       {
         // usedWidth is never assigned, so the width is recalculated from the current page on every
-        // call.
+        // call. Before the first DrawDataGrid call there are no pages yet, and the width is that of
+        // the grid's visible columns.
         if (usedWidth == -1)
         {
-          SinglePageInformation p = pageInformation[PageNumber - 1];
+          SinglePageInformation p = new SinglePageInformation();
+          p.startCol = Fistvisiblecolumn;
+          p.endCol = Fistvisiblecolumn + Visiblecolumncount - 1;
+          if (pageInformation != null)
+            p = pageInformation[PageNumber - 1];
 
           GridColumnStylesCollection gridColStyles = TheDataGrid.TableStyles[0].GridColumnStyles;
           int length = 0;
