@@ -1319,7 +1319,9 @@ namespace TxInterface
 
 			foreach (object point in results)
 			{
-				System.Diagnostics.Debug.WriteLine(((MapPoint.Pushpin)point).Name);
+				// Roads, towns and other map objects are found here as well as pushpins.
+				if (point is MapPoint.Pushpin)
+					System.Diagnostics.Debug.WriteLine(((MapPoint.Pushpin)point).Name);
 			}
 
 			MapPoint.DataSet myDataSet = this._FindDataSet("Trucks");
