@@ -157,10 +157,7 @@ namespace Payments.Tests
         [Fact]
         public void AciWorldWide_MakePayment_ReturnsTheGatewaysPaymentIdAndResult()
         {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            string url = "http://127.0.0.1:" + PaymentsFixture.FreePort("127.0.0.1") + "/";
             using (HttpListener gateway = new HttpListener())
             {
                 gateway.Prefixes.Add(url);
@@ -184,10 +181,7 @@ namespace Payments.Tests
         [Fact]
         public void TorsaNor_TokenPollingOfAPageNeverCompleted_EndsWhenThePageIsClosed()
         {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            string url = "http://127.0.0.1:" + PaymentsFixture.FreePort("127.0.0.1") + "/";
             using (HttpListener gateway = new HttpListener())
             {
                 gateway.Prefixes.Add(url);

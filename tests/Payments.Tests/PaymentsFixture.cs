@@ -72,7 +72,7 @@ namespace Payments.Tests
             Execute("MELTEREN_PT_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME, CM03_APPLYCCPROCFEE) VALUES (42, 'Green Acres Farm', 0)");
         }
 
-        private static int FreePort(string host)
+        internal static int FreePort(string host)
         {
             TcpListener probe = new TcpListener(IPAddress.Parse(host), 0);
             probe.Start();
