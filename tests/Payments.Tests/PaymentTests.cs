@@ -63,6 +63,26 @@ namespace Payments.Tests
         }
 
         [Fact]
+        public void ChargeCard_GatewayDownAfterAnApprovalOnTheSameCharge_IsDeclinedAndLoggedAsDeclined()
+        {
+            TxCreditCardInfo card = TxCreditCardInfo.CreateNewCreditCardInfo(42, 3, "01", "4111111111111111", "12", "35", "123", "S");
+            CardGatewayStandIn.CardGateway gateway = new CardGatewayStandIn.CardGateway(PaymentsFixture.FreePort("127.0.0.1"), PaymentsFixture.Limit);
+            gateway.Start();
+            _fx.Execute("MELTEREN_DATA", "UPDATE GATEWAY SET GATEWAY_URL = @p0 WHERE GATEWAY_CODE = 23", gateway.Url);
+            TxCharge charge;
+            try { charge = new TxCharge(); }
+            finally { _fx.Execute("MELTEREN_DATA", "UPDATE GATEWAY SET GATEWAY_URL = @p0 WHERE GATEWAY_CODE = 23", _fx.CardGateway.Url); }
+            string auth = "";
+            Assert.True(charge.Authorize(card, new List<TxCharge.Invoice> { new TxCharge.Invoice("100237", 20.00m) }, "Invoice 100237", ref auth), charge.ErrorMessage);
+            gateway.Dispose();
+
+            bool approved = charge.Authorize(card, new List<TxCharge.Invoice> { new TxCharge.Invoice("100238", 30.00m) }, "Invoice 100238", ref auth);
+
+            Assert.False(approved, charge.ErrorMessage + " / " + auth);
+            Assert.Equal("0", LoggedApproval(charge.LogID));
+        }
+
+        [Fact]
         public void DebitCheck_ValidAccount_IsApproved()
         {
             TxCreditCardInfo account = TxCreditCardInfo.CreateNewDebitCardInfo(42, 3, "000123456789", "Prairie Bank", "011000015", "Green Acres Farm", "0", false);

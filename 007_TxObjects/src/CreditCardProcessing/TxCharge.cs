@@ -766,15 +766,17 @@ namespace TxObjects.CreditCardProcessing
                         if ((int)iCharge.Gateway != 70) iCharge.Customer.Id = info.Customer.ToString().PadLeft(6, '0') + info.Site.ToString().PadLeft(4, '0');
                         try
                         {
-                            // A failed Sale is only shown as a message. The code below still reads
-                            // the response and logs it, so the outcome comes from the response
-                            // fields.
+                            // A failed Sale is shown as a message and logged and returned as
+                            // declined; the response, which it did not set, is not read.
                             iCharge.Timeout = 300;
                             iCharge.Sale();
                         }
                         catch (Exception e)
                         {
                             if (User.MaxUsers > 0) TxMessageDialog.Show(e.Message);
+                            strError = "Exception :" + e.Message;
+                            WriteToLog(info.Customer, info.Site, lstrInvoice, amt, info.ID, false, info.TempCardRecord);
+                            return false;
                         }
                          strError = "Error Code:(" + iCharge.Response.Code + ") - " + iCharge.Response.Text + " " + iCharge.Response.Data.ToString();
                         string mismatch = "mismatch";

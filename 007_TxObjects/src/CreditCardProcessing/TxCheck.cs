@@ -395,11 +395,14 @@ namespace TxObjects.CreditCardProcessing
                         iCheck.Timeout = 300;
                         iCheck.Authorize();
                     }
-                    catch
+                    catch (System.Exception e)
                     {
 #if DEBUG
                         throw;
 #endif
+                        strError = "Exception :" + e.Message;
+                        WriteToLog(iCust, iSite, Invoices, dLogAmount, info.ID, false);
+                        return false;
                     }
 
                     strError = "Error Code:" + iCheck.Response.Code + " - " + iCheck.Response.ErrorText + iCheck.Response.Text;
@@ -570,6 +573,9 @@ namespace TxObjects.CreditCardProcessing
 #if DEBUG
                         throw;
 #endif
+                        strError = "Exception :" + e.Message;
+                        WriteToLog(info.Customer, info.Site, lstrInvoice, dLogAmount, p.ID, false);
+                        return false;
                     }
 
                     strError = "Error Code:" + iCheck.Response.Code + " - " + iCheck.Response.ErrorText + iCheck.Response.Text;
