@@ -719,9 +719,11 @@ namespace TxObjects
                                                  bool validateodom, decimal odom, bool validateenginehour, decimal enginehour)
         {
             dt = dt >= new DateTime(1900, 1, 1, 0, 0, 0, 0) ? dt : new DateTime(1900, 1, 1, 0, 0, 0, 0);
-			if(AssetInCompany(vehicle, container, dt, comp, false))
+			_m_dbCompany = new Database(User.strServer,User.strUserId,User.strPassWord,"melteren_"+comp+"_comp");	
+			if(!AssetInCompany(vehicle, container, dt, comp, false))
 			{
-				_m_dbCompany = new Database(User.strServer,User.strUserId,User.strPassWord,"melteren_"+comp+"_comp");	
+				_startdate	= MIN_DATE.ToShortDateString();
+				_enddate	= MAX_DATE.ToShortDateString();
 			}
             return ValidateMeterReadingsInComp(vehicle, container, dt, validateodom, odom, validateenginehour, enginehour);
 		}

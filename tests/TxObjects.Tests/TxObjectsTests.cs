@@ -209,6 +209,26 @@ namespace TxObjects.Tests
         }
 
         [Fact]
+        public void Odometer_of_a_truck_never_transferred_into_the_company_is_checked_against_that_companys_readings()
+        {
+            AssetTransferTables();
+            _sql.Exec("master", "CREATE DATABASE MELTEREN_T9_COMP");
+            _sql.Exec("MELTEREN_T9_COMP", @"
+                CREATE TABLE TR01 (TR01_NUMB int, TR01_TYPE nvarchar(5), TR01_DESC nvarchar(40), TR01_REACODE nvarchar(5), TR01_MI bit, TR01_ODOMRO int, TR01_HOURRO decimal(10,2), TR01_OUOM nvarchar(5));
+                CREATE TABLE CD15 (CD15_CODE nvarchar(5), CD15_REPAIR bit, CD15_TUCK bit);
+                CREATE TABLE RM01 (RM01_TRUK int, RM01_ACTIVE bit);
+                CREATE TABLE ME01 (ME01_ID int, ME01_DATE datetime, ME01_TRUK int, ME01_CONT nvarchar(10), ME01_ENDODOM int, ME01_ENDHOUR decimal(10,2));
+                CREATE TABLE RM05 (RM05_DATE datetime, RM05_TRUK int, RM05_ODM2 int, RM05_ENDHOUR decimal(10,2));
+                CREATE TABLE RO01 (RO01_SDTE datetime, RO01_TRUK int, RO01_CONT nvarchar(10), RO01_VDATE datetime, RO01_ODOM int, RO01_HOUR decimal(10,2));
+                INSERT INTO TR01 VALUES (33, 'RL', 'Rear loader', NULL, 1, 0, 0, 'MI');
+                INSERT INTO ME01 VALUES (1, '2026-03-01', 33, NULL, 5000, 100), (2, '2026-03-10', 33, NULL, 6000, 200);");
+            // Truck 33 has no transfer record (AT01): company T9's own readings bound the reading of 5 March.
+            TxAssetTransfer transfer = new TxAssetTransfer();
+
+            Assert.False(transfer.ValidateMeterReadingsInComp(33, "", new DateTime(2026, 3, 5), "T9", true, 7000, false, 0));
+        }
+
+        [Fact]
         public void PM_progress_of_a_test_company_is_figured_from_its_test_tables()
         {
             AssetTransferTables();
