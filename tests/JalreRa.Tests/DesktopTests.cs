@@ -52,6 +52,14 @@ namespace JalreRa.Tests
         }
 
         [Fact]
+        public void AddressParse_FindsTheStreetTypeAndDirectionThatEndTheAddress()
+        {
+            Assert.Equal("ST", ParseAddressHelper.GetStreetType("12 Main St", ParseAddressHelper.GetStreetList()));
+            // as the search builds a site's address: number, prefix, road, direction
+            Assert.Equal("NW", ParseAddressHelper.GetStreetSuffix("40  ELM RD NW", 8));
+        }
+
+        [Fact]
         public void ServiceSnapshot_ListsTheServicesCompletedCallWithItsRouteDay()
         {
             _fx.Run("MELTEREN_TX_COMP", "INSERT INTO CM03 (CM03_CUST, CM03_NAME) VALUES (2001, 'Snap Co')");

@@ -59,9 +59,10 @@ namespace JalreRa.SearchDialog
             // missing attribute, throws here.
             foreach (XmlElement node in xmlNodes)
             {
-                // Matching needs a space before the type and a space or dot after it, so a type at
-                // the very end of the address is not matched. Comparison is case-insensitive.
-                if (address.ToUpper().IndexOf(" " + node.Attributes["name"].InnerXml.ToUpper() + " ") > -1 || address.ToUpper().IndexOf(" " + node.Attributes["name"].InnerXml.ToUpper() + ".") > -1)
+                // Matching needs a space before the type and a space or dot after it; a space is
+                // added after the address, so a type at its very end is matched too. Comparison is
+                // case-insensitive.
+                if ((address + " ").ToUpper().IndexOf(" " + node.Attributes["name"].InnerXml.ToUpper() + " ") > -1 || address.ToUpper().IndexOf(" " + node.Attributes["name"].InnerXml.ToUpper() + ".") > -1)
                 {
                     // If several types match, the last one in list order wins. count is only
                     // checked against zero.
@@ -340,7 +341,8 @@ namespace JalreRa.SearchDialog
 
             // Unlike the prefix search, this has no end bound and no length check. Any direction
             // anywhere after startLocation counts, and the same order of two-word forms first is
-            // used.
+            // used. A space is added after the address, so a direction at its very end is found too.
+            address += " ";
             if (address.IndexOf("NORTH WEST",startLocation) > 0)
             {
                 suffix = "NW";
