@@ -56,12 +56,7 @@ namespace JalreRa.Tests
                         ReportBase report = center.ReportCenterReport;
                         if (!report.BuildPrintReport())
                             return null;
-                        string file = Path.Combine(Path.GetTempPath(), "jalrera_report_" + id + ".pdf");
-                        if (!report.CurrentReport.ExportReportToDiskPDF(file))
-                            return null;
-                        List<string> text = ReportCenterDesk.PdfText(File.ReadAllBytes(file));
-                        File.Delete(file);
-                        return text;
+                        return PdfText(report.CurrentReport);
                     }
                 }
             }
@@ -79,6 +74,17 @@ namespace JalreRa.Tests
         {
             List<string> text = Export(fx, id, setOptions);
             Xunit.Assert.NotNull(text);
+            return text;
+        }
+
+        /// <summary>The strings of the report exported to PDF, or null when the export fails.</summary>
+        public static List<string> PdfText(TxReport.ReportBase.TxReport report)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "jalrera_report_" + Guid.NewGuid().ToString("N") + ".pdf");
+            if (!report.ExportReportToDiskPDF(file))
+                return null;
+            List<string> text = ReportCenterDesk.PdfText(File.ReadAllBytes(file));
+            File.Delete(file);
             return text;
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -29,12 +28,8 @@ namespace JalreRa.Tests
         /// <summary>A report with no tree entry, built by its report class under the company's login: the strings of its exported PDF.</summary>
         private List<string> Export(Func<TxReport.ReportBase.TxReport> report)
         {
-            string file = Path.Combine(Path.GetTempPath(), "jalrera_report_" + Guid.NewGuid().ToString("N") + ".pdf");
             using (_fx.Login())
-                Assert.True(report().ExportReportToDiskPDF(file));
-            List<string> text = ReportCenterDesk.PdfText(File.ReadAllBytes(file));
-            File.Delete(file);
-            return text;
+                return Assert.IsType<List<string>>(ReportCenterRun.PdfText(report()));
         }
 
         /// <summary>A gate rate contract and its rate that both end today are still in force all day.</summary>
